@@ -1,0 +1,1279 @@
+using System;
+using System.Windows.Forms;
+using System.Net;
+using System.Text;
+using System.Drawing;
+
+namespace Alerts
+{
+    /// <summary>
+    /// オプション画面を扱うクラス。
+    /// </summary>
+    public partial class SettingsForm : Form
+    {
+        #region 基本設定
+
+        private void OnEywCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.eyw = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEygCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.eyy = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEyhCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.eyz = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEyiCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.eza = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEyjIndexChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezb = ((ComboBox)sender).SelectedIndex;
+        }
+
+        private void OnEykCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezc = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEylIndexChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezd = ((ComboBox)sender).SelectedIndex;
+        }
+
+        private void OnEymCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.eze = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEynValueChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.eyr = (int)((NumericUpDown)sender).Value;
+        }
+
+        private void OnEyoValueChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.eys = (int)((NumericUpDown)sender).Value;
+        }
+
+        private void OnEypTagIndexChanged(object sender, EventArgs e)
+        {
+            // The tag order is the reverse of the array order: tag "1" fills element 1 and tag "2"
+            // fills element 0. SelectedItem must hold an integer as text, otherwise Convert
+            // throws. Any other tag is ignored.
+            switch ((string)((ComboBox)sender).Tag)
+            {
+                case "1":
+                    CurrentSettings.wk.eyt[1] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
+                    break;
+
+                case "2":
+                    CurrentSettings.wk.eyt[0] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
+                    break;
+            }
+        }
+
+        private void OnEyqCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezf = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEyrCheckChanged(object sender, EventArgs e)              // CB
+        {
+            CurrentSettings.wk.ezh = ((CheckBox)sender).Checked;
+        }
+
+        #endregion
+
+        #region タグ付きコントロール
+
+        private void OnEysTaggedCheckChanged(object sender, EventArgs e)
+        {
+            // The tag is read as one digit for the group, followed by two digits for the index.
+            // For example, "107" gives group 1 and index 7. A tag shorter than three characters,
+            // or one that is not numeric, throws here.
+            int group = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(0, 1));
+            int index = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(1, 2));
+            CurrentSettings.wk.fai(group, index, ((CheckBox)sender).Checked);
+        }
+
+        private void ApplyTrackBarTag(TrackBar trackBar)
+        {
+            // The same tag layout as the checkboxes: "215" gives group 2 and index 15.
+            int group = Convert.ToInt32(((string)trackBar.Tag).Substring(0, 1));
+            int index = Convert.ToInt32(((string)trackBar.Tag).Substring(1, 2));
+            CurrentSettings.wk.fak(group, index, trackBar.Value);
+        }
+
+        #endregion
+
+        #region アラーム関連トラックバー
+
+        private void OnFirstTrackBarScrolled(object sender, EventArgs e)                          // TB
+        {
+            // The label mirrors the value of a named track bar, while the setting is taken from
+            // the sender. The two agree only when this handler is wired to that same track bar.
+            dpb.Text = dpc.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnSecondTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            dcs.Text = dct.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnThirdTrackBarScrolled(object sender, EventArgs e)                          // TB
+        {
+            dcm.Text = dcn.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnFourthTrackBarScrolled(object sender, EventArgs e)               // TB
+        {
+            ddq.Text = ddr.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnFifthTrackBarScrolled(object sender, EventArgs e)               // TB
+        {
+            ddn.Text = ddo.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnSixthTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            ddk.Text = ddl.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnSeventhTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            ddh.Text = ddi.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnEighthTrackBarScrolled(object sender, EventArgs e)              // TB
+        {
+            dde.Text = ddf.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnNinthTrackBarScrolled(object sender, EventArgs e)                          // TB
+        {
+            ddb.Text = ddc.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTenthTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            dcy.Text = dcz.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnEleventhTrackBarScrolled(object sender, EventArgs e)               // TB
+        {
+            dcv.Text = dcw.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwelfthTrackBarScrolled(object sender, EventArgs e)               // TB
+        {
+            dov.Text = dow.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnThirteenthTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            dgb.Text = dgc.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnFourteenthTrackBarScrolled(object sender, EventArgs e)                          // TB
+        {
+            dgt.Text = dgu.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnFifteenthTrackBarScrolled(object sender, EventArgs e)              // TB
+        {
+            dgr.Text = dgs.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnSixteenthTrackBarScrolled(object sender, EventArgs e)             // TB
+        {
+            dgp.Text = dgq.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnSeventeenthTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            dgn.Text = dgo.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnEighteenthTrackBarScrolled(object sender, EventArgs e)                          // TB
+        {
+            dgl.Text = dgm.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnNineteenthTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            dgj.Text = dgk.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwentiethTrackBarScrolled(object sender, EventArgs e)               // TB
+        {
+            dgh.Text = dgi.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwentyFirstTrackBarScrolled(object sender, EventArgs e)               // TB
+        {
+            dgf.Text = dgg.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwentySecondTrackBarScrolled(object sender, EventArgs e)             // TB
+        {
+            dgd.Text = dge.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwentyThirdTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            dot.Text = dou.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwentyFourthTrackBarScrolled(object sender, EventArgs e)                          // TB
+        {
+            dfh.Text = dfi.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwentyFifthTrackBarScrolled(object sender, EventArgs e)              // TB
+        {
+            dfz.Text = dga.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwentySixthTrackBarScrolled(object sender, EventArgs e)             // TB
+        {
+            dfx.Text = dfy.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwentySeventhTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            dfv.Text = dfw.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwentyEighthTrackBarScrolled(object sender, EventArgs e)                          // TB
+        {
+            dft.Text = dfu.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnTwentyNinthTrackBarScrolled(object sender, EventArgs e)              // TB
+        {
+            dfr.Text = dfs.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnThirtiethTrackBarScrolled(object sender, EventArgs e)             // TB
+        {
+            dfp.Text = dfq.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnThirtyFirstTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            dfn.Text = dfo.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnThirtySecondTrackBarScrolled(object sender, EventArgs e)                          // TB
+        {
+            dfl.Text = dfm.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnThirtyThirdTrackBarScrolled(object sender, EventArgs e)                // TB
+        {
+            dfj.Text = dfk.Value.ToString();
+            ApplyTrackBarTag((TrackBar)sender);
+        }
+
+        private void OnVolumeTrackBarScrolled(object sender, EventArgs e)             // TB
+        {
+            dff.Text = dfg.Value.ToString();
+            // Volume is stored directly from the sender, not through the tag path.
+            CurrentSettings.wk.ezj = ((TrackBar)sender).Value;
+        }
+
+        #endregion
+
+        #region 各種設定
+
+        private void OnEgcCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezn = ((CheckBox)sender).Checked;
+        }
+
+        private void OnPreviewPaint(object sender, PaintEventArgs e)
+        {
+            using (Graphics g = e.Graphics)
+            {
+                using (var p = new Pen(Color.Black, 1))
+                {
+                    g.DrawRectangle(p, 0, 0, 128, 72);
+                }
+            }
+        }
+
+        private void OnFirstPortTextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                // Text that does not parse, such as an empty box, is ignored and the previous port
+                // stays. No range check is made here.
+                CurrentSettings.wl.bap = Convert.ToInt32(((TextBox)sender).Text);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void OnSecondPortTextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                // Unparsable text is ignored and the previous value is kept.
+                CurrentSettings.wl.baq = Convert.ToInt32(((TextBox)sender).Text);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void OnEggCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.bar = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEghCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wm.ctg = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEgiCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wn.cal = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEgjCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wo.cuf = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEgkTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wo.cug = ((TextBox)sender).Text;
+        }
+
+        private void OnEglCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wz.wc = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEgmTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wz.wd = ((TextBox)sender).Text;
+        }
+
+        private void OnEgnCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wz.we = ((CheckBox)sender).Checked;
+        }
+
+        private void OnBrowseFolderClicked(object sender, EventArgs e)
+        {
+            dhk.SelectedPath = CurrentSettings.wo.cug;
+
+            // The dialog is re-shown until the user either picks a folder that AppEnvironment.ov
+            // accepts or cancels. Cancelling returns and leaves the text box and the setting
+            // unchanged.
+            while (true)
+            {
+                if (dhk.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+
+                if (!AppEnvironment.ov(dhk.SelectedPath))
+                {
+                    MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + dhk.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    continue;
+                }
+
+                break;
+            }
+
+            // Only the text box is updated here. The setting itself is written by that box's
+            // TextChanged handler.
+            dhi.Text = dhk.SelectedPath;
+            // Move the caret to the end so that the tail of a long path stays visible.
+            dhi.Select(dhi.Text.Length, 0);
+        }
+
+        private void OnEgpCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wp.but = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEgqCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wp.buu = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEgrDurationChanged(object sender, EventArgs e)
+        {
+            // The total is the minutes box times 60 plus the seconds box. For example, 2 and 30
+            // give 150, and (int) drops any fraction.
+            CurrentSettings.wp.buv = (int)(dia.Value * 60 + dhz.Value);
+            // A zero total is raised to 1, so the duration is never below one second. For example,
+            // 0 and 0 give 1.
+            if (CurrentSettings.wp.buv < 1) CurrentSettings.wp.buv = 1;
+        }
+
+        private void OnEgsCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wr.cim = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEgtCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wp.buw = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEguDurationChanged(object sender, EventArgs e)
+        {
+            // The total is minutes × 60 + seconds, clamped to at least 1. For example, 1 and 5
+            // give 65.
+            CurrentSettings.wp.bux = (int)(dhu.Value * 60 + dht.Value);
+            if (CurrentSettings.wp.bux < 1) CurrentSettings.wp.bux = 1;
+        }
+
+        private void OnEgvCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wr.ciw = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEgwCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wr.cix = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEgxDurationChanged(object sender, EventArgs e)
+        {
+            // The total is minutes × 60 + seconds, clamped to at least 1.
+            CurrentSettings.wr.ciy = (int)(djh.Value * 60 + djg.Value);
+            if (CurrentSettings.wr.ciy < 1) CurrentSettings.wr.ciy = 1;
+        }
+        #endregion
+
+        /// <summary>
+        /// 配信サーバ使用にチェックが入れられた時に呼び出し。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OnEgyCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wx.cou = ((CheckBox)sender).Checked;
+        }
+
+        /// <summary>
+        /// プロトコル切り替え選択項目にて選択項目が変更された場合に呼び出し。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OnEgzIndexChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wx.cov = ((ComboBox)sender).SelectedIndex;
+        }
+
+        private void OnEhaAddressTextChanged(object sender, EventArgs e)
+        {
+            // TryParse writes its out argument even on failure, so text that is not a valid
+            // address, such as a half-typed "192.168.", sets the field to null rather than keeping
+            // the last good address.
+            IPAddress.TryParse(((TextBox)sender).Text, out CurrentSettings.wx.cow);
+        }
+
+        private void OnEhbIntTextChanged(object sender, EventArgs e)
+        {
+            // On failure int.TryParse writes 0 to the field, so empty or non-numeric text stores
+            // 0.
+            int.TryParse(((TextBox)sender).Text, out CurrentSettings.wx.cox);
+        }
+
+        private void OnEhcValueChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wx.coy = (int)doe.Value;
+        }
+
+        private void OnEhdIndexChanged(object sender, EventArgs e)
+        {
+            // Stored as the index minus one, so the first entry maps to -1 and the second to 0.
+            // With no selection (SelectedIndex -1) the stored value is -2.
+            CurrentSettings.wx.coz = ((ComboBox)sender).SelectedIndex - 1;
+        }
+
+        private void OnEheCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wr.cin = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEhfDurationChanged(object sender, EventArgs e)
+        {
+            // The total is minutes × 60 + seconds, clamped to at least 1.
+            CurrentSettings.wr.cio = (int)(djb.Value * 60 + dja.Value);
+            if (CurrentSettings.wr.cio < 1) CurrentSettings.wr.cio = 1;
+        }
+
+        private void OnEhgCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wr.cip = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEhhDurationChanged(object sender, EventArgs e)
+        {
+            // The total is minutes × 60 + seconds, clamped to at least 1.
+            CurrentSettings.wr.ciq = (int)(dju.Value * 60 + djt.Value);
+            if (CurrentSettings.wr.ciq < 1) CurrentSettings.wr.ciq = 1;
+        }
+
+        private void OnEhiCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wr.cir = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEhjDurationChanged(object sender, EventArgs e)
+        {
+            // The total is minutes × 60 + seconds, clamped to at least 1.
+            CurrentSettings.wr.cis = (int)(djp.Value * 60 + djo.Value);
+            if (CurrentSettings.wr.cis < 1) CurrentSettings.wr.cis = 1;
+        }
+
+        /// <summary>
+        /// 時間制限使用選択ボタンの状態変更時に呼び出し。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OnEhkCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezk = ((CheckBox)sender).Checked;
+        }
+
+        /// <summary>
+        /// 時間制限動作指定ドロップダウンのインデックスが変更された時に呼び出し。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OnEhlIndexChanged(object sender, EventArgs e)
+        {
+            // Offset by one: the first entry stores -1, and no selection stores -2.
+            CurrentSettings.wk.ezl = ((ComboBox)sender).SelectedIndex - 1;
+        }
+
+        private void OnEhmTaggedValueChanged(object sender, EventArgs e)
+        {
+            // Each tag selects one slot in ezm: "sh" goes to 0, "sm" to 1, "eh" to 2 and "em" to
+            // 3. An unknown tag writes nothing.
+            switch ((string)((NumericUpDown)sender).Tag)
+            {
+                case "sh":
+                    CurrentSettings.wk.ezm[0] = (int)((NumericUpDown)sender).Value;
+                    break;
+
+                case "sm":
+                    CurrentSettings.wk.ezm[1] = (int)((NumericUpDown)sender).Value;
+                    break;
+
+                case "eh":
+                    CurrentSettings.wk.ezm[2] = (int)((NumericUpDown)sender).Value;
+                    break;
+
+                case "em":
+                    CurrentSettings.wk.ezm[3] = (int)((NumericUpDown)sender).Value;
+                    break;
+            }
+        }
+
+        private void OnEhnCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wy.etx = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEhoIndexChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wy.ety = ((ComboBox)sender).SelectedIndex;
+        }
+
+        private void OnEhpAddressTextChanged(object sender, EventArgs e)
+        {
+            // On a failed parse the field becomes null, not the previous address.
+            IPAddress.TryParse(((TextBox)sender).Text, out CurrentSettings.wy.etz);
+        }
+
+        private void OnEhqIntTextChanged(object sender, EventArgs e)
+        {
+            // Empty or non-numeric text stores 0, since TryParse always assigns its out argument.
+            int.TryParse(((TextBox)sender).Text, out CurrentSettings.wy.eua);
+        }
+
+        private void OnEhrValueChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wy.eub = (int)dpp.Value;
+        }
+
+        private void OnEhsIndexChanged(object sender, EventArgs e)
+        {
+            // Offset by one, in the same way as the other shifted dropdowns: the first item gives
+            // -1.
+            CurrentSettings.wy.euc = ((ComboBox)sender).SelectedIndex - 1;
+        }
+
+        #region 画面操作
+
+        /// <summary>
+        /// キャンセルボタンをクリックした時に呼び出し。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OnEhtCloseRequested(object sender, EventArgs e)
+        {
+            // Cancelling only hides and resets the form. ActiveCallback is not invoked, so nothing
+            // is passed on for applying.
+            HideAndReset();
+        }
+
+        /// <summary>
+        /// 決定ボタンをクリックした時に呼び出し。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OnEhuHideAndClose(object sender, EventArgs e)
+        {
+            Visible = false;
+            // Hide the window first so it disappears before the settings are applied. BeginInvoke
+            // runs ActiveCallback asynchronously on a pool thread and calls FinishApply when it
+            // completes. HideAndReset then runs at once, without waiting for the callback.
+            ActiveCallback.BeginInvoke(CurrentSettings, FinishApply, null);
+            HideAndReset();
+        }
+
+        /// <summary>
+        /// オプション画面からの操作（キャンセル、Ｘボタン含む）によって
+        /// 閉じられる直前に呼び出し。
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OnFormClosing(object sender, FormClosingEventArgs e)
+        {
+            CloseReason reason = e.CloseReason;
+
+            switch (reason)
+            {
+
+                case CloseReason.UserClosing:
+                    // A close requested by the user (the X button, Alt+F4) is cancelled, so the
+                    // form is only hidden and reset and the instance stays usable for the next
+                    // opening. Other close reasons, such as Windows shutdown or Application.Exit,
+                    // fall through and let the form close.
+                    e.Cancel = true;
+                    HideAndReset();
+                    break;
+            }
+        }
+
+        #endregion
+
+        #region 配信・接続設定
+
+        private void OnEhwCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwf = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEhxTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwg = ((TextBox)sender).Text;
+        }
+
+        private void OnEhyTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwh = ((TextBox)sender).Text;
+        }
+
+        private void OnEhzTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwi = ((TextBox)sender).Text;
+        }
+
+        private void OnEiaTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwj = ((TextBox)sender).Text;
+        }
+
+        private void OnEibTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwk = ((TextBox)sender).Text;
+        }
+
+        private void OnEicTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwl = ((TextBox)sender).Text;
+        }
+
+        private void OnEidEncodedTextChanged(object sender, EventArgs e)
+        {
+            // The value is kept in Base64 form, not as the plain text from the box.
+            CurrentSettings.xb.bwm = EncodeBase64Utf8(((TextBox)sender).Text);
+        }
+
+        private void OnEieTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwn = ((TextBox)sender).Text;
+        }
+
+        /// <summary>
+        /// ポート番号変更時に呼び出し。
+        /// </summary>
+        /// <param name="sender">呼び出し元。</param>
+        /// <param name="e">イベントデータ。</param>
+        private void OnEifPortChanged(object sender, EventArgs e)
+        {
+            // Start from the stored port so that text that fails to parse (empty, letters,
+            // overflow) leaves the previous value in place.
+            int port = CurrentSettings.xb.bwo;
+
+            try
+            {
+                port = Convert.ToInt32(((TextBox)sender).Text);
+            }
+            catch (Exception)
+            {
+            }
+
+            // A parsed number outside 0–65535 falls back to 110 instead of keeping the old value.
+            // For example, "70000" gives 110, while "abc" keeps whatever was stored.
+            if (port < 0 || port > 65535)
+            {
+                port = 110;
+            }
+
+            CurrentSettings.xb.bwo = port;
+        }
+
+        private void OnEigIndexChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwp = ((ComboBox)sender).SelectedIndex;
+        }
+
+        private void OnEihCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwq = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEiiCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwr = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEijTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bws = ((TextBox)sender).Text;
+        }
+
+        private void OnEikEncodedTextChanged(object sender, EventArgs e)
+        {
+            // The value is kept in Base64 form, not as the plain text from the box.
+            CurrentSettings.xb.bwt = EncodeBase64Utf8(((TextBox)sender).Text);
+        }
+
+        private void OnEilTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwu = ((TextBox)sender).Text;
+        }
+
+        /// <summary>
+        /// ポート番号変更時に呼び出し。
+        /// </summary>
+        /// <param name="sender">呼び出し元。</param>
+        /// <param name="e">イベントデータ。</param>
+        private void OnEimPortChanged(object sender, EventArgs e)
+        {
+            // Start from the stored port so that text that fails to parse leaves the previous
+            // value in place.
+            int port = CurrentSettings.xb.bwv;
+
+            try
+            {
+                port = Convert.ToInt32(((TextBox)sender).Text);
+            }
+            catch (Exception)
+            {
+            }
+
+            // A number outside 0–65535 falls back to 25. For example, "-1" gives 25, while ""
+            // keeps the stored value.
+            if (port < 0 || port > 65535)
+            {
+                port = 25;
+            }
+
+            CurrentSettings.xb.bwv = port;
+        }
+
+        private void OnEinIndexChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bww = ((ComboBox)sender).SelectedIndex;
+        }
+
+        private void OnEioCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwx = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEipCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwy = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEiqCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bwz = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEirCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bxb = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEisTaggedCheckChanged(object sender, EventArgs e)
+        {
+            // The tag is used directly as the array index. It must parse as an integer inside the
+            // bounds of bxa.
+            int index = Convert.ToInt32((string)((CheckBox)sender).Tag);
+            CurrentSettings.xb.bxa[index] = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEitTaggedTextChanged(object sender, EventArgs e)
+        {
+            // The tag is used directly as the index into bxc, with the same bounds requirement.
+            int index = Convert.ToInt32((string)((TextBox)sender).Tag);
+            CurrentSettings.xb.bxc[index] = ((TextBox)sender).Text;
+        }
+
+        /// <summary>
+        /// 設定を反映させるボタンがクリックされた時に呼び出し。
+        /// </summary>
+        /// <param name="sender">呼び出し元。</param>
+        /// <param name="e">イベントデータ。</param>
+        private void OnEiuInvokeClicked(object sender, EventArgs e)
+        {
+            // The button is disabled while the call runs. Invoke runs synchronously on the UI
+            // thread, so the button comes back only after it returns. If Invoke throws, the button
+            // stays disabled.
+            doa.Enabled = false;
+            hueGroupCache.Invoke(CurrentSettings.xb, new EewInfo(1, new EarthquakeReport()));
+            doa.Enabled = true;
+        }
+
+        /// <summary>
+        /// 文字列をBase64文字列へ変換する。
+        /// </summary>
+        /// <param name="text">変換前文字列。</param>
+        /// <returns>Base64文字列。</returns>
+        private string EncodeBase64Utf8(string text)
+        {
+            // Code page 65001 is UTF-8, so the text is stored as Base64 of its UTF-8 bytes. For
+            // example, "a" becomes "YQ==".
+            return Convert.ToBase64String(Encoding.GetEncoding(65001).GetBytes(text));
+        }
+
+        /// <summary>
+        /// Base64文字列を文字列へ変換する。
+        /// </summary>
+        /// <param name="text">変換前文字列。</param>
+        /// <returns>文字列。</returns>
+        private string DecodeBase64Utf8(string text)
+        {
+            // This is the reverse of EncodeBase64Utf8. Input that is not valid Base64 throws a
+            // FormatException.
+            return Encoding.GetEncoding(65001).GetString(Convert.FromBase64String(text));
+        }
+
+        #endregion
+
+        #region 再生設定
+
+        private void OnEixCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.ban = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEiySetModeZero(object sender, EventArgs e)
+        {
+            // Each button assigns a fixed mode number from 0 to 7 to bao.
+            CurrentSettings.wl.bao = 0;
+        }
+
+        private void OnEizSetModeOne(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.bao = 1;
+        }
+
+        private void OnEjaSetModeTwo(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.bao = 2;
+        }
+
+        private void OnEjbSetModeThree(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.bao = 3;
+        }
+
+        private void OnEjcSetModeFour(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.bao = 4;
+        }
+
+        private void OnEjdSetModeFive(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.bao = 5;
+        }
+
+        private void OnEjeSetModeSix(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.bao = 6;
+        }
+
+        private void OnEjfSetModeSeven(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.bao = 7;
+        }
+
+        #endregion
+
+        #region 出力設定
+
+        private void OnEjgCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.ws.cbz = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEjhIndexChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.ws.cca = ((ComboBox)sender).SelectedIndex;
+        }
+
+        #endregion
+
+        #region 配信サーバ設定
+
+        private void OnEjiCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wx.cpa = ((CheckBox)sender).Checked;
+
+        }
+
+        private void OnEjjCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wy.eud = ((CheckBox)sender).Checked;
+        }
+
+        #endregion
+
+        #region 通知設定
+
+        private void OnEjkFlagChanged(object sender, EventArgs e)
+        {
+            // Each checkbox sets or clears only its own bit, leaving the other alert flags
+            // untouched.
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.hiu;
+            else CurrentSettings.wt.exe &= ~kb.AlertFlags.hiu;
+        }
+
+        private void OnEjlFlagChanged(object sender, EventArgs e)
+        {
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.hit;
+            else CurrentSettings.wt.exe &= ~kb.AlertFlags.hit;
+        }
+
+        private void OnEjmFlagChanged(object sender, EventArgs e)
+        {
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.his;
+            else CurrentSettings.wt.exe &= ~kb.AlertFlags.his;
+        }
+
+        private void OnEjnFlagChanged(object sender, EventArgs e)
+        {
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.hir;
+            else CurrentSettings.wt.exe &= ~kb.AlertFlags.hir;
+        }
+
+        private void OnEjoFlagChanged(object sender, EventArgs e)
+        {
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.hiq;
+            else CurrentSettings.wt.exe &= ~kb.AlertFlags.hiq;
+        }
+
+        private void OnEjpFlagChanged(object sender, EventArgs e)
+        {
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.hip;
+            else CurrentSettings.wt.exe &= ~kb.AlertFlags.hip;
+        }
+
+        private void OnEjqCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wt.exf = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEjrValueChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wt.exd = (int)((NumericUpDown)sender).Value;
+        }
+
+        private void OnEjsCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wt.exb = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEjtCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezp = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEjuCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezq = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEjvCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.bas = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEjwCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wl.bat = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEjxCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wj.bcf = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEjyFlagChanged(object sender, EventArgs e)
+        {
+            // Each checkbox sets or clears one bit of bcg, and the other notify flags are
+            // preserved.
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.cq;
+            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.cq;
+        }
+
+        private void OnEjzFlagChanged(object sender, EventArgs e)
+        {
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.cr;
+            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.cr;
+        }
+
+        private void OnEkaFlagChanged(object sender, EventArgs e)
+        {
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.cs;
+            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.cs;
+        }
+
+        private void OnEkbFlagChanged(object sender, EventArgs e)
+        {
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.ct;
+            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.ct;
+        }
+
+        private void OnEkcFlagChanged(object sender, EventArgs e)
+        {
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.cu;
+            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.cu;
+        }
+
+        private void OnEkdFlagChanged(object sender, EventArgs e)
+        {
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.cv;
+            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.cv;
+        }
+
+        private void OnEkeCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezr = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEkfCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezs = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEkgCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezo = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEkhCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wt.exg = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEkiCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bxg = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEkjValueChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.xb.bxh = (int)((NumericUpDown)sender).Value;
+        }
+
+        private void OnEkkCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wu.cch = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEklTextChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wu.cci = ((TextBox)sender).Text;
+        }
+
+        private void OnEkmIndexChanged(object sender, EventArgs e)
+        {
+            // Offset by one: the first item stores -1.
+            CurrentSettings.wu.ccj = ((ComboBox)sender).SelectedIndex - 1;
+        }
+
+        private void OnEknIndexChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wu.cck = ((ComboBox)sender).SelectedIndex;
+        }
+
+        private void OnEkoBrowseFolderClicked(object sender, EventArgs e)
+        {
+            dsa.SelectedPath = CurrentSettings.wu.cci;
+
+            // The dialog repeats until the folder is accepted or the dialog is cancelled.
+            // Cancelling changes nothing.
+            while (true)
+            {
+                if (dsa.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+
+                if (!AppEnvironment.ov(dsa.SelectedPath))
+                {
+                    MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + dsa.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    continue;
+                }
+
+                break;
+            }
+
+            // Setting the text raises TextChanged, and that event stores the path in the settings.
+            drw.Text = dsa.SelectedPath;
+            // Keep the caret at the end so that the end of the path shows.
+            drw.Select(drw.Text.Length, 0);
+        }
+
+        private void OnEkpValueChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ezt = (int)((NumericUpDown)sender).Value;
+        }
+
+        private void OnEkqCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wq.cht = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEkrCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wq.chu = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEksDurationChanged(object sender, EventArgs e)
+        {
+            // The total is minutes × 60 + seconds, clamped to at least 1.
+            CurrentSettings.wq.chv = (int)(dtu.Value * 60 + dtt.Value);
+            if (CurrentSettings.wq.chv < 1) CurrentSettings.wq.chv = 1;
+        }
+
+        private void OnEktCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wr.cit = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEkuCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wq.chw = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEkvDurationChanged(object sender, EventArgs e)
+        {
+            // The total is minutes × 60 + seconds, clamped to at least 1.
+            CurrentSettings.wq.chx = (int)(dto.Value * 60 + dtn.Value);
+            if (CurrentSettings.wq.chx < 1) CurrentSettings.wq.chx = 1;
+        }
+
+        private void OnEkwCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wr.ciu = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEkxDurationChanged(object sender, EventArgs e)
+        {
+            // The total is minutes × 60 + seconds, clamped to at least 1.
+            CurrentSettings.wr.civ = (int)(dst.Value * 60 + dss.Value);
+            if (CurrentSettings.wr.civ < 1) CurrentSettings.wr.civ = 1;
+        }
+
+        private void OnEkyCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wi.cea = ((CheckBox)sender).Checked;
+        }
+
+        private void OnEkzIndexChanged(object sender, EventArgs e)
+        {
+            // Offset by one: the first item stores -1.
+            CurrentSettings.wi.ceb = ((ComboBox)sender).SelectedIndex - 1;
+        }
+
+        private void OnElaDoubleChanged(object sender, EventArgs e)
+        {
+            // The item text is parsed with the format provider AppEnvironment.mx, so the decimal
+            // separator does not depend on the user's locale. Text that does not parse throws.
+            CurrentSettings.wi.cec = Convert.ToDouble((string)((ComboBox)sender).SelectedItem, AppEnvironment.mx);
+        }
+
+        #endregion
+    }
+}
