@@ -122,6 +122,7 @@ namespace AlarmReporting {
                 string szIp;
                 if ((szIp = getIp()) == null)
                 {
+                    formProgressBar.BeginInvoke((Delegate)new MethodInvoker(showFormProgressBar4));
                     return;
                 }
                 formProgressBar.BeginInvoke((Delegate)new MethodInvoker(showFormProgressBar2));
@@ -318,7 +319,7 @@ namespace AlarmReporting {
         private string getIp()
         {
             string szVal;
-            string szReturn = "";
+            string szReturn = null;
 
             try
             {

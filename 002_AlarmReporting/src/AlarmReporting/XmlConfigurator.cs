@@ -110,15 +110,15 @@ namespace AlarmReporting {
                             switch (xmlreader.LocalName)
                             {
                                 case "Use":
-                                    Enabled = xmlreader.ReadElementContentAsBoolean();
+                                    Enabled = XmlConvert.ToBoolean(xmlreader.ReadString());
                                     nReadCount++;
                                     break;
                                 case "IP-Address":
-                                    IpAddress = xmlreader.ReadElementContentAsString();
+                                    IpAddress = xmlreader.ReadString();
                                     nReadCount++;
                                     break;
                                 case "PortNo":
-                                    Port = xmlreader.ReadElementContentAsInt();
+                                    Port = XmlConvert.ToInt32(xmlreader.ReadString());
                                     nReadCount++;
                                     break;
                             }
