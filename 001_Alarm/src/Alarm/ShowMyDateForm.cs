@@ -1,8 +1,10 @@
 using System;
 using Alarm.Contracts;
-using Alarm.HelpSystem;
-using Alarm.Reminders;
-using Alarm.Utils;
+using HelpViewer = global::@class.@byte;
+using ReminderEvent = Manager.Abstract.Task.MyDateTime;
+using RecurringDate = Manager.Abstract.Task.Date.DateSet;
+using EventState = Manager.Abstract.Task.TaskState;
+using FormHelper = global::@class.@byte;
 using Alarm.Windows;
 
 namespace Alarm
@@ -29,7 +31,7 @@ namespace Alarm
             m_rEvent = reminder;
             // Required for Win Form Designer support
             InitializeComponent();
-            FormHelper.Initialize(this);
+            FormHelper.@abstract(this);
             this.TopMost = true;
             base.Owner = owner;
             // Needs the labels built by InitializeComponent and the event stored above.
@@ -322,7 +324,7 @@ namespace Alarm
 
         public void ShowHelp(object sender, object args)
         {
-            HelpViewer.ShowDefault(this);
+            HelpViewer.@abstract(this, "My_dates");
         }
 
         private void okButton_Click(object sender, System.EventArgs e)
@@ -352,7 +354,7 @@ namespace Alarm
 
         private void OnHelpButton(object sender, System.Windows.Forms.HelpEventArgs e)
         {
-            FormHelper.ShowHelp(this, "My_dates");
+            FormHelper.@abstract(this, "My_dates");
         }
     }
 }

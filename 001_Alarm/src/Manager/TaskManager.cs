@@ -23,7 +23,7 @@ namespace Manager
 		protected TaskManager() : base()
 		{
 			// A null result (no file, or one that cannot be read) leaves the task list empty.
-			Abstract.Task.Tasks tasks = ( Abstract.Task.Tasks )IO.XmlSerializer.Deserialize( Misc.File.Predefine, typeof( Abstract.Task.Tasks ) );
+			Abstract.Task.Tasks tasks = ( Abstract.Task.Tasks )Clock.Productivity.XmlObjectIO.ReadObject( Misc.File.Predefine, typeof( Abstract.Task.Tasks ) );
 			
 			taskList = new Abstract.Task.List();
 			
@@ -85,7 +85,7 @@ namespace Manager
 			tasks.Reminders = new ArrayList(taskList.ReminderTasks);
 			tasks.Holidays = new ArrayList(taskList.HolidayTasks);
 			tasks.MyDates = new ArrayList(taskList.MyDateTasks);
-            IO.XmlSerializer.Serialize( Misc.File.Predefine, typeof( Abstract.Task.Tasks ), tasks );
+            Clock.Productivity.XmlObjectIO.WriteObject( Misc.File.Predefine, typeof( Abstract.Task.Tasks ), tasks );
 		}
 
 		/// <summary> GetItems، دریافت اطلاعات
@@ -164,7 +164,7 @@ namespace Manager
 				{
 					// Each holiday gets its own clone, so stopping one holiday's alarm does not
 					// stop the others.
-					holiday.Sound = (Alarm)pSound.Clone();
+					holiday.Sound = (Misc.Alarm)pSound.Clone();
 				}
 				taskList.MakeValid();
 			}
@@ -185,7 +185,7 @@ namespace Manager
 
 		/// <summary> Tick، تیک زمان
 		/// </summary>
-		public void Tick ( Widget.Break pWidget, DateTime now )
+		public void Tick ( global::@as.@break pWidget, DateTime now )
 		{
 			// Order matters only for which windows appear first; each kind is checked on its own.
 			ReminderTasksTick( pWidget, now );
@@ -195,7 +195,7 @@ namespace Manager
 
 		/// <summary> ReminderTasksTick
 		/// </summary>
-		protected void ReminderTasksTick( Widget.Break pWidget, DateTime now )
+		protected void ReminderTasksTick( global::@as.@break pWidget, DateTime now )
 		{
 			IList reminderTasks = TaskManager.Manager.GetItems( taskList.ReminderTasks, now );
 
@@ -206,12 +206,12 @@ namespace Manager
 				// first reminder's sound plays.
 				if ( reminderTasks.Count == 1 )
 				{
-					Misc.AlarmForm wAl = new Misc.AlarmForm( pWidget, (Abstract.Task.Base)reminderTasks[0], new EventHandler( pWidget.WidgetRemove ), new EventHandler( pWidget.Restart ) );
+					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAl = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::@class.@byte.h( pWidget.mw ), new global::@class.@byte.h( pWidget.@bool ) );
 					wAl.Show();
 				}
 				else
 				{
-					Misc.AlarmsForm wAk = new Misc.AlarmsForm( pWidget, reminderTasks, new EventHandler( pWidget.WidgetRemove ), new EventHandler( pWidget.Restart ) );
+					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAk = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::@class.@byte.h( pWidget.mw ), new global::@class.@byte.h( pWidget.@bool ) );
 					wAk.Show();
 				}
 			}
@@ -219,7 +219,7 @@ namespace Manager
 		
 		/// <summary> HolidayTasksTick تنظیمات تنبه وظایف تعطیلات
 		/// </summary>
-		protected void HolidayTasksTick ( Widget.Break pWidget, DateTime now )
+		protected void HolidayTasksTick ( global::@as.@break pWidget, DateTime now )
 		{
 			IList holidayTasks = TaskManager.Manager.GetItems( taskList.HolidayTasks, now );
 
@@ -227,21 +227,21 @@ namespace Manager
 			{
 				// Unlike reminders, each due holiday plays its own sound and opens its own window.
 				holiday.Sound.Start();
-				Misc.AlarmFormHoliday wl = new Misc.AlarmFormHoliday( pWidget, holiday );
+				global::@as.@continue wl = new global::@as.@continue( pWidget, holiday );
 				wl.Show();
 			}
 		}
 
 		/// <summary> MyDateTimeTasks تنظیمات تنبه وظایف تاریخ من
 		/// </summary>
-		protected void MyDateTimeTasks ( Widget.Break pWidget, DateTime now )
+		protected void MyDateTimeTasks ( global::@as.@break pWidget, DateTime now )
 		{
 			IList myDateTasks = TaskManager.Manager.GetItems( taskList.MyDateTasks, now );
 
             foreach (Abstract.Task.MyDateTime myDateTask in myDateTasks)
 			{
 				myDateTask.Sound.Start();
-				Misc.AlarmFormMyDate wm = new Misc.AlarmFormMyDate( pWidget, myDateTask );
+				global::Alarm.ShowMyDateForm wm = new global::Alarm.ShowMyDateForm( pWidget, myDateTask );
 				wm.Show();
 			}
 		}

@@ -5,32 +5,32 @@ namespace @as {
 	using System.Globalization;
 
 	using Win32                    = global::@class.@byte;
-	using Properties               = global::@bool.@break;
+	using Properties               = global::Manager.Client.FolderSettings;
 	using License                  = global::@bool.@bool;
 	using LanguageManager          = global::@char.@case;
 	using Globalization            = global::@char.@as;
-	using Lists                    = global::@const.@abstract;
+	using Lists                    = global::Manager.UI.GridHelper;
 	using CommonGUIToolSet         = global::@const.@case;
-	using TaskManager              = global::@abstract.@float;
+	using TaskManager              = global::Manager.TaskManager;
 	using TimeZoneList             = global::@class.p;
-	using TimeManager              = global::@break.@abstract;
-	using TCWorldTime              = global::@const.@break;
-	using Task                     = global::@abstract.@double;
-	using ReminderTask             = global::@abstract.@extern;
-	using TaskState                = global::@abstract.@do;
-	using Reminder                 = global::@abstract.@catch;
-	using SoundReminder            = global::@abstract.@const;
-	using MessageSoundReminder     = global::@abstract.@class;
-	using SilentReminder           = global::@abstract.@char;
-	using IReminderDate            = global::@abstract.@abstract;
-	using ReminderDate             = global::@abstract.@byte;
-	using MoreReminderDate         = global::@abstract.@case;
-	using DayOfWeekEnum            = global::@abstract.@break;
-	using HolidayInterval          = global::@abstract.@fixed;
-	using Holiday                  = global::@abstract.@event;
-	using HolidayWrapper           = global::@abstract.@decimal;
-	using MyDate                   = global::@abstract.@explicit;
-	using MyDatesWrapper           = global::@abstract.@default;
+	using TimeManager              = global::Clock.Productivity.dorvadex.language.manager;
+	using TCWorldTime              = global::Manager.Abstract.TimeZone.CitiTimeZone;
+	using Task                     = global::Manager.Abstract.Task.Base;
+	using ReminderTask             = global::Manager.Abstract.Task.Date.DaysOfWeek;
+	using TaskState                = global::Manager.Abstract.Task.TaskState;
+	using Reminder                 = global::Manager.Misc.Alarm;
+	using SoundReminder            = global::Clock.Productivity.General.StandartSound;
+	using MessageSoundReminder     = global::Clock.Productivity.General.SelectSound;
+	using SilentReminder           = global::Manager.Misc.Simple;
+	using IReminderDate            = global::Manager.Abstract.Task.DateBase;
+	using ReminderDate             = global::Manager.Abstract.Task.Date.DateSet;
+	using MoreReminderDate         = global::Manager.Abstract.Task.Date.Weekly;
+	using DayOfWeekEnum            = global::Manager.Abstract.DaysOfWeek;
+	using HolidayInterval          = global::Manager.Abstract.HolidayList;
+	using Holiday                  = global::Manager.Abstract.Task.Date.Holiday;
+	using HolidayWrapper           = global::Clock.Productivity.General.DayTaskView;
+	using MyDate                   = global::Manager.Abstract.Task.MyDateTime;
+	using MyDatesWrapper           = global::Clock.Productivity.General.NotifyTaskView;
 	using TrialLimitForm           = global::@as.@catch;
 	using RegistrationReminderForm = global::@as.@case;
 	using RegistrationForm         = global::@as.@class;
@@ -222,7 +222,7 @@ namespace @as {
 			if(gv.Checked) {
 				// The index + 1 is turned into its number text and parsed into the enum, so the
 				// combo order must match the enum's numeric order.
-				result = new SoundReminder((SoundReminder.o)Enum.Parse(typeof(SoundReminder.o),((int)(hq.SelectedIndex+1)).ToString()));
+				result = new SoundReminder((SoundReminder.SoundType)Enum.Parse(typeof(SoundReminder.SoundType),((int)(hq.SelectedIndex+1)).ToString()));
 			}
 
 			if(hp.Checked) {
@@ -313,7 +313,7 @@ namespace @as {
 				}
 			} else if(save) {
 				ku = showFromForm(null);
-				TaskManager.Manager.TaskList.@abstract(ku);
+				TaskManager.Manager.TaskList.Add(ku);
 			}
 
 			// The form is always unbound afterwards, so a later clear cannot touch this task
@@ -440,7 +440,7 @@ namespace @as {
 			// due at this moment.
 			gp.Value = System.DateTime.Now;
 			wt_Change(gp.Value);
-			TaskManager.Manager.@abstract(this, gp.Value);
+			TaskManager.Manager.Tick(this, gp.Value);
 		}
 
 		// ---------------------------------------------------------------------
@@ -465,9 +465,9 @@ namespace @as {
 			mu.Checked = TopMost;
 			System.Console.Out.WriteLine("TopMost = " + TopMost);
 
-			Lists.@as(hx, Properties.ColorOddRow, Properties.ColorEvenRow);
-			Lists.@as(ix, Properties.ColorOddRow, Properties.ColorEvenRow);
-			Lists.@as(lo, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.SetColors(hx, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.SetColors(ix, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.SetColors(lo, Properties.ColorOddRow, Properties.ColorEvenRow);
 		}
 
 		// ---------------------------------------------------------------------
@@ -558,7 +558,7 @@ namespace @as {
 		// ---------------------------------------------------------------------		
 		public void @for(object by, System.EventArgs on) {
 			doubleClickIcon(by, on);
-			hv.SelectedTab = gh;
+			hv.SelectedTab = gg;
 		}
 
 		// ---------------------------------------------------------------------		
@@ -654,7 +654,7 @@ namespace @as {
 			Reminder result = null;
 
 			if(ic.Checked) {
-				result = new SoundReminder((SoundReminder.o)Enum.Parse(typeof(SoundReminder.o),((int)(ig.SelectedIndex+1)).ToString()));
+				result = new SoundReminder((SoundReminder.SoundType)Enum.Parse(typeof(SoundReminder.SoundType),((int)(ig.SelectedIndex+1)).ToString()));
 			}
 
 			if(id.Checked) {
@@ -690,15 +690,15 @@ namespace @as {
 			hz.Checked = ! ia.Checked;
 			// A silent reminder is passed as the default, and the result fills the holiday alert
 			// controls.
-			Reminder hideTask = TaskManager.Manager.act(new SilentReminder());
+			Reminder hideTask = TaskManager.Manager.GetSound(new SilentReminder());
 			hideTaskAdd();
 			setHideTask(hideTask);
-			Lists.aar(hx, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.Initialize(hx, Properties.ColorOddRow, Properties.ColorEvenRow);
 			holidayClear(HolidayInterval.Month);
 			// Holidays are rebuilt whenever the task list changes, keeping the interval last
 			// shown.
-			TaskManager.Manager.TaskList.ChangedEvent += new Win32.h(refreshHolidays);
-			Lists.aar(hx, 0);
+			TaskManager.Manager.TaskList.ChangedEvent += new EventHandler(refreshHolidays);
+			Lists.SelectRow(hx, 0);
 		}
 
 		private void refreshHolidays(object by, object on) {
@@ -709,13 +709,13 @@ namespace @as {
 			// The interval is remembered in lv so that refreshHolidays reloads the same view.
 			lv = splan;
 			ArrayList list = new ArrayList();
-			foreach(Holiday hplan in TaskManager.Manager.@abstract(splan)) {
+			foreach(Holiday hplan in TaskManager.Manager.GetItems(splan)) {
 				list.Add(new HolidayWrapper(hplan));
 			}
 			// The empty wrapper stands for "no selection"; edit and delete check its Task for
 			// null.
-			Lists.aar(hx, list, new HolidayWrapper(null));
-			Lists.aar(hx, ga);
+			Lists.SetDataSource(hx, list, new HolidayWrapper(null));
+			Lists.SetColumnWidths(hx, ga);
 		}
 
 
@@ -725,7 +725,7 @@ namespace @as {
 			ii.Enabled = id.Checked;
 			// Every change to the holiday alert options is pushed to the task manager at once;
 			// there is no separate save step.
-			TaskManager.Manager.@abstract(getHideTask());
+			TaskManager.Manager.Sound(getHideTask());
 		}
 
 		private void hideTaskStartUp_CheckedChanged(object by, EventArgs on) {
@@ -735,7 +735,7 @@ namespace @as {
 		private void hideTaskBrowse_Click(object by, EventArgs on) {
 			if(hu.ShowDialog() == DialogResult.OK) {
 				ih.Text  = hu.FileName;
-				TaskManager.Manager.@abstract(getHideTask());
+				TaskManager.Manager.Sound(getHideTask());
 			}
 		}
 
@@ -761,16 +761,16 @@ namespace @as {
 
 		private void holidayEdit_Click(object by, EventArgs on) {
 			// An empty or missing selection yields a wrapper whose Task is null, so nothing opens.
-			object sel0 = Lists.aar(hx, new HolidayWrapper(null));
+			object sel0 = Lists.GetCurrent(hx, new HolidayWrapper(null));
 			if(((HolidayWrapper)sel0).Task != null) {
 				new HolidayForm(this, (Holiday)((HolidayWrapper)sel0).Task).ShowDialog(this);
 			}
 		}
 
 		private void holidayDelete_Click(object by, EventArgs on) {
-			object sel0 = Lists.aar(hx, new HolidayWrapper(null));
+			object sel0 = Lists.GetCurrent(hx, new HolidayWrapper(null));
 			if(((HolidayWrapper)sel0).Task != null) {
-				TaskManager.Manager.TaskList.@as(((HolidayWrapper)sel0).Task);
+				TaskManager.Manager.TaskList.Remove(((HolidayWrapper)sel0).Task);
 			}
 		}
 
@@ -797,16 +797,16 @@ namespace @as {
 		}
 
 		private void changeTime(object by, object on) {
-			TimeManager.Manager.zc(jd);
-			TimeManager.Manager.zc(jc);
-			TimeManager.Manager.zc(jf);
-			TimeManager.Manager.zc(ko);
+			TimeManager.Manager.Set(jd);
+			TimeManager.Manager.Set(jc);
+			TimeManager.Manager.Set(jf);
+			TimeManager.Manager.Set(ko);
 		}
 
 		private void setItem(ComboBox aBox, int anId) {
 			// The ids 1 to 4 name the stored city slots and must match those used in
 			// wtCity1_SelectedIndexChanged.
-			string cityName = Properties.acy(anId, "");
+			string cityName = Properties.GetTimeZoneName(anId, "");
 			aBox.DataSource = TimeZoneList.Manager.List;
 			aBox.SelectedItem = TimeZoneList.Manager.@as(cityName);
 		}
@@ -827,7 +827,7 @@ namespace @as {
 			TCWorldTime city = (TCWorldTime)aBox.SelectedItem;
 			if(city != null) {
 				// Only a real selection is saved, so clearing a box keeps the last stored city.
-				Properties.@abstract(anId, city.CityName);
+				Properties.SetTimeZoneName(anId, city.CityName);
 			}
 		}
 
@@ -856,10 +856,10 @@ namespace @as {
 // myDates
 //====================================================================================
 		private void loadDatesList() {
-			Lists.aar(ix, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.Initialize(ix, Properties.ColorOddRow, Properties.ColorEvenRow);
 			refresheMyDates(TaskManager.Manager.TaskList, TaskManager.Manager.TaskList.Tasks);
-			TaskManager.Manager.TaskList.ChangedEvent += new Win32.h(refresheMyDates);
-			Lists.aar(ix, 0);
+			TaskManager.Manager.TaskList.ChangedEvent += new EventHandler(refresheMyDates);
+			Lists.SelectRow(ix, 0);
 		}
 
 		private void refresheMyDates(object by, object whath) {
@@ -868,8 +868,8 @@ namespace @as {
 				// Row numbers start at 1 and follow the list order.
 				aList.Add(new MyDatesWrapper(aList.Count + 1, myDate));
 			}
-			Lists.aar(ix, aList, new MyDatesWrapper(0, null));
-			Lists.aar(ix, gb);
+			Lists.SetDataSource(ix, aList, new MyDatesWrapper(0, null));
+			Lists.SetColumnWidths(ix, gb);
 		}
 
 		private void showSecondaryClick(object by, EventArgs on) {
@@ -887,16 +887,16 @@ namespace @as {
 		private void editDate_Click(object by, EventArgs on) {
 			// The wrapper numbered 1 with no task is the value that comes back when nothing is
 			// selected.
-			object sel0 = Lists.aar(ix, new MyDatesWrapper(1, null));
+			object sel0 = Lists.GetCurrent(ix, new MyDatesWrapper(1, null));
 			if(((MyDatesWrapper)sel0).Task != null) {
 				new MyDateForm(this, (MyDate)((MyDatesWrapper)sel0).Task).ShowDialog(this);
 			}
 		}
 
 		private void deleteDate_Click(object by, EventArgs on) {
-			object sel0 = Lists.aar(ix, new MyDatesWrapper(1, null));
+			object sel0 = Lists.GetCurrent(ix, new MyDatesWrapper(1, null));
 			if(((MyDatesWrapper)sel0).Task != null) {
-				TaskManager.Manager.TaskList.@as(((MyDatesWrapper)sel0).Task);
+				TaskManager.Manager.TaskList.Remove(((MyDatesWrapper)sel0).Task);
 			}
 		}
 

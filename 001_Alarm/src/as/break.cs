@@ -124,7 +124,7 @@ namespace @as
 		private MenuItem kr;
 		private MenuItem ks;
 		private MenuItem kt;
-		private @abstract.@double ku;
+		private global::Manager.Abstract.Task.Base ku;
 		private ContextMenu kv;
 		private MenuItem kw;
 		private MenuItem kx;
@@ -151,7 +151,7 @@ namespace @as
 		private DataGridTextBoxColumn ls;
 		private DateTimePicker lt;
 		private DateTimePicker lu;
-		private @abstract.@fixed lv;
+		private global::Manager.Abstract.HolidayList lv;
 		private Label lw;
 		private Label lx;
 		private Label ly;
@@ -186,7 +186,7 @@ namespace @as
 		{
 			// The language is set before the form is built, so controls created afterwards pick up
 			// the current language.
-			global::@char.@case.Manager.CurrentLanguage = global::@bool.@break.CurrentLanguage;
+			global::@char.@case.Manager.CurrentLanguage = global::Manager.Client.FolderSettings.CurrentLanguage;
 			this.@bool();
 			global::@class.@byte.@abstract(this);
 			this.@byte();
@@ -215,8 +215,8 @@ namespace @as
 			kt.Enabled = true;
 			// Removing before adding keeps exactly one double-click handler on the grid, even
 			// though this method runs again on every change event.
-			hx.DoubleClick -= new EventHandler(@protected);
-			hx.DoubleClick += new EventHandler(@protected);
+			hx.DoubleClick -= new EventHandler(holidayEdit_Click);
+			hx.DoubleClick += new EventHandler(holidayEdit_Click);
 			mc.Enabled = true;
 			ln.Enabled = mc.Enabled;
 			ms.Enabled = true;
@@ -232,14 +232,14 @@ namespace @as
 			gu.Enabled = false;
 			// The add controls stay on only while fewer than two date tasks exist: with 0 or 1
 			// they are enabled, and at 2 they turn off.
-			iw.Enabled = global::@abstract.@float.Manager.TaskList.MyDateTasks.Count < 2;
+			iw.Enabled = global::Manager.TaskManager.Manager.TaskList.MyDateTasks.Count < 2;
 			kw.Enabled = iw.Enabled;
 			kr.Enabled = false;
 			ks.Enabled = false;
 			kt.Enabled = false;
 			// Double-click editing of the grid is taken away in this state, and removing it here
 			// is harmless when it was never attached.
-			hx.DoubleClick -= new EventHandler(@protected);
+			hx.DoubleClick -= new EventHandler(holidayEdit_Click);
 			// The same limit of fewer than two items holds for the second list, and ln always
 			// mirrors mc.
 			mc.Enabled = global::@case.@base.Manager.List.Count < 2;
@@ -253,13 +253,13 @@ namespace @as
 			// Hiding first keeps the window off screen while the password dialog is up. With no
 			// stored password hash the check is skipped; a cancelled dialog exits the application
 			// and none of the alarm loading below runs.
-			if (global::@bool.@break.UserPasswordHash == "" || new @bool().ShowDialog(this) == DialogResult.OK) {
-				this.@const();
-				this.@checked();
-				this.@class();
-				this.@continue();
-				this.@decimal();
-				((global::@decimal.b)global::@abstract.@float.Manager.TaskList).ChangedEvent += new global::@class.@byte.h(this.@as);
+			if (global::Manager.Client.FolderSettings.UserPasswordHash == "" || new @bool().ShowDialog(this) == DialogResult.OK) {
+				this.initHolidays();
+				this.loadDatesList();
+				this.loadPhonesList();
+				this.loadWorldTimeList();
+				this.loadHiddenFiles();
+				((global::Manager.Class.State)global::Manager.TaskManager.Manager.TaskList).ChangedEvent += new EventHandler(this.@as);
 				global::@case.@base.Manager.ChangedEvent += new global::@class.@byte.h(this.@as);
 				// The timers and the tray icon start only after loading and subscription, so no
 				// tick or tray action runs against lists that are not loaded yet.

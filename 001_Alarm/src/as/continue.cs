@@ -11,11 +11,11 @@ namespace @as {
 		private Button okButton;
 		private GroupBox dateGroup;
 		private Label holidayLabel;
-		private global::@abstract.@event holidayEvent;
+		private global::Manager.Abstract.Task.Date.Holiday holidayEvent;
 		private System.ComponentModel.Container components = null;
 
 		#region Form methods
-		public @continue(Form owner, global::@abstract.@event holiday) {
+		public @continue(Form owner, global::Manager.Abstract.Task.Date.Holiday holiday) {
 			this.holidayEvent = holiday;
 			this.InitializeComponent();
 			global::@class.@byte.@abstract((Form)this);
@@ -268,8 +268,8 @@ namespace @as {
 		#region Implementation
 		protected void UpdateDisplay() {
 			this.dateGroup.Text 
-				= ((global::@abstract.@double)this.holidayEvent).Date.Date.ToString("MMMM dd, yyyy");
-			this.holidayLabel.Text = ((global::@abstract.@double)this.holidayEvent).Message;
+				= ((global::Manager.Abstract.Task.Base)this.holidayEvent).Date.Date.ToString("MMMM dd, yyyy");
+			this.holidayLabel.Text = ((global::Manager.Abstract.Task.Base)this.holidayEvent).Message;
 		}
 		public void @abstract(object sender, object e) {
 			global::@char.@as.@abstract((Form)this);
@@ -289,8 +289,8 @@ namespace @as {
 			// Only an alert still in the Show state is moved to Close; any other state set
 			// elsewhere is left as it is. This runs for every way the form closes, including the
 			// two list buttons.
-			if (((global::@abstract.@double)this.holidayEvent).State == global::@abstract.@do.Show) {
-				((global::@abstract.@double)this.holidayEvent).State = global::@abstract.@do.Close;
+			if (((global::Manager.Abstract.Task.Base)this.holidayEvent).State == global::Manager.Abstract.Task.TaskState.Show) {
+				((global::Manager.Abstract.Task.Base)this.holidayEvent).State = global::Manager.Abstract.Task.TaskState.Close;
 			}
 		}
 		private void ShowHolidayFormHelpRequested(object sender, HelpEventArgs e) {

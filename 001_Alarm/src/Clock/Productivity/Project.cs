@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
+using Taskz = Manager.Classes.HideFileState;
 
 namespace Clock.Productivity
 {

@@ -4,10 +4,12 @@ namespace Ixnotec.AlarmAssembly
 	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
 	using System.ComponentModel;
-	using Ixnotec.AlarmAssembly.TaskScheduler;
+	using TaskActive = Manager.Abstract.Task.Base;
+	using MessageState = Manager.Abstract.Task.TaskState;
 	using System.Collections;
 	using Ixnotec.Common;
-	using Ixnotec.Win32;
+	using ApplicationHelp = global::@class.@byte;
+	using WindowApi = global::@class.@byte;
 
 	// manages queued messages	
 	public class ShowManyMessagesForm : Form, INamedHelp, ITaskActiveNotify
@@ -20,18 +22,18 @@ namespace Ixnotec.AlarmAssembly
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Button buttonNextTask;
 		private System.Windows.Forms.TextBox TaskMessage;
-		private ApplicationHelp.TaskEventHandler editTaskEvent;
-		private ApplicationHelp.TaskEventHandler newTaskEvent;
+		private ApplicationHelp.h editTaskEvent;
+		private ApplicationHelp.h newTaskEvent;
 		ArrayList messageList;
 
-		private event ApplicationHelp.TaskEventHandler EditTaskEvent
+		private event ApplicationHelp.h EditTaskEvent
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { editTaskEvent += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove { editTaskEvent -= value; }
 		}
-		private event ApplicationHelp.TaskEventHandler NewTaskEvent
+		private event ApplicationHelp.h NewTaskEvent
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { newTaskEvent += value; }
@@ -44,14 +46,14 @@ namespace Ixnotec.AlarmAssembly
 		// brings the dialog to the foreground
 		public void onClosing(object sender, object e)
 		{
-			WindowApi.SetWindowToForeground(this);
+			WindowApi.@abstract((uint)Handle.ToInt32());
 		}
 
 		// constructor
-		public ShowManyMessagesForm(Form owner, IList list, ApplicationHelp.TaskEventHandler newTask, ApplicationHelp.TaskEventHandler editTask)
+		public ShowManyMessagesForm(Form owner, IList list, ApplicationHelp.h newTask, ApplicationHelp.h editTask)
 		{
 			InitializeComponent();
-			ApplicationHelp.SetEnglishMenu(this);
+			ApplicationHelp.@abstract(this);
 			this.TopMost = true;
 			this.Owner = owner;
 			// Both handlers must be non-null, since they are invoked without a check.
@@ -360,7 +362,7 @@ namespace Ixnotec.AlarmAssembly
 		// Show Help
 		private void ShowAllMessages_HelpRequested(object sender, HelpEventArgs e)
 		{
-			ApplicationHelp.ShowHelp(this, "reminderall____general_info");
+			ApplicationHelp.@abstract(this, "reminderall____general_info");
 		}
 	}
 }

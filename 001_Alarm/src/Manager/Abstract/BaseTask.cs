@@ -26,7 +26,11 @@ namespace Manager.Abstract
 			/// <summary> فعال </summary>
 			Active = 1,
 			/// <summary> نا فعال </summary>
-			Passive = 0
+			Passive = 0,
+			/// <summary> ویرایش </summary>
+			Edit = 8,
+			/// <summary> تعویق </summary>
+			Putoff = 16
 		};
 
 		/// <summary> BaseTask پایه‌ی وظیفه
@@ -45,11 +49,11 @@ namespace Manager.Abstract
 			protected DateBase date;
 			/// <summary> صدا
 			/// </summary>
-			protected Alarm sound;
+			protected Misc.Alarm sound;
 
 			/// <summary> سازنده 
 			/// </summary>
-			public Base( string pMessage, DateBase pDate, Alarm pSound, TaskState pTaskState ) : base()
+			public Base( string pMessage, DateBase pDate, Misc.Alarm pSound, TaskState pTaskState ) : base()
 			{
 				// The date is stored before subscribing, so a null pDate throws here.
 				date = pDate;
@@ -82,7 +86,7 @@ namespace Manager.Abstract
 			/// </summary>
 			[XmlElementAttribute(Type=typeof(DateSet))]
 			[XmlElementAttribute(Type=typeof(Daily))]
-			[XmlElementAttribute(Type=typeof(Random))]
+			[XmlElementAttribute(Type=typeof(Manager.Abstract.Task.Date.Random))]
 			[XmlElementAttribute(Type=typeof(Monthly))]
 			[XmlElementAttribute(Type=typeof(Weekly))]
 			public DateBase Date
@@ -107,9 +111,9 @@ namespace Manager.Abstract
 			/// <summary> Sound، صدا
 			/// </summary>
 			[XmlElement(Type=typeof(Simple))]
-			[XmlElement(Type=typeof(NonStop))]
-			[XmlElement(Type=typeof(Repeate))]
-			public Alarm Sound 
+			[XmlElement(Type=typeof(Clock.Productivity.General.StandartSound))]
+			[XmlElement(Type=typeof(Clock.Productivity.General.SelectSound))]
+			public Misc.Alarm Sound 
 			{
 				set 
 				{

@@ -42,13 +42,13 @@ namespace Manager.Abstract
 
 			/// <summary> سازنده MyTask،وظیفه من
 			/// </summary>
-			public MyDateTime( string pMessage, string pNotes, DateSet pDate, Alarm pSound ) : this( pMessage, pNotes, pDate, pSound, TaskState.Active )
+			public MyDateTime( string pMessage, string pNotes, DateSet pDate, Misc.Alarm pSound ) : this( pMessage, pNotes, pDate, pSound, TaskState.Active )
 			{
 			}
 
 			/// <summary> سازنده MyTask،وظیفه من
 			/// </summary>
-			public MyDateTime( string pMessage, string pNotes, DateSet pDate, Alarm pSound, TaskState state ) : base( pMessage, pDate, pSound, state )
+			public MyDateTime( string pMessage, string pNotes, DateSet pDate, Misc.Alarm pSound, TaskState state ) : base( pMessage, pDate, pSound, state )
 			{
 				// Notes are the only state added here; message, date, sound and state belong to
 				// Base.

@@ -2,6 +2,11 @@ using System;
 using System.Globalization;
 using System.Xml.Serialization;
 using Clock.Productivity.General.Objects;
+using BaseTask = Manager.Abstract.Task.Base;
+using DayTask = Manager.Abstract.Task.Date.Holiday;
+using NotifyTask = Manager.Abstract.Task.MyDateTime;
+using SimpleTask = Manager.Abstract.Task.Date.DaysOfWeek;
+using NotifyDate = Manager.Abstract.Task.Date.DateSet;
 
 namespace Clock.Productivity.General
 {
@@ -63,7 +68,7 @@ namespace Clock.Productivity.General
 	/// Summary description for BaseSound.
 	/// </summary>
 	[XmlTypeAttribute(TypeName="basesound")]
-	public abstract class BaseSound : ICloneable
+	public abstract class BaseSound : Manager.Misc.Alarm
 	{
 		#region private field
 		/// <summary>
@@ -81,11 +86,16 @@ namespace Clock.Productivity.General
 		#region abstract method
 		public abstract void Play();
 
-		public abstract Object Clone();
+		public abstract override Object Clone();
 		#endregion
 
 		#region virtual method
-		public virtual void Stop()
+		public override void Start()
+		{
+			this.Play();
+		}
+
+		public override void Stop()
 		{
 			if( player!=null && player!="" )
 			{

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Resources;
 
 using Clock.Productivity.dorvadex;
+using Skin = global::@base.@as;
 
 namespace Clock.Productivity.dorvadex.language
 {
@@ -26,7 +27,7 @@ namespace Clock.Productivity.dorvadex.language
 		/// </summary>
 		private manager()
 		{
-			skin_number = Clock.Productivity.dorvadex.TaskClasses.SettingTask.CurrentClockSkin;
+			skin_number = global::Manager.Client.FolderSettings.CurrentClockSkin;
 		}
 
 		public static manager Manager
@@ -51,7 +52,7 @@ namespace Clock.Productivity.dorvadex.language
 				if(value < list.Count )
 				{
 					skin_number = value;
-					Clock.Productivity.dorvadex.TaskClasses.SettingTask.CurrentClockSkin = skin_number;
+					Manager.Client.FolderSettings.CurrentClockSkin = skin_number;
 					OnIconChanged();
 				}
 			}

@@ -1,0 +1,48 @@
+namespace @case {
+	using System.Collections;
+	using System.IO;
+	using Alarm.SourceCode;
+
+	/// <summary> The phone list, kept in phones.xml beside the settings file. </summary>
+	public class @base {
+		private static @base manager;
+		private ContactList contacts;
+
+		public event global::@class.@byte.h ChangedEvent;
+
+		protected @base() {
+			contacts = (ContactList)Clock.Productivity.XmlObjectIO.ReadObject(FileName, typeof(ContactList));
+			if (contacts == null) {
+				contacts = new ContactList();
+			}
+			if (contacts.Contacts == null) {
+				contacts.Contacts = new ArrayList();
+			}
+		}
+
+		public static @base Manager {
+			get {
+				if (manager == null) {
+					manager = new @base();
+				}
+				return manager;
+			}
+		}
+
+		public static string FileName {
+			get { return Path.Combine(Path.GetDirectoryName(global::Manager.Program.SettingsPath), "phones.xml"); }
+		}
+
+		public IList List {
+			get { return contacts.Contacts; }
+		}
+
+		/// <summary> Saves the list and tells its users. </summary>
+		public void Save() {
+			Clock.Productivity.XmlObjectIO.WriteObject(FileName, typeof(ContactList), contacts);
+			if (ChangedEvent != null) {
+				ChangedEvent(this, null);
+			}
+		}
+	}
+}
