@@ -52,7 +52,7 @@ namespace Clock.Productivity.dorvadex.language
 				if(value < list.Count )
 				{
 					skin_number = value;
-					Manager.Client.FolderSettings.CurrentClockSkin = skin_number;
+					global::Manager.Client.FolderSettings.CurrentClockSkin = skin_number;
 					OnIconChanged();
 				}
 			}
