@@ -311,7 +311,7 @@ namespace @as {
 			StartPosition = FormStartPosition.CenterScreen;
 			ShowInTaskbar = true;
 			Text = "Reminder";
-			Load += new EventHandler(@bool);
+			Shown += new EventHandler(@bool);
 			Resize += new EventHandler(formResize);
 			VisibleChanged += new EventHandler(refreshColor);
 			HelpRequested += new HelpEventHandler(helpRequested);

@@ -91,9 +91,10 @@ namespace @as {
 
 		// The task is marked as being edited, so that saving it in the main window keeps it active.
 		private void editClick(object by, EventArgs on) {
-			if (Selected != null && EditTaskEvent != null) {
-				Selected.State = TaskState.Edit;
-				EditTaskEvent(this, Selected);
+			Task task = Selected;
+			if (task != null && EditTaskEvent != null) {
+				task.State = TaskState.Edit;
+				EditTaskEvent(this, task);
 			}
 		}
 

@@ -9,6 +9,7 @@ namespace Manager.Abstract
 	/// <summary> Daysofweek، روزهای هفته
 	/// </summary>
 	[XmlTypeAttribute(TypeName="daysofweek")] 
+	[Flags]
 	public enum DaysOfWeek
 	{
 		/// <summary> شنبه </summary>

@@ -1,0 +1,241 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Manager;
+using Manager.Abstract;
+using Manager.Abstract.Task;
+using Manager.Abstract.Task.Date;
+using Manager.Client;
+using Clock.Productivity.General;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Reminder.Tests
+{
+	// Resets the task manager, so the next use loads the task file again as a new start does.
+	class Restart : TaskManager
+	{
+		public static void Now() { manager = null; }
+	}
+
+	public class ReminderTests : IDisposable
+	{
+		static ReminderTests()
+		{
+			// The reminder's files go to a folder of the tests' own; the start-up nag waits for years.
+			Program.SettingsPath = Path.Combine(Path.GetTempPath(), "reminder-tests-" + Guid.NewGuid().ToString("N"), "settings.xml");
+			Directory.CreateDirectory(Path.GetDirectoryName(Program.SettingsPath));
+			FolderSettings.RegistrationRemindAfter = TimeSpan.FromDays(200000);
+		}
+
+		public ReminderTests()
+		{
+			File.Delete(Manager.Misc.File.Predefine);
+			FolderSettings.UserPasswordHash = "";
+			Restart.Now();
+		}
+
+		public void Dispose()
+		{
+			foreach (Form form in new System.Collections.ArrayList(Application.OpenForms)) form.Dispose();
+		}
+
+		static T Get<T>(object o, string name) =>
+			(T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+		static void Call(object o, string name, params object[] args) =>
+			o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null,
+				Array.ConvertAll(args, a => a is EventArgs ? typeof(EventArgs) : a.GetType()), null).Invoke(o, args);
+
+		// Program's start: the window shown, its password gate and loaders run, then its one-shot start timer.
+		static @as.@break Start()
+		{
+			@as.@break window = new @as.@break();
+			window.Show();
+			for (DateTime end = DateTime.Now.AddSeconds(5); DateTime.Now < end && !window.IsDisposed && !(window.Visible && !Get<Timer>(window, "ij").Enabled); )
+				Application.DoEvents();
+			return window;
+		}
+
+		// Answers the next modal dialog of type T by a call on it, from a timer of its modal loop.
+		static void Answer<T>(Action<T> answer) where T : Form
+		{
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += delegate {
+				foreach (Form form in Application.OpenForms)
+					if (form is T) { timer.Dispose(); answer((T)form); return; }
+			};
+			timer.Start();
+		}
+
+		static void Type(@as.@break window, string message, DateTime when, bool everyDay)
+		{
+			Get<RichTextBox>(window, "go").Text = message;
+			Get<DateTimePicker>(window, "lu").Value = when;
+			Get<DateTimePicker>(window, "lt").Value = when;
+			Get<CheckBox>(window, "mr").Checked = everyDay;
+		}
+
+		[Fact]
+		public void StartBuildsTheWindowLoadsTheListsAndStartsTimersAndTray()
+		{
+			TaskManager.Manager.TaskList.Add(new Holiday("New year", new DateSet(new DateTime(2030, DateTime.Now.Month, 1)), new Manager.Misc.Simple()));
+			Restart.Now();
+			@as.@break window = Start();
+			Assert.Equal(6, Get<TabControl>(window, "hv").TabCount);
+			Assert.Same(Get<TabPage>(window, "gg"), Get<DataGrid>(window, "hx").Parent.Parent);
+			Assert.Equal("New year", ((DayTaskView)((System.Collections.IList)Get<DataGrid>(window, "hx").DataSource)[0]).Message);
+			Assert.True(Get<Timer>(window, "ik").Enabled);
+			Assert.True(Get<NotifyIcon>(window, "ha").Visible);
+			Assert.True(window.Visible);
+		}
+
+		[Fact]
+		public void AddEditAndDeleteRemindersAreSavedAndThereAfterARestart()
+		{
+			@as.@break window = Start();
+			DateTime later = DateTime.Now.AddHours(2);
+			Type(window, "Dentist", later, false);
+			Get<Button>(window, "gx").PerformClick();
+			Type(window, "Plants", later.AddMinutes(5), true);
+			Get<Button>(window, "gx").PerformClick();
+			Assert.Equal("", Get<RichTextBox>(window, "go").Text);
+
+			// edit the first from the reminder list, delete the second
+			@as.@double list = @as.@double.@as();
+			Get<Button>(window, "gz").PerformClick();
+			list.List.Items[0].Selected = true;
+			Call(list, "editClick", list, EventArgs.Empty);
+			Assert.Equal("Dentist", Get<RichTextBox>(window, "go").Text);
+			Get<RichTextBox>(window, "go").Text = "Dentist at four";
+			Get<Button>(window, "gx").PerformClick();
+			list.List.Items[1].Selected = true;
+			Call(list, "deleteClick", list, EventArgs.Empty);
+			Get<Button>(window, "gy").PerformClick();
+
+			Restart.Now();
+			Assert.Single(TaskManager.Manager.TaskList.ReminderTasks);
+			Base task = (Base)TaskManager.Manager.TaskList.ReminderTasks[0];
+			Assert.Equal("Dentist at four", task.Message);
+			Assert.Equal(TaskState.Active, task.State);
+			Assert.IsType<DateSet>(task.Date);
+		}
+
+		[Fact]
+		public void TrayHidesOnMinimiseAndTheIconRestoresOpensANewReminderAndExits()
+		{
+			@as.@break window = Start();
+			Message minimise = Message.Create(window.Handle, 0x0112, new IntPtr(0xF020), IntPtr.Zero);
+			window.GetType().GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] {minimise});
+			Assert.False(window.Visible);
+			Call(window, "doubleClickIcon", window, EventArgs.Empty);
+			Assert.True(window.Visible);
+			Assert.Equal(FormWindowState.Normal, window.WindowState);
+			Get<TabControl>(window, "hv").SelectedIndex = 2;
+			Get<RichTextBox>(window, "go").Text = "Pay the bill";
+			Get<DateTimePicker>(window, "lt").Value = DateTime.Now.AddHours(1);
+			Call(window, "notifyIcon_Click", window, EventArgs.Empty);
+			Assert.Same(Get<TabPage>(window, "gf"), Get<TabControl>(window, "hv").SelectedTab);
+			Assert.Equal("", Get<RichTextBox>(window, "go").Text);
+			Assert.Single(TaskManager.Manager.TaskList.ReminderTasks);
+			Get<MenuItem>(window, "jo").PerformClick();
+			Assert.True(window.IsDisposed);
+		}
+
+		[Fact]
+		public void ASetPasswordIsAskedAtTheStartAndAWrongOneIsRefused()
+		{
+			@as.@const settings = new @as.@const(Get<TabControl>(new @as.@break(), "hv").TabPages);
+			foreach (Control c in settings.Controls) if (c is TextBox) c.Text = "s3cret";
+			settings.okClick(null, null);
+			Assert.Equal("s3cret", FolderSettings.UserPassword);
+
+			Answer<@as.@bool>(dialog => { dialog.Controls["password"].Text = "s3cret"; ((Button)dialog.Controls["ok"]).PerformClick(); });
+			Assert.True(Get<NotifyIcon>(Start(), "ha").Visible);
+
+			// a wrong password is refused (the window then ends the program)
+			Answer<@as.@bool>(dialog => { dialog.Controls["password"].Text = "wrong"; ((Button)dialog.Controls["ok"]).PerformClick(); });
+			Assert.NotEqual(DialogResult.OK, new @as.@bool().ShowDialog());
+		}
+
+		[Fact]
+		public void AnUnregisteredCopyIsRestrictedAndAMadeUpSerialIsRefused()
+		{
+			string name = FolderSettings.SerialName, number = FolderSettings.SerialNumber;
+			try
+			{
+				FolderSettings.SerialName = "Test User";
+				FolderSettings.SerialNumber = "1234-5678-9ABC";
+				Assert.False(global::@bool.@bool.@as());
+				Assert.True(global::@bool.@bool.aaw());
+			}
+			finally
+			{
+				FolderSettings.SerialName = name;
+				FolderSettings.SerialNumber = number;
+			}
+			@as.@break window = Start();
+			Assert.False(Get<CheckBox>(window, "gn").Enabled);
+			Assert.False(Get<Button>(window, "jy").Enabled && Get<MenuItem>(window, "kr").Enabled);
+			Assert.True(Get<Button>(window, "iw").Enabled);
+			TaskManager.Manager.TaskList.Add(new MyDateTime("a", ""));
+			TaskManager.Manager.TaskList.Add(new MyDateTime("b", ""));
+			Assert.False(Get<Button>(window, "iw").Enabled);
+
+			// a reminder two days ahead is refused with the trial-limit dialog, and stays in the form
+			Answer<@as.@catch>(dialog => dialog.Close());
+			Type(window, "Later", DateTime.Now.AddDays(2), false);
+			Get<Button>(window, "gx").PerformClick();
+			Assert.Empty(TaskManager.Manager.TaskList.ReminderTasks);
+			Assert.Equal("Later", Get<RichTextBox>(window, "go").Text);
+		}
+
+		[Fact]
+		public void EveryTaskDateAndSoundTypeIsSavedAndLoaded()
+		{
+			DateTime at = new DateTime(2031, 5, 6, 7, 8, 0);
+			DateSet notify = new DateSet(at) { NotifyBefore = 3 };
+			TaskManager.Manager.TaskList.Add(new Manager.Abstract.Task.Date.DaysOfWeek("once", new DateSet(at), new StandartSound(StandartSound.SoundType.Tango)));
+			TaskManager.Manager.TaskList.Add(new Manager.Abstract.Task.Date.DaysOfWeek("weekly", new Weekly(at, Manager.Abstract.DaysOfWeek.Monday | Manager.Abstract.DaysOfWeek.Friday), new SelectSound("/x/ring.wav")));
+			TaskManager.Manager.TaskList.Add(new Manager.Abstract.Task.Date.DaysOfWeek("daily", new Daily(at), new Manager.Misc.Simple()));
+			TaskManager.Manager.TaskList.Add(new Manager.Abstract.Task.Date.DaysOfWeek("monthly", new Monthly(at), new Manager.Misc.Simple()));
+			TaskManager.Manager.TaskList.Add(new Manager.Abstract.Task.Date.DaysOfWeek("random", new Manager.Abstract.Task.Date.Random(at), new Manager.Misc.Simple()));
+			TaskManager.Manager.TaskList.Add(new Holiday("holiday", new DateSet(at), new Manager.Misc.Simple()));
+			TaskManager.Manager.TaskList.Add(new MyDateTime("birthday", "cake", notify));
+			Restart.Now();
+			System.Collections.IList tasks = TaskManager.Manager.TaskList.Tasks;
+			Assert.Equal(7, tasks.Count);
+			Assert.Equal(StandartSound.SoundType.Tango, ((StandartSound)((Base)tasks[0]).Sound).Type);
+			Weekly weekly = Assert.IsType<Weekly>(((Base)tasks[1]).Date);
+			Assert.Equal(Manager.Abstract.DaysOfWeek.Monday | Manager.Abstract.DaysOfWeek.Friday, weekly.DaysOfWeek);
+			Assert.Equal("/x/ring.wav", ((SelectSound)((Base)tasks[1]).Sound).FileName);
+			Assert.IsType<Daily>(((Base)tasks[2]).Date);
+			Assert.IsType<Monthly>(((Base)tasks[3]).Date);
+			Assert.IsType<Manager.Abstract.Task.Date.Random>(((Base)tasks[4]).Date);
+			Assert.IsType<Holiday>(tasks[5]);
+			MyDateTime myDate = Assert.IsType<MyDateTime>(tasks[6]);
+			Assert.Equal("cake", myDate.Notes);
+			Assert.Equal(3, ((DateSet)myDate.Date).NotifyBefore);
+			Assert.Equal(at, myDate.Date.Date);
+		}
+
+		[Fact]
+		public void ARepeatingReminderMovesToItsNextDayWhenClosedAndAOneOffCloses()
+		{
+			DateTime monday = DateTime.Today.AddDays(-7 - (int)DateTime.Today.DayOfWeek + 1).AddHours(9);
+			Weekly weekly = new Weekly(monday, Manager.Abstract.DaysOfWeek.Wednesday);
+			Assert.False(weekly.IsTime(monday.AddDays(1)));
+			Assert.True(weekly.IsTime(monday.AddDays(2)));
+			Base repeating = new Manager.Abstract.Task.Date.DaysOfWeek("r", weekly, new Manager.Misc.Simple());
+			repeating.State = TaskState.Close;
+			Assert.Equal(TaskState.Active, repeating.State);
+			Assert.Equal(DayOfWeek.Wednesday, weekly.Date.DayOfWeek);
+			Assert.True(weekly.Date > DateTime.Now && weekly.Date <= DateTime.Now.AddDays(7));
+			Base once = new Manager.Abstract.Task.Date.DaysOfWeek("o", new DateSet(monday), new Manager.Misc.Simple());
+			once.State = TaskState.Close;
+			Assert.Equal(TaskState.Close, once.State);
+		}
+	}
+}
