@@ -302,7 +302,7 @@ namespace @as {
 			mp.Description = "Folder to hide";
 
 			// form
-			ClientSize = new Size(560, 360);
+			ClientSize = new Size(560, 392);
 			Controls.Add(hv);
 			Menu = hc;
 			Icon = SystemIcons.Application;
