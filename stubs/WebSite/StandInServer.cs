@@ -47,6 +47,7 @@ namespace Stubs.WebSite
         public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
         public string BaseUrl { get { return "http://127.0.0.1:" + Port + "/"; } }
         public List<string> Log { get; } = new List<string>();
+        public bool Echo;
 
         // port 0 takes a free port
         public StandInServer(string folder, int port = 0)
@@ -100,7 +101,9 @@ namespace Stubs.WebSite
                     Response response;
                     try { response = Dispatch(request); }
                     catch (Exception e) { response = new Response { Status = 500, Body = Encoding.UTF8.GetBytes(e.Message) }; }
-                    lock (Log) Log.Add(request.Method + " " + request.Path + (request.Query.Length > 0 ? "?" + request.Query : "") + " " + response.Status);
+                    string entry = request.Method + " " + request.Path + (request.Query.Length > 0 ? "?" + request.Query : "") + " " + response.Status;
+                    lock (Log) Log.Add(entry);
+                    if (Echo) Console.WriteLine(entry);
                     string head = "HTTP/1.1 " + response.Status + (response.Status == 200 ? " OK" : " Error") + "\r\n"
                         + "Content-Type: " + response.ContentType + "\r\nContent-Length: " + response.Body.Length + "\r\nConnection: close\r\n\r\n";
                     byte[] headBytes = Encoding.ASCII.GetBytes(head);
@@ -176,7 +179,7 @@ namespace Stubs.WebSite
                 Console.Error.WriteLine("usage: WebSite.exe <port> <folder>");
                 Environment.Exit(2);
             }
-            var server = new StandInServer(args[1], int.Parse(args[0]));
+            var server = new StandInServer(args[1], int.Parse(args[0])) { Echo = true };
             server.Start();
             Console.WriteLine("serving " + server.Folder + " at " + server.BaseUrl + " (Ctrl+C ends)");
             Thread.Sleep(Timeout.Infinite);
