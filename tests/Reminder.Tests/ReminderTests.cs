@@ -42,15 +42,15 @@ namespace Reminder.Tests
 			foreach (Form form in new System.Collections.ArrayList(Application.OpenForms)) form.Dispose();
 		}
 
-		static T Get<T>(object o, string name) =>
+		internal static T Get<T>(object o, string name) =>
 			(T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
-		static void Call(object o, string name, params object[] args) =>
+		internal static void Call(object o, string name, params object[] args) =>
 			o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null,
 				Array.ConvertAll(args, a => a is EventArgs ? typeof(EventArgs) : a.GetType()), null).Invoke(o, args);
 
 		// Program's start: the window shown, its password gate and loaders run, then its one-shot start timer.
-		static @as.@break Start()
+		internal static @as.@break Start()
 		{
 			@as.@break window = new @as.@break();
 			window.Show();
@@ -60,7 +60,7 @@ namespace Reminder.Tests
 		}
 
 		// Answers the next modal dialog of type T by a call on it, from a timer of its modal loop.
-		static void Answer<T>(Action<T> answer) where T : Form
+		internal static void Answer<T>(Action<T> answer) where T : Form
 		{
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate {
@@ -70,7 +70,7 @@ namespace Reminder.Tests
 			timer.Start();
 		}
 
-		static void Type(@as.@break window, string message, DateTime when, bool everyDay)
+		internal static void Type(@as.@break window, string message, DateTime when, bool everyDay)
 		{
 			Get<RichTextBox>(window, "go").Text = message;
 			Get<DateTimePicker>(window, "lu").Value = when;

@@ -486,6 +486,7 @@ namespace @as {
 		// ---------------------------------------------------------------------		
 		private void settingsClick(object by, System.EventArgs on) {
 			new SettingsForm(hv.TabPages).ShowDialog(this);
+			refreshColor(this, EventArgs.Empty);
 		}
 
 		// ---------------------------------------------------------------------		
@@ -629,13 +630,13 @@ namespace @as {
 		}
 
 		/// <summary>
-		/// Opacity is set again on every tab change. Only the tab ip uses the half-transparent
-		/// setting, and every other tab is fully opaque.
+		/// Opacity is set again on every tab change. Only the world-time tab kp uses the
+		/// half-transparent setting, and every other tab is fully opaque.
 		/// </summary>
 		private void tabChanged(object by, EventArgs on) {
 			@as(null, null);
-			if(hv.SelectedTab == ip) {
-				wtBack_CheckedChanged(ip, EventArgs.Empty);
+			if(hv.SelectedTab == kp) {
+				wtBack_CheckedChanged(kp, EventArgs.Empty);
 				return;
 			}
 			Opacity = 1;

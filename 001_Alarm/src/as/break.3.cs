@@ -7,6 +7,7 @@ namespace @as {
 	using Lists = global::Manager.UI.GridHelper;
 	using Phones = global::@case.@base;
 	using Properties = global::Manager.Client.FolderSettings;
+	using Contact = global::Alarm.SourceCode.Contact;
 
 	// ---------------------------------------------------------------------
 	/// <summary> Main reminder form: its controls, and the loaders of the phone and hidden-file lists. </summary>
@@ -200,12 +201,8 @@ namespace @as {
 			ke.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayClick2);
 			kf.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayClickAll);
 			km.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayRefresh_Click);
-			Place(gg, jy, "Add", 420, 130, 90, 25);
-			Place(gg, jz, "Edit", 420, 160, 90, 25);
-			Place(gg, ka, "Delete", 420, 190, 90, 25);
-			jy.Click += new EventHandler(holidayAdd_Click);
-			jz.Click += new EventHandler(holidayEdit_Click);
-			ka.Click += new EventHandler(holidayDelete_Click);
+			// holidays are added, edited and deleted from the grid's menu (kr, ks, kt) and by a
+			// double-click, which the registration state turns on and off
 			Place(gg, hw, "Holiday alert", 8, 250, 534, 80);
 			Place(hw, ia, "On", 10, 18, 50, 22);
 			Place(hw, hz, "Off", 62, 18, 50, 22);
@@ -261,15 +258,21 @@ namespace @as {
 			lo.ReadOnly = true;
 			lo.ContextMenu = mb;
 			mb.MenuItems.AddRange(new MenuItem[] {mc, md, me});
-			Item(mc, "Add", null); Item(md, "Edit", null); Item(me, "Delete", null);
+			Item(mc, "Add", new EventHandler(phoneAdd_Click));
+			Item(md, "Edit", new EventHandler(phoneEdit_Click));
+			Item(me, "Delete", new EventHandler(phoneDelete_Click));
+			lo.DoubleClick += new EventHandler(phoneEdit_Click);
+			lo.CurrentCellChanged += new EventHandler(phoneSelected);
 			Place(jw, ln, "Add", 420, 8, 90, 25);
 			Place(jw, lm, "Delete", 420, 40, 90, 25);
+			ln.Click += new EventHandler(phoneAdd_Click);
+			lm.Click += new EventHandler(phoneDelete_Click);
 			Place(jw, kz, "Details", 8, 234, 534, 80);
-			Label[] details = new Label[] {la, lb, lc, ld, le, lf, lg, lh, li, lj, lk, ll};
-			string[] captions = new string[] {"Name:", "Last name:", "Office phone:", "Home phone:", "Mobile:", "E-mail:"};
+			Label[] details = new Label[] {la, lb, lc, ld, le, lf};
+			string[] captions = new string[] {"Name:", "Last name:", "Office phone:"};
 			for (int line = 0; line < details.Length; line += 2) {
-				Place(kz, details[line], captions[line / 2], 10 + line / 6 * 265, 18 + line % 6 * 10, 85, 18);
-				Place(kz, details[line + 1], "", 97 + line / 6 * 265, 18 + line % 6 * 10, 165, 18);
+				Place(kz, details[line], captions[line / 2], 10, 18 + line * 10, 85, 18);
+				Place(kz, details[line + 1], "", 97, 18 + line * 10, 430, 18);
 			}
 
 			// world time
@@ -336,8 +339,40 @@ namespace @as {
 			Phones.Manager.ChangedEvent += new global::@class.@byte.h(refreshPhones);
 		}
 
+		private static Type emptyPhone;
+
 		private void refreshPhones(object by, object on) {
-			Lists.SetDataSource(lo, Phones.Manager.List, new global::Alarm.SourceCode.Contact());
+			if (emptyPhone == null) {
+				emptyPhone = Lists.CreateEmptyType(typeof(Contact));
+			}
+			Lists.SetDataSource(lo, Phones.Manager.List, Activator.CreateInstance(emptyPhone));
+			phoneSelected(lo, EventArgs.Empty);
+		}
+
+		private void phoneSelected(object by, EventArgs on) {
+			Contact phone = Lists.GetCurrent(lo, null) as Contact;
+			lb.Text = phone == null ? "" : phone.Name;
+			ld.Text = phone == null ? "" : phone.LastName;
+			lf.Text = phone == null ? "" : phone.OfficePhone;
+		}
+
+		private void phoneAdd_Click(object by, EventArgs on) {
+			new PhoneDialog(this, null).ShowDialog(this);
+		}
+
+		private void phoneEdit_Click(object by, EventArgs on) {
+			Contact phone = Lists.GetCurrent(lo, null) as Contact;
+			if (phone != null) {
+				new PhoneDialog(this, phone).ShowDialog(this);
+			}
+		}
+
+		private void phoneDelete_Click(object by, EventArgs on) {
+			Contact phone = Lists.GetCurrent(lo, null) as Contact;
+			if (phone != null) {
+				Phones.Manager.List.Remove(phone);
+				Phones.Manager.Save();
+			}
 		}
 
 		private void loadHiddenFiles() {

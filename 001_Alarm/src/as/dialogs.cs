@@ -93,10 +93,13 @@ namespace @as {
 		}
 	}
 
-	/// <summary> Registration reminder, shown at the start of an unregistered copy. </summary>
+	/// <summary> Registration reminder, shown at the start of an unregistered copy once its delay
+	/// after the first start has passed; Later puts it off for a day. </summary>
 	public class @case : MessageDialog {
 		public @case() : base("Reminder", "This copy of the reminder is not registered. Some of its features are limited until it is registered.") {
-			AcceptButton = AddButton("OK", DialogResult.OK, null);
+			AcceptButton = AddButton("Later", DialogResult.OK, delegate {
+				Properties.RegistrationRemindAfter = DateTime.Now.AddDays(1) - Properties.FirstStartDate;
+			});
 			AddButton("Register...", DialogResult.None, delegate { new @class().ShowDialog(this); });
 		}
 	}

@@ -5,6 +5,9 @@ namespace @class {
 	using System.Reflection;
 	using System.Windows.Forms;
 
+	using City = global::Manager.Abstract.TimeZone.CitiTimeZone;
+	using Zone = global::Manager.Abstract.TimeZone.TimeZone;
+
 	/// <summary> Window and help helper: prepares forms, shows help topics, and does in Windows
 	/// Forms what the tray menu asked of user32. </summary>
 	public class @byte {
@@ -56,17 +59,39 @@ namespace @class {
 		}
 	}
 
-	/// <summary> The cities of the world clocks: one for each time zone of the system. </summary>
+	/// <summary> The cities of the world clocks, kept in cities.xml beside the settings file.
+	/// Until a list is kept, every time zone of the system is a city, named by the last part of
+	/// the zone's name. </summary>
 	public class p {
 		private static p manager;
-		private System.Collections.ArrayList list = new System.Collections.ArrayList();
+		private System.Collections.ArrayList list;
 
 		public event @byte.h ChangedEvent;
 
 		protected p() {
-			for (int index = 0; index < global::Manager.Abstract.TimeZone.TimeZone.Zones.Count; index++) {
-				list.Add(new global::Manager.Abstract.TimeZone.CitiTimeZone(global::Manager.Abstract.TimeZone.TimeZone.Zones[index].Id, index));
+			City[] cities = (City[])
+				global::Clock.Productivity.XmlObjectIO.ReadObject(FileName, typeof(City[]));
+			if (cities == null) {
+				cities = Zones(true);
 			}
+			list = new System.Collections.ArrayList(cities);
+		}
+
+		/// <summary> One city for each zone of the system, sorted by name; named by the zone's
+		/// whole name or by its last part. </summary>
+		public static City[] Zones(bool lastPart) {
+			int count = Zone.Zones.Count;
+			string[] names = new string[count];
+			City[] cities = new City[count];
+			for (int index = 0; index < count; index++) {
+				names[index] = Zone.Zones[index].Id;
+				if (lastPart) {
+					names[index] = names[index].Substring(names[index].LastIndexOf('/') + 1).Replace('_', ' ');
+				}
+				cities[index] = new City(names[index], index);
+			}
+			Array.Sort(names, cities, StringComparer.OrdinalIgnoreCase);
+			return cities;
 		}
 
 		public static p Manager {
@@ -78,13 +103,18 @@ namespace @class {
 			}
 		}
 
+		public static string FileName {
+			get { return Path.Combine(Path.GetDirectoryName(global::Manager.Program.SettingsPath), "cities.xml"); }
+		}
+
+		/// <summary> A copy of the list, so that a box given it again takes the changes. </summary>
 		public System.Collections.IList List {
-			get { return list; }
+			get { return new System.Collections.ArrayList(list); }
 		}
 
 		/// <summary> The city of that name, or null. </summary>
 		public object @as(string city) {
-			foreach (global::Manager.Abstract.TimeZone.CitiTimeZone item in list) {
+			foreach (City item in list) {
 				if (item.CityName == city) {
 					return item;
 				}
@@ -92,8 +122,20 @@ namespace @class {
 			return null;
 		}
 
-		/// <summary> Tells the clocks that the list changed. </summary>
+		public void Add(City city) {
+			list.Add(city);
+			Changed();
+		}
+
+		public void Remove(object city) {
+			list.Remove(city);
+			Changed();
+		}
+
+		/// <summary> Keeps the list and tells the clocks that it changed. </summary>
 		public void Changed() {
+			global::Clock.Productivity.XmlObjectIO.WriteObject(FileName, typeof(City[]),
+				list.ToArray(typeof(City)));
 			if (ChangedEvent != null) {
 				ChangedEvent(this, null);
 			}
@@ -102,12 +144,19 @@ namespace @class {
 }
 
 namespace @char {
+	using System;
+	using System.Collections;
+	using System.Globalization;
+	using System.Reflection;
+	using System.Resources;
 	using System.Windows.Forms;
 
-	/// <summary> The interface language: "" is English, "de", "fr", "es", "ru". </summary>
+	/// <summary> The interface language: "" is English, "de", "fr", "es", "ru". A form's texts in
+	/// each language are its resources in that culture. </summary>
 	public class @case {
 		private static @case manager;
 		private string currentLanguage = "";
+		private Hashtable resources = new Hashtable();
 
 		public static @case Manager {
 			get {
@@ -123,7 +172,7 @@ namespace @char {
 			get { return currentLanguage; }
 			set {
 				currentLanguage = value;
-				foreach (Form form in new System.Collections.ArrayList(Application.OpenForms)) {
+				foreach (Form form in new ArrayList(Application.OpenForms)) {
 					if (form is global::@bool.@abstract) {
 						((global::@bool.@abstract)form).@abstract(this, null);
 					}
@@ -131,29 +180,40 @@ namespace @char {
 			}
 		}
 
-		/// <summary> The text of a grid column in the current language. Only the designer's
-		/// English texts are kept, so the given text stands. </summary>
+		/// <summary> The text of a grid column in the current language, or the given text. </summary>
 		public string @base(Form form, string key, string text) {
-			return text;
+			return @as(form, key, text);
 		}
 
-		/// <summary> The text of a menu item or control in the current language (see @base). </summary>
+		/// <summary> The text of a menu item or control in the current language, or the given
+		/// text where the form has none. </summary>
 		public string @as(Form form, string key, string text) {
-			return text;
+			ResourceManager texts = (ResourceManager)resources[form.GetType()];
+			if (texts == null) {
+				resources[form.GetType()] = texts = new ResourceManager(form.GetType());
+			}
+			try {
+				string value = texts.GetString(key, currentLanguage == "" ? CultureInfo.InvariantCulture : new CultureInfo(currentLanguage));
+				return value != null ? value : text;
+			} catch (MissingManifestResourceException) {
+				return text;
+			}
 		}
 	}
 
-	/// <summary> Relabels a form in the current language. </summary>
+	/// <summary> Relabels a form in the current language: its text is "$this.Text", a control's
+	/// or menu item's is the name of its field and ".Text". </summary>
 	public class @as {
 		public static void @abstract(Form form) {
-			form.Text = @case.Manager.@as(form, "$this", form.Text);
-			@abstract(form, form.Controls);
-		}
-
-		private static void @abstract(Form form, Control.ControlCollection controls) {
-			foreach (Control control in controls) {
-				control.Text = @case.Manager.@as(form, control.Name, control.Text);
-				@abstract(form, control.Controls);
+			form.Text = @case.Manager.@as(form, "$this.Text", form.Text);
+			foreach (FieldInfo field in form.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
+				object part = field.GetValue(form);
+				string text = part is Control || part is MenuItem ? @case.Manager.@as(form, field.Name + ".Text", null) : null;
+				if (part is Control && text != null) {
+					((Control)part).Text = text;
+				} else if (text != null) {
+					((MenuItem)part).Text = text;
+				}
 			}
 		}
 	}

@@ -83,11 +83,12 @@ namespace Manager.UI
 					total += pWidths[index];
 				}
 			}
-			// A fixed 4 pixels is kept for the grid's border.
-			total += 4;
+			// A fixed 4 pixels is kept for the grid's border, and one more: Mono's grid scrolls the
+			// first column out of view when the last column ends right at its edge.
+			total += 5;
 			ScrollBar scrollBar = (ScrollBar)vertScrollBar.GetValue( pGrid, null );
 			// The fill column takes what is left. Example: width 400, fixed columns 100 and 80,
-			// row header 20, scrollbar 17 gives 400-184-20-17 = 179. The result can go negative.
+			// row header 20, scrollbar 17 gives 400-185-20-17 = 178. The result can go negative.
 			columns[pFillColumn].Width = pGrid.Size.Width - total
 				- ( pGrid.TableStyles[0].RowHeadersVisible ? pGrid.TableStyles[0].RowHeaderWidth : 0 )
 				- ( scrollBar.Visible ? scrollBar.Width : 0 );
