@@ -20,6 +20,9 @@ namespace Reminder.Tests
 	// The other tabs of the main window and the dialogs it opens, in the unregistered (restricted) copy.
 	public class TabsAndDialogsTests : IDisposable
 	{
+		// the reminder's files go to the tests' own folder, whichever class runs first
+		static TabsAndDialogsTests() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ReminderTests).TypeHandle);
+
 		public TabsAndDialogsTests()
 		{
 			File.Delete(Manager.Misc.File.Predefine);
@@ -154,7 +157,7 @@ namespace Reminder.Tests
 			Assert.Null(global::@class.p.Manager.@as("Hometown"));
 
 			// the skin chosen in the settings paints every clock
-			Answer<@as.@const>(d => { Get<ComboBox>(d, "skin").SelectedIndex = 0; d.okClick(null, null); });
+			Answer<@as.@const>(d => { Get<ComboBox>(d, "skin").SelectedIndex = 0; Get<CheckBox>(d, "autoRun").Checked = false; d.okClick(null, null); });
 			Get<MenuItem>(window, "hf").PerformClick();
 			Assert.Equal(Color.Black, Get<@base.@as>(window, "ko").FaceColor);
 			Clock.Productivity.dorvadex.language.manager.Manager.CurrentSkin = 2;

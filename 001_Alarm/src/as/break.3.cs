@@ -134,7 +134,8 @@ namespace @as {
 
 			// reminder
 			Place(gf, gj, "Message:", 8, 10, 80, 18);
-			Place(gf, lw, "Now:", 330, 10, 40, 18);
+			Place(gf, lw, "Now:", 250, 10, 118, 18);
+			lw.TextAlign = ContentAlignment.TopRight;
 			Place(gf, gp, "", 372, 6, 170, 20);
 			gp.Format = DateTimePickerFormat.Custom;
 			gp.CustomFormat = "dd MMM yyyy  HH:mm:ss";
@@ -156,12 +157,12 @@ namespace @as {
 			mr.CheckedChanged += new EventHandler(selectAllClick);
 			Place(gf, ir, "Sound", 8, 190, 534, 80);
 			Place(ir, gw, "Silent", 10, 18, 90, 22);
-			Place(ir, gv, "Standard:", 10, 46, 85, 22);
-			Place(ir, hq, "", 97, 46, 110, 21);
+			Place(ir, gv, "Standard:", 10, 46, 110, 22);
+			Place(ir, hq, "", 122, 46, 95, 21);
 			hq.DropDownStyle = ComboBoxStyle.DropDownList;
 			hq.Items.AddRange(new object[] {"Ring", "Beep", "Tango"});
-			Place(ir, hp, "File:", 225, 46, 55, 22);
-			Place(ir, hr, "", 282, 46, 205, 20);
+			Place(ir, hp, "File:", 225, 46, 70, 22);
+			Place(ir, hr, "", 297, 46, 190, 20);
 			Place(ir, hs, "...", 492, 45, 32, 23);
 			hs.Click += new EventHandler(browseClick);
 			gv.CheckedChanged += new EventHandler(radioCheckedChanged);
@@ -205,17 +206,17 @@ namespace @as {
 			// double-click, which the registration state turns on and off
 			Place(gg, hw, "Holiday alert", 8, 250, 534, 80);
 			Place(hw, ia, "On", 10, 18, 50, 22);
-			Place(hw, hz, "Off", 62, 18, 50, 22);
+			Place(hw, hz, "Off", 62, 18, 56, 22);
 			ia.CheckedChanged += new EventHandler(hideTaskStartUp_CheckedChanged);
 			Panel sound = new Panel();
 			Place(hw, sound, "", 120, 12, 410, 64);
-			Place(sound, ie, "Silent", 0, 6, 70, 22);
-			Place(sound, ic, "Standard:", 0, 34, 85, 22);
-			Place(sound, ig, "", 87, 34, 100, 21);
+			Place(sound, ie, "Silent", 0, 6, 100, 22);
+			Place(sound, ic, "Standard:", 0, 34, 110, 22);
+			Place(sound, ig, "", 112, 34, 80, 21);
 			ig.DropDownStyle = ComboBoxStyle.DropDownList;
 			ig.Items.AddRange(new object[] {"Ring", "Beep", "Tango"});
-			Place(sound, id, "File:", 195, 34, 50, 22);
-			Place(sound, ih, "", 247, 34, 120, 20);
+			Place(sound, id, "File:", 196, 34, 70, 22);
+			Place(sound, ih, "", 268, 34, 100, 20);
 			Place(sound, ii, "...", 372, 33, 32, 23);
 			ii.Click += new EventHandler(hideTaskBrowse_Click);
 			ic.CheckedChanged += new EventHandler(hideTask_CheckedChanged);

@@ -118,6 +118,9 @@ namespace @as {
 			serial.Text = Properties.SerialNumber;
 			Controls.Add(name);
 			Controls.Add(serial);
+			// over the text of the labels
+			name.BringToFront();
+			serial.BringToFront();
 			CancelButton = AddButton("Cancel", DialogResult.Cancel, null);
 			AcceptButton = AddButton("Register", DialogResult.None, new EventHandler(registerClick));
 		}

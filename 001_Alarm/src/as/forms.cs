@@ -321,7 +321,9 @@ namespace @as {
 
 		protected override bool Save() {
 			DateSet day = new DateSet(date.Value.Date);
-			day.NotifyBefore = (int)notifyBefore.Value;
+			// Mono's box takes a typed number into its value only on Enter, so the text shown counts
+			int days;
+			day.NotifyBefore = int.TryParse(notifyBefore.Text, out days) ? days : (int)notifyBefore.Value;
 			if (message.Text.Length == 0) {
 			} else if (myDate == null) {
 				TaskManager.Manager.TaskList.Add(new MyDate(message.Text, notes.Text, day));
