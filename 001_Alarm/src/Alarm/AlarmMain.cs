@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Alarm.Core;
 
 namespace Alarm
 {
@@ -859,15 +860,15 @@ namespace Alarm
 		#region"Clock Variables"
 
         //Is the current time.
-		private Alarm.Clock time = new Alarm.Clock();
+		private Alarm.Core.Clock time = new Alarm.Core.Clock();
 
         //Is the clock we want the alarm to go off at.
-		private Alarm.Clock alarm = new Alarm.Clock();
+		private Alarm.Core.Clock alarm = new Alarm.Core.Clock();
 
 		#endregion
 
 		//Media Player
-		private Alarm.Media m = new Alarm.Media();
+		private Alarm.Core.Media m = new Alarm.Core.Media();
 
 		/// <summary>
 		/// Initializes the main window.
@@ -888,7 +889,7 @@ namespace Alarm
 			    this.bigTimeLabel.Text = this.time.ToString();
 
                 //Read the settings in the registry.
-                AlarmRegistry.LoadSettings();
+                AlarmRegistry.Load();
 
                 //Set the visibility of the window.
                 balloonShown = startedInTray;
@@ -908,7 +909,7 @@ namespace Alarm
                 RecoverPlaylist();
 
                 //Load the playlist on startup.
-                Alarm.Playlist.LoadPlaylist(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Alarm\\alrm.playlist");
+                Alarm.Core.Playlist.Load(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Alarm\\alrm.playlist");
 
 				//Apply the options.
 				this.ApplyOptions();
@@ -922,7 +923,7 @@ namespace Alarm
 				}
 
                 //Do we need to disable the songs stuff?
-                if (Alarm.Playlist.GetPlaylist().Count == 0)
+                if (Alarm.Core.Playlist.Songs.Count == 0)
                 {
                     // With no songs, the New Song and Restart items are disabled in all three
                     // menus.
@@ -938,7 +939,7 @@ namespace Alarm
                     // The first item is opened but not played, so New Song and Restart have a
                     // current song to work on.
                     if (m.IsOpen() == false)
-                        m.Open(Playlist.GetNextPlaylistItem(AlarmRegistry.GetRandomizePlaylist()));
+                        m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
                 }
 
                 //Remove the plugins menu.
@@ -1212,7 +1213,7 @@ namespace Alarm
             this.setButton.Text = "Set";
 
             //Reset the registry.
-            AlarmRegistry.ResetSavedTime();
+            AlarmRegistry.ResetSavedAlarmTime();
         }
         #endregion
 
@@ -1227,7 +1228,7 @@ namespace Alarm
             if (this.AlarmState != Alarm.Enums.State.GoingOff)
             {
                 //Start the test...
-                if (Alarm.Playlist.IsEmpty() == false && AlarmRegistry.GetUseBeepingInstead() == false && m.IsPlaying() == false)
+                if (Alarm.Core.Playlist.IsEmpty() == false && AlarmRegistry.GetUseBeepingInstead() == false && m.IsPlaying() == false)
                 {
                     // The same item appears in the main menu, the window menu and the tray menu.
                     // All three texts must change together.
@@ -1306,7 +1307,7 @@ namespace Alarm
                 if (AlarmRegistry.GetNewSongEachTime() == true)
                 {
                     m.Close();
-                    m.Open(Alarm.Playlist.GetNextPlaylistItem(AlarmRegistry.GetRandomizePlaylist()));
+                    m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
                 }
                 m.Play(false);
             }
@@ -1324,7 +1325,7 @@ namespace Alarm
             }
 
             //Someone is trying to be sneaky...
-            else if (Alarm.Playlist.GetPlaylist().Count == 0)
+            else if (Alarm.Core.Playlist.Songs.Count == 0)
             {
                 // The playlist can be emptied while a test runs, for example from the playlist
                 // editor. The test then stops on its own tick.
@@ -1386,12 +1387,12 @@ namespace Alarm
 					if (this.testVolume.Enabled == false && alarm.Equals(time))
 					{
 						//Start the music.
-                        if (m.IsPlaying() == false && Alarm.Playlist.IsEmpty() == false && AlarmRegistry.GetUseBeepingInstead() == false)
+                        if (m.IsPlaying() == false && Alarm.Core.Playlist.IsEmpty() == false && AlarmRegistry.GetUseBeepingInstead() == false)
                         {
                             if (AlarmRegistry.GetNewSongEachTime() == true)
                             {
                                 m.Close();
-                                m.Open(Alarm.Playlist.GetNextPlaylistItem(AlarmRegistry.GetRandomizePlaylist()));
+                                m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
                             }
                             if (AlarmRegistry.GetFadeMusic() == true)
                             {
@@ -1409,7 +1410,7 @@ namespace Alarm
                             else
                                 m.Play(false);
                         }
-                        else if (AlarmRegistry.GetUseBeepingInstead() == true || Alarm.Playlist.IsEmpty())
+                        else if (AlarmRegistry.GetUseBeepingInstead() == true || Alarm.Core.Playlist.IsEmpty())
                         {
                             // Beeping is the fallback whenever beeping is chosen or the playlist
                             // is empty, so the alarm always makes some sound.
@@ -1440,14 +1441,14 @@ namespace Alarm
 				#region"Going Off"
 				case Alarm.Enums.State.GoingOff:
 					//Has the playlist run out?
-                    if (AlarmRegistry.GetUseBeepingInstead() == false && Alarm.Playlist.IsEmpty() == false && m.IsPlaying() == false)
+                    if (AlarmRegistry.GetUseBeepingInstead() == false && Alarm.Core.Playlist.IsEmpty() == false && m.IsPlaying() == false)
                     {
                         //Run the next song in the playlist.
                         m.Close();
                         // When a song ends while the alarm is going off, the next playlist item is
                         // opened and played. This tick also resumes music after the playlist
                         // editor or options reopen media without playing it.
-                        m.Open(Alarm.Playlist.GetNextPlaylistItem(AlarmRegistry.GetRandomizePlaylist()));
+                        m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
                         m.Play(false);
                     }
 
@@ -1613,7 +1614,7 @@ namespace Alarm
                 this.setButton.Text = "Set";
 
             //Restart Windows Update / Automatic Updates Service
-            AlarmRegistry.ConfigureWindowsUpdate(AlarmRegistry.GetConfigureWindowsUpdate());
+            AlarmRegistry.PreventWindowsUpdateRestart(AlarmRegistry.GetPreventWindowsUpdateRestart());
 
             //Changed opacity?
             if (AlarmRegistry.GetAllowChangeOpacity() == true)
@@ -1663,7 +1664,7 @@ namespace Alarm
 		private void CheckForUpdates_Click(object sender, System.EventArgs e)
 		{	
 			// If patchToApply is true after the modal update dialog, the main window closes.
-			if (Patch.IsNewVersion(false) == true) 
+			if (Alarm.Core.UpdateCheck.UpdateAvailable(false) == true) 
 			{
 				Update u = new Update();
 				u.ShowDialog();
@@ -1683,7 +1684,7 @@ namespace Alarm
 		private void UpdateCheckWorker()
 		{
 			//Check for an update.
-			if (Patch.IsNewVersion(true) == true) 
+			if (Alarm.Core.UpdateCheck.UpdateAvailable(true) == true) 
 			{
 				Update u = new Update();
 				u.ShowDialog();
@@ -1724,7 +1725,7 @@ namespace Alarm
 			p.ShowDialog();
 
 			//Are there any songs on the playlist now?
-			if (Alarm.Playlist.GetPlaylist().Count > 0) 
+			if (Alarm.Core.Playlist.Songs.Count > 0) 
 			{
                 //If there is already a song loaded, stop and close it.
                 //This happens when the alarm goes off and you decide to
@@ -1742,7 +1743,7 @@ namespace Alarm
                     beeper.Enabled = false;
 
                 //(Re-)open the current item in the playlist.
-                m.Open(Alarm.Playlist.GetNextPlaylistItem(AlarmRegistry.GetRandomizePlaylist()));
+                m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
 
                 //Enable the Restart Current Song Button.
                 this.newSongToolStripMenuItem.Enabled = this.newSongToolStripMenuItem1.Enabled = this.newSongToolStripMenuItem2.Enabled = this.restartSongToolStripMenuItem.Enabled = this.restartSongToolStripMenuItem1.Enabled = this.restartSongToolStripMenuItem2.Enabled = true;
@@ -1823,12 +1824,12 @@ namespace Alarm
         private void RestartCurrentSong_Click(object sender, System.EventArgs e)
         {
             //Is there a song open?
-            if (Alarm.Playlist.GetPlaylist().Count > 0 && m.IsOpen() == true)
+            if (Alarm.Core.Playlist.Songs.Count > 0 && m.IsOpen() == true)
             {
                 // The current song is reopened from the start. It plays only if the alarm is going
                 // off or a volume test is running.
                 m.Close();
-                m.Open(Alarm.Playlist.GetCurrentSong());
+                m.Open(Alarm.Core.Playlist.Current);
                 if (AlarmState == Alarm.Enums.State.GoingOff || this.testVolume.Enabled == true)
                     m.Play(false);
             }
@@ -1854,7 +1855,7 @@ namespace Alarm
             m.Close();
 
             //Get the next song.
-            m.Open(Alarm.Playlist.GetNextPlaylistItem(AlarmRegistry.GetRandomizePlaylist()));
+            m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
 
             //Restart playback.
             if (playing) m.Play(false);
@@ -2044,9 +2045,9 @@ namespace Alarm
                 // Setting 0 checks on every start. Settings 1, 2 and 3 need the difference from
                 // the last check to reach 1, 7 or 30. Any other setting never starts the check.
                 if (AlarmRegistry.GetUpdateOccurrence() == 0
-                    || (AlarmRegistry.GetUpdateOccurrence() == 1 && Patch.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 1)
-                    || (AlarmRegistry.GetUpdateOccurrence() == 2 && Patch.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 7)
-                    || (AlarmRegistry.GetUpdateOccurrence() == 3 && Patch.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 30))
+                    || (AlarmRegistry.GetUpdateOccurrence() == 1 && Alarm.Core.UpdateCheck.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 1)
+                    || (AlarmRegistry.GetUpdateOccurrence() == 2 && Alarm.Core.UpdateCheck.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 7)
+                    || (AlarmRegistry.GetUpdateOccurrence() == 3 && Alarm.Core.UpdateCheck.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 30))
                 {
                     //Create the thread for it.
                     AlarmMain.updater = new System.Threading.Thread(new System.Threading.ThreadStart(this.UpdateCheckWorker));
@@ -2097,13 +2098,13 @@ namespace Alarm
                     AlarmMain.updater.Abort();
 
                 //Stop Windows Update / Automatic Updates Service
-                AlarmRegistry.ConfigureWindowsUpdate(false);
+                AlarmRegistry.PreventWindowsUpdateRestart(false);
 
                 //Save the settings to the registry.
-                AlarmRegistry.SaveSettings();
+                AlarmRegistry.Save();
 
                 //Save the playlist.
-                Alarm.Playlist.SavePlaylist(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Alarm\\alrm.playlist");
+                Alarm.Core.Playlist.Save(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Alarm\\alrm.playlist");
 
                 //Free the media resources.
                 if (m.IsPlaying() || m.IsOpen())
@@ -2482,7 +2483,7 @@ namespace Alarm
 
                     // The next playlist item is opened and played at once, replacing the beeps.
                     m.Close();
-                    m.Open(Alarm.Playlist.GetNextPlaylistItem(AlarmRegistry.GetRandomizePlaylist()));
+                    m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
                     m.Play(false);
                 }
             }

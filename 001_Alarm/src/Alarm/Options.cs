@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Alarm.Core;
 
 namespace Alarm
 {
@@ -502,7 +503,7 @@ namespace Alarm
         {
             // Populate General Tab
             checkForUpdatesCheckBox.Checked = AlarmRegistry.GetCheckForUpdates();
-            configureWindowsUpdateCheckBox.Checked = AlarmRegistry.GetConfigureWindowsUpdate();
+            configureWindowsUpdateCheckBox.Checked = AlarmRegistry.GetPreventWindowsUpdateRestart();
             minuteCheckBox.Checked = AlarmRegistry.GetDisplayAllMinutePossibilities();
             morningReminderCheckBox.Checked = AlarmRegistry.GetUseMorningReminder();
             restoreLastTimeCheckBox.Checked = AlarmRegistry.GetRestoreLastTime();
@@ -549,7 +550,7 @@ namespace Alarm
 
             // Restricted users get these two options both hidden and unchecked, so SaveSettings
             // stores false for them. The dialog also shrinks to fit the warning label.
-            if (AlarmRegistry.isRestrictedUser)
+            if (AlarmRegistry.IsRestrictedUser)
             {
                 configureWindowsUpdateCheckBox.Visible = configureWindowsUpdateCheckBox.Checked = false;
                 startWithWindowsCheckBox.Visible = startWithWindowsCheckBox.Checked = false;
@@ -573,7 +574,7 @@ namespace Alarm
             AlarmRegistry.SetAllowSnooze(allowSnoozeCheckBox.Checked);
             AlarmRegistry.SetAlwaysOnTop(alwaysOnTopCheckBox.Checked);
             AlarmRegistry.SetCheckForUpdates(checkForUpdatesCheckBox.Checked);
-            AlarmRegistry.SetConfigureWindowsUpdate(configureWindowsUpdateCheckBox.Checked);
+            AlarmRegistry.SetPreventWindowsUpdateRestart(configureWindowsUpdateCheckBox.Checked);
             AlarmRegistry.SetDisplayAllMinutePossibilities(minuteCheckBox.Checked);
             AlarmRegistry.SetFadeMusic(fadeMusicCheckBox.Checked);
             AlarmRegistry.SetMinimizeToTray(minimizeToTrayCheckBox.Checked);
@@ -691,7 +692,7 @@ namespace Alarm
 
             // Reached only when every enabled field passed, so persisting happens only for a fully
             // valid form.
-            AlarmRegistry.SaveSettings();
+            AlarmRegistry.Save();
             return true;
         } /// SaveSettings
 
@@ -709,7 +710,7 @@ namespace Alarm
             // On failure the dialog stays open and the stored settings are reloaded. This undoes
             // the values already set before the failing check.
             if (SaveSettings()) Close();
-            else AlarmRegistry.LoadSettings(); ///Restore original settings
+            else AlarmRegistry.Load(); ///Restore original settings
         }
 
         private void SetDefaults_Click(object sender, EventArgs e)

@@ -23,10 +23,7 @@ namespace Alarm
             OhioState = 8,
             Organic = 9,
             PurpleHaze = 10,
-            /// <summary>
-            /// Sits out of alphabetical order; renumbering it would shift Tropical.
-            /// </summary>
-            Melvotro = 11,
+            Russell = 11,
             Tropical = 12,
         }
     }
