@@ -302,6 +302,10 @@ namespace Alarm
         {
             get
             {
+                // A face the machine lacks is substituted without an exception, so the presets'
+                // Tahoma fallback is taken here when DS-Digital is not installed.
+                if (alarmTimeFont != null && alarmTimeFont.OriginalFontName == "DS-Digital" && alarmTimeFont.FontFamily.Name != "DS-Digital")
+                    alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                 return alarmTimeFont;
             }
             set
