@@ -53,6 +53,7 @@ namespace Stubs.WebSite
         public StandInServer(string folder, int port = 0)
         {
             Folder = Path.GetFullPath(folder);
+            AddClockUpdateRoutes();
             Directory.CreateDirectory(Folder);
             listener = new TcpListener(IPAddress.Loopback, port);
             AddCrashRoutes();

@@ -1635,21 +1635,21 @@ namespace Alarm
         private void ApplyTheme()
         {
              //Reinit the theme.
-            if (Theme.IsInitialized() == false) Theme.InitializeTheme();
+            if (ColorScheme.IsInitialized() == false) ColorScheme.InitializeColorScheme();
 
             //Apply the theme.
-            this.BackColor = Alarm.Theme.BackgroundColor;
+            this.BackColor = ColorScheme.BackgroundColor;
             // The theme is applied from Main_Load and after the theme selector, not in the
             // constructor.
-            this.bigTimeLabel.ForeColor = Alarm.Theme.LargeTextColor;
-            this.smallTimeLabel.ForeColor = Alarm.Theme.SmallTextColor;
-            this.bigLabelTitleLabel.ForeColor = Alarm.Theme.SmallTextColor;
-            this.bigTimeLabel.Font = Alarm.Theme.LargeTextFont;
-            this.bigLabelTitleLabel.Font = Alarm.Theme.SmallTextFont;
-            this.smallTimeLabel.Font = Alarm.Theme.SmallTextFont;
-            this.morningReminderLinkLabel.ForeColor = Alarm.Theme.SmallTextColor;
-            this.morningReminderLinkLabel.LinkColor = Alarm.Theme.SmallTextColor;
-            this.morningReminderLinkLabel.Font = Alarm.Theme.SmallTextFont;
+            this.bigTimeLabel.ForeColor = ColorScheme.LargeTextColor;
+            this.smallTimeLabel.ForeColor = ColorScheme.SmallTextColor;
+            this.bigLabelTitleLabel.ForeColor = ColorScheme.SmallTextColor;
+            this.bigTimeLabel.Font = ColorScheme.LargeTextFont;
+            this.bigLabelTitleLabel.Font = ColorScheme.SmallTextFont;
+            this.smallTimeLabel.Font = ColorScheme.SmallTextFont;
+            this.morningReminderLinkLabel.ForeColor = ColorScheme.SmallTextColor;
+            this.morningReminderLinkLabel.LinkColor = ColorScheme.SmallTextColor;
+            this.morningReminderLinkLabel.Font = ColorScheme.SmallTextFont;
         }
         #endregion
 
@@ -1672,6 +1672,11 @@ namespace Alarm
 				{
 					this.Close();
 				}
+			}
+			// A failed check has already shown the error; a reply without an update says so.
+			else if (Alarm.Core.UpdateCheck.Error == false)
+			{
+				Constants.DisplayMsg(Alarm.Enums.MessageType.Information, "No Update Available", "You have the latest version of the Alarm.");
 			}
 		}
         #endregion
@@ -2452,7 +2457,7 @@ namespace Alarm
             bool changeBeepMode = AlarmRegistry.GetUseBeepingInstead();
 
             //Show the options window.
-            Options opt = new Options();
+            Forms.Options opt = new Forms.Options();
             opt.ShowDialog();
 
             //Apply the options.

@@ -1,27 +1,33 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Alarm.Core;
 
 namespace Alarm
 {
     /// <summary>
     /// Chooses the main window's theme. The Custom theme takes its three colours from the
-    /// colour buttons. OK makes the choice the current theme and saves it; the main window then
-    /// applies it.
+    /// colour buttons. OK makes the choice the current theme and saves it (ColorScheme, the
+    /// fuller of the two theme classes); the main window then applies it.
     /// </summary>
     public class ThemeSelect : Form
     {
         private ComboBox themeComboBox;
         private Button[] colorButtons = new Button[3];
+        private Color[] customColors = new Color[3];
 
         public ThemeSelect()
         {
-            if (Theme.IsInitialized() == false) Theme.InitializeTheme();
+            if (ColorScheme.IsInitialized() == false) ColorScheme.InitializeColorScheme();
+
+            customColors[0] = ColorScheme.CustomColorScheme.BackgroundColor;
+            customColors[1] = ColorScheme.CustomColorScheme.SmallTextColor;
+            customColors[2] = ColorScheme.CustomColorScheme.LargeTextColor;
 
             themeComboBox = new ComboBox();
             themeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-            themeComboBox.Items.AddRange(Enum.GetNames(typeof(Enums.Theme)));
-            themeComboBox.SelectedItem = Theme.CurrentTheme.ToString();
+            themeComboBox.Items.AddRange(Enum.GetNames(typeof(ColorSchemes)));
+            themeComboBox.SelectedItem = ColorScheme.CurrentColorScheme.ToString();
             themeComboBox.Location = new Point(12, 12);
             themeComboBox.Size = new Size(200, 21);
             themeComboBox.SelectedIndexChanged += new EventHandler(this.Theme_Changed);
@@ -64,28 +70,27 @@ namespace Alarm
         private void Theme_Changed(object sender, EventArgs e)
         {
             foreach (Button b in colorButtons)
-                b.Enabled = (string)themeComboBox.SelectedItem == Enums.Theme.Custom.ToString();
+                b.Enabled = (string)themeComboBox.SelectedItem == ColorSchemes.Custom.ToString();
         }
 
         private void Color_Click(object sender, EventArgs e)
         {
             ColorDialog dialog = new ColorDialog();
             int which = (int)((Button)sender).Tag;
-            dialog.Color = which == 0 ? Theme.CustomTheme.BackgroundColor : which == 1 ? Theme.CustomTheme.SmallTextColor : Theme.CustomTheme.LargeTextColor;
-            if (dialog.ShowDialog(this) != DialogResult.OK) return;
-            if (which == 0) Theme.CustomTheme.BackgroundColor = dialog.Color;
-            else if (which == 1) Theme.CustomTheme.SmallTextColor = dialog.Color;
-            else Theme.CustomTheme.LargeTextColor = dialog.Color;
+            dialog.Color = customColors[which];
+            if (dialog.ShowDialog(this) == DialogResult.OK) customColors[which] = dialog.Color;
         }
 
         private void OK_Click(object sender, EventArgs e)
         {
-            // The custom theme keeps the current large font when none was ever stored.
-            if (Theme.CustomTheme.LargeTextFont == null) Theme.CustomTheme.LargeTextFont = Theme.LargeTextFont;
+            // The custom colours change only here, so Cancel leaves them as they were.
+            ColorScheme.CustomColorScheme.BackgroundColor = customColors[0];
+            ColorScheme.CustomColorScheme.SmallTextColor = customColors[1];
+            ColorScheme.CustomColorScheme.LargeTextColor = customColors[2];
 
-            // Each theme has its SetTheme<name> method.
-            typeof(Theme).GetMethod("SetTheme" + themeComboBox.SelectedItem).Invoke(null, null);
-            Theme.SaveTheme();
+            // Each theme has its Set<name>ColorScheme method.
+            typeof(ColorScheme).GetMethod("Set" + themeComboBox.SelectedItem + "ColorScheme").Invoke(null, null);
+            ColorScheme.SaveColorScheme();
             this.DialogResult = DialogResult.OK;
         }
     }

@@ -11,10 +11,18 @@ namespace Alarm
     /// <summary>
     /// Offers the update that UpdateCheck found: its version, release date and release notes.
     /// Download fetches the new program into the Updates folder, checks its MD5 and then sets
-    /// AlarmMain.patchToApply, so the main window closes.
+    /// AlarmMain.patchToApply, so the main window closes and Program.Main starts the file.
     /// </summary>
     public class Update : Form
     {
+        /// <summary>
+        /// Where the update is saved: the Updates folder under the app data, by its name on the site.
+        /// </summary>
+        public static string LocalFile
+        {
+            get { return Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Alarm", Resources.UpdateLocalFolder), Path.GetFileName(UpdateCheck.Filename.Trim())); }
+        }
+
         public Update()
         {
             Label versionLabel = new Label();
@@ -62,22 +70,26 @@ namespace Alarm
 
         private void Download_Click(object sender, EventArgs e)
         {
-            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Alarm", Resources.UpdateLocalFolder);
-            string file = Path.Combine(folder, Path.GetFileName(UpdateCheck.Filename.Trim()));
+            byte[] data;
             try
             {
-                Directory.CreateDirectory(folder);
-                byte[] data = new WebClient().DownloadData(Resources.UpdateSiteAddress1 + UpdateCheck.Filename.Trim());
-                string md5 = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(data)).Replace("-", "");
-                if (!md5.Equals(UpdateCheck.UpdateMD5.Trim(), StringComparison.OrdinalIgnoreCase))
-                    throw new Exception();
-                File.WriteAllBytes(file, data);
+                data = new WebClient().DownloadData(Resources.UpdateSiteAddress1 + UpdateCheck.Filename.Trim());
             }
             catch
             {
                 MessageBox.Show(Resources.UpdateErrorMessage, Resources.UpdateErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+
+            // A download whose MD5 differs from the site's is not kept.
+            string md5 = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(data)).Replace("-", "");
+            if (!md5.Equals(UpdateCheck.UpdateMD5.Trim(), StringComparison.OrdinalIgnoreCase))
+            {
+                Constants.DisplayMsg(Enums.MessageType.Error, "Damaged Download", "The downloaded update does not match its MD5 checksum, so it was not saved.  Please try again later.");
+                return;
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(LocalFile));
+            File.WriteAllBytes(LocalFile, data);
 
             AlarmMain.patchToApply = true;
             this.DialogResult = DialogResult.OK;

@@ -367,6 +367,10 @@ namespace Alarm.Core
         {
             get
             {
+                // A face the machine lacks is substituted without an exception, so the themes'
+                // Tahoma fallback is taken here when DS-Digital is not installed.
+                if (alarmTimeFont != null && alarmTimeFont.OriginalFontName == "DS-Digital" && alarmTimeFont.FontFamily.Name != "DS-Digital")
+                    alarmTimeFont = new Font("Tahoma", 20.25F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
                 return ColorScheme.alarmTimeFont;
             }
             set
