@@ -18,7 +18,7 @@ namespace AlarmClock.Tests
     /// joins, through its own handlers, against the winmm stand-in's log. App data goes to a temp
     /// folder (XDG_CONFIG_HOME); settings to the clock's own registry key, HKCU\SOFTWARE\Alarm.
     /// </summary>
-    public class AlarmMainTests : IDisposable
+    public partial class AlarmMainTests : IDisposable
     {
         static readonly string Dir = Path.Combine(Path.GetTempPath(), "alarmclock-tests-" + Guid.NewGuid().ToString("N"));
         static readonly string Log = Path.Combine(Dir, "winmm.log");

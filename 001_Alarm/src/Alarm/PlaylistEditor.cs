@@ -81,8 +81,9 @@ namespace Alarm
 
         private void Remove_Click(object sender, System.EventArgs e)
         {
-            while (songsListBox.SelectedIndices.Count > 0)
-                songsListBox.Items.RemoveAt(songsListBox.SelectedIndices[0]);
+            // From the end, so the indexes still to check do not move.
+            for (int i = songsListBox.Items.Count - 1; i >= 0; i--)
+                if (songsListBox.GetSelected(i)) songsListBox.Items.RemoveAt(i);
         }
 
         private void OK_Click(object sender, System.EventArgs e)
