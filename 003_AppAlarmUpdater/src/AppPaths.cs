@@ -221,5 +221,23 @@ namespace App.AlarmUpdater
             TempDirectory = Path.Combine(ProgramDirectory, "tmp");
             ZipDirectory = Path.Combine(TempDirectory, "zip");
         }
+
+        // Program が使う名前
+        static public void UseTemporaryLocation() { SetUpTempPaths(); }
+        public static string ServerUrl { get { return UpdateUrl; } }
+        public static string MachineId { get { return HardwareId; } }
+        public static VersionInfo Version { get { return ProductVersionInfo; } }
+        public static string InstallDirectory { get { return ProgramDirectory; } }
+        public static string LogDirectory { get { return StartupPath; } }
+        public static string DownloadDirectory { get { return ZipDirectory; } }
+    }
+}
+
+namespace AlarmReporting
+{
+    // 共有する設定リーダー (002 の SettingsLoader.cs) が読む Customer.xml のパス
+    static class AppEnvironment
+    {
+        public static string CustomerFilePath { get { return App.AlarmUpdater.AppPaths.CustomerFilePath; } }
     }
 }

@@ -60,7 +60,7 @@ namespace App.AlarmUpdater {
 			}
 
 			// ロジッククラスの初期化
-			new Updater(ContinueMode, (UpdaterUpdateMode) ? StartupGate.StartupMode.un_needed : StartupGate.StartupMode.unknown);
+			ActiveUpdater = new Updater(ContinueMode, (UpdaterUpdateMode) ? StartupGate.StartupMode.un_needed : StartupGate.StartupMode.unknown);
 
 			// UIクラスの起動
 			Application.Run();
@@ -130,7 +130,7 @@ namespace App.AlarmUpdater {
 		ProgressDialog ui_instmgr;
 
 		// 設定クラス
-		public AppConfig Config;
+		public AlarmReporting.ConfigReader Config;
 
 		// スレッド実行時ロック
 		object work_lock;
@@ -164,7 +164,7 @@ namespace App.AlarmUpdater {
 			// ロジック開始前に初期化しておくこと
 			work_lock = new object();
 			work_state = UpdateState.Start2;
-			Config = ConfigLoader.Load();
+			Config = AlarmReporting.SettingsLoader.Load();
 			app_name = "";
 			app_url = "";
 
@@ -232,8 +232,8 @@ namespace App.AlarmUpdater {
 							wc.Headers.Add("user-agent", "eewa2_updater v" + Application.ProductVersion);
 							wc.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.BypassCache);
 							wc.Proxy = WebRequest.GetSystemWebProxy();
-							if(Config.Proxy.Enabled) {
-								wc.Proxy = new WebProxy(Config.Proxy.Host, Config.Proxy.Port);
+							if(Config.Server.Enabled) {
+								wc.Proxy = new WebProxy(Config.Server.IpAddress, Config.Server.Port);
 							}
 
 							using(Stream st = wc.OpenRead(update_info_request + "?mode=select&target=" + ((ReleaseEntry) releases.Entries[num]).Version.ToFullString() + "&os=" + AppPaths.OsName + "&arc=" + AppPaths.Architecture + "&uniq=" + Convert.ToBase64String(System.Text.Encoding.GetEncoding("UTF-8").GetBytes(AppPaths.MachineId)) + "&ver=" + AppPaths.Version.ToFullString() + "&id=" + download_request))
@@ -470,8 +470,8 @@ namespace App.AlarmUpdater {
 						wc.Headers.Add("user-agent", "eewa2_updater v" + Application.ProductVersion);
 						wc.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.BypassCache);
 						wc.Proxy = WebRequest.GetSystemWebProxy();
-						if(Config.Proxy.Enabled) {
-							wc.Proxy = new WebProxy(Config.Proxy.Host, Config.Proxy.Port);
+						if(Config.Server.Enabled) {
+							wc.Proxy = new WebProxy(Config.Server.IpAddress, Config.Server.Port);
 						}
 
 						using(Stream st = wc.OpenRead(AppPaths.ServerUrl + "update/update_info_location.php")) {
@@ -488,8 +488,8 @@ namespace App.AlarmUpdater {
 						wc.Headers.Add("user-agent", "eewa2_updater v" + Application.ProductVersion);
 						wc.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.BypassCache);
 						wc.Proxy = WebRequest.GetSystemWebProxy();
-						if(Config.Proxy.Enabled) {
-							wc.Proxy = new WebProxy(Config.Proxy.Host, Config.Proxy.Port);
+						if(Config.Server.Enabled) {
+							wc.Proxy = new WebProxy(Config.Server.IpAddress, Config.Server.Port);
 						}
 
 						using(Stream st = wc.OpenRead(update_info_request + "?mode=all&ver=" + AppPaths.Version.ToFullString() + "&os=" + AppPaths.OsName + "&arc=" + AppPaths.Architecture + "&uniq=" + Convert.ToBase64String(System.Text.Encoding.GetEncoding("UTF-8").GetBytes(AppPaths.MachineId)) + "&id=" + download_request))
@@ -588,8 +588,8 @@ namespace App.AlarmUpdater {
 						wc.Headers.Add("user-agent", "eewa2_updater v" + Application.ProductVersion);
 						wc.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.BypassCache);
 						wc.Proxy = WebRequest.GetSystemWebProxy();
-						if(Config.Proxy.Enabled) {
-							wc.Proxy = new WebProxy(Config.Proxy.Host, Config.Proxy.Port);
+						if(Config.Server.Enabled) {
+							wc.Proxy = new WebProxy(Config.Server.IpAddress, Config.Server.Port);
 						}
 
 						using(Stream st = wc.OpenRead(AppPaths.ServerUrl + "update/update_package_location.php")) {
@@ -608,8 +608,8 @@ namespace App.AlarmUpdater {
 					wc.Headers.Add("user-agent", "eewa2_updater v" + Application.ProductVersion);
 					wc.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.BypassCache);
 					wc.Proxy = WebRequest.GetSystemWebProxy();
-					if(Config.Proxy.Enabled) {
-						wc.Proxy = new WebProxy(Config.Proxy.Host, Config.Proxy.Port);
+					if(Config.Server.Enabled) {
+						wc.Proxy = new WebProxy(Config.Server.IpAddress, Config.Server.Port);
 					}
 
 					wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(OnDownloadProgress);
@@ -650,7 +650,7 @@ namespace App.AlarmUpdater {
 
 						long total_size = 0;
 						for(int i = 0; i < zip.Count; i++)
-							total_size += zip.Entries[i].UncompressedSize;
+							total_size += zip[i].UncompressedSize;
 
 						// 展開作業
 						long progress_size = 0;
@@ -658,7 +658,7 @@ namespace App.AlarmUpdater {
 						string entry_name = "";
 						for(int i = 0; i < zip.Count; i++) {
 							// 今回展開するエントリ名取得
-							entry_name = zip.Entries[i].FileName;
+							entry_name = zip[i].FileName;
 							ui_instmgr.BeginInvoke(new Action<string>(s => {
 								ui_instmgr.FileStatusLabel.Text = s + " を解凍中...";
 								ui_instmgr.LogText.Text += s + " を解凍中...";
@@ -666,10 +666,10 @@ namespace App.AlarmUpdater {
 							}), entry_name);
 
 							// エントリを解凍する
-							zip.Entries[i].Extract(AppPaths.InstallDirectory, ExtractExistingFileAction.OverwriteSilently);
+							zip[i].Extract(AppPaths.InstallDirectory, ExtractExistingFileAction.OverwriteSilently);
 
 							// 解凍完了が確定してから進捗更新
-							write_size = zip.Entries[i].UncompressedSize;
+							write_size = zip[i].UncompressedSize;
 							ui_instmgr.Invoke(
 								new MethodInvoker(delegate {
 								ui_instmgr.FileStatusLabel.Text += "完了。";

@@ -55,6 +55,7 @@ namespace Stubs.WebSite
             Directory.CreateDirectory(Folder);
             listener = new TcpListener(IPAddress.Loopback, port);
             AddCrashRoutes();
+            AddUpdateRoutes();
         }
 
         // a path that ends with the suffix is answered by the handler
