@@ -130,7 +130,7 @@ public class UpdaterTests
         Assert.Equal(StartupGate.StartupResult.redo, Gate(StartupGate.StartupMode.unknown));
         Assert.True(File.Exists(Path.Combine(AppPaths.TempDirectory, "DotNetZip.dll")));
         string started = Path.Combine(AppPaths.TempDirectory, "started.txt");
-        Pump(() => File.Exists(started));
+        Pump(() => File.Exists(started) && File.ReadAllText(started).Length > 0);
         Assert.Equal("alarm_update.exe -updateupdater", File.ReadAllText(started));
 
         // no copy can be made: the update must be done by hand
