@@ -20,7 +20,7 @@ namespace Reminder.Tests
 		public static void Now() { manager = null; }
 	}
 
-	public class ReminderTests : IDisposable
+	public partial class ReminderTests : IDisposable
 	{
 		static ReminderTests()
 		{

@@ -10,12 +10,23 @@ namespace @class {
 	public class @byte {
 		public delegate void h(object by, object on);
 
-		/// <summary> Puts a new form in the current language. </summary>
+		/// <summary> Puts a new form in the current language, and lets F1 on its controls reach
+		/// the form's help, as Windows passes it on (Mono does not). </summary>
 		public static void @abstract(Form form) {
 			if (form is global::@bool.@abstract) {
 				((global::@bool.@abstract)form).@abstract(form, null);
 			} else {
 				global::@char.@as.@abstract(form);
+			}
+			passHelp(form, form);
+		}
+
+		private static void passHelp(Control parent, Form form) {
+			foreach (Control control in parent.Controls) {
+				control.HelpRequested += delegate(object by, HelpEventArgs on) {
+					typeof(Control).GetMethod("OnHelpRequested", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] {on});
+				};
+				passHelp(control, form);
 			}
 		}
 

@@ -284,6 +284,7 @@ namespace Ixnotec.AlarmAssembly
 			this.StartPosition = ((System.Windows.Forms.FormStartPosition)(resources.GetObject("$this.StartPosition")));
 			this.Text = resources.GetString("$this.Text");
 			this.HelpRequested += new System.Windows.Forms.HelpEventHandler(this.ShowAllMessages_HelpRequested);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.onClosing);
 			this.Closed += new System.EventHandler(this.onClose);
 			this.groupBox1.ResumeLayout(false);
 			this.ResumeLayout(false);
