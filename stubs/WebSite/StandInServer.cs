@@ -53,9 +53,11 @@ namespace Stubs.WebSite
         public StandInServer(string folder, int port = 0)
         {
             Folder = Path.GetFullPath(folder);
+            AddClockUpdateRoutes();
             Directory.CreateDirectory(Folder);
             listener = new TcpListener(IPAddress.Loopback, port);
             AddCrashRoutes();
+            AddUpdateRoutes();
         }
 
         // a path that ends with the suffix is answered by the handler
