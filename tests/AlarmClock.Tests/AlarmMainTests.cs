@@ -179,7 +179,8 @@ namespace AlarmClock.Tests
             Start();
             form.WindowState = FormWindowState.Minimized;
             GoOff();
-            Pump(800);
+            // the fade-in timer steps the volume up; under load it may take longer than its nominal 800 ms
+            for (int i = 0; i < 50 && !Commands.Contains("setaudio AlarmMedia volume to 100 -> 0"); i++) Pump(100);
             Assert.Equal(Enums.State.GoingOff, State);
             Assert.Equal(FormWindowState.Normal, form.WindowState);
             Assert.Equal("Snooze", Text("setButton"));
