@@ -7,7 +7,7 @@ using System.Globalization;
 
 namespace Alerts
 {
-	internal static class AppStartup
+	internal static partial class AppStartup
 	{
 		public static EventMonitor Monitor;
 		public static MessageWindow Window;

@@ -15,52 +15,52 @@ namespace Alerts
 
         private void OnEywCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.eyw = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.VsAddIsToCdEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEygCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.eyy = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.VsAddTrainingEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEyhCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.eyz = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.VsCdSokujiEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEyiCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.eza = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.VsNotifyAreaEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEyjIndexChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezb = ((ComboBox)sender).SelectedIndex;
+            CurrentSettings.wk.VsNotifyAreaEsi = ((ComboBox)sender).SelectedIndex;
         }
 
         private void OnEykCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezc = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.VsModRenotifyEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEylIndexChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezd = ((ComboBox)sender).SelectedIndex;
+            CurrentSettings.wk.VsModRenotifyEsi = ((ComboBox)sender).SelectedIndex;
         }
 
         private void OnEymCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.eze = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.VsModRenotifyChangedOnlyEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEynValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.eyr = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.wk.VsAnn1Repeats = (int)((NumericUpDown)sender).Value;
         }
 
         private void OnEyoValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.eys = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.wk.VsAnn2Required = (int)((NumericUpDown)sender).Value;
         }
 
         private void OnEypTagIndexChanged(object sender, EventArgs e)
@@ -71,23 +71,23 @@ namespace Alerts
             switch ((string)((ComboBox)sender).Tag)
             {
                 case "1":
-                    CurrentSettings.wk.eyt[1] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
+                    CurrentSettings.wk.VsCdIntervals[1] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
                     break;
 
                 case "2":
-                    CurrentSettings.wk.eyt[0] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
+                    CurrentSettings.wk.VsCdIntervals[0] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
                     break;
             }
         }
 
         private void OnEyqCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezf = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.VsEnabledToIsEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEyrCheckChanged(object sender, EventArgs e)              // CB
         {
-            CurrentSettings.wk.ezh = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.VsVolumeToIsEnabled = ((CheckBox)sender).Checked;
         }
 
         #endregion
@@ -101,7 +101,7 @@ namespace Alerts
             // or one that is not numeric, throws here.
             int group = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(0, 1));
             int index = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(1, 2));
-            CurrentSettings.wk.fai(group, index, ((CheckBox)sender).Checked);
+            CurrentSettings.wk.SetEnabledToIs(group, index, ((CheckBox)sender).Checked);
         }
 
         private void ApplyTrackBarTag(TrackBar trackBar)
@@ -109,7 +109,7 @@ namespace Alerts
             // The same tag layout as the checkboxes: "215" gives group 2 and index 15.
             int group = Convert.ToInt32(((string)trackBar.Tag).Substring(0, 1));
             int index = Convert.ToInt32(((string)trackBar.Tag).Substring(1, 2));
-            CurrentSettings.wk.fak(group, index, trackBar.Value);
+            CurrentSettings.wk.SetVolumeToIs(group, index, trackBar.Value);
         }
 
         #endregion
@@ -320,7 +320,7 @@ namespace Alerts
         {
             dff.Text = dfg.Value.ToString();
             // Volume is stored directly from the sender, not through the tag path.
-            CurrentSettings.wk.ezj = ((TrackBar)sender).Value;
+            CurrentSettings.wk.VsVolumeToIsAll = ((TrackBar)sender).Value;
         }
 
         #endregion
@@ -329,7 +329,7 @@ namespace Alerts
 
         private void OnEgcCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezn = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.StartFromBeginningWesiChangesEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnPreviewPaint(object sender, PaintEventArgs e)
@@ -584,7 +584,7 @@ namespace Alerts
         /// <param name="e"></param>
         private void OnEhkCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezk = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.SleepmodeEnabled = ((CheckBox)sender).Checked;
         }
 
         /// <summary>
@@ -595,29 +595,29 @@ namespace Alerts
         private void OnEhlIndexChanged(object sender, EventArgs e)
         {
             // Offset by one: the first entry stores -1, and no selection stores -2.
-            CurrentSettings.wk.ezl = ((ComboBox)sender).SelectedIndex - 1;
+            CurrentSettings.wk.SleepmodeBorderIs = ((ComboBox)sender).SelectedIndex - 1;
         }
 
         private void OnEhmTaggedValueChanged(object sender, EventArgs e)
         {
-            // Each tag selects one slot in ezm: "sh" goes to 0, "sm" to 1, "eh" to 2 and "em" to
+            // Each tag selects one slot in SleepmodeDurations: "sh" goes to 0, "sm" to 1, "eh" to 2 and "em" to
             // 3. An unknown tag writes nothing.
             switch ((string)((NumericUpDown)sender).Tag)
             {
                 case "sh":
-                    CurrentSettings.wk.ezm[0] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.wk.SleepmodeDurations[0] = (int)((NumericUpDown)sender).Value;
                     break;
 
                 case "sm":
-                    CurrentSettings.wk.ezm[1] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.wk.SleepmodeDurations[1] = (int)((NumericUpDown)sender).Value;
                     break;
 
                 case "eh":
-                    CurrentSettings.wk.ezm[2] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.wk.SleepmodeDurations[2] = (int)((NumericUpDown)sender).Value;
                     break;
 
                 case "em":
-                    CurrentSettings.wk.ezm[3] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.wk.SleepmodeDurations[3] = (int)((NumericUpDown)sender).Value;
                     break;
             }
         }
@@ -1014,38 +1014,38 @@ namespace Alerts
         {
             // Each checkbox sets or clears only its own bit, leaving the other alert flags
             // untouched.
-            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.hiu;
-            else CurrentSettings.wt.exe &= ~kb.AlertFlags.hiu;
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= AlertFlags.Sixth;
+            else CurrentSettings.wt.exe &= ~AlertFlags.Sixth;
         }
 
         private void OnEjlFlagChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.hit;
-            else CurrentSettings.wt.exe &= ~kb.AlertFlags.hit;
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= AlertFlags.Fifth;
+            else CurrentSettings.wt.exe &= ~AlertFlags.Fifth;
         }
 
         private void OnEjmFlagChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.his;
-            else CurrentSettings.wt.exe &= ~kb.AlertFlags.his;
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= AlertFlags.Fourth;
+            else CurrentSettings.wt.exe &= ~AlertFlags.Fourth;
         }
 
         private void OnEjnFlagChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.hir;
-            else CurrentSettings.wt.exe &= ~kb.AlertFlags.hir;
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= AlertFlags.Third;
+            else CurrentSettings.wt.exe &= ~AlertFlags.Third;
         }
 
         private void OnEjoFlagChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.hiq;
-            else CurrentSettings.wt.exe &= ~kb.AlertFlags.hiq;
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= AlertFlags.Second;
+            else CurrentSettings.wt.exe &= ~AlertFlags.Second;
         }
 
         private void OnEjpFlagChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= kb.AlertFlags.hip;
-            else CurrentSettings.wt.exe &= ~kb.AlertFlags.hip;
+            if (((CheckBox)sender).Checked) CurrentSettings.wt.exe |= AlertFlags.First;
+            else CurrentSettings.wt.exe &= ~AlertFlags.First;
         }
 
         private void OnEjqCheckChanged(object sender, EventArgs e)
@@ -1065,12 +1065,12 @@ namespace Alerts
 
         private void OnEjtCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezp = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.NotificationAfterSoundStoppedEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEjuCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezq = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.IgnoreAnn2RequirementEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEjvCheckChanged(object sender, EventArgs e)
@@ -1092,53 +1092,53 @@ namespace Alerts
         {
             // Each checkbox sets or clears one bit of bcg, and the other notify flags are
             // preserved.
-            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.cq;
-            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.cq;
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= NotifyFlags.First;
+            else CurrentSettings.wj.bcg &= ~NotifyFlags.First;
         }
 
         private void OnEjzFlagChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.cr;
-            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.cr;
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= NotifyFlags.Second;
+            else CurrentSettings.wj.bcg &= ~NotifyFlags.Second;
         }
 
         private void OnEkaFlagChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.cs;
-            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.cs;
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= NotifyFlags.Third;
+            else CurrentSettings.wj.bcg &= ~NotifyFlags.Third;
         }
 
         private void OnEkbFlagChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.ct;
-            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.ct;
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= NotifyFlags.Fourth;
+            else CurrentSettings.wj.bcg &= ~NotifyFlags.Fourth;
         }
 
         private void OnEkcFlagChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.cu;
-            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.cu;
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= NotifyFlags.Fifth;
+            else CurrentSettings.wj.bcg &= ~NotifyFlags.Fifth;
         }
 
         private void OnEkdFlagChanged(object sender, EventArgs e)
         {
-            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= ck.NotifyFlags.cv;
-            else CurrentSettings.wj.bcg &= ~ck.NotifyFlags.cv;
+            if (((CheckBox)sender).Checked) CurrentSettings.wj.bcg |= NotifyFlags.Sixth;
+            else CurrentSettings.wj.bcg &= ~NotifyFlags.Sixth;
         }
 
         private void OnEkeCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezr = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.TurnOffDisplayEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEkfCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezs = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.NotifyAtLeastOneTimeEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEkgCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezo = ((CheckBox)sender).Checked;
+            CurrentSettings.wk.StartFromBeginningWesiGoesUpEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEkhCheckChanged(object sender, EventArgs e)
@@ -1207,7 +1207,7 @@ namespace Alerts
 
         private void OnEkpValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ezt = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.wk.VolumeAfterSoundStopped = (int)((NumericUpDown)sender).Value;
         }
 
         private void OnEkqCheckChanged(object sender, EventArgs e)

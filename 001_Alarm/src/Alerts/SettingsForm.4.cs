@@ -48,11 +48,11 @@ namespace Alerts
 
 		private void RefreshPrimaryLabels()
 		{
-			PercentLabel.Text = "までの " + CurrentSettings.xa.amw.aoe + " %";
+			PercentLabel.Text = "までの " + CurrentSettings.Hue.DefaultWhite.Brightness + " %";
 			// When the flag is off, the label shows "OFF" instead of the value in kelvin.
-			if (CurrentSettings.xa.amw.aof)
+			if (CurrentSettings.Hue.DefaultWhite.UseTemperature)
 			{
-				PercentValueLabel.Text = CurrentSettings.xa.amw.aog + " K";
+				PercentValueLabel.Text = CurrentSettings.Hue.DefaultWhite.Temperature + " K";
 			}
 			else
 			{
@@ -63,9 +63,9 @@ namespace Alerts
 
 		private void RefreshBarLabels()
 		{
-			if (CurrentSettings.xa.amy.anx)
+			if (CurrentSettings.Hue.DefaultColor.UseTemperature)
 			{
-				BarValueLabel.Text = CurrentSettings.xa.amy.any + " K";
+				BarValueLabel.Text = CurrentSettings.Hue.DefaultColor.Temperature + " K";
 			}
 			else
 			{
@@ -78,10 +78,10 @@ namespace Alerts
 
 		private void RefreshSecondaryLabels()
 		{
-			SecondPercentLabel.Text = "までの " + CurrentSettings.xa.amx.aoe + " %";
-			if (CurrentSettings.xa.amx.aof)
+			SecondPercentLabel.Text = "までの " + CurrentSettings.Hue.Ambience.Brightness + " %";
+			if (CurrentSettings.Hue.Ambience.UseTemperature)
 			{
-				SecondValueLabel.Text = CurrentSettings.xa.amx.aog + " K";
+				SecondValueLabel.Text = CurrentSettings.Hue.Ambience.Temperature + " K";
 			}
 			else
 			{
@@ -299,7 +299,7 @@ namespace Alerts
 					for (int index = 0; index < Entries.Count; index++)
 					{
 						// An empty id never matches, even when the saved value is also empty.
-						if (Entries[index].akw != "" && Entries[index].akw == Owner.CurrentSettings.xa.amr)
+						if (Entries[index].akw != "" && Entries[index].akw == Owner.CurrentSettings.Hue.BridgeId)
 						{
 							selected = index;
 							break;
@@ -310,15 +310,15 @@ namespace Alerts
 						Match match = regex.Match(Entries[index].akx);
 						if (match.Success)
 						{
-							if (match.Value == Owner.CurrentSettings.xa.amt)
+							if (match.Value == Owner.CurrentSettings.Hue.BridgeNumber)
 							{
 								selected = index;
-								Owner.CurrentSettings.xa.amt = match.Value;
+								Owner.CurrentSettings.Hue.BridgeNumber = match.Value;
 								break;
 							}
 						}
 						// An empty name never matches, even when the saved name is also empty.
-						if (Entries[index].akx != "" && Entries[index].akx == Owner.CurrentSettings.xa.ams)
+						if (Entries[index].akx != "" && Entries[index].akx == Owner.CurrentSettings.Hue.BridgeName)
 						{
 							selected = index;
 							break;
@@ -351,16 +351,16 @@ namespace Alerts
 			internal void RefreshCell()
 			{
 				// When the flag is off, the cell shows "OFF" instead of a temperature.
-				if (Source.anx)
+				if (Source.UseTemperature)
 				{
-					((Label)Owner.cvi[Owner.CurrentSettings.xa.amz(Row, Column)]).Text = Source.any + " K";
+					((Label)Owner.cvi[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Text = Source.Temperature + " K";
 				}
 				else
 				{
-					((Label)Owner.cvi[Owner.CurrentSettings.xa.amz(Row, Column)]).Text = "OFF";
+					((Label)Owner.cvi[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Text = "OFF";
 				}
-				((Panel)Owner.cvg[Owner.CurrentSettings.xa.amz(Row, Column)]).Invalidate();
-				((Panel)Owner.cvh[Owner.CurrentSettings.xa.amz(Row, Column)]).Invalidate();
+				((Panel)Owner.cvg[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Invalidate();
+				((Panel)Owner.cvh[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Invalidate();
 			}
 		}
 	}

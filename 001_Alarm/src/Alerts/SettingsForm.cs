@@ -179,9 +179,9 @@ namespace Alerts
 
 			// If the saved voice is not installed, the first Japanese voice is selected instead.
 			// If no voices are installed, the selection is left untouched.
-			if (voiceNames.Contains(settings.wk.eyp[0]))
+			if (voiceNames.Contains(settings.wk.VsVoices[0]))
 			{
-				voiceComboBox1.SelectedIndex = voiceNames.IndexOf(settings.wk.eyp[0]);
+				voiceComboBox1.SelectedIndex = voiceNames.IndexOf(settings.wk.VsVoices[0]);
 			}
 			else
 			{
@@ -190,9 +190,9 @@ namespace Alerts
 					voiceComboBox1.SelectedIndex = 0;
 				}
 			}
-			if (voiceNames.Contains(settings.wk.eyp[1]))
+			if (voiceNames.Contains(settings.wk.VsVoices[1]))
 			{
-				voiceComboBox2.SelectedIndex = voiceNames.IndexOf(settings.wk.eyp[1]);
+				voiceComboBox2.SelectedIndex = voiceNames.IndexOf(settings.wk.VsVoices[1]);
 			}
 			else
 			{
@@ -201,9 +201,9 @@ namespace Alerts
 					voiceComboBox2.SelectedIndex = 0;
 				}
 			}
-			if (voiceNames.Contains(settings.wk.eyp[2]))
+			if (voiceNames.Contains(settings.wk.VsVoices[2]))
 			{
-				voiceComboBox3.SelectedIndex = voiceNames.IndexOf(settings.wk.eyp[2]);
+				voiceComboBox3.SelectedIndex = voiceNames.IndexOf(settings.wk.VsVoices[2]);
 			}
 			else
 			{
@@ -214,25 +214,25 @@ namespace Alerts
 			}
 			// The sound arrays are read with the control arrays' lengths, so each settings array
 			// must be at least that long.
-			for (int i = 0; i < soundCheckBoxes.Length; i++) ((CheckBox)soundCheckBoxes[i]).Checked = settings.wk.eya[i];
-			for (int i = 0; i < soundFileTextBoxes.Length; i++) ((TextBox)soundFileTextBoxes[i]).Text = settings.wk.eyb[i];
-			for (int i = 0; i < 10; i++) ((TrackBar)volumeTrackBars[i]).Value = settings.wk.eye[i];
-			for (int i = 0; i < 3; i++) ((TrackBar)levelTrackBars[i]).Value = settings.wk.eyf[i];
-			for (int i = 0; i < extraCheckBoxes.Length; i++) ((CheckBox)extraCheckBoxes[i]).Checked = settings.wk.ezg[i];
-			for (int i = 0; i < extraTrackBars.Length; i++) ((TrackBar)extraTrackBars[i]).Value = settings.wk.ezi[i];
+			for (int i = 0; i < soundCheckBoxes.Length; i++) ((CheckBox)soundCheckBoxes[i]).Checked = settings.wk.SoundEnabled[i];
+			for (int i = 0; i < soundFileTextBoxes.Length; i++) ((TextBox)soundFileTextBoxes[i]).Text = settings.wk.SoundPaths[i];
+			for (int i = 0; i < 10; i++) ((TrackBar)volumeTrackBars[i]).Value = settings.wk.SoundVolumesToIs[i];
+			for (int i = 0; i < 3; i++) ((TrackBar)levelTrackBars[i]).Value = settings.wk.SoundVolumesToStage[i];
+			for (int i = 0; i < extraCheckBoxes.Length; i++) ((CheckBox)extraCheckBoxes[i]).Checked = settings.wk.VsEnabledToIs[i];
+			for (int i = 0; i < extraTrackBars.Length; i++) ((TrackBar)extraTrackBars[i]).Value = settings.wk.VsVolumeToIs[i];
 			for (int i = 0; i < mailCheckBoxes.Length; i++) ((CheckBox)mailCheckBoxes[i]).Checked = settings.xb.bxa[i];
 			for (int i = 0; i < mailTextBoxes.Length; i++) ((TextBox)mailTextBoxes[i]).Text = settings.xb.bxc[i];
             int index;
             // The combo items are strings, so the stored number is matched by its text. An unknown
             // value falls back to the first item.
-            if ((index = valueComboBox2.Items.IndexOf(settings.wk.eyt[1].ToString())) != -1) valueComboBox2.SelectedIndex = index; else valueComboBox2.SelectedIndex = 0;
-			if ((index = valueComboBox1.Items.IndexOf(settings.wk.eyt[0].ToString())) != -1) valueComboBox1.SelectedIndex = index; else valueComboBox1.SelectedIndex = 0;
+            if ((index = valueComboBox2.Items.IndexOf(settings.wk.VsCdIntervals[1].ToString())) != -1) valueComboBox2.SelectedIndex = index; else valueComboBox2.SelectedIndex = 0;
+			if ((index = valueComboBox1.Items.IndexOf(settings.wk.VsCdIntervals[0].ToString())) != -1) valueComboBox1.SelectedIndex = index; else valueComboBox1.SelectedIndex = 0;
 			index = 0;
 			// The saved device is matched by its DriverGuid text. If no device matches, index
 			// stays 0 and the first listed device is selected.
 			for (int i = 0; i < outputDevices.Count; i++)
 			{
-				if (((SlimDX.DirectSound.DeviceInformation)outputDevices[i]).DriverGuid.ToString() == settings.wk.eyi)
+				if (((SlimDX.DirectSound.DeviceInformation)outputDevices[i]).DriverGuid.ToString() == settings.wk.DsDevice)
 				{
 					index = i;
 					break;
@@ -292,37 +292,37 @@ namespace Alerts
 			int minutes9 = settings.wr.civ / 60;
 			secondsUpDown9.Value = settings.wr.civ - minutes9 * 60;
 			minutesUpDown9.Value = minutes9;
-			// When anv is false, the box shows the indeterminate state, which the help text
-			// describes as leaving that light uncontrolled. Otherwise the box shows anu.
+			// When Defined is false, the box shows the indeterminate state, which the help text
+			// describes as leaving that light uncontrolled. Otherwise the box shows Enabled.
 			for (int i = 0; i < lightCheckBoxes.Length; i++)
 			{
-				if (settings.xa.amv[i].anv)
+				if (settings.Hue.Lights[i].Defined)
 				{
-					((CheckBox)lightCheckBoxes[i]).Checked = settings.xa.amv[i].anu;
+					((CheckBox)lightCheckBoxes[i]).Checked = settings.Hue.Lights[i].Enabled;
 				}
 				else
 				{
 					((CheckBox)lightCheckBoxes[i]).CheckState = CheckState.Indeterminate;
 				}
 			}
-			// The colour-temperature labels show the value with a " K" suffix, or "OFF" when anx
+			// The colour-temperature labels show the value with a " K" suffix, or "OFF" when UseTemperature
 			// is false.
 			for (int i = 0; i < lightTemperatureLabels.Length; i++)
 			{
-				if (settings.xa.amv[i].anx)
+				if (settings.Hue.Lights[i].UseTemperature)
 				{
-					((Label)lightTemperatureLabels[i]).Text = settings.xa.amv[i].any.ToString() + " K";
+					((Label)lightTemperatureLabels[i]).Text = settings.Hue.Lights[i].Temperature.ToString() + " K";
 				}
 				else
 				{
 					((Label)lightTemperatureLabels[i]).Text = "OFF";
 				}
 			}
-			// aod and aoc follow the same pattern: aod false shows the indeterminate state,
-			// otherwise aoc sets the check.
-			if (settings.xa.amw.aod)
+			// Defined and Enabled follow the same pattern: Defined false shows the indeterminate state,
+			// otherwise Enabled sets the check.
+			if (settings.Hue.DefaultWhite.Defined)
 			{
-				percentCheckBox.Checked = settings.xa.amw.aoc;
+				percentCheckBox.Checked = settings.Hue.DefaultWhite.Enabled;
 			}
 			else
 			{
@@ -330,19 +330,19 @@ namespace Alerts
 			}
 			// The label text is a Japanese phrase followed by the percentage. The panel is
 			// invalidated so it repaints with the new value.
-			PercentLabel.Text = "までの " + settings.xa.amw.aoe.ToString() + " %";
+			PercentLabel.Text = "までの " + settings.Hue.DefaultWhite.Brightness.ToString() + " %";
 			PercentPanel.Invalidate();
-			if (settings.xa.amw.aof)
+			if (settings.Hue.DefaultWhite.UseTemperature)
 			{
-				PercentValueLabel.Text = settings.xa.amw.aog.ToString() + " K";
+				PercentValueLabel.Text = settings.Hue.DefaultWhite.Temperature.ToString() + " K";
 			}
 			else
 			{
 				PercentValueLabel.Text = "OFF";
 			}
-			if (settings.xa.amy.anv)
+			if (settings.Hue.DefaultColor.Defined)
 			{
-				barCheckBox.Checked = settings.xa.amy.anu;
+				barCheckBox.Checked = settings.Hue.DefaultColor.Enabled;
 			}
 			else
 			{
@@ -350,27 +350,27 @@ namespace Alerts
 			}
 			ChartPanel.Invalidate();
 			BarPanel.Invalidate();
-			if (settings.xa.amy.anx)
+			if (settings.Hue.DefaultColor.UseTemperature)
 			{
-				BarValueLabel.Text = settings.xa.amy.any.ToString() + " K";
+				BarValueLabel.Text = settings.Hue.DefaultColor.Temperature.ToString() + " K";
 			}
 			else
 			{
 				BarValueLabel.Text = "OFF";
 			}
-			if (settings.xa.amx.aod)
+			if (settings.Hue.Ambience.Defined)
 			{
-				secondCheckBox.Checked = settings.xa.amx.aoc;
+				secondCheckBox.Checked = settings.Hue.Ambience.Enabled;
 			}
 			else
 			{
 				secondCheckBox.CheckState = CheckState.Indeterminate;
 			}
-			SecondPercentLabel.Text = "までの " + settings.xa.amx.aoe.ToString() + " %";
+			SecondPercentLabel.Text = "までの " + settings.Hue.Ambience.Brightness.ToString() + " %";
 			SecondPanel.Invalidate();
-			if (settings.xa.amx.aof)
+			if (settings.Hue.Ambience.UseTemperature)
 			{
-				SecondValueLabel.Text = settings.xa.amx.aog.ToString() + " K";
+				SecondValueLabel.Text = settings.Hue.Ambience.Temperature.ToString() + " K";
 			}
 			else
 			{
@@ -383,30 +383,30 @@ namespace Alerts
 			if (settings.xb.bwp < 0 || !(settings.xb.bwp < mailComboBox1.Items.Count)) mailComboBox1.SelectedIndex = 0;
 			if (settings.xb.bww < 0 || !(settings.xb.bww < mailComboBox2.Items.Count)) mailComboBox2.SelectedIndex = 0;
 			// The order of this array must match CuxValues and ControlKinds exactly. Several
-			// stored numbers get +1 before they are shown, for example 0 shows as 1. fab gets −1,
+			// stored numbers get +1 before they are shown, for example 0 shows as 1. Ann2AreaNotificationMode gets −1,
 			// clamped at 0, so a stored 0 or 1 both select index 0. Two fields are decoded from
 			// Base64 UTF-8 before display, and the flag enums are spread into one bool per
 			// checkbox.
-			object[] values = { settings.wk.eyg, settings.wk.eyh, settings.wk.eyj, settings.wk.eyk, settings.wk.eyl, settings.wk.eym, settings.wk.eyn, settings.wk.eyo[0], settings.wk.eyo[1], settings.wk.eyo[2], settings.wk.eyr, settings.wk.eys, settings.wk.eyw, settings.wk.eyy, settings.wk.eyz, settings.wk.eza, settings.wk.ezb, settings.wk.ezc, settings.wk.ezd, settings.wk.eze, settings.wk.eyu[0], settings.wk.eyu[1], settings.wk.eyv[0], settings.wk.eyv[1], settings.wk.eyx[1], settings.wk.eyx[0], settings.wk.ezf, settings.wk.ezh, settings.wk.ezj,
+			object[] values = { settings.wk.SoundVolumeToAll, settings.wk.DsEnabled, settings.wk.DsAlternativeDevice, settings.wk.PreloadEnabled, settings.wk.BeepEnabled, settings.wk.SoundInterval, settings.wk.SoundStopsAfter, settings.wk.VsEnabled[0], settings.wk.VsEnabled[1], settings.wk.VsEnabled[2], settings.wk.VsAnn1Repeats, settings.wk.VsAnn2Required, settings.wk.VsAddIsToCdEnabled, settings.wk.VsAddTrainingEnabled, settings.wk.VsCdSokujiEnabled, settings.wk.VsNotifyAreaEnabled, settings.wk.VsNotifyAreaEsi, settings.wk.VsModRenotifyEnabled, settings.wk.VsModRenotifyEsi, settings.wk.VsModRenotifyChangedOnlyEnabled, settings.wk.VsAnnWordIntervals[0], settings.wk.VsAnnWordIntervals[1], settings.wk.VsAnnVelocities[0], settings.wk.VsAnnVelocities[1], settings.wk.VsAddIsToCdIntervals[1], settings.wk.VsAddIsToCdIntervals[0], settings.wk.VsEnabledToIsEnabled, settings.wk.VsVolumeToIsEnabled, settings.wk.VsVolumeToIsAll,
 				settings.wl.ban, settings.wl.bao, settings.wl.bap, settings.wl.baq, settings.wl.bar,
 				settings.wm.ctg, settings.wn.cal, settings.wo.cuf, settings.wo.cug, settings.wz.wc, settings.wz.wd, settings.wz.we,
 				settings.wp.but, settings.wp.buu, settings.wr.cim, settings.wp.buw, settings.wr.ciw, settings.wr.cix,
-				settings.wk.ezr,
+				settings.wk.TurnOffDisplayEnabled,
 				settings.wx.cou, settings.wx.cov, settings.wx.cow == null ? "" : settings.wx.cow.ToString(), settings.wx.cox, settings.wx.coy, settings.wx.coz + 1, settings.wx.cpa,
 				settings.wr.cin, settings.wr.cip, settings.wr.cir, settings.wr.ciu,
-				settings.wk.ezk, settings.wk.ezl + 1, settings.wk.ezm[0], settings.wk.ezm[1], settings.wk.ezm[2], settings.wk.ezm[3],
+				settings.wk.SleepmodeEnabled, settings.wk.SleepmodeBorderIs + 1, settings.wk.SleepmodeDurations[0], settings.wk.SleepmodeDurations[1], settings.wk.SleepmodeDurations[2], settings.wk.SleepmodeDurations[3],
 				settings.wy.etx, settings.wy.ety, settings.wy.etz == null ? "" : settings.wy.etz.ToString(), settings.wy.eua, settings.wy.eub, settings.wy.euc + 1, settings.wy.eud,
 				settings.ws.cbz, settings.ws.cca,
 				settings.wt.exb, settings.wt.exd, settings.wt.exg, (settings.wt.exe & AlertFlags.First) == AlertFlags.First, (settings.wt.exe & AlertFlags.Second) == AlertFlags.Second, (settings.wt.exe & AlertFlags.Third) == AlertFlags.Third, (settings.wt.exe & AlertFlags.Fourth) == AlertFlags.Fourth, (settings.wt.exe & AlertFlags.Fifth) == AlertFlags.Fifth, (settings.wt.exe & AlertFlags.Sixth) == AlertFlags.Sixth, settings.wt.exf,
-				settings.wk.ezn, settings.wk.ezo, settings.wk.ezp, settings.wk.ezs, settings.wk.ezq,
+				settings.wk.StartFromBeginningWesiChangesEnabled, settings.wk.StartFromBeginningWesiGoesUpEnabled, settings.wk.NotificationAfterSoundStoppedEnabled, settings.wk.NotifyAtLeastOneTimeEnabled, settings.wk.IgnoreAnn2RequirementEnabled,
 				settings.wl.bas, settings.wl.bat,
 				settings.wj.bcf, (settings.wj.bcg & NotifyFlags.First) == NotifyFlags.First, (settings.wj.bcg & NotifyFlags.Second) == NotifyFlags.Second, (settings.wj.bcg & NotifyFlags.Third) == NotifyFlags.Third, (settings.wj.bcg & NotifyFlags.Fourth) == NotifyFlags.Fourth, (settings.wj.bcg & NotifyFlags.Fifth) == NotifyFlags.Fifth, (settings.wj.bcg & NotifyFlags.Sixth) == NotifyFlags.Sixth,
 				settings.wu.cch, settings.wu.cci, settings.wu.ccj + 1, settings.wu.cck,
 				settings.wi.cea, settings.wi.ceb + 1,
 				settings.wq.cht, settings.wq.chu, settings.wr.cit, settings.wq.chw, 
-				settings.wk.ezt, settings.wk.ezu, settings.wk.ezv, settings.wk.ezw, settings.wk.ezx, settings.wk.ezy, settings.wk.ezz, settings.wk.faa, settings.wk.fab > 0 ? settings.wk.fab - 1 : 0, settings.wk.fac,
-				settings.ww.cbk, settings.ww.cbl, settings.ww.cbm,
-				settings.xa.amp, settings.xa.amq,
+				settings.wk.VolumeAfterSoundStopped, settings.wk.NotNotifyMagnitude1Enabled, settings.wk.BeepOnlyFirstTimeEnabled, settings.wk.NotificationWaitsEnabled, settings.wk.NotificationBeforeSoundStoppedWaitsEnabled, settings.wk.NotificationAfterSoundStoppedWaitsEnabled, settings.wk.CancelNotificationWaitsEnabled, settings.wk.ReNotifyFinalReportEnabled, settings.wk.Ann2AreaNotificationMode > 0 ? settings.wk.Ann2AreaNotificationMode - 1 : 0, settings.wk.CdNotificationAfterSoundStoppedSendCmdToHue,
+				settings.Remote.HostEnabled, settings.Remote.User, settings.Remote.Port,
+				settings.Hue.Enabled, settings.Hue.BridgeAddressText,
 				settings.xb.bwf, settings.xb.bwg, settings.xb.bwh, settings.xb.bwi, settings.xb.bwj, settings.xb.bwk, settings.xb.bwl, DecodeBase64Utf8(settings.xb.bwm), settings.xb.bwn, settings.xb.bwo.ToString(), settings.xb.bwp, settings.xb.bwq, settings.xb.bwr, settings.xb.bws, DecodeBase64Utf8(settings.xb.bwt), settings.xb.bwu, settings.xb.bwv.ToString(), settings.xb.bww, settings.xb.bwx, settings.xb.bwy, settings.xb.bxg, settings.xb.bxh, settings.xb.bwz, settings.xb.bxb, null };
 			// The ControlKinds entry decides which cast and which property is used. A kind with no
 			// matching case leaves its control untouched, and the value's runtime type must match
@@ -477,40 +477,40 @@ namespace Alerts
 
 		/// <summary>
 		/// The Tag has the same group and item format as the browse buttons. The pair is passed to
-		/// fae, which decides the stored slot.
+		/// SetEnabled, which decides the stored slot.
 		/// </summary>
 		private void OnLightFlagChanged(object sender, EventArgs e)
 		{
 			int group = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(0, 1));
 			int item = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(1, 2));
-			CurrentSettings.wk.fae(group, item, ((CheckBox)sender).Checked);
+			CurrentSettings.wk.SetEnabled(group, item, ((CheckBox)sender).Checked);
 		}
 
 		private void OnLightTextChanged(object sender, EventArgs e)
 		{
 			int group = Convert.ToInt32(((string)((TextBox)sender).Tag).Substring(0, 1));
 			int item = Convert.ToInt32(((string)((TextBox)sender).Tag).Substring(1, 2));
-			CurrentSettings.wk.fag(group, item, ((TextBox)sender).Text);
+			CurrentSettings.wk.SetPath(group, item, ((TextBox)sender).Text);
 		}
 
 		/// <summary>
-		/// The slider's Tag holds its index into eye as a decimal string.
+		/// The slider's Tag holds its index into SoundVolumesToIs as a decimal string.
 		/// </summary>
 		private void StoreFirstTrackValue(TrackBar trackBar)
 		{
 			int index = Convert.ToInt32((string)trackBar.Tag);
-			CurrentSettings.wk.eye[index] = trackBar.Value;
+			CurrentSettings.wk.SoundVolumesToIs[index] = trackBar.Value;
 		}
 
 		private void StoreSecondTrackValue(TrackBar trackBar)
 		{
 			int index = Convert.ToInt32((string)trackBar.Tag);
-			CurrentSettings.wk.eyf[index] = trackBar.Value;
+			CurrentSettings.wk.SoundVolumesToStage[index] = trackBar.Value;
 		}
 
 		private void OnVoiceCheckChanged(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.eyh = voiceCheckBox.Checked;
+			CurrentSettings.wk.DsEnabled = voiceCheckBox.Checked;
 		}
 		
 		/// <summary>
@@ -519,32 +519,32 @@ namespace Alerts
 		/// </summary>
 		private void OnDeviceSelected(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.eyi = ((SlimDX.DirectSound.DeviceInformation)outputDevices[((ComboBox)sender).SelectedIndex]).DriverGuid.ToString();
+			CurrentSettings.wk.DsDevice = ((SlimDX.DirectSound.DeviceInformation)outputDevices[((ComboBox)sender).SelectedIndex]).DriverGuid.ToString();
 		}
 		
 		private void OnModeSelected(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.eyj = ((ComboBox)sender).SelectedIndex;
+			CurrentSettings.wk.DsAlternativeDevice = ((ComboBox)sender).SelectedIndex;
 		}
 		
 		private void OnFlagKChanged(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.eyk = ((CheckBox)sender).Checked;
+			CurrentSettings.wk.PreloadEnabled = ((CheckBox)sender).Checked;
 		}
 		
 		private void OnFlagLChanged(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.eyl = ((CheckBox)sender).Checked;
+			CurrentSettings.wk.BeepEnabled = ((CheckBox)sender).Checked;
 		}
 		
 		private void OnCountMChanged(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.eym = (int)((NumericUpDown)sender).Value;
+			CurrentSettings.wk.SoundInterval = (int)((NumericUpDown)sender).Value;
 		}
 		
 		private void OnCountNChanged(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.eyn = (int)((NumericUpDown)sender).Value;
+			CurrentSettings.wk.SoundStopsAfter = (int)((NumericUpDown)sender).Value;
 		}
 		
 		/// <summary>
@@ -618,47 +618,47 @@ namespace Alerts
 		}
 		
 		/// <summary>
-		/// The level sliders write to fixed eyf slots instead of using their Tags.
+		/// The level sliders write to fixed SoundVolumesToStage slots instead of using their Tags.
 		/// </summary>
 		private void OnFirstLevelChanged(object sender, EventArgs e)
 		{
 			levelLabel1.Text = levelTrackBar1.Value.ToString();
-			CurrentSettings.wk.eyf[0] = levelTrackBar1.Value;
+			CurrentSettings.wk.SoundVolumesToStage[0] = levelTrackBar1.Value;
 		}
 		
 		private void OnSecondLevelChanged(object sender, EventArgs e)
 		{
 			levelLabel2.Text = levelTrackBar2.Value.ToString();
-			CurrentSettings.wk.eyf[1] = levelTrackBar2.Value;
+			CurrentSettings.wk.SoundVolumesToStage[1] = levelTrackBar2.Value;
 		}
 		
 		private void OnThirdLevelChanged(object sender, EventArgs e)
 		{
 			levelLabel3.Text = levelTrackBar3.Value.ToString();
-			CurrentSettings.wk.eyf[2] = levelTrackBar3.Value;
+			CurrentSettings.wk.SoundVolumesToStage[2] = levelTrackBar3.Value;
 		}
 		
 		private void OnBrightnessChanged(object sender, EventArgs e)
 		{
 			brightnessLabel.Text = brightnessTrackBar.Value.ToString();
-			CurrentSettings.wk.eyg = brightnessTrackBar.Value;
+			CurrentSettings.wk.SoundVolumeToAll = brightnessTrackBar.Value;
 		}
 		
 		/// <summary>
-		/// Tags "1" to "3" map to eyo[0] to eyo[2]. Any other Tag is ignored.
+		/// Tags "1" to "3" map to VsEnabled[0] to VsEnabled[2]. Any other Tag is ignored.
 		/// </summary>
 		private void OnLightEnabledChanged(object sender, EventArgs e)
 		{
 			switch ((string)((CheckBox)sender).Tag)
 			{
 				case "1":
-					CurrentSettings.wk.eyo[0] = ((CheckBox)sender).Checked;
+					CurrentSettings.wk.VsEnabled[0] = ((CheckBox)sender).Checked;
 					break;
 				case "2":
-					CurrentSettings.wk.eyo[1] = ((CheckBox)sender).Checked;
+					CurrentSettings.wk.VsEnabled[1] = ((CheckBox)sender).Checked;
 					break;
 				case "3":
-					CurrentSettings.wk.eyo[2] = ((CheckBox)sender).Checked;
+					CurrentSettings.wk.VsEnabled[2] = ((CheckBox)sender).Checked;
 					break;
 			}
 		}
@@ -672,29 +672,29 @@ namespace Alerts
 			switch ((string)((ComboBox)sender).Tag)
 			{
 				case "1":
-					CurrentSettings.wk.eyp[0] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
+					CurrentSettings.wk.VsVoices[0] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
 					break;
 				case "2":
-					CurrentSettings.wk.eyp[1] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
+					CurrentSettings.wk.VsVoices[1] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
 					break;
 				case "3":
-					CurrentSettings.wk.eyp[2] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
+					CurrentSettings.wk.VsVoices[2] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
 					break;
 			}
 		}
 		
 		/// <summary>
-		/// Tags "1" and "2" map to eyu[0] and eyu[1]. The stored value is the raw combo index.
+		/// Tags "1" and "2" map to VsAnnWordIntervals[0] and VsAnnWordIntervals[1]. The stored value is the raw combo index.
 		/// </summary>
 		private void OnTimeSlotSelected(object sender, EventArgs e)
 		{
 			switch ((string)((ComboBox)sender).Tag)
 			{
 				case "1":
-					CurrentSettings.wk.eyu[0] = ((ComboBox)sender).SelectedIndex;
+					CurrentSettings.wk.VsAnnWordIntervals[0] = ((ComboBox)sender).SelectedIndex;
 					break;
 				case "2":
-					CurrentSettings.wk.eyu[1] = ((ComboBox)sender).SelectedIndex;
+					CurrentSettings.wk.VsAnnWordIntervals[1] = ((ComboBox)sender).SelectedIndex;
 					break;
 			}
 		}
@@ -704,27 +704,27 @@ namespace Alerts
 			switch ((string)((NumericUpDown)sender).Tag)
 			{
 				case "1":
-					CurrentSettings.wk.eyv[0] = (int)((NumericUpDown)sender).Value;
+					CurrentSettings.wk.VsAnnVelocities[0] = (int)((NumericUpDown)sender).Value;
 					break;
 				case "2":
-					CurrentSettings.wk.eyv[1] = (int)((NumericUpDown)sender).Value;
+					CurrentSettings.wk.VsAnnVelocities[1] = (int)((NumericUpDown)sender).Value;
 					break;
 			}
 		}
 		
 		/// <summary>
-		/// The mapping is crossed: Tag "1" writes eyx[1] and Tag "2" writes eyx[0]. This matches
-		/// the load order, where eyx[1] comes before eyx[0] in the values array.
+		/// The mapping is crossed: Tag "1" writes VsAddIsToCdIntervals[1] and Tag "2" writes VsAddIsToCdIntervals[0]. This matches
+		/// the load order, where VsAddIsToCdIntervals[1] comes before VsAddIsToCdIntervals[0] in the values array.
 		/// </summary>
 		private void OnSwappedNumberChanged(object sender, EventArgs e)
 		{
 			switch ((string)((NumericUpDown)sender).Tag)
 			{
 				case "1":
-					CurrentSettings.wk.eyx[1] = (int)((NumericUpDown)sender).Value;
+					CurrentSettings.wk.VsAddIsToCdIntervals[1] = (int)((NumericUpDown)sender).Value;
 					break;
 				case "2":
-					CurrentSettings.wk.eyx[0] = (int)((NumericUpDown)sender).Value;
+					CurrentSettings.wk.VsAddIsToCdIntervals[0] = (int)((NumericUpDown)sender).Value;
 					break;
 			}
 		}

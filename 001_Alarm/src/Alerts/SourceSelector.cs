@@ -13,12 +13,12 @@ public class SourceSelector
 
 	public SourceSelector(EewInfo info)
 	{
-		this.State = info.qz;
+		this.State = info.Version;
 
 		// Volatile reads take each report reference once so a concurrent writer cannot tear the
 		// snapshot.
-		this.PrimaryReport = System.Threading.Volatile.Read <EarthquakeReport>(ref info.ra);
-		this.SecondaryReport = System.Threading.Volatile.Read <EarthquakeReport2>(ref info.rb);
+		this.PrimaryReport = System.Threading.Volatile.Read <EarthquakeReport>(ref info.PrimaryReport);
+		this.SecondaryReport = System.Threading.Volatile.Read <EarthquakeReport2>(ref info.SecondaryReport);
 	}
 
 	public void SetState(int state)
