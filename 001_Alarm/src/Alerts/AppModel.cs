@@ -184,7 +184,8 @@ namespace Alerts
 			{
 				try
 				{
-					XmlDocument document = new XmlDocument();
+					// SoundSettings.ReadXml steps over the whitespace between its elements.
+					XmlDocument document = new XmlDocument { PreserveWhitespace = true };
 					document.Load(AppEnvironment.SettingsPath);
 					ReadSection(document.DocumentElement, settings);
 				}
