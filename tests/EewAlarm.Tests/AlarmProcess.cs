@@ -46,6 +46,7 @@ namespace EewAlarm.Tests
 			AppEnvironment.ApplicationDirectory = appDirectory;
 			EventMonitor.ChannelName = channel;
 
+			AppStartup.SetMessageService(new MessageService());
 			AppEnvironment.Initialize();
 			AppStartup.Settings = SettingsLoader.Load();
 			AppStartup.History = DataStore.LoadHistory();

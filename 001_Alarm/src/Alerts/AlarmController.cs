@@ -105,7 +105,10 @@ namespace Alerts
 		public void Stop()
 		{
 			Stopped = true;
-			if (AppStartup.Notifications != null) AppStartup.Notifications.Dispose();
+			if (AppStartup.Notifications == null) return;
+			// The icon belongs to the UI thread; Stop also runs on others (a crash, session end).
+			if (Log.InvokeRequired) Log.BeginInvoke(new MethodInvoker(AppStartup.Notifications.Dispose)).AsyncWaitHandle.WaitOne(3000);
+			else AppStartup.Notifications.Dispose();
 		}
 	}
 

@@ -107,6 +107,7 @@ namespace Alerts
 			Microsoft.Win32.SystemEvents.SessionEnding +=
 					new Microsoft.Win32.SessionEndingEventHandler(OnSessionEnding);
 
+			SetMessageService(new MessageService());
 			AppEnvironment.Initialize();
 			Settings = SettingsLoader.Load();
 			History = DataStore.LoadHistory();
