@@ -16,6 +16,7 @@ namespace EewAlarm.Tests
 	public class AlarmTests : IDisposable
 	{
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "eewa-test-" + Guid.NewGuid().ToString("N"));
+		private readonly string channel = "eewa-test-" + Guid.NewGuid().ToString("N");
 
 		public AlarmTests()
 		{
@@ -27,6 +28,8 @@ namespace EewAlarm.Tests
 		public void Dispose()
 		{
 			try { Directory.Delete(folder, true); } catch (IOException) { }
+			// Mono's pipe is a socket file, left behind by a process that exits without closing it.
+			File.Delete(Path.Combine(Path.GetTempPath(), "CoreFxPipe_" + channel));
 		}
 
 		private static readonly string Driver = new Uri(typeof(AlarmProcess).Assembly.CodeBase).LocalPath;
@@ -41,7 +44,7 @@ namespace EewAlarm.Tests
 			}
 		}
 
-		private Process StartAlarm(string mode, string channel)
+		private Process StartAlarm(string mode)
 		{
 			string driver = Driver;
 			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + driver + "\" " + mode + " \"" + folder + "\" " + channel) { UseShellExecute = false, RedirectStandardOutput = true };
@@ -88,8 +91,7 @@ namespace EewAlarm.Tests
 		[Fact]
 		public void ExitForUpdate_EndsTheAlarm_OtherMessagesAreIgnored()
 		{
-			string channel = "eewa-test-" + Guid.NewGuid().ToString("N");
-			Process alarm = StartAlarm("run", channel);
+			Process alarm = StartAlarm("run");
 			Send(channel, "ExitForUpdate ");
 			Send(channel, "exitforupdate");
 			Assert.False(alarm.WaitForExit(1500));
@@ -103,7 +105,7 @@ namespace EewAlarm.Tests
 		[Fact]
 		public void TrayExit_SavesHistoryAndEnds()
 		{
-			Process alarm = StartAlarm("trayexit", "eewa-test-" + Guid.NewGuid().ToString("N"));
+			Process alarm = StartAlarm("trayexit");
 			Assert.True(alarm.WaitForExit(20000));
 			Assert.Equal(0, alarm.ExitCode);
 			Assert.Single(SavedReports());
@@ -113,7 +115,7 @@ namespace EewAlarm.Tests
 		public void Crash_WritesErrorLogAndStartsReporter()
 		{
 			File.Copy(Driver, Path.Combine(folder, "alarm_crp.exe"));
-			Process alarm = StartAlarm("crash", "eewa-test-" + Guid.NewGuid().ToString("N"));
+			Process alarm = StartAlarm("crash");
 			Assert.True(alarm.WaitForExit(30000));
 			Assert.Equal(1, alarm.ExitCode);
 			Assert.Contains("test crash", File.ReadAllText(Path.Combine(folder, "error_alarm.log")));
