@@ -7,7 +7,7 @@ using System.Globalization;
 
 namespace Alerts
 {
-	internal static class AppStartup
+	internal static partial class AppStartup
 	{
 		public static EventMonitor Monitor;
 		public static MessageWindow Window;
@@ -107,6 +107,7 @@ namespace Alerts
 			Microsoft.Win32.SystemEvents.SessionEnding +=
 					new Microsoft.Win32.SessionEndingEventHandler(OnSessionEnding);
 
+			SetMessageService(new MessageService());
 			AppEnvironment.Initialize();
 			Settings = SettingsLoader.Load();
 			History = DataStore.LoadHistory();
