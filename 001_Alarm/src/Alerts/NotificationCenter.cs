@@ -19,9 +19,7 @@ namespace Alerts
 		public NotificationCenter()
 		{
 			LogItem = AddItem("ログを表示(&L)", alarm.Properties.Resources.MonitorImage, OnLogClick);
-			// The settings screen is opened by its own caller once that screen is complete.
-			SettingsItem = AddItem("設定(&S)", alarm.Properties.Resources.SettingsImage, null);
-			SettingsItem.Enabled = false;
+			SettingsItem = AddItem("設定(&S)", alarm.Properties.Resources.SettingsImage, OnSettingsClick);
 			UpdateItem = AddItem("アップデートの確認(&U)", alarm.Properties.Resources.UpdatesImage, OnUpdateClick);
 			VersionItem = AddItem("バージョン情報(&V)", alarm.Properties.Resources.VersionImage, OnVersionClick);
 			Menu.Items.Add(new ToolStripSeparator());
@@ -65,6 +63,11 @@ namespace Alerts
 		private void OnLogClick(object sender, EventArgs e)
 		{
 			if (AppStartup.Controller != null) AppStartup.Controller.ShowLog();
+		}
+
+		private void OnSettingsClick(object sender, EventArgs e)
+		{
+			if (AppStartup.Controller != null) AppStartup.Controller.ShowSettings();
 		}
 
 		private void OnUpdateClick(object sender, EventArgs e)

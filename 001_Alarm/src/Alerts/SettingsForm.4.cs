@@ -19,7 +19,7 @@ namespace Alerts
 		/// <summary>
 		/// One entry per control slot, indexed by position. The last entry is empty.
 		/// </summary>
-		private static string[] ControlKinds = new string[147]
+		private static string[] ControlKinds = new string[148]
 		{
 			"tBar", "chBox", "coBox", "chBox", "chBox", "NUD", "NUD", "chBox", "chBox", "chBox",
 			"NUD", "NUD", "chBox", "chBox", "chBox", "chBox", "coBox", "chBox", "coBox", "chBox",
@@ -30,7 +30,7 @@ namespace Alerts
 			"coBox", "NUD", "NUD", "NUD", "NUD", "chBox", "coBox", "tBox", "tBox", "NUD",
 			"coBox", "chBox", "chBox", "coBox", "chBox", "NUD", "chBox", "chBox", "chBox", "chBox",
 			"chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "chBox",
-			"chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "tBox", "coBox",
+			"chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "chBox", "tBox", "coBox",
 			"coBox", "chBox", "coBox", "chBox", "chBox", "chBox", "chBox", "NUD", "chBox", "chBox",
 			"chBox", "chBox", "chBox", "chBox", "chBox", "coBox", "chBox", "chBox", "tBox", "NUD",
 			"chBox", "tBox", "chBox", "tBox", "tBox", "tBox", "tBox", "tBox", "tBox", "tBox",

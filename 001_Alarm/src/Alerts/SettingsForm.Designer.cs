@@ -1,3 +1,5 @@
+using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Alerts
@@ -5,19 +7,715 @@ namespace Alerts
 	partial class SettingsForm
 	{
 		/// <summary>
-		/// Creates, lays out and wires the controls (the settings screen's layout is still to be
-		/// written: until then only the form itself is set up here).
+		/// Creates, lays out and wires the controls. The handlers are hooked after each control's
+		/// range and Tag are set, so nothing fires before CurrentSettings exists. Slot groups of 33
+		/// use the Tag "GII" (stage, then intensity 00-10) that the handlers parse.
 		/// </summary>
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
+			this.dhk = new FolderBrowserDialog();
+			this.dsa = new FolderBrowserDialog();
+			this.soundFileDialog = new OpenFileDialog();
+			this.soundFileDialog.Filter = "音声ファイル (*.wav;*.mp3)|*.wav;*.mp3|すべてのファイル (*.*)|*.*";
+			TabControl tabs = new TabControl();
+			tabs.Location = new Point(4, 4);
+			tabs.Size = new Size(952, 604);
+			tabs.SizeMode = TabSizeMode.Fixed;
+			tabs.ItemSize = new Size(96, 20);
 			this.SuspendLayout();
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(800, 600);
+			tabs.SuspendLayout();
+			//
+			// 音声: one row per intensity, one column per stage
+			//
+			TabPage soundPage = AddPage(tabs, "音声");
+			for (int stage = 0; stage < 3; stage++) Caption(soundPage, 64 + stage * 260, 6, "段階" + (stage + 1));
+			for (int intensity = 0; intensity < 11; intensity++) Caption(soundPage, 6, 34 + intensity * 26, IntensityName(intensity));
+			this.levelTrackBar1 = Slider(soundPage, 110, 6, 110, this.OnFirstLevelChanged);
+			this.levelLabel1 = Caption(soundPage, 222, 6, "0");
+			this.levelTrackBar2 = Slider(soundPage, 370, 6, 110, this.OnSecondLevelChanged);
+			this.levelLabel2 = Caption(soundPage, 482, 6, "0");
+			this.levelTrackBar3 = Slider(soundPage, 630, 6, 110, this.OnThirdLevelChanged);
+			this.levelLabel3 = Caption(soundPage, 742, 6, "0");
+			Caption(soundPage, 830, 6, "音量");
+			AddSoundSlot(soundPage, 0, 0, out this.soundCheckBox1, out this.soundFileTextBox1);
+			AddSoundSlot(soundPage, 0, 1, out this.soundCheckBox2, out this.soundFileTextBox2);
+			AddSoundSlot(soundPage, 0, 2, out this.soundCheckBox3, out this.soundFileTextBox3);
+			AddSoundSlot(soundPage, 0, 3, out this.soundCheckBox4, out this.soundFileTextBox4);
+			AddSoundSlot(soundPage, 0, 4, out this.soundCheckBox5, out this.soundFileTextBox5);
+			AddSoundSlot(soundPage, 0, 5, out this.soundCheckBox6, out this.soundFileTextBox6);
+			AddSoundSlot(soundPage, 0, 6, out this.soundCheckBox7, out this.soundFileTextBox7);
+			AddSoundSlot(soundPage, 0, 7, out this.soundCheckBox8, out this.soundFileTextBox8);
+			AddSoundSlot(soundPage, 0, 8, out this.soundCheckBox9, out this.soundFileTextBox9);
+			AddSoundSlot(soundPage, 0, 9, out this.soundCheckBox10, out this.soundFileTextBox10);
+			AddSoundSlot(soundPage, 1, 0, out this.soundCheckBox11, out this.soundFileTextBox11);
+			AddSoundSlot(soundPage, 1, 1, out this.soundCheckBox12, out this.soundFileTextBox12);
+			AddSoundSlot(soundPage, 1, 2, out this.soundCheckBox13, out this.soundFileTextBox13);
+			AddSoundSlot(soundPage, 1, 3, out this.soundCheckBox14, out this.soundFileTextBox14);
+			AddSoundSlot(soundPage, 1, 4, out this.soundCheckBox15, out this.soundFileTextBox15);
+			AddSoundSlot(soundPage, 1, 5, out this.soundCheckBox16, out this.soundFileTextBox16);
+			AddSoundSlot(soundPage, 1, 6, out this.soundCheckBox17, out this.soundFileTextBox17);
+			AddSoundSlot(soundPage, 1, 7, out this.soundCheckBox18, out this.soundFileTextBox18);
+			AddSoundSlot(soundPage, 1, 8, out this.soundCheckBox19, out this.soundFileTextBox19);
+			AddSoundSlot(soundPage, 1, 9, out this.soundCheckBox20, out this.soundFileTextBox20);
+			AddSoundSlot(soundPage, 2, 0, out this.soundCheckBox21, out this.soundFileTextBox21);
+			AddSoundSlot(soundPage, 2, 1, out this.soundCheckBox22, out this.soundFileTextBox22);
+			AddSoundSlot(soundPage, 2, 2, out this.soundCheckBox23, out this.soundFileTextBox23);
+			AddSoundSlot(soundPage, 2, 3, out this.soundCheckBox24, out this.soundFileTextBox24);
+			AddSoundSlot(soundPage, 2, 4, out this.soundCheckBox25, out this.soundFileTextBox25);
+			AddSoundSlot(soundPage, 2, 5, out this.soundCheckBox26, out this.soundFileTextBox26);
+			AddSoundSlot(soundPage, 2, 6, out this.soundCheckBox27, out this.soundFileTextBox27);
+			AddSoundSlot(soundPage, 2, 7, out this.soundCheckBox28, out this.soundFileTextBox28);
+			AddSoundSlot(soundPage, 2, 8, out this.soundCheckBox29, out this.soundFileTextBox29);
+			AddSoundSlot(soundPage, 2, 9, out this.soundCheckBox30, out this.soundFileTextBox30);
+			AddSoundSlot(soundPage, 0, 10, out this.soundCheckBox31, out this.soundFileTextBox31);
+			AddSoundSlot(soundPage, 1, 10, out this.soundCheckBox32, out this.soundFileTextBox32);
+			AddSoundSlot(soundPage, 2, 10, out this.soundCheckBox33, out this.soundFileTextBox33);
+			this.volumeTrackBar1 = AddVolume(soundPage, 0, out this.volumeLabel1, this.OnCxxSliderMoved);
+			this.volumeTrackBar2 = AddVolume(soundPage, 1, out this.volumeLabel2, this.OnCwoSliderMoved);
+			this.volumeTrackBar3 = AddVolume(soundPage, 2, out this.volumeLabel3, this.OnCxmSliderMoved);
+			this.volumeTrackBar4 = AddVolume(soundPage, 3, out this.volumeLabel4, this.OnCxaSliderMoved);
+			this.volumeTrackBar5 = AddVolume(soundPage, 4, out this.volumeLabel5, this.OnCylSliderMoved);
+			this.volumeTrackBar6 = AddVolume(soundPage, 5, out this.volumeLabel6, this.OnCxzSliderMoved);
+			this.volumeTrackBar7 = AddVolume(soundPage, 6, out this.volumeLabel7, this.OnCyxSliderMoved);
+			this.volumeTrackBar8 = AddVolume(soundPage, 7, out this.volumeLabel8, this.OnCzvSliderMoved);
+			this.volumeTrackBar9 = AddVolume(soundPage, 8, out this.volumeLabel9, this.OnCzjSliderMoved);
+			this.volumeTrackBar10 = AddVolume(soundPage, 9, out this.volumeLabel10, this.OnDahSliderMoved);
+			this.volumeTrackBar11 = AddVolume(soundPage, 10, out this.volumeLabel11, this.OnDoiSliderMoved);
+			Caption(soundPage, 6, 326, "全体の音量");
+			this.brightnessTrackBar = Slider(soundPage, 110, 326, 200, this.OnBrightnessChanged);
+			this.brightnessLabel = Caption(soundPage, 312, 326, "100");
+			this.voiceCheckBox = Check(soundPage, 6, 356, "DirectSoundで再生する", this.OnVoiceCheckChanged);
+			Caption(soundPage, 220, 356, "出力デバイス");
+			this.deviceComboBox = Choice(soundPage, 310, 356, 300, null, this.OnDeviceSelected);
+			Caption(soundPage, 620, 356, "デバイスがない時");
+			this.modeComboBox = Choice(soundPage, 730, 356, 180, null, this.OnModeSelected);
+			this.optionControl4 = Check(soundPage, 6, 386, "事前に読み込む", this.OnFlagKChanged);
+			this.optionControl5 = Check(soundPage, 220, 386, "ビープ音を鳴らす", this.OnFlagLChanged);
+			Caption(soundPage, 430, 386, "再生間隔 (ミリ秒)");
+			this.optionControl6 = Number(soundPage, 560, 386, 0, 60000, this.OnCountMChanged);
+			Caption(soundPage, 660, 386, "停止までの回数");
+			this.optionControl7 = Number(soundPage, 780, 386, 0, 1000, this.OnCountNChanged);
+			Caption(soundPage, 6, 416, "停止後の音量");
+			this.optionControl109 = Number(soundPage, 110, 416, 0, 100, this.OnEkpValueChanged);
+			//
+			// 読み上げ
+			//
+			TabPage voicePage = AddPage(tabs, "読み上げ");
+			this.optionControl8 = Check(voicePage, 6, 6, "段階1を読み上げる", this.OnLightEnabledChanged, "1");
+			this.optionControl9 = Check(voicePage, 306, 6, "段階2を読み上げる", this.OnLightEnabledChanged, "2");
+			this.optionControl10 = Check(voicePage, 606, 6, "段階3を読み上げる", this.OnLightEnabledChanged, "3");
+			this.voiceComboBox1 = Choice(voicePage, 6, 30, 260, null, this.OnSoundChannelSelected, "1");
+			this.voiceComboBox2 = Choice(voicePage, 306, 30, 260, null, this.OnSoundChannelSelected, "2");
+			this.voiceComboBox3 = Choice(voicePage, 606, 30, 260, null, this.OnSoundChannelSelected, "3");
+			Caption(voicePage, 6, 62, "カウントダウンの間隔 (秒)");
+			this.valueComboBox1 = Choice(voicePage, 170, 62, 50, Numbers(1, 10), this.OnEypTagIndexChanged, "2");
+			this.valueComboBox2 = Choice(voicePage, 226, 62, 50, Numbers(1, 10), this.OnEypTagIndexChanged, "1");
+			Caption(voicePage, 306, 62, "第1報の繰り返し回数");
+			this.optionControl11 = Number(voicePage, 436, 62, 0, 100, this.OnEynValueChanged);
+			Caption(voicePage, 530, 62, "第2報に必要な秒数");
+			this.optionControl12 = Number(voicePage, 660, 62, 0, 999, this.OnEyoValueChanged);
+			this.optionControl13 = Check(voicePage, 6, 90, "カウントダウンに震度を加える", this.OnEywCheckChanged);
+			this.optionControl14 = Check(voicePage, 306, 90, "訓練であることを読み上げる", this.OnEygCheckChanged);
+			this.optionControl15 = Check(voicePage, 606, 90, "即時にカウントダウンする", this.OnEyhCheckChanged);
+			this.optionControl16 = Check(voicePage, 6, 116, "地域を読み上げる", this.OnEyiCheckChanged);
+			this.optionControl17 = Choice(voicePage, 170, 116, 80, Intensities(false), this.OnEyjIndexChanged);
+			Caption(voicePage, 254, 116, "以上");
+			this.optionControl18 = Check(voicePage, 306, 116, "震度が変わったら再通知", this.OnEykCheckChanged);
+			this.optionControl19 = Choice(voicePage, 480, 116, 80, Intensities(false), this.OnEylIndexChanged);
+			Caption(voicePage, 564, 116, "以上");
+			this.optionControl20 = Check(voicePage, 606, 116, "変化がある時だけ再通知", this.OnEymCheckChanged);
+			Caption(voicePage, 6, 144, "単語の間隔");
+			this.optionControl21 = Choice(voicePage, 90, 144, 70, new string[] { "なし", "短い", "長い" }, this.OnTimeSlotSelected, "1");
+			this.optionControl22 = Choice(voicePage, 166, 144, 70, new string[] { "なし", "短い", "長い" }, this.OnTimeSlotSelected, "2");
+			Caption(voicePage, 306, 144, "速さ");
+			this.optionControl23 = Number(voicePage, 350, 144, -10, 10, this.OnNumberSlotChanged, "1");
+			this.optionControl24 = Number(voicePage, 416, 144, -10, 10, this.OnNumberSlotChanged, "2");
+			Caption(voicePage, 530, 144, "震度を加える間隔 (秒)");
+			this.optionControl25 = Number(voicePage, 680, 144, 0, 60, this.OnSwappedNumberChanged, "1");
+			this.optionControl26 = Number(voicePage, 746, 144, 0, 60, this.OnSwappedNumberChanged, "2");
+			this.optionControl27 = Check(voicePage, 6, 172, "震度ごとに読み上げを選ぶ", this.OnEyqCheckChanged);
+			this.optionControl28 = Check(voicePage, 306, 172, "震度ごとに音量を変える", this.OnEyrCheckChanged);
+			Caption(voicePage, 530, 172, "全体の音量");
+			this.optionControl29 = this.dfg = Slider(voicePage, 610, 172, 200, this.OnVolumeTrackBarScrolled);
+			this.dff = Caption(voicePage, 812, 172, "100");
+			for (int stage = 0; stage < 3; stage++) Caption(voicePage, 64 + stage * 280, 204, "段階" + (stage + 1));
+			for (int intensity = 0; intensity < 11; intensity++) Caption(voicePage, 6, 228 + intensity * 26, IntensityName(intensity));
+			this.dpc = AddVoiceSlot(voicePage, 0, 0, out this.extraCheckBox1, out this.extraTrackBar1, out this.dpb, this.OnFirstTrackBarScrolled);
+			this.dct = AddVoiceSlot(voicePage, 0, 1, out this.extraCheckBox2, out this.extraTrackBar2, out this.dcs, this.OnSecondTrackBarScrolled);
+			this.dcn = AddVoiceSlot(voicePage, 0, 2, out this.extraCheckBox3, out this.extraTrackBar3, out this.dcm, this.OnThirdTrackBarScrolled);
+			this.ddr = AddVoiceSlot(voicePage, 0, 3, out this.extraCheckBox4, out this.extraTrackBar4, out this.ddq, this.OnFourthTrackBarScrolled);
+			this.ddo = AddVoiceSlot(voicePage, 0, 4, out this.extraCheckBox5, out this.extraTrackBar5, out this.ddn, this.OnFifthTrackBarScrolled);
+			this.ddl = AddVoiceSlot(voicePage, 0, 5, out this.extraCheckBox6, out this.extraTrackBar6, out this.ddk, this.OnSixthTrackBarScrolled);
+			this.ddi = AddVoiceSlot(voicePage, 0, 6, out this.extraCheckBox7, out this.extraTrackBar7, out this.ddh, this.OnSeventhTrackBarScrolled);
+			this.ddf = AddVoiceSlot(voicePage, 0, 7, out this.extraCheckBox8, out this.extraTrackBar8, out this.dde, this.OnEighthTrackBarScrolled);
+			this.ddc = AddVoiceSlot(voicePage, 0, 8, out this.extraCheckBox9, out this.extraTrackBar9, out this.ddb, this.OnNinthTrackBarScrolled);
+			this.dcz = AddVoiceSlot(voicePage, 0, 9, out this.extraCheckBox10, out this.extraTrackBar10, out this.dcy, this.OnTenthTrackBarScrolled);
+			this.dcw = AddVoiceSlot(voicePage, 1, 0, out this.extraCheckBox11, out this.extraTrackBar11, out this.dcv, this.OnEleventhTrackBarScrolled);
+			this.dow = AddVoiceSlot(voicePage, 1, 1, out this.extraCheckBox12, out this.extraTrackBar12, out this.dov, this.OnTwelfthTrackBarScrolled);
+			this.dgc = AddVoiceSlot(voicePage, 1, 2, out this.extraCheckBox13, out this.extraTrackBar13, out this.dgb, this.OnThirteenthTrackBarScrolled);
+			this.dgu = AddVoiceSlot(voicePage, 1, 3, out this.extraCheckBox14, out this.extraTrackBar14, out this.dgt, this.OnFourteenthTrackBarScrolled);
+			this.dgs = AddVoiceSlot(voicePage, 1, 4, out this.extraCheckBox15, out this.extraTrackBar15, out this.dgr, this.OnFifteenthTrackBarScrolled);
+			this.dgq = AddVoiceSlot(voicePage, 1, 5, out this.extraCheckBox16, out this.extraTrackBar16, out this.dgp, this.OnSixteenthTrackBarScrolled);
+			this.dgo = AddVoiceSlot(voicePage, 1, 6, out this.extraCheckBox17, out this.extraTrackBar17, out this.dgn, this.OnSeventeenthTrackBarScrolled);
+			this.dgm = AddVoiceSlot(voicePage, 1, 7, out this.extraCheckBox18, out this.extraTrackBar18, out this.dgl, this.OnEighteenthTrackBarScrolled);
+			this.dgk = AddVoiceSlot(voicePage, 1, 8, out this.extraCheckBox19, out this.extraTrackBar19, out this.dgj, this.OnNineteenthTrackBarScrolled);
+			this.dgi = AddVoiceSlot(voicePage, 1, 9, out this.extraCheckBox20, out this.extraTrackBar20, out this.dgh, this.OnTwentiethTrackBarScrolled);
+			this.dgg = AddVoiceSlot(voicePage, 2, 0, out this.extraCheckBox21, out this.extraTrackBar21, out this.dgf, this.OnTwentyFirstTrackBarScrolled);
+			this.dge = AddVoiceSlot(voicePage, 2, 1, out this.extraCheckBox22, out this.extraTrackBar22, out this.dgd, this.OnTwentySecondTrackBarScrolled);
+			this.dou = AddVoiceSlot(voicePage, 2, 2, out this.extraCheckBox23, out this.extraTrackBar23, out this.dot, this.OnTwentyThirdTrackBarScrolled);
+			this.dfi = AddVoiceSlot(voicePage, 2, 3, out this.extraCheckBox24, out this.extraTrackBar24, out this.dfh, this.OnTwentyFourthTrackBarScrolled);
+			this.dga = AddVoiceSlot(voicePage, 2, 4, out this.extraCheckBox25, out this.extraTrackBar25, out this.dfz, this.OnTwentyFifthTrackBarScrolled);
+			this.dfy = AddVoiceSlot(voicePage, 2, 5, out this.extraCheckBox26, out this.extraTrackBar26, out this.dfx, this.OnTwentySixthTrackBarScrolled);
+			this.dfw = AddVoiceSlot(voicePage, 2, 6, out this.extraCheckBox27, out this.extraTrackBar27, out this.dfv, this.OnTwentySeventhTrackBarScrolled);
+			this.dfu = AddVoiceSlot(voicePage, 2, 7, out this.extraCheckBox28, out this.extraTrackBar28, out this.dft, this.OnTwentyEighthTrackBarScrolled);
+			this.dfs = AddVoiceSlot(voicePage, 2, 8, out this.extraCheckBox29, out this.extraTrackBar29, out this.dfr, this.OnTwentyNinthTrackBarScrolled);
+			this.dfq = AddVoiceSlot(voicePage, 2, 9, out this.extraCheckBox30, out this.extraTrackBar30, out this.dfp, this.OnThirtiethTrackBarScrolled);
+			this.dfo = AddVoiceSlot(voicePage, 0, 10, out this.extraCheckBox31, out this.extraTrackBar31, out this.dfn, this.OnThirtyFirstTrackBarScrolled);
+			this.dfm = AddVoiceSlot(voicePage, 1, 10, out this.extraCheckBox32, out this.extraTrackBar32, out this.dfl, this.OnThirtySecondTrackBarScrolled);
+			this.dfk = AddVoiceSlot(voicePage, 2, 10, out this.extraCheckBox33, out this.extraTrackBar33, out this.dfj, this.OnThirtyThirdTrackBarScrolled);
+			//
+			// 通知
+			//
+			TabPage notifyPage = AddPage(tabs, "通知");
+			this.optionControl75 = Check(notifyPage, 6, 6, "通知する", this.OnEjsCheckChanged);
+			Caption(notifyPage, 200, 6, "通知の遅延 (秒)");
+			this.optionControl76 = Number(notifyPage, 320, 6, 0, 3600, this.OnEjrValueChanged);
+			this.optionControl77 = Check(notifyPage, 420, 6, "通知を前面に表示する", this.OnEkhCheckChanged);
+			this.optionControl84 = Check(notifyPage, 640, 6, "通知音を鳴らす", this.OnEjqCheckChanged);
+			Caption(notifyPage, 6, 34, "通知する報:");
+			this.optionControl78 = Check(notifyPage, 120, 34, "種類1", this.OnEjpFlagChanged);
+			this.optionControl79 = Check(notifyPage, 220, 34, "種類2", this.OnEjoFlagChanged);
+			this.optionControl80 = Check(notifyPage, 320, 34, "種類3", this.OnEjnFlagChanged);
+			this.optionControl81 = Check(notifyPage, 420, 34, "種類4", this.OnEjmFlagChanged);
+			this.optionControl82 = Check(notifyPage, 520, 34, "種類5", this.OnEjlFlagChanged);
+			this.optionControl83 = Check(notifyPage, 620, 34, "種類6", this.OnEjkFlagChanged);
+			this.optionControl92 = Check(notifyPage, 6, 62, "バルーン:", this.OnEjxCheckChanged);
+			this.optionControl93 = Check(notifyPage, 120, 62, "種類1", this.OnEjyFlagChanged);
+			this.optionControl94 = Check(notifyPage, 220, 62, "種類2", this.OnEjzFlagChanged);
+			this.optionControl95 = Check(notifyPage, 320, 62, "種類3", this.OnEkaFlagChanged);
+			this.optionControl96 = Check(notifyPage, 420, 62, "種類4", this.OnEkbFlagChanged);
+			this.optionControl97 = Check(notifyPage, 520, 62, "種類5", this.OnEkcFlagChanged);
+			this.optionControl98 = Check(notifyPage, 620, 62, "種類6", this.OnEkdFlagChanged);
+			this.optionControl85 = Check(notifyPage, 6, 90, "推定震度が変わったら最初から再生する", this.OnEgcCheckChanged);
+			this.optionControl86 = Check(notifyPage, 420, 90, "推定震度が上がったら最初から再生する", this.OnEkgCheckChanged);
+			this.optionControl87 = Check(notifyPage, 6, 116, "音声の停止後に通知する", this.OnEjtCheckChanged);
+			this.optionControl88 = Check(notifyPage, 300, 116, "少なくとも一度は通知する", this.OnEkfCheckChanged);
+			this.optionControl89 = Check(notifyPage, 600, 116, "第2報の条件を無視する", this.OnEjuCheckChanged);
+			this.optionControl48 = Check(notifyPage, 6, 142, "画面をオフにする", this.OnEkeCheckChanged);
+			this.optionControl110 = Check(notifyPage, 300, 142, "M1未満は通知しない", null);
+			this.optionControl111 = Check(notifyPage, 600, 142, "ビープ音は初回だけ", null);
+			this.optionControl112 = Check(notifyPage, 6, 168, "通知を待つ", null);
+			this.optionControl113 = Check(notifyPage, 300, 168, "音声の停止前の通知を待つ", null);
+			this.optionControl114 = Check(notifyPage, 600, 168, "音声の停止後の通知を待つ", null);
+			this.optionControl115 = Check(notifyPage, 6, 194, "キャンセル報の通知を待つ", null);
+			this.optionControl116 = Check(notifyPage, 300, 194, "最終報を再通知する", null);
+			Caption(notifyPage, 600, 194, "第2報の地域の通知");
+			this.optionControl117 = Choice(notifyPage, 730, 194, 60, Numbers(1, 3), null);
+			this.optionControl90 = Check(notifyPage, 6, 220, "通知オプション1", this.OnEjvCheckChanged);
+			this.optionControl91 = Check(notifyPage, 300, 220, "通知オプション2", this.OnEjwCheckChanged);
+			this.optionControl60 = Check(notifyPage, 6, 254, "時間制限を使う", this.OnEhkCheckChanged);
+			Caption(notifyPage, 160, 254, "震度");
+			this.optionControl61 = Choice(notifyPage, 200, 254, 80, Intensities(true), this.OnEhlIndexChanged);
+			Caption(notifyPage, 300, 254, "開始");
+			this.optionControl62 = Number(notifyPage, 340, 254, 0, 23, this.OnEhmTaggedValueChanged, "sh");
+			Caption(notifyPage, 404, 254, "時");
+			this.optionControl63 = Number(notifyPage, 424, 254, 0, 59, this.OnEhmTaggedValueChanged, "sm");
+			Caption(notifyPage, 488, 254, "分　終了");
+			this.optionControl64 = Number(notifyPage, 550, 254, 0, 23, this.OnEhmTaggedValueChanged, "eh");
+			Caption(notifyPage, 614, 254, "時");
+			this.optionControl65 = Number(notifyPage, 634, 254, 0, 59, this.OnEhmTaggedValueChanged, "em");
+			Caption(notifyPage, 698, 254, "分");
+			this.optionControl103 = Check(notifyPage, 6, 288, "条件に合う時だけ通知する", this.OnEkyCheckChanged);
+			Caption(notifyPage, 300, 288, "震度");
+			this.optionControl104 = Choice(notifyPage, 340, 288, 80, Intensities(true), this.OnEkzIndexChanged);
+			Caption(notifyPage, 430, 288, "マグニチュード");
+			this.scaleComboBox = Choice(notifyPage, 530, 288, 60, Scales(), this.OnElaDoubleChanged);
+			Caption(notifyPage, 594, 288, "以上");
+			//
+			// 表示: whether each window shows, and how long until it closes (minutes, seconds)
+			//
+			TabPage displayPage = AddPage(tabs, "表示");
+			Caption(displayPage, 6, 6, "ウィンドウ1");
+			this.optionControl42 = Check(displayPage, 120, 6, "表示する", this.OnEgpCheckChanged);
+			this.optionControl43 = Check(displayPage, 120, 32, "自動で閉じる", this.OnEgqCheckChanged);
+			AddDuration(displayPage, 300, 32, out this.minutesUpDown1, out this.secondsUpDown1, this.OnEgrDurationChanged);
+			this.optionControl45 = Check(displayPage, 120, 58, "自動で閉じる (2)", this.OnEgtCheckChanged);
+			AddDuration(displayPage, 300, 58, out this.minutesUpDown2, out this.secondsUpDown2, this.OnEguDurationChanged);
+			Caption(displayPage, 6, 94, "ウィンドウ2");
+			this.optionControl105 = Check(displayPage, 120, 94, "表示する", this.OnEkqCheckChanged);
+			this.optionControl106 = Check(displayPage, 120, 120, "自動で閉じる", this.OnEkrCheckChanged);
+			AddDuration(displayPage, 300, 120, out this.minutesUpDown3, out this.secondsUpDown3, this.OnEksDurationChanged);
+			this.optionControl108 = Check(displayPage, 120, 146, "自動で閉じる (2)", this.OnEkuCheckChanged);
+			AddDuration(displayPage, 300, 146, out this.minutesUpDown4, out this.secondsUpDown4, this.OnEkvDurationChanged);
+			Caption(displayPage, 6, 182, "ウィンドウ3");
+			this.optionControl44 = Check(displayPage, 120, 182, "表示する", this.OnEgsCheckChanged);
+			this.optionControl56 = Check(displayPage, 120, 208, "自動で閉じる", this.OnEheCheckChanged);
+			AddDuration(displayPage, 300, 208, out this.minutesUpDown6, out this.secondsUpDown6, this.OnEhfDurationChanged);
+			this.optionControl57 = Check(displayPage, 120, 234, "自動で閉じる (2)", this.OnEhgCheckChanged);
+			AddDuration(displayPage, 300, 234, out this.minutesUpDown7, out this.secondsUpDown7, this.OnEhhDurationChanged);
+			this.optionControl58 = Check(displayPage, 120, 260, "自動で閉じる (3)", this.OnEhiCheckChanged);
+			AddDuration(displayPage, 300, 260, out this.minutesUpDown8, out this.secondsUpDown8, this.OnEhjDurationChanged);
+			this.optionControl107 = Check(displayPage, 120, 286, "表示する (2)", this.OnEktCheckChanged);
+			this.optionControl59 = Check(displayPage, 120, 312, "自動で閉じる (4)", this.OnEkwCheckChanged);
+			AddDuration(displayPage, 300, 312, out this.minutesUpDown9, out this.secondsUpDown9, this.OnEkxDurationChanged);
+			this.optionControl46 = Check(displayPage, 120, 338, "表示する (3)", this.OnEgvCheckChanged);
+			this.optionControl47 = Check(displayPage, 120, 364, "自動で閉じる (5)", this.OnEgwCheckChanged);
+			AddDuration(displayPage, 300, 364, out this.minutesUpDown5, out this.secondsUpDown5, this.OnEgxDurationChanged);
+			this.dia = this.minutesUpDown1; this.dhz = this.secondsUpDown1;
+			this.dhu = this.minutesUpDown2; this.dht = this.secondsUpDown2;
+			this.dtu = this.minutesUpDown3; this.dtt = this.secondsUpDown3;
+			this.dto = this.minutesUpDown4; this.dtn = this.secondsUpDown4;
+			this.djh = this.minutesUpDown5; this.djg = this.secondsUpDown5;
+			this.djb = this.minutesUpDown6; this.dja = this.secondsUpDown6;
+			this.dju = this.minutesUpDown7; this.djt = this.secondsUpDown7;
+			this.djp = this.minutesUpDown8; this.djo = this.secondsUpDown8;
+			this.dst = this.minutesUpDown9; this.dss = this.secondsUpDown9;
+			Caption(displayPage, 600, 6, "プレビュー");
+			Swatch(displayPage, 600, 32, 129, 73, this.OnPreviewPaint);
+			//
+			// 配信サーバ
+			//
+			TabPage feedPage = AddPage(tabs, "配信サーバ");
+			Caption(feedPage, 6, 6, "L10S 配信サーバ");
+			this.optionControl49 = Check(feedPage, 120, 6, "使用する", this.OnEgyCheckChanged);
+			Caption(feedPage, 240, 6, "方式");
+			this.optionControl50 = Choice(feedPage, 320, 6, 100, Numbers(1, 2), this.OnEgzIndexChanged);
+			Caption(feedPage, 120, 34, "IPアドレス");
+			this.optionControl51 = Edit(feedPage, 200, 34, 120, this.OnEhaAddressTextChanged);
+			Caption(feedPage, 340, 34, "ポート");
+			this.optionControl52 = Edit(feedPage, 390, 34, 60, this.OnEhbIntTextChanged);
+			Caption(feedPage, 470, 34, "オプション値");
+			this.optionControl53 = this.doe = Number(feedPage, 560, 34, 0, 3600, this.OnEhcValueChanged);
+			Caption(feedPage, 640, 34, "震度");
+			this.optionControl54 = Choice(feedPage, 680, 34, 80, Intensities(true), this.OnEhdIndexChanged);
+			this.optionControl55 = Check(feedPage, 780, 34, "オプション", this.OnEjiCheckChanged);
+			Caption(feedPage, 6, 70, "SNP 配信サーバ");
+			this.optionControl66 = Check(feedPage, 120, 70, "使用する", this.OnEhnCheckChanged);
+			Caption(feedPage, 240, 70, "方式");
+			this.optionControl67 = Choice(feedPage, 320, 70, 100, Numbers(1, 2), this.OnEhoIndexChanged);
+			Caption(feedPage, 120, 98, "IPアドレス");
+			this.optionControl68 = Edit(feedPage, 200, 98, 120, this.OnEhpAddressTextChanged);
+			Caption(feedPage, 340, 98, "ポート");
+			this.optionControl69 = Edit(feedPage, 390, 98, 60, this.OnEhqIntTextChanged);
+			Caption(feedPage, 470, 98, "オプション値");
+			this.optionControl70 = this.dpp = Number(feedPage, 560, 98, 0, 3600, this.OnEhrValueChanged);
+			Caption(feedPage, 640, 98, "震度");
+			this.optionControl71 = Choice(feedPage, 680, 98, 80, Intensities(true), this.OnEhsIndexChanged);
+			this.optionControl72 = Check(feedPage, 780, 98, "オプション", this.OnEjjCheckChanged);
+			Caption(feedPage, 6, 134, "受信ポート1");
+			this.optionControl32 = Edit(feedPage, 120, 134, 60, this.OnFirstPortTextChanged);
+			Caption(feedPage, 200, 134, "受信ポート2");
+			this.optionControl33 = Edit(feedPage, 290, 134, 60, this.OnSecondPortTextChanged);
+			this.optionControl34 = Check(feedPage, 380, 134, "受信する", this.OnEggCheckChanged);
+			this.optionControl30 = Check(feedPage, 6, 168, "再生する", this.OnEixCheckChanged);
+			GroupBox modeGroup = new GroupBox();
+			Put(modeGroup, feedPage, 6, 194, 600, 80).Text = "再生モード";
+			this.choiceRadioButton1 = Radio(modeGroup, 0, "モード1", this.OnEiySetModeZero);
+			this.choiceRadioButton2 = Radio(modeGroup, 1, "モード2", this.OnEizSetModeOne);
+			this.choiceRadioButton3 = Radio(modeGroup, 2, "モード3", this.OnEjaSetModeTwo);
+			this.choiceRadioButton4 = Radio(modeGroup, 3, "モード4", this.OnEjbSetModeThree);
+			this.choiceRadioButton5 = Radio(modeGroup, 4, "モード5", this.OnEjcSetModeFour);
+			this.choiceRadioButton6 = Radio(modeGroup, 5, "モード6", this.OnEjdSetModeFive);
+			this.choiceRadioButton7 = Radio(modeGroup, 6, "モード7", this.OnEjeSetModeSix);
+			this.choiceRadioButton8 = Radio(modeGroup, 7, "モード8", this.OnEjfSetModeSeven);
+			this.optionControl119 = Check(feedPage, 6, 290, "リモートホストを使う", this.OnHostChanged);
+			Caption(feedPage, 200, 290, "ユーザー名");
+			this.optionControl120 = Edit(feedPage, 280, 290, 160, this.OnUserChanged);
+			Caption(feedPage, 460, 290, "ポート");
+			this.optionControl121 = Number(feedPage, 510, 290, 0, 65535, this.OnPortChanged);
+			//
+			// ログ・出力
+			//
+			TabPage logPage = AddPage(tabs, "ログ・出力");
+			this.optionControl37 = Check(logPage, 6, 6, "ログを保存する", this.OnEgjCheckChanged);
+			Caption(logPage, 6, 34, "保存先");
+			this.optionControl38 = this.dhi = Edit(logPage, 80, 34, 500, this.OnEgkTextChanged);
+			Press(logPage, 590, 33, 80, "参照...", this.OnBrowseFolderClicked);
+			this.optionControl99 = Check(logPage, 6, 70, "ファイルに出力する", this.OnEkkCheckChanged);
+			Caption(logPage, 6, 98, "出力先");
+			this.optionControl100 = this.drw = Edit(logPage, 80, 98, 500, this.OnEklTextChanged);
+			Press(logPage, 590, 97, 80, "参照...", this.OnEkoBrowseFolderClicked);
+			Caption(logPage, 6, 126, "形式");
+			this.optionControl101 = Choice(logPage, 80, 126, 80, Numbers(0, 9), this.OnEkmIndexChanged);
+			this.optionControl102 = Choice(logPage, 170, 126, 80, Numbers(1, 10), this.OnEknIndexChanged);
+			this.optionControl73 = Check(logPage, 6, 162, "外部に出力する", this.OnEjgCheckChanged);
+			this.optionControl74 = Choice(logPage, 200, 162, 80, Numbers(1, 10), this.OnEjhIndexChanged);
+			this.optionControl35 = Check(logPage, 6, 196, "オプション1", this.OnEghCheckChanged);
+			this.optionControl36 = Check(logPage, 200, 196, "オプション2", this.OnEgiCheckChanged);
+			this.optionControl39 = Check(logPage, 6, 230, "オプション3", this.OnEglCheckChanged);
+			this.optionControl40 = Edit(logPage, 200, 230, 380, this.OnEgmTextChanged);
+			this.optionControl41 = Check(logPage, 590, 230, "オプション4", this.OnEgnCheckChanged);
+			//
+			// メール
+			//
+			TabPage mailPage = AddPage(tabs, "メール");
+			this.optionControl124 = Check(mailPage, 6, 6, "メールを送信する", this.OnEhwCheckChanged);
+			this.doa = Press(mailPage, 260, 4, 160, "テストメールを送信", this.OnEiuInvokeClicked);
+			this.optionControl125 = Edit(mailPage, 90, 34, 330, this.OnEhxTextChanged);
+			this.optionControl126 = Edit(mailPage, 90, 60, 330, this.OnEhyTextChanged);
+			this.optionControl127 = Edit(mailPage, 90, 86, 330, this.OnEhzTextChanged);
+			this.optionControl128 = Edit(mailPage, 90, 112, 330, this.OnEiaTextChanged);
+			this.optionControl129 = Edit(mailPage, 90, 138, 330, this.OnEibTextChanged);
+			this.optionControl130 = Edit(mailPage, 90, 190, 330, this.OnEicTextChanged);
+			this.optionControl131 = Edit(mailPage, 90, 216, 330, this.OnEidEncodedTextChanged);
+			this.optionControl132 = Edit(mailPage, 90, 242, 330, this.OnEieTextChanged);
+			this.optionControl133 = Edit(mailPage, 90, 268, 60, this.OnEifPortChanged);
+			this.mailComboBox1 = Choice(mailPage, 160, 268, 100, Security(), this.OnEigIndexChanged);
+			this.optionControl135 = Check(mailPage, 270, 268, "POP before SMTP", this.OnEihCheckChanged);
+			this.optionControl136 = Check(mailPage, 90, 294, "POP3を使う", this.OnEiiCheckChanged);
+			this.optionControl137 = Edit(mailPage, 90, 346, 330, this.OnEijTextChanged);
+			this.optionControl138 = Edit(mailPage, 90, 372, 330, this.OnEikEncodedTextChanged);
+			this.optionControl139 = Edit(mailPage, 90, 398, 330, this.OnEilTextChanged);
+			this.optionControl140 = Edit(mailPage, 90, 424, 60, this.OnEimPortChanged);
+			this.mailComboBox2 = Choice(mailPage, 160, 424, 100, Security(), this.OnEinIndexChanged);
+			this.optionControl142 = Check(mailPage, 270, 424, "SMTP認証", this.OnEioCheckChanged);
+			this.optionControl143 = Check(mailPage, 90, 450, "オプション1", this.OnEipCheckChanged);
+			this.optionControl144 = Check(mailPage, 6, 484, "送信を遅らせる (秒)", this.OnEkiCheckChanged);
+			this.optionControl145 = Number(mailPage, 170, 484, 0, 3600, this.OnEkjValueChanged);
+			this.optionControl146 = Check(mailPage, 6, 510, "オプション2", this.OnEiqCheckChanged);
+			this.optionControl147 = Check(mailPage, 170, 510, "オプション3", this.OnEirCheckChanged);
+			((TextBox)this.optionControl131).PasswordChar = '*';
+			((TextBox)this.optionControl138).PasswordChar = '*';
+			string[] mailCaptions = { "送信元", "宛先", "BCC", "件名", "本文", "POP3設定", "ユーザー名", "パスワード", "サーバ", "ポート", "", "SMTP設定", "ユーザー名", "パスワード", "サーバ", "ポート" };
+			for (int i = 0; i < mailCaptions.Length; i++) Caption(mailPage, 6, 34 + i * 26, mailCaptions[i]);
+			Caption(mailPage, 450, 6, "送信する推定震度");
+			AddMailSlot(mailPage, 0, out this.mailCheckBox1, out this.mailTextBox1);
+			AddMailSlot(mailPage, 1, out this.mailCheckBox2, out this.mailTextBox2);
+			AddMailSlot(mailPage, 2, out this.mailCheckBox3, out this.mailTextBox3);
+			AddMailSlot(mailPage, 3, out this.mailCheckBox4, out this.mailTextBox4);
+			AddMailSlot(mailPage, 4, out this.mailCheckBox5, out this.mailTextBox5);
+			AddMailSlot(mailPage, 5, out this.mailCheckBox6, out this.mailTextBox6);
+			AddMailSlot(mailPage, 6, out this.mailCheckBox7, out this.mailTextBox7);
+			AddMailSlot(mailPage, 7, out this.mailCheckBox8, out this.mailTextBox8);
+			AddMailSlot(mailPage, 8, out this.mailCheckBox9, out this.mailTextBox9);
+			AddMailSlot(mailPage, 9, out this.mailCheckBox10, out this.mailTextBox10);
+			AddMailSlot(mailPage, 10, out this.mailCheckBox11, out this.mailTextBox11);
+			this.mailHelpLabel = Caption(mailPage, 450, 330, "");
+			this.mailHelpLabel.AutoSize = false;
+			this.mailHelpLabel.Size = new Size(480, 230);
+			//
+			// Hue
+			//
+			TabPage huePage = AddPage(tabs, "Hue");
+			this.optionControl122 = Check(huePage, 6, 6, "Hueと連動する", null);
+			Caption(huePage, 160, 6, "Hue bridgeのIPアドレス");
+			this.optionControl123 = Edit(huePage, 310, 6, 120, this.OnBridgeIpChanged);
+			Press(huePage, 440, 5, 60, "更新", this.OnRefreshBridgesClick);
+			this.dxc = Choice(huePage, 510, 6, 200, null, this.OnBridgeSelected);
+			this.secureCheckBox = Check(huePage, 720, 6, "HTTPSで接続する", this.OnSecureChanged);
+			this.AutoApplyCheckBox = Check(huePage, 6, 34, "ライトのテスト", null);
+			this.optionControl118 = Check(huePage, 160, 34, "カウントダウンの到達と連動", null);
+			this.dxu = Put(new Panel(), huePage, 6, 60, 640, 22);
+			this.dxu.Visible = false;
+			Caption(this.dxu, 0, 0, "Hue bridgeのリンクボタンを押してから、もう一度更新を押してください。");
+			for (int stage = 0; stage < 3; stage++) Caption(huePage, 64 + stage * 200, 86, "段階" + (stage + 1));
+			for (int intensity = 0; intensity < 11; intensity++) Caption(huePage, 6, 110 + intensity * 26, IntensityName(intensity));
+			AddBulb(huePage, 0, 0, out this.lightCheckBox1, out this.lightColorLabel1, out this.lightHexLabel1, out this.lightTemperatureLabel1);
+			AddBulb(huePage, 0, 1, out this.lightCheckBox2, out this.lightColorLabel2, out this.lightHexLabel2, out this.lightTemperatureLabel2);
+			AddBulb(huePage, 0, 2, out this.lightCheckBox3, out this.lightColorLabel3, out this.lightHexLabel3, out this.lightTemperatureLabel3);
+			AddBulb(huePage, 0, 3, out this.lightCheckBox4, out this.lightColorLabel4, out this.lightHexLabel4, out this.lightTemperatureLabel4);
+			AddBulb(huePage, 0, 4, out this.lightCheckBox5, out this.lightColorLabel5, out this.lightHexLabel5, out this.lightTemperatureLabel5);
+			AddBulb(huePage, 0, 5, out this.lightCheckBox6, out this.lightColorLabel6, out this.lightHexLabel6, out this.lightTemperatureLabel6);
+			AddBulb(huePage, 0, 6, out this.lightCheckBox7, out this.lightColorLabel7, out this.lightHexLabel7, out this.lightTemperatureLabel7);
+			AddBulb(huePage, 0, 7, out this.lightCheckBox8, out this.lightColorLabel8, out this.lightHexLabel8, out this.lightTemperatureLabel8);
+			AddBulb(huePage, 0, 8, out this.lightCheckBox9, out this.lightColorLabel9, out this.lightHexLabel9, out this.lightTemperatureLabel9);
+			AddBulb(huePage, 0, 9, out this.lightCheckBox10, out this.lightColorLabel10, out this.lightHexLabel10, out this.lightTemperatureLabel10);
+			AddBulb(huePage, 1, 0, out this.lightCheckBox11, out this.lightColorLabel11, out this.lightHexLabel11, out this.lightTemperatureLabel11);
+			AddBulb(huePage, 1, 1, out this.lightCheckBox12, out this.lightColorLabel12, out this.lightHexLabel12, out this.lightTemperatureLabel12);
+			AddBulb(huePage, 1, 2, out this.lightCheckBox13, out this.lightColorLabel13, out this.lightHexLabel13, out this.lightTemperatureLabel13);
+			AddBulb(huePage, 1, 3, out this.lightCheckBox14, out this.lightColorLabel14, out this.lightHexLabel14, out this.lightTemperatureLabel14);
+			AddBulb(huePage, 1, 4, out this.lightCheckBox15, out this.lightColorLabel15, out this.lightHexLabel15, out this.lightTemperatureLabel15);
+			AddBulb(huePage, 1, 5, out this.lightCheckBox16, out this.lightColorLabel16, out this.lightHexLabel16, out this.lightTemperatureLabel16);
+			AddBulb(huePage, 1, 6, out this.lightCheckBox17, out this.lightColorLabel17, out this.lightHexLabel17, out this.lightTemperatureLabel17);
+			AddBulb(huePage, 1, 7, out this.lightCheckBox18, out this.lightColorLabel18, out this.lightHexLabel18, out this.lightTemperatureLabel18);
+			AddBulb(huePage, 1, 8, out this.lightCheckBox19, out this.lightColorLabel19, out this.lightHexLabel19, out this.lightTemperatureLabel19);
+			AddBulb(huePage, 1, 9, out this.lightCheckBox20, out this.lightColorLabel20, out this.lightHexLabel20, out this.lightTemperatureLabel20);
+			AddBulb(huePage, 2, 0, out this.lightCheckBox21, out this.lightColorLabel21, out this.lightHexLabel21, out this.lightTemperatureLabel21);
+			AddBulb(huePage, 2, 1, out this.lightCheckBox22, out this.lightColorLabel22, out this.lightHexLabel22, out this.lightTemperatureLabel22);
+			AddBulb(huePage, 2, 2, out this.lightCheckBox23, out this.lightColorLabel23, out this.lightHexLabel23, out this.lightTemperatureLabel23);
+			AddBulb(huePage, 2, 3, out this.lightCheckBox24, out this.lightColorLabel24, out this.lightHexLabel24, out this.lightTemperatureLabel24);
+			AddBulb(huePage, 2, 4, out this.lightCheckBox25, out this.lightColorLabel25, out this.lightHexLabel25, out this.lightTemperatureLabel25);
+			AddBulb(huePage, 2, 5, out this.lightCheckBox26, out this.lightColorLabel26, out this.lightHexLabel26, out this.lightTemperatureLabel26);
+			AddBulb(huePage, 2, 6, out this.lightCheckBox27, out this.lightColorLabel27, out this.lightHexLabel27, out this.lightTemperatureLabel27);
+			AddBulb(huePage, 2, 7, out this.lightCheckBox28, out this.lightColorLabel28, out this.lightHexLabel28, out this.lightTemperatureLabel28);
+			AddBulb(huePage, 2, 8, out this.lightCheckBox29, out this.lightColorLabel29, out this.lightHexLabel29, out this.lightTemperatureLabel29);
+			AddBulb(huePage, 2, 9, out this.lightCheckBox30, out this.lightColorLabel30, out this.lightHexLabel30, out this.lightTemperatureLabel30);
+			AddBulb(huePage, 0, 10, out this.lightCheckBox31, out this.lightColorLabel31, out this.lightHexLabel31, out this.lightTemperatureLabel31);
+			AddBulb(huePage, 1, 10, out this.lightCheckBox32, out this.lightColorLabel32, out this.lightHexLabel32, out this.lightTemperatureLabel32);
+			AddBulb(huePage, 2, 10, out this.lightCheckBox33, out this.lightColorLabel33, out this.lightHexLabel33, out this.lightTemperatureLabel33);
+			this.percentCheckBox = TriCheck(huePage, 6, 406, "既定の白", this.OnWhiteCheckChanged, this.OnWhiteCheckStateChanged, null);
+			this.PercentPanel = Swatch(huePage, 130, 406, 64, 20, this.OnDefaultWhiteSwatchPaint);
+			this.PercentValueLabel = Caption(this.PercentPanel, 2, 0, "OFF");
+			this.PercentLabel = Caption(huePage, 200, 406, "");
+			Press(huePage, 320, 405, 60, "編集", this.OnEditDefaultWhiteClick);
+			this.barCheckBox = TriCheck(huePage, 6, 434, "既定の色", this.OnDefaultColorCheckChanged, this.OnDefaultColorCheckStateChanged, null);
+			this.BarPanel = Swatch(huePage, 130, 434, 64, 20, this.OnDefaultColorSwatchPaint);
+			this.BarValueLabel = Caption(this.BarPanel, 2, 0, "OFF");
+			this.ChartPanel = Swatch(huePage, 200, 434, 28, 20, this.OnPreviewSwatchPaint);
+			Press(huePage, 320, 433, 60, "編集", this.OnEditDefaultColorClick);
+			this.secondCheckBox = TriCheck(huePage, 6, 462, "環境光", this.OnAmbienceCheckChanged, this.OnAmbienceCheckStateChanged, null);
+			this.SecondPanel = Swatch(huePage, 130, 462, 64, 20, this.OnAmbienceSwatchPaint);
+			this.SecondValueLabel = Caption(this.SecondPanel, 2, 0, "OFF");
+			this.SecondPercentLabel = Caption(huePage, 200, 462, "");
+			Press(huePage, 320, 461, 60, "編集", this.OnEditAmbienceClick);
+			// The values the light dialogs edit, sent to the light as they change (kept hidden).
+			this.lightOptionPanel = Put(new Panel(), huePage, 400, 406, 260, 80);
+			Number(this.lightOptionPanel, 0, 0, 0, 100, this.OnWhiteBrightnessChanged);
+			Number(this.lightOptionPanel, 64, 0, 2000, 6500, this.OnWhiteTemperatureChanged);
+			Check(this.lightOptionPanel, 128, 0, "", this.OnWhiteOnChanged);
+			Press(this.lightOptionPanel, 160, 0, 60, "", this.OnDefaultColorChanged);
+			Number(this.lightOptionPanel, 0, 30, 0, 100, this.OnAmbienceBrightnessChanged);
+			Number(this.lightOptionPanel, 64, 30, 2000, 6500, this.OnAmbienceTemperatureChanged);
+			Check(this.lightOptionPanel, 128, 30, "", this.OnAmbienceOnChanged);
+			this.hueHelpLabel = Caption(huePage, 680, 86, "");
+			this.hueHelpLabel.AutoSize = false;
+			this.hueHelpLabel.Size = new Size(256, 400);
+			//
+			// 全般
+			//
+			TabPage generalPage = AddPage(tabs, "全般");
+			this.logEnabledCheckBox = Check(generalPage, 6, 6, "ログを記録する", this.OnLogEnabledChanged);
+			this.optionCheckBox1 = Check(generalPage, 6, 32, "オプション1", this.OnOptionOneChanged);
+			this.optionCheckBox2 = Check(generalPage, 6, 58, "オプション2", this.OnOptionTwoChanged);
+			this.optionCheckBox3 = Check(generalPage, 6, 84, "オプション3", this.OnOptionThreeChanged);
+			this.optionCheckBox4 = Check(generalPage, 6, 110, "オプション4", this.OnOptionFourChanged);
+			this.optionCheckBox5 = Check(generalPage, 6, 136, "オプション5", this.OnOptionFiveChanged);
+			this.optionCheckBox6 = Check(generalPage, 6, 162, "オプション6", this.OnOptionSixChanged);
+			this.optionCheckBox7 = Check(generalPage, 6, 188, "オプション7", this.OnOptionSevenChanged);
+			Caption(generalPage, 6, 218, "更新間隔");
+			this.pollIntervalComboBox = Choice(generalPage, 90, 218, 60, Numbers(1, 10), this.OnPollIntervalChanged);
+			//
+			// SettingsForm
+			//
+			Press(this, 760, 614, 90, "OK", this.OnEhuHideAndClose);
+			Press(this, 858, 614, 90, "キャンセル", this.OnEhtCloseRequested);
+			this.AutoScaleMode = AutoScaleMode.Font;
+			this.FormBorderStyle = FormBorderStyle.FixedSingle;
+			this.ClientSize = new Size(960, 646);
+			this.Controls.Add(tabs);
+			this.MaximizeBox = false;
 			this.Name = "SettingsForm";
-			this.Text = "設定";
+			this.StartPosition = FormStartPosition.CenterScreen;
+			this.Text = "設定 - 緊急地震速報アラーム+";
+			this.FormClosing += this.OnFormClosing;
+			tabs.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
+
+		private static T Put<T>(T control, Control parent, int x, int y, int width, int height) where T : Control
+		{
+			control.Location = new Point(x, y);
+			control.Size = new Size(width, height);
+			parent.Controls.Add(control);
+			return control;
+		}
+
+		private static TabPage AddPage(TabControl tabs, string text)
+		{
+			TabPage page = new TabPage(text);
+			tabs.TabPages.Add(page);
+			return page;
+		}
+
+		private static Label Caption(Control parent, int x, int y, string text)
+		{
+			Label label = Put(new Label(), parent, x, y + 3, 10, 15);
+			label.AutoSize = true;
+			label.Text = text;
+			return label;
+		}
+
+		private static CheckBox Check(Control parent, int x, int y, string text, EventHandler changed, string tag = null)
+		{
+			CheckBox box = Put(new CheckBox(), parent, x, y, 18, 20);
+			box.AutoSize = text != "";
+			box.Text = text;
+			box.Tag = tag;
+			box.CheckedChanged += changed;
+			return box;
+		}
+
+		/// <summary>
+		/// A three-state box: indeterminate means "not defined here".
+		/// </summary>
+		private static CheckBox TriCheck(Control parent, int x, int y, string text, EventHandler changed, EventHandler stateChanged, string tag)
+		{
+			CheckBox box = Check(parent, x, y, text, changed, tag);
+			box.ThreeState = true;
+			box.CheckStateChanged += stateChanged;
+			return box;
+		}
+
+		private static RadioButton Radio(Control parent, int index, string text, EventHandler click)
+		{
+			RadioButton button = Put(new RadioButton(), parent, 10 + index % 4 * 140, 20 + index / 4 * 26, 130, 22);
+			button.Text = text;
+			button.Click += click;
+			return button;
+		}
+
+		private static TextBox Edit(Control parent, int x, int y, int width, EventHandler changed, string tag = null)
+		{
+			TextBox box = Put(new TextBox(), parent, x, y, width, 20);
+			box.Tag = tag;
+			box.TextChanged += changed;
+			return box;
+		}
+
+		private static NumericUpDown Number(Control parent, int x, int y, int minimum, int maximum, EventHandler changed, string tag = null)
+		{
+			NumericUpDown box = Put(new NumericUpDown(), parent, x, y, 60, 20);
+			box.Maximum = maximum;
+			box.Minimum = minimum;
+			box.Tag = tag;
+			box.ValueChanged += changed;
+			return box;
+		}
+
+		private static ComboBox Choice(Control parent, int x, int y, int width, string[] items, EventHandler changed, string tag = null)
+		{
+			ComboBox box = Put(new ComboBox(), parent, x, y, width, 21);
+			box.DropDownStyle = ComboBoxStyle.DropDownList;
+			if (items != null) box.Items.AddRange(items);
+			box.Tag = tag;
+			box.SelectedIndexChanged += changed;
+			return box;
+		}
+
+		private static TrackBar Slider(Control parent, int x, int y, int width, EventHandler changed, string tag = null)
+		{
+			TrackBar bar = new TrackBar();
+			bar.AutoSize = false;
+			bar.Maximum = 100;
+			bar.TickStyle = TickStyle.None;
+			Put(bar, parent, x, y, width, 22).Tag = tag;
+			bar.ValueChanged += changed;
+			return bar;
+		}
+
+		private static Button Press(Control parent, int x, int y, int width, string text, EventHandler click, string tag = null)
+		{
+			Button button = Put(new Button(), parent, x, y, width, 25);
+			button.Text = text;
+			button.Tag = tag;
+			button.Click += click;
+			return button;
+		}
+
+		private static Panel Swatch(Control parent, int x, int y, int width, int height, PaintEventHandler paint, string tag = null)
+		{
+			Panel panel = Put(new Panel(), parent, x, y, width, height);
+			panel.BorderStyle = BorderStyle.FixedSingle;
+			panel.Tag = tag;
+			panel.Paint += paint;
+			return panel;
+		}
+
+		private static string SlotTag(int stage, int intensity)
+		{
+			return stage.ToString() + intensity.ToString("00");
+		}
+
+		private static string IntensityName(int intensity)
+		{
+			return intensity < 10 ? "震度" + AppEnvironment.nd[intensity] : "震度不明";
+		}
+
+		/// <summary>
+		/// Intensity items; with the leading "なし", the first item stands for -1.
+		/// </summary>
+		private static string[] Intensities(bool withNone)
+		{
+			string[] items = new string[withNone ? 11 : 10];
+			if (withNone) items[0] = "なし";
+			for (int i = 0; i < 10; i++) items[withNone ? i + 1 : i] = IntensityName(i);
+			return items;
+		}
+
+		private static string[] Numbers(int first, int last)
+		{
+			string[] items = new string[last - first + 1];
+			for (int i = 0; i < items.Length; i++) items[i] = (first + i).ToString();
+			return items;
+		}
+
+		/// <summary>
+		/// "1.0" to "9.0" in steps of 0.5, the buckets LoadSettingsIntoControls picks from.
+		/// </summary>
+		private static string[] Scales()
+		{
+			string[] items = new string[17];
+			for (int i = 0; i < items.Length; i++) items[i] = (1 + i * 0.5).ToString("0.0", AppEnvironment.mx);
+			return items;
+		}
+
+		private static string[] Security()
+		{
+			return new string[] { "なし", "SSL/TLS" };
+		}
+
+		private void AddSoundSlot(Control page, int stage, int intensity, out CheckBox check, out TextBox path)
+		{
+			int x = 64 + stage * 260, y = 34 + intensity * 26;
+			check = Check(page, x, y, "", this.OnLightFlagChanged, SlotTag(stage, intensity));
+			path = Edit(page, x + 20, y, 190, this.OnLightTextChanged, SlotTag(stage, intensity));
+			path.AllowDrop = true;
+			path.DragEnter += this.HandleFileDragEnter;
+			path.DragDrop += this.HandleFileDrop;
+			Press(page, x + 212, y - 1, 28, "...", this.BrowseSoundFile, SlotTag(stage, intensity));
+		}
+
+		private TrackBar AddVolume(Control page, int intensity, out Label value, EventHandler changed)
+		{
+			value = Caption(page, 912, 34 + intensity * 26, "0");
+			return Slider(page, 830, 34 + intensity * 26, 80, changed, intensity.ToString());
+		}
+
+		private TrackBar AddVoiceSlot(Control page, int stage, int intensity, out CheckBox check, out TrackBar bar, out Label value, EventHandler changed)
+		{
+			int x = 64 + stage * 280, y = 228 + intensity * 26;
+			check = Check(page, x, y, "", this.OnEysTaggedCheckChanged, SlotTag(stage, intensity));
+			value = Caption(page, x + 204, y, "0");
+			bar = Slider(page, x + 20, y, 180, changed, SlotTag(stage, intensity));
+			return bar;
+		}
+
+		private void AddBulb(Control page, int row, int column, out CheckBox check, out Panel color, out Panel temperatureColor, out Label temperature)
+		{
+			int x = 64 + row * 200, y = 110 + column * 26;
+			check = TriCheck(page, x, y, "", this.OnBulbCheckChanged, this.OnBulbCheckStateChanged, SlotTag(row, column));
+			color = Swatch(page, x + 20, y, 24, 18, this.OnBulbSwatchPaint, SlotTag(row, column));
+			color.Click += this.OnBulbSwatchClick;
+			temperatureColor = Swatch(page, x + 48, y, 24, 18, this.OnBulbColorSwatchPaint, SlotTag(row, column));
+			temperature = Caption(page, x + 76, y, "OFF");
+			Press(page, x + 134, y - 1, 28, "...", this.OnEditBulbClick, SlotTag(row, column));
+		}
+
+		private void AddMailSlot(Control page, int index, out CheckBox check, out TextBox subject)
+		{
+			check = Check(page, 450, 32 + index * 26, IntensityName(index), this.OnEisTaggedCheckChanged, index.ToString());
+			subject = Edit(page, 540, 32 + index * 26, 390, this.OnEitTaggedTextChanged, index.ToString());
+		}
+
+		private void AddDuration(Control page, int x, int y, out NumericUpDown minutes, out NumericUpDown seconds, EventHandler changed)
+		{
+			minutes = Number(page, x, y, 0, 999, changed);
+			Caption(page, x + 64, y, "分");
+			seconds = Number(page, x + 90, y, 0, 59, changed);
+			Caption(page, x + 154, y, "秒");
+		}
+
+		internal CheckBox logEnabledCheckBox;
+		internal CheckBox optionCheckBox1;
+		internal CheckBox optionCheckBox2;
+		internal CheckBox optionCheckBox3;
+		internal CheckBox optionCheckBox4;
+		internal CheckBox optionCheckBox5;
+		internal CheckBox optionCheckBox6;
+		internal CheckBox optionCheckBox7;
+		internal ComboBox pollIntervalComboBox;
+		internal CheckBox secureCheckBox;
 
 		/// <summary>
 		/// The settings being edited; null while the form is hidden.

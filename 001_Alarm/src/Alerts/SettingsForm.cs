@@ -216,7 +216,7 @@ namespace Alerts
 			// must be at least that long.
 			for (int i = 0; i < soundCheckBoxes.Length; i++) ((CheckBox)soundCheckBoxes[i]).Checked = settings.wk.SoundEnabled[i];
 			for (int i = 0; i < soundFileTextBoxes.Length; i++) ((TextBox)soundFileTextBoxes[i]).Text = settings.wk.SoundPaths[i];
-			for (int i = 0; i < 10; i++) ((TrackBar)volumeTrackBars[i]).Value = settings.wk.SoundVolumesToIs[i];
+			for (int i = 0; i < volumeTrackBars.Length; i++) ((TrackBar)volumeTrackBars[i]).Value = settings.wk.SoundVolumesToIs[i];
 			for (int i = 0; i < 3; i++) ((TrackBar)levelTrackBars[i]).Value = settings.wk.SoundVolumesToStage[i];
 			for (int i = 0; i < extraCheckBoxes.Length; i++) ((CheckBox)extraCheckBoxes[i]).Checked = settings.wk.VsEnabledToIs[i];
 			for (int i = 0; i < extraTrackBars.Length; i++) ((TrackBar)extraTrackBars[i]).Value = settings.wk.VsVolumeToIs[i];
@@ -378,10 +378,21 @@ namespace Alerts
 			}
 			// Auto-apply always starts unchecked after a load, whatever was used before.
 			AutoApplyCheckBox.Checked = false;
-			// A stored mail option outside the combo's range resets the box to its first item. An
-			// in-range value is applied later through the values array.
-			if (settings.xb.bwp < 0 || !(settings.xb.bwp < mailComboBox1.Items.Count)) mailComboBox1.SelectedIndex = 0;
-			if (settings.xb.bww < 0 || !(settings.xb.bww < mailComboBox2.Items.Count)) mailComboBox2.SelectedIndex = 0;
+			// A stored mail option outside the combo's range resets the box and the value to the
+			// first item. An in-range value is applied later through the values array.
+			if (settings.xb.bwp < 0 || !(settings.xb.bwp < mailComboBox1.Items.Count)) { mailComboBox1.SelectedIndex = 0; settings.xb.bwp = 0; }
+			if (settings.xb.bww < 0 || !(settings.xb.bww < mailComboBox2.Items.Count)) { mailComboBox2.SelectedIndex = 0; settings.xb.bww = 0; }
+			// General and Hue.Secure have no slot in ControlKinds.
+			logEnabledCheckBox.Checked = settings.General.LogEnabled;
+			optionCheckBox1.Checked = settings.General.OptionOne;
+			optionCheckBox2.Checked = settings.General.OptionTwo;
+			optionCheckBox3.Checked = settings.General.OptionThree;
+			optionCheckBox4.Checked = settings.General.OptionFour;
+			optionCheckBox5.Checked = settings.General.OptionFive;
+			optionCheckBox6.Checked = settings.General.OptionSix;
+			optionCheckBox7.Checked = settings.General.OptionSeven;
+			pollIntervalComboBox.SelectedIndex = settings.General.PollInterval - 1;
+			secureCheckBox.Checked = settings.Hue.Secure;
 			// The order of this array must match CuxValues and ControlKinds exactly. Several
 			// stored numbers get +1 before they are shown, for example 0 shows as 1. Ann2AreaNotificationMode gets −1,
 			// clamped at 0, so a stored 0 or 1 both select index 0. Two fields are decoded from
