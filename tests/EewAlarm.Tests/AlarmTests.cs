@@ -13,7 +13,7 @@ using Xunit;
 
 namespace EewAlarm.Tests
 {
-	public class AlarmTests : IDisposable
+	public partial class AlarmTests : IDisposable
 	{
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "eewa-test-" + Guid.NewGuid().ToString("N"));
 		private readonly string channel = "eewa-test-" + Guid.NewGuid().ToString("N");
