@@ -8,7 +8,7 @@ namespace Alerts
 	/// The running alarm: owns the log window and hands the writers and handlers of the plug-in
 	/// bases (CallbackRegistry, SettingsBinder, SettingsWatcher) to it.
 	/// </summary>
-	public class AlarmController
+	public partial class AlarmController
 	{
 		public delegate void LogWriter(string message);
 		public delegate void StatusWriter(string message);
