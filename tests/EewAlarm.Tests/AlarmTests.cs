@@ -76,7 +76,7 @@ namespace EewAlarm.Tests
 			Assert.Equal(1, AppStartup.History.Count);
 			AppStartup.Notifications = NotifierFactory.Create();
 			Assert.Equal(6, AppStartup.Notifications.Menu.Items.Count);
-			Assert.False(AppStartup.Notifications.SettingsItem.Enabled);
+			Assert.True(AppStartup.Notifications.SettingsItem.Enabled);
 			AppStartup.Controller = new AlarmController(AppStartup.Settings, AppStartup.History);
 			AppStartup.Controller.HandleEew(AlarmProcess.NewReport());
 			Assert.Contains("起動しました。", AppStartup.Controller.Log.Controls[0].Text);

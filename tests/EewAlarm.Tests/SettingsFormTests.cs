@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Alerts;
+using Stubs.SmtpSink;
 using Xunit;
 
 namespace EewAlarm.Tests
@@ -29,6 +30,7 @@ namespace EewAlarm.Tests
 
 		private static SettingsForm OpenFromTray(AppModel settings)
 		{
+			AppStartup.SetMessageService(new MessageService());
 			AppStartup.Settings = settings;
 			AppStartup.Notifications = NotifierFactory.Create();
 			AppStartup.Controller = new AlarmController(settings, new HistoryStore());
@@ -269,6 +271,37 @@ namespace EewAlarm.Tests
 			Assert.Single(seen);
 			Assert.Equal(folder, form.CurrentSettings.wo.cug);
 			Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible && f.Text != form.Text);
+			CloseAll(form);
+		}
+
+		[Fact]
+		public void MailTestButton_SendsOneMailToTheSink_AndSaysWhetherItWent()
+		{
+			string mails = Path.Combine(folder, "mail");
+			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+			SettingsForm form;
+			using (SmtpSink sink = new SmtpSink(mails))
+			{
+				AppModel settings = new AppModel();
+				settings.xb = MailTests.MailSettings(sink.Port);
+				form = OpenFromTray(settings);
+				ShowPageOf(form.doa);
+				Thread answers = Answer(new[] { MessageService.DefaultTitle }, new string[] { null }, seen);
+				form.doa.PerformClick();
+				answers.Join();
+			}
+			Assert.Single(Directory.GetFiles(mails));
+			Assert.Contains("X-Envelope-To: a@example.com", File.ReadAllText(Directory.GetFiles(mails)[0]));
+			Assert.Contains("テストメールを送信しました。", seen[0]);
+			// With the server gone, the box says so and the reason is in the log.
+			Thread again = Answer(new[] { MessageService.DefaultTitle }, new string[] { null }, seen);
+			form.doa.PerformClick();
+			again.Join();
+			Assert.Contains("テストメールを送信できませんでした。", seen[1]);
+			Assert.True(form.doa.Enabled);
+			AppStartup.Controller.Log.RequestRefresh();
+			Assert.Contains("エラー: メールを送信できませんでした。", AppStartup.Controller.Log.Controls[0].Text);
+			Assert.Single(Directory.GetFiles(mails));
 			CloseAll(form);
 		}
 	}

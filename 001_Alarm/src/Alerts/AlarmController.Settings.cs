@@ -16,7 +16,7 @@ namespace Alerts
 		public void ShowSettings()
 		{
 			if (SettingsScreen == null) SettingsScreen = new SettingsForm();
-			SettingsScreen.ApplySettingsAsync(Settings.DeepClone(), ApplySettings, null);
+			SettingsScreen.ApplySettingsAsync(Settings.DeepClone(), ApplySettings, SendTestMail);
 		}
 
 		/// <summary>
@@ -31,6 +31,16 @@ namespace Alerts
 				SettingsLoader.Save(Settings);
 			}
 			WriteLog("設定を保存しました。");
+		}
+
+		/// <summary>
+		/// The settings screen's test button (on the screen's thread): one mail with the mail
+		/// settings being edited, through the alarm's sender; a box says whether it went.
+		/// </summary>
+		public void SendTestMail(dv mail, EewInfo info)
+		{
+			if (SendMail(mail, info)) AppStartup.ShowMessage("テストメールを送信しました。", MessageService.DefaultTitle);
+			else AppStartup.ShowMessage("テストメールを送信できませんでした。理由はログに書かれています。", MessageService.DefaultTitle, MessageService.MessageKind.Error);
 		}
 	}
 }
