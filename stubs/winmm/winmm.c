@@ -9,6 +9,8 @@
  * is played without repeat is "stopped" once its length has passed.
  * When the environment variable WINMM_STUB_LOG names a file, every command is appended
  * to it as one line: "<ms since 1970> <command> -> <return code>[ <reply>]".
+ * PlaySound (a system sound by its alias, e.g. ".Default", the beep) plays nothing either;
+ * it is logged as "PlaySound <name> <flags>" with the return code 1 (played).
  */
 #include <ctype.h>
 #include <pthread.h>
@@ -242,4 +244,20 @@ long mciSendString(const char *command, char *ret, int len, void *callback)
 long mciSendStringA(const char *command, char *ret, int len, void *callback)
 {
     return mciSendString(command, ret, len, callback);
+}
+
+int PlaySound(const char *sound, void *module, unsigned flags)
+{
+    char cmd[1100];
+    (void)module;
+    snprintf(cmd, sizeof cmd, "PlaySound %s 0x%x", sound ? sound : "(null)", flags);
+    pthread_mutex_lock(&lock);
+    log_line(cmd, 1, NULL);
+    pthread_mutex_unlock(&lock);
+    return 1;
+}
+
+int PlaySoundA(const char *sound, void *module, unsigned flags)
+{
+    return PlaySound(sound, module, flags);
 }

@@ -5,8 +5,9 @@ using System.Windows.Forms;
 namespace Alerts
 {
 	/// <summary>
-	/// The running alarm: owns the log window and hands the writers and handlers of the plug-in
-	/// bases (CallbackRegistry, SettingsBinder, SettingsWatcher) to it.
+	/// The running alarm: receives the report feeds, shows, sounds, mails and keeps each report,
+	/// owns the log window and hands the writers and handlers of the plug-in bases
+	/// (CallbackRegistry, SettingsBinder, SettingsWatcher) to it.
 	/// </summary>
 	public partial class AlarmController
 	{
@@ -43,15 +44,17 @@ namespace Alerts
 			SettingsBinder.SetResetHandler(WriteNotice);
 			SettingsWatcher.SetAppliedHandler(HandleEew);
 			Display.ShowText("起動しました。");
+			StartFeeds();
 		}
 
 		/// <summary>
-		/// A received report: kept in the history and shown in the log.
+		/// A received report: kept in the history, shown in the log, sounded, announced and mailed.
 		/// </summary>
 		public void HandleEew(EewInfo info)
 		{
 			History.Add(info);
 			Display.ShowText(info.BuildText());
+			Alert(info);
 		}
 
 		public void WriteLog(string message)
@@ -105,6 +108,8 @@ namespace Alerts
 		public void Stop()
 		{
 			Stopped = true;
+			StopFeeds();
+			StopSound();
 			if (AppStartup.Notifications == null) return;
 			// The icon belongs to the UI thread; Stop also runs on others (a crash, session end).
 			if (Log.InvokeRequired) Log.BeginInvoke(new MethodInvoker(AppStartup.Notifications.Dispose)).AsyncWaitHandle.WaitOne(3000);
