@@ -208,5 +208,31 @@ namespace EewAlarm.Tests
 			Assert.False(controller.Log.Visible);
 			Assert.False(controller.Log.IsDisposed);
 		}
+		[Fact]
+		public void Parsers_MarkDrillCancelAndFinal_UnknownCodesAndBadInput()
+		{
+			controller = new AlarmController(new AppModel(), new HistoryStore());
+			// One element a line: the parser steps over whatever directly follows an element it read.
+			foreach (string line in ("<eew>\n<JMA_kunren>1</JMA_kunren>\n<cancel_flag>1</cancel_flag>\n<status>1</status>\n<report_no>9</report_no>\n"
+				+ "<center_code>999</center_code>\n<guess_quake>level5-</guess_quake>\n<max_quake>levelX</max_quake>\n</eew>\n\n<eew> eq_id 1\n\n").Split('\n'))
+				controller.ReceivePrimaryLine(line);
+			Assert.Equal(1, controller.History.Count);
+			string log = LogText();
+			Assert.Contains("\u3000[訓練(気象庁)]\r\n\u3000緊急地震速報: 不明秒後\u3000震度不明", log);
+			Assert.Contains("[第9報(キャンセル・最終報)]\r\n\u3000震源: 震央地名不明(--.-N,---.-E) 深度不明", log);
+			Assert.Contains("最大震度: 不明", log);
+			Assert.Contains("-----------------------------------[訓練]緊急地震速報--", log);
+			Assert.Contains("エラー: L10S: 電文を読めませんでした。", log);
+
+			// Feed B: a drill's final report; a line of no kind, a cancel naming another quake and a short data line change nothing.
+			foreach (string line in new[] { "hello", Data("01", "09", "999"), "[DP],地震表示: ポップアップ表示しました", "[DP],地震表示: キャンセル報を受信した 地震ID=1(2)", "EQ データ受信: 37", "[DP],地震表示: キャンセル報を受信した" })
+				controller.ReceiveSecondaryLine(line);
+			Assert.Equal(2, controller.History.Count);
+			log = LogText();
+			Assert.Contains("[第9報(最終報)]", log);
+			Assert.Contains("[警報地域]\r\n\u3000\r\n", log);
+			Assert.Equal(2, AlarmController.Stage(controller.History.ToArray()[1]));
+			Assert.Contains("-----------------------------------[訓練]緊急地震速報--", log.Substring(log.LastIndexOf("読み込み完了")));
+		}
 	}
 }
