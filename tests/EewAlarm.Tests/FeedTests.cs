@@ -59,6 +59,12 @@ namespace EewAlarm.Tests
 			return controller.Log.Controls[0].Text;
 		}
 
+		private static NotifyIcon Tray()
+		{
+			Application.DoEvents();
+			return (NotifyIcon)typeof(NotificationCenter).GetField("trayIcon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppStartup.Notifications);
+		}
+
 		private static void WaitFor(Func<bool> condition)
 		{
 			for (int i = 0; i < 150 && !condition(); i++) Thread.Sleep(100);
@@ -124,14 +130,15 @@ namespace EewAlarm.Tests
 		{
 			int port = FreePort();
 			File.WriteAllText(Path.Combine(folder, "a.txt"), AlarmProcess.Report + "\n");
+			AppStartup.Notifications = NotifierFactory.Create();
 			controller = new AlarmController(Settings(port, 0), new HistoryStore());
-			WaitFor(() => LogText().Contains("に接続できません。"));
+			WaitFor(() => LogText().Contains("に接続できません。") && Tray().Text == "L10S: 切断");
 			using (new FeedServer(Path.Combine(folder, "a.txt"), port, 50))
 			{
-				WaitFor(() => controller.History.Count == 1);
+				WaitFor(() => controller.History.Count == 1 && Tray().Text == "L10S: 接続中");
 				Assert.Contains("に接続しました。", LogText());
 			}
-			WaitFor(() => LogText().LastIndexOf("に接続できません。") > LogText().LastIndexOf("に接続しました。"));
+			WaitFor(() => LogText().LastIndexOf("に接続できません。") > LogText().LastIndexOf("に接続しました。") && Tray().Text == "L10S: 切断");
 		}
 
 		[Fact]

@@ -108,6 +108,14 @@ namespace Alerts
 			}
 		}
 
+		private static readonly string VoiceFile = Path.Combine(Path.GetTempPath(), "alarm_voice_" + System.Diagnostics.Process.GetCurrentProcess().Id + ".wav");
+
+		private void StopVoice()
+		{
+			mciSendString("close eew_voice", null, 0, IntPtr.Zero);
+			File.Delete(VoiceFile);
+		}
+
 		/// <summary>
 		/// Stops the report's sound or beep, if any.
 		/// </summary>
@@ -132,7 +140,6 @@ namespace Alerts
 		{
 			var fields = ReportFields(info);
 			string text = (fields["訓練"] != "" && Settings.wk.VsAddTrainingEnabled ? "訓練です。" : "") + "緊急地震速報。" + fields["震央"] + "で地震。推定震度" + fields["推定震度"] + "。";
-			string wave = Path.Combine(Path.GetTempPath(), "alarm_voice_" + System.Diagnostics.Process.GetCurrentProcess().Id + ".wav");
 			try
 			{
 				using (SpeechSynthesizer synthesizer = new SpeechSynthesizer())
@@ -143,7 +150,7 @@ namespace Alerts
 					StringBuilder repeated = new StringBuilder();
 					for (int i = 0; i < Math.Max(Settings.wk.VsAnn1Repeats, 1); i++) repeated.Append(text);
 					using (SpeechSynthesisStream stream = synthesizer.SynthesizeTextToStreamAsync(repeated.ToString()).Result)
-					using (FileStream file = File.Create(wave)) stream.CopyTo(file);
+					using (FileStream file = File.Create(VoiceFile)) stream.CopyTo(file);
 				}
 			}
 			catch (Exception ex)
@@ -154,7 +161,7 @@ namespace Alerts
 			lock (soundLock)
 			{
 				mciSendString("close eew_voice", null, 0, IntPtr.Zero);
-				if (Mci("open \"" + wave + "\" type waveaudio alias eew_voice") != 0) return;
+				if (Mci("open \"" + VoiceFile + "\" type waveaudio alias eew_voice") != 0) return;
 				Mci("setaudio eew_voice volume to " + AppEnvironment.Clamp(volume, 0, 100) * 10);
 				Mci("play eew_voice");
 			}

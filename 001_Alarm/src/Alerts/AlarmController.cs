@@ -54,7 +54,14 @@ namespace Alerts
 		{
 			History.Add(info);
 			Display.ShowText(info.BuildText());
-			Alert(info);
+			try
+			{
+				Alert(info);
+			}
+			catch (Exception ex)
+			{
+				WriteError("通知できません。" + ex.Message);
+			}
 		}
 
 		public void WriteLog(string message)
@@ -110,6 +117,7 @@ namespace Alerts
 			Stopped = true;
 			StopFeeds();
 			StopSound();
+			StopVoice();
 			if (AppStartup.Notifications == null) return;
 			// The icon belongs to the UI thread; Stop also runs on others (a crash, session end).
 			if (Log.InvokeRequired) Log.BeginInvoke(new MethodInvoker(AppStartup.Notifications.Dispose)).AsyncWaitHandle.WaitOne(3000);
