@@ -47,7 +47,7 @@ namespace EewAlarm.Tests
 		private static void CloseAll(SettingsForm form)
 		{
 			form.Dispose();
-			AppStartup.Notifications.Dispose();
+			AppStartup.Controller.Stop();
 			AppStartup.Controller = null;
 		}
 
@@ -106,7 +106,7 @@ namespace EewAlarm.Tests
 		{
 			if (control is CheckBox) ((CheckBox)control).Checked = !((CheckBox)control).Checked;
 			// The feed and bridge addresses are IP addresses; the other boxes also take a number.
-			if (control is TextBox) ((TextBox)control).Text = index == 50 || index == 67 || index == 122 ? "10.0.0.5" : "1234";
+			if (control is TextBox) ((TextBox)control).Text = index == 50 || index == 67 || index == 122 ? "127.0.0.1" : "1234";
 			if (control is TrackBar) ((TrackBar)control).Value = 37;
 			if (control is NumericUpDown) ((NumericUpDown)control).Value = ((NumericUpDown)control).Minimum + 3;
 			if (control is ComboBox) ((ComboBox)control).SelectedIndex = ((ComboBox)control).Items.Count - 1;
@@ -202,18 +202,24 @@ namespace EewAlarm.Tests
 		public void Ok_AppliesAndSavesEveryControlKind_AndTheNextOpeningShowsThem()
 		{
 			SettingsForm form = OpenFromTray(new AppModel());
+			System.Net.Sockets.TcpListener feed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			feed.Start();
 			object[] edited = new object[form.optionControls.Length];
 			for (int i = 0; i < edited.Length; i++)
 			{
 				Change(form.optionControls[i], i);
+				// Feed A's port: a server of this test's.
+				if (i == 51) form.optionControl52.Text = ((System.Net.IPEndPoint)feed.LocalEndpoint).Port.ToString();
 				edited[i] = Shown(form.optionControls[i]);
 			}
 			FindButton(form, "OK").PerformClick();
-			Pump(() => AppStartup.Settings.wx.cox == 1234);
+			Pump(() => AppStartup.Settings.wk.SoundVolumeToAll == 37);
 			lock (AppStartup.Settings) { }
 			Assert.False(form.Visible);
 			Assert.Same(AppStartup.Settings, AppStartup.Controller.Settings);
-			Assert.Equal("10.0.0.5", AppStartup.Controller.Settings.wx.cow.ToString());
+			// The running alarm connects to the feed server it was given.
+			Assert.True(feed.AcceptTcpClientAsync().Wait(10000));
+			feed.Stop();
 
 			SettingsForm reopened = new SettingsForm();
 			reopened.ApplySettingsAsync(SettingsLoader.Load(), null, null);

@@ -21,16 +21,30 @@ namespace Alerts
 
 		/// <summary>
 		/// OK on the settings screen (on a pool thread): the edited copy becomes the settings the
-		/// alarm uses from now on, the same object AppStartup.Settings holds, and is saved.
+		/// alarm uses from now on, the same object AppStartup.Settings holds, and is saved; the
+		/// feeds reconnect when their servers changed.
 		/// </summary>
 		public void ApplySettings(AppModel settings)
 		{
 			lock (Settings)
 			{
+				string feedsBefore = FeedSettings(Settings);
 				settings.DeepCloneTo(Settings);
 				SettingsLoader.Save(Settings);
+				// The feeds take their server from the settings when they start.
+				if (FeedSettings(Settings) != feedsBefore)
+				{
+					StopFeeds();
+					lock (feeds) feeds.Clear();
+					StartFeeds();
+				}
 			}
 			WriteLog("設定を保存しました。");
+		}
+
+		private static string FeedSettings(AppModel settings)
+		{
+			return string.Join(" ", settings.wx.cou, settings.wx.cow, settings.wx.cox, settings.wy.etx, settings.wy.etz, settings.wy.eua);
 		}
 
 		/// <summary>
