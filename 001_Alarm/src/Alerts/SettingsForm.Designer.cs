@@ -29,7 +29,7 @@ namespace Alerts
 			// 音声: one row per intensity, one column per stage
 			//
 			TabPage soundPage = AddPage(tabs, "音声");
-			for (int stage = 0; stage < 3; stage++) Caption(soundPage, 64 + stage * 260, 6, "段階" + (stage + 1));
+			for (int stage = 0; stage < 3; stage++) Caption(soundPage, 64 + stage * 260, 6, Stages[stage]);
 			for (int intensity = 0; intensity < 11; intensity++) Caption(soundPage, 6, 34 + intensity * 26, IntensityName(intensity));
 			this.levelTrackBar1 = Slider(soundPage, 110, 6, 110, this.OnFirstLevelChanged);
 			this.levelLabel1 = Caption(soundPage, 222, 6, "0");
@@ -102,9 +102,9 @@ namespace Alerts
 			// 読み上げ
 			//
 			TabPage voicePage = AddPage(tabs, "読み上げ");
-			this.optionControl8 = Check(voicePage, 6, 6, "段階1を読み上げる", this.OnLightEnabledChanged, "1");
-			this.optionControl9 = Check(voicePage, 306, 6, "段階2を読み上げる", this.OnLightEnabledChanged, "2");
-			this.optionControl10 = Check(voicePage, 606, 6, "段階3を読み上げる", this.OnLightEnabledChanged, "3");
+			this.optionControl8 = Check(voicePage, 6, 6, "第1報を読み上げる", this.OnLightEnabledChanged, "1");
+			this.optionControl9 = Check(voicePage, 306, 6, "続報を読み上げる", this.OnLightEnabledChanged, "2");
+			this.optionControl10 = Check(voicePage, 606, 6, "最終報を読み上げる", this.OnLightEnabledChanged, "3");
 			this.voiceComboBox1 = Choice(voicePage, 6, 30, 260, null, this.OnSoundChannelSelected, "1");
 			this.voiceComboBox2 = Choice(voicePage, 306, 30, 260, null, this.OnSoundChannelSelected, "2");
 			this.voiceComboBox3 = Choice(voicePage, 606, 30, 260, null, this.OnSoundChannelSelected, "3");
@@ -139,7 +139,7 @@ namespace Alerts
 			Caption(voicePage, 530, 172, "全体の音量");
 			this.optionControl29 = this.dfg = Slider(voicePage, 610, 172, 200, this.OnVolumeTrackBarScrolled);
 			this.dff = Caption(voicePage, 812, 172, "100");
-			for (int stage = 0; stage < 3; stage++) Caption(voicePage, 64 + stage * 280, 204, "段階" + (stage + 1));
+			for (int stage = 0; stage < 3; stage++) Caption(voicePage, 64 + stage * 280, 204, Stages[stage]);
 			for (int intensity = 0; intensity < 11; intensity++) Caption(voicePage, 6, 228 + intensity * 26, IntensityName(intensity));
 			this.dpc = AddVoiceSlot(voicePage, 0, 0, out this.extraCheckBox1, out this.extraTrackBar1, out this.dpb, this.OnFirstTrackBarScrolled);
 			this.dct = AddVoiceSlot(voicePage, 0, 1, out this.extraCheckBox2, out this.extraTrackBar2, out this.dcs, this.OnSecondTrackBarScrolled);
@@ -409,7 +409,7 @@ namespace Alerts
 			this.dxu = Put(new Panel(), huePage, 6, 60, 640, 22);
 			this.dxu.Visible = false;
 			Caption(this.dxu, 0, 0, "Hue bridgeのリンクボタンを押してから、もう一度更新を押してください。");
-			for (int stage = 0; stage < 3; stage++) Caption(huePage, 64 + stage * 200, 86, "段階" + (stage + 1));
+			for (int stage = 0; stage < 3; stage++) Caption(huePage, 64 + stage * 200, 86, Stages[stage]);
 			for (int intensity = 0; intensity < 11; intensity++) Caption(huePage, 6, 110 + intensity * 26, IntensityName(intensity));
 			AddBulb(huePage, 0, 0, out this.lightCheckBox1, out this.lightColorLabel1, out this.lightHexLabel1, out this.lightTemperatureLabel1);
 			AddBulb(huePage, 0, 1, out this.lightCheckBox2, out this.lightColorLabel2, out this.lightHexLabel2, out this.lightTemperatureLabel2);
@@ -611,6 +611,11 @@ namespace Alerts
 			panel.Paint += paint;
 			return panel;
 		}
+
+		/// <summary>
+		/// The stages of the slot groups: the first report, a later one, the final report.
+		/// </summary>
+		private static readonly string[] Stages = { "第1報", "続報", "最終報" };
 
 		private static string SlotTag(int stage, int intensity)
 		{
