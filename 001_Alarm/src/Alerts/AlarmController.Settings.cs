@@ -8,6 +8,8 @@ namespace Alerts
 	public partial class AlarmController
 	{
 		internal SettingsForm SettingsScreen;
+		// One instance: the screen ends an OK's apply with EndInvoke on the callback it holds then.
+		private SettingsForm.HueLightCache applySettings;
 
 		/// <summary>
 		/// Opens the settings screen on a deep copy of the settings: the screen edits the object it
@@ -15,8 +17,12 @@ namespace Alerts
 		/// </summary>
 		public void ShowSettings()
 		{
-			if (SettingsScreen == null) SettingsScreen = new SettingsForm();
-			SettingsScreen.ApplySettingsAsync(Settings.DeepClone(), ApplySettings, SendTestMail);
+			if (SettingsScreen == null)
+			{
+				SettingsScreen = new SettingsForm();
+				applySettings = ApplySettings;
+			}
+			SettingsScreen.ApplySettingsAsync(Settings.DeepClone(), applySettings, SendTestMail);
 		}
 
 		/// <summary>
