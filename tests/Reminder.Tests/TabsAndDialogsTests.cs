@@ -96,8 +96,8 @@ namespace Reminder.Tests
 			Get<RadioButton>(window, "hz").Checked = true;
 			Assert.False(FolderSettings.IsHolidayEnable);
 			Get<RadioButton>(window, "ia").Checked = true;
-			Get<ComboBox>(window, "ig").SelectedIndex = 2;
 			Get<RadioButton>(window, "ic").Checked = true;
+			Get<ComboBox>(window, "ig").SelectedIndex = 2;
 			Restart.Now();
 			Holiday holiday = (Holiday)Assert.Single(TaskManager.Manager.TaskList.HolidayTasks);
 			Assert.Equal("Founders' day", holiday.Message);

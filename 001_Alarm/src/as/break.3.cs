@@ -222,6 +222,7 @@ namespace @as {
 			ic.CheckedChanged += new EventHandler(hideTask_CheckedChanged);
 			id.CheckedChanged += new EventHandler(hideTask_CheckedChanged);
 			ie.CheckedChanged += new EventHandler(hideTask_CheckedChanged);
+			ig.SelectedIndexChanged += new EventHandler(hideTask_CheckedChanged);
 
 			// my dates
 			Place(ip, jl, "", 8, 6, 400, 280);
