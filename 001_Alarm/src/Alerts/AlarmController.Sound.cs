@@ -58,6 +58,7 @@ namespace Alerts
 				PlayFile(sound.GetPath(stage, intensity), sound.SoundVolumeToAll + sound.SoundVolumesToIs[intensity] + sound.SoundVolumesToStage[stage]);
 			else if (sound.BeepEnabled && (!sound.BeepOnlyFirstTimeEnabled || stage == 0))
 				StartBeep();
+			if (!IsCancel(info)) SetLights(stage, intensity);
 			bool speak = !IsCancel(info) && sound.VsEnabled[stage] && (!sound.VsEnabledToIsEnabled || sound.GetEnabledToIs(stage, intensity));
 			bool mail = Settings.xb.bwf && Settings.xb.bxa[intensity];
 			if (!speak && !mail) return;
