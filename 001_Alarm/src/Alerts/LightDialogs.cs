@@ -91,7 +91,7 @@ namespace Alerts
 			LightDialogs.Add(this, new Label { Text = "色", Location = new Point(12, 16), AutoSize = true });
 			colorPanel = LightDialogs.Add(this, new Panel { Location = new Point(80, 12), Size = new Size(60, 22), BorderStyle = BorderStyle.FixedSingle });
 			colorPanel.Click += OnChooseColorClick;
-			LightDialogs.Add(this, new Button { Text = "選択...", Location = new Point(150, 11), Width = 75 }).Click += OnChooseColorClick;
+			LightDialogs.Add(this, new Button { Text = "選択...", Location = new Point(150, 9), Size = new Size(75, 28) }).Click += OnChooseColorClick;
 			hexLabel = LightDialogs.Add(this, new Label { Location = new Point(235, 16), AutoSize = true });
 			LightDialogs.AddTemperature(this, 56, out temperatureCheckBox, out temperatureUpDown);
 			onCheckBox = LightDialogs.Add(this, new CheckBox { Text = "オン", Location = new Point(12, 88), AutoSize = true });
@@ -143,7 +143,8 @@ namespace Alerts
 		}
 
 		/// <summary>
-		/// The dialog's frame and its テスト, OK and キャンセル buttons.
+		/// The dialog's frame and its テスト, OK and キャンセル buttons (28 high: a CJK line does not
+		/// fit Mono's default button).
 		/// </summary>
 		internal static void Layout(Form dialog, string title, EventHandler test)
 		{
@@ -152,9 +153,9 @@ namespace Alerts
 			dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
 			dialog.MaximizeBox = dialog.MinimizeBox = dialog.ShowInTaskbar = dialog.ShowIcon = false;
 			dialog.StartPosition = FormStartPosition.CenterParent;
-			Add(dialog, new Button { Text = "テスト", Location = new Point(12, 124), Width = 80 }).Click += test;
-			dialog.AcceptButton = Add(dialog, new Button { Text = "OK", Location = new Point(156, 124), Width = 75, DialogResult = DialogResult.OK });
-			dialog.CancelButton = Add(dialog, new Button { Text = "キャンセル", Location = new Point(240, 124), Width = 80, DialogResult = DialogResult.Cancel });
+			Add(dialog, new Button { Text = "テスト", Location = new Point(12, 122), Size = new Size(80, 28) }).Click += test;
+			dialog.AcceptButton = Add(dialog, new Button { Text = "OK", Location = new Point(156, 122), Size = new Size(75, 28), DialogResult = DialogResult.OK });
+			dialog.CancelButton = Add(dialog, new Button { Text = "キャンセル", Location = new Point(240, 122), Size = new Size(80, 28), DialogResult = DialogResult.Cancel });
 		}
 
 		/// <summary>
