@@ -16,7 +16,7 @@ namespace EewAlarm.Tests
 	public partial class AlarmTests
 	{
 		// The value slots in ControlKinds' order whose controls have no change handler.
-		private static readonly int[] Unsaved = { 109, 110, 111, 112, 113, 114, 115, 116, 117, 121 };
+		private static readonly int[] Unsaved = { 109, 110, 111, 112, 113, 114, 115, 116, 117 };
 
 		private static void Pump(Func<bool> done)
 		{

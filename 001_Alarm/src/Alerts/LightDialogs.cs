@@ -23,9 +23,9 @@ namespace Alerts
 
 		private readonly IPAddress bridgeAddress;
 		private readonly string bridgeId, bridgeNumber;
-		internal readonly TrackBar brightnessBar;
-		internal readonly CheckBox temperatureCheckBox, onCheckBox;
-		internal readonly NumericUpDown temperatureUpDown;
+		private readonly TrackBar brightnessBar;
+		private readonly CheckBox temperatureCheckBox, onCheckBox;
+		private readonly NumericUpDown temperatureUpDown;
 
 		public WhiteLightDialog(IPAddress bridgeAddress, string bridgeId, string bridgeNumber)
 		{
@@ -77,10 +77,10 @@ namespace Alerts
 
 		private readonly IPAddress bridgeAddress;
 		private readonly string bridgeId, bridgeNumber;
-		internal readonly Panel colorPanel;
+		private readonly Panel colorPanel;
 		private readonly Label hexLabel;
-		internal readonly CheckBox temperatureCheckBox, onCheckBox;
-		internal readonly NumericUpDown temperatureUpDown;
+		private readonly CheckBox temperatureCheckBox, onCheckBox;
+		private readonly NumericUpDown temperatureUpDown;
 
 		public LightColorDialog(IPAddress bridgeAddress, string bridgeId, string bridgeNumber)
 		{
@@ -152,7 +152,7 @@ namespace Alerts
 			dialog.ClientSize = new Size(330, 160);
 			dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
 			dialog.MaximizeBox = dialog.MinimizeBox = dialog.ShowInTaskbar = dialog.ShowIcon = false;
-			dialog.StartPosition = FormStartPosition.CenterParent;
+			dialog.StartPosition = FormStartPosition.CenterScreen;
 			Add(dialog, new Button { Text = "テスト", Location = new Point(12, 122), Size = new Size(80, 28) }).Click += test;
 			dialog.AcceptButton = Add(dialog, new Button { Text = "OK", Location = new Point(156, 122), Size = new Size(75, 28), DialogResult = DialogResult.OK });
 			dialog.CancelButton = Add(dialog, new Button { Text = "キャンセル", Location = new Point(240, 122), Size = new Size(80, 28), DialogResult = DialogResult.Cancel });

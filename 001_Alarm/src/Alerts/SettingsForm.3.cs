@@ -183,6 +183,11 @@ namespace Alerts
             }
         }
 
+        private void OnHueEnabledChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.Hue.Enabled = ((CheckBox)sender).Checked;
+        }
+
         private void OnSecureChanged(object sender, EventArgs e)
         {
             CurrentSettings.Hue.Secure = ((CheckBox)sender).Checked;

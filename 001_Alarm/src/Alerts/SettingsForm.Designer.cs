@@ -398,7 +398,7 @@ namespace Alerts
 			// Hue
 			//
 			TabPage huePage = AddPage(tabs, "Hue");
-			this.optionControl122 = Check(huePage, 6, 6, "Hueと連動する", null);
+			this.optionControl122 = Check(huePage, 6, 6, "Hueと連動する", this.OnHueEnabledChanged);
 			Caption(huePage, 160, 6, "Hue bridgeのIPアドレス");
 			this.optionControl123 = Edit(huePage, 310, 6, 120, this.OnBridgeIpChanged);
 			Press(huePage, 440, 5, 60, "更新", this.OnRefreshBridgesClick);
