@@ -60,12 +60,18 @@ namespace Reminder.Tests
 		}
 
 		// Answers the next modal dialog of type T by a call on it, from a timer of its modal loop.
+		// When no T comes within 30 s, the modal dialogs in its way are closed, so the test fails instead of waiting for ever.
 		internal static void Answer<T>(Action<T> answer) where T : Form
 		{
 			Timer timer = new Timer { Interval = 50 };
+			DateTime giveUp = DateTime.Now.AddSeconds(30);
 			timer.Tick += delegate {
 				foreach (Form form in Application.OpenForms)
 					if (form is T) { timer.Dispose(); answer((T)form); return; }
+				if (DateTime.Now < giveUp) return;
+				timer.Dispose();
+				foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+					if (form.Modal) form.Close();
 			};
 			timer.Start();
 		}
