@@ -158,13 +158,7 @@ namespace Reminder.Tests
 			string shown = "";
 			foreach (Form alert in new Form[] { Alert<ShowManyMessagesForm>(), Alert<@as.@continue>(), Alert<Alarm.ShowMyDateForm>() })
 			{
-				// the help message is answered from a timer of its modal loop
-				Timer timer = new Timer { Interval = 50 };
-				timer.Tick += delegate {
-					foreach (Form box in Application.OpenForms)
-						if (box.GetType().Name == "MessageBoxForm") { timer.Dispose(); shown += box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) + ";"; box.Close(); return; }
-				};
-				timer.Start();
+				AnswerMessageBox(box => { shown += box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) + ";"; box.Close(); });
 				// F1 goes to the control that has the focus
 				typeof(Control).GetMethod("OnHelpRequested", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(alert.Controls[0], new object[] { new HelpEventArgs(default) });
 			}

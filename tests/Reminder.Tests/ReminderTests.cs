@@ -60,14 +60,20 @@ namespace Reminder.Tests
 		}
 
 		// Answers the next modal dialog of type T by a call on it, from a timer of its modal loop.
-		// When no T comes within 30 s, the modal dialogs in its way are closed, so the test fails instead of waiting for ever.
-		internal static void Answer<T>(Action<T> answer) where T : Form
+		internal static void Answer<T>(Action<T> answer) where T : Form => Answer(form => form is T, form => answer((T)form));
+
+		// Answers the next message box (Mono's own form) the same way.
+		internal static void AnswerMessageBox(Action<Form> answer) => Answer(form => form.GetType().Name == "MessageBoxForm", answer);
+
+		// Answers the next open form that matches, from a timer of its modal loop. When none comes
+		// within 30 s, the modal dialogs in its way are closed, so the test fails instead of waiting for ever.
+		static void Answer(Predicate<Form> match, Action<Form> answer)
 		{
 			Timer timer = new Timer { Interval = 50 };
 			DateTime giveUp = DateTime.Now.AddSeconds(30);
 			timer.Tick += delegate {
 				foreach (Form form in Application.OpenForms)
-					if (form is T) { timer.Dispose(); answer((T)form); return; }
+					if (match(form)) { timer.Dispose(); answer(form); return; }
 				if (DateTime.Now < giveUp) return;
 				timer.Dispose();
 				foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))

@@ -40,17 +40,6 @@ namespace Reminder.Tests
 			foreach (Form form in new ArrayList(Application.OpenForms)) form.Dispose();
 		}
 
-		// Closes the next message box, from a timer of its modal loop.
-		static void CloseMessageBox()
-		{
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += delegate {
-				foreach (Form form in Application.OpenForms)
-					if (form.GetType().Name == "MessageBoxForm") { timer.Dispose(); form.Close(); return; }
-			};
-			timer.Start();
-		}
-
 		static IList Rows(@as.@break window, string grid) => (IList)Get<DataGrid>(window, grid).DataSource;
 
 		// The window as Program starts it, on the given tab.
@@ -232,7 +221,7 @@ namespace Reminder.Tests
 				Assert.True(reminded);
 				Assert.True(FolderSettings.FirstStartDate + FolderSettings.RegistrationRemindAfter > DateTime.Now.AddHours(23));
 
-				Answer<@as.@class>(d => { Get<TextBox>(d, "name").Text = "Test User"; Get<TextBox>(d, "serial").Text = "ABCD-1234-EFGH"; CloseMessageBox(); d.registerClick(null, null); d.Close(); });
+				Answer<@as.@class>(d => { Get<TextBox>(d, "name").Text = "Test User"; Get<TextBox>(d, "serial").Text = "ABCD-1234-EFGH"; AnswerMessageBox(box => box.Close()); d.registerClick(null, null); d.Close(); });
 				Get<MenuItem>(window, "mi").PerformClick();
 				Assert.Equal("ABCD-1234-EFGH", FolderSettings.SerialNumber);
 				Assert.False(global::@bool.@bool.@as());
