@@ -27,6 +27,15 @@ namespace @as {
 			parent.Controls.Add(control);
 		}
 
+		private static void Grid(DataGrid grid, DataGridTableStyle style, ContextMenu menu, params MenuItem[] items) {
+			style.MappingName = "ArrayList";
+			grid.TableStyles.Add(style);
+			grid.CaptionVisible = false;
+			grid.ReadOnly = true;
+			grid.ContextMenu = menu;
+			menu.MenuItems.AddRange(items);
+		}
+
 		private static MenuItem Item(MenuItem item, string text, EventHandler click) {
 			item.Text = text;
 			if (click != null) {
@@ -185,12 +194,7 @@ namespace @as {
 			Place(hy, hx, "", 8, 18, 384, 214);
 			ib.GridColumnStyles.AddRange(new DataGridColumnStyle[] {
 				il = Column("Month", "Month"), im = Column("Day", "Day"), io = Column("Event", "Message")});
-			ib.MappingName = "ArrayList";
-			hx.TableStyles.Add(ib);
-			hx.CaptionVisible = false;
-			hx.ReadOnly = true;
-			hx.ContextMenu = kq;
-			kq.MenuItems.AddRange(new MenuItem[] {kr, ks, kt});
+			Grid(hx, ib, kq, kr, ks, kt);
 			Item(kr, "Add", new EventHandler(holidayAdd_Click));
 			Item(ks, "Edit", new EventHandler(holidayEdit_Click));
 			Item(kt, "Delete", new EventHandler(holidayDelete_Click));
@@ -229,13 +233,8 @@ namespace @as {
 			Place(jl, ix, "", 8, 18, 384, 254);
 			jg.GridColumnStyles.AddRange(new DataGridColumnStyle[] {
 				jh = Column("No", "Number"), ji = Column("Date", "Date"), jk = Column("Days", "Notify"), jj = Column("Event", "Event")});
-			jg.MappingName = "ArrayList";
-			ix.TableStyles.Add(jg);
-			ix.CaptionVisible = false;
-			ix.ReadOnly = true;
-			ix.ContextMenu = kv;
+			Grid(ix, jg, kv, kw, kx, ky);
 			ix.DoubleClick += new EventHandler(editDate_Click);
-			kv.MenuItems.AddRange(new MenuItem[] {kw, kx, ky});
 			Item(kw, "Add", new EventHandler(addDate_Click));
 			Item(kx, "Edit", new EventHandler(editDate_Click));
 			Item(ky, "Delete", new EventHandler(deleteDate_Click));
@@ -254,12 +253,7 @@ namespace @as {
 			Place(jw, lo, "", 8, 8, 400, 220);
 			lp.GridColumnStyles.AddRange(new DataGridColumnStyle[] {
 				ls = Column("Name", "Name"), lq = Column("Last name", "LastName"), lr = Column("Office phone", "OfficePhone")});
-			lp.MappingName = "ArrayList";
-			lo.TableStyles.Add(lp);
-			lo.CaptionVisible = false;
-			lo.ReadOnly = true;
-			lo.ContextMenu = mb;
-			mb.MenuItems.AddRange(new MenuItem[] {mc, md, me});
+			Grid(lo, lp, mb, mc, md, me);
 			Item(mc, "Add", new EventHandler(phoneAdd_Click));
 			Item(md, "Edit", new EventHandler(phoneEdit_Click));
 			Item(me, "Delete", new EventHandler(phoneDelete_Click));
