@@ -15,9 +15,6 @@ namespace EewAlarm.Tests
 	/// </summary>
 	public partial class AlarmTests
 	{
-		// The value slots in ControlKinds' order whose controls have no change handler.
-		private static readonly int[] Unsaved = { 109, 110, 111, 112, 113, 114, 115, 116, 117 };
-
 		private static void Pump(Func<bool> done)
 		{
 			for (int i = 0; i < 500 && !done(); i++)
@@ -226,7 +223,7 @@ namespace EewAlarm.Tests
 			Loaded(reopened);
 			for (int i = 0; i < edited.Length; i++)
 			{
-				if (Array.IndexOf(Unsaved, i) < 0) Assert.True(Equals(edited[i], Shown(reopened.optionControls[i])), "slot " + i);
+				Assert.True(Equals(edited[i], Shown(reopened.optionControls[i])), "slot " + i);
 			}
 			reopened.Dispose();
 			CloseAll(form);

@@ -1073,6 +1073,52 @@ namespace Alerts
             CurrentSettings.wk.IgnoreAnn2RequirementEnabled = ((CheckBox)sender).Checked;
         }
 
+        private void OnNotNotifyMagnitude1CheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.NotNotifyMagnitude1Enabled = ((CheckBox)sender).Checked;
+        }
+
+        private void OnBeepOnlyFirstTimeCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.BeepOnlyFirstTimeEnabled = ((CheckBox)sender).Checked;
+        }
+
+        private void OnNotificationWaitsCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.NotificationWaitsEnabled = ((CheckBox)sender).Checked;
+        }
+
+        private void OnNotificationBeforeSoundStoppedWaitsCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.NotificationBeforeSoundStoppedWaitsEnabled = ((CheckBox)sender).Checked;
+        }
+
+        private void OnNotificationAfterSoundStoppedWaitsCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.NotificationAfterSoundStoppedWaitsEnabled = ((CheckBox)sender).Checked;
+        }
+
+        private void OnCancelNotificationWaitsCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.CancelNotificationWaitsEnabled = ((CheckBox)sender).Checked;
+        }
+
+        private void OnReNotifyFinalReportCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.ReNotifyFinalReportEnabled = ((CheckBox)sender).Checked;
+        }
+
+        private void OnAnn2AreaNotificationModeIndexChanged(object sender, EventArgs e)
+        {
+            // Shown as the stored value minus one.
+            CurrentSettings.wk.Ann2AreaNotificationMode = ((ComboBox)sender).SelectedIndex + 1;
+        }
+
+        private void OnCdNotificationAfterSoundStoppedSendCmdToHueCheckChanged(object sender, EventArgs e)
+        {
+            CurrentSettings.wk.CdNotificationAfterSoundStoppedSendCmdToHue = ((CheckBox)sender).Checked;
+        }
+
         private void OnEjvCheckChanged(object sender, EventArgs e)
         {
             CurrentSettings.wl.bas = ((CheckBox)sender).Checked;
