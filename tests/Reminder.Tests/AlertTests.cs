@@ -52,8 +52,10 @@ namespace Reminder.Tests
 			Assert.Matches("open \"[^\"]*/Sound/ring.wav\" .* alias (\\w+) -> 0\n.* play \\1", Told());
 			Get<Button>(alert, "buttonCloseForm").PerformClick();
 			Assert.True(alert.IsDisposed);
-			Assert.Equal(TaskState.Close, task.State);
 			Assert.Matches("stop \\w+ -> 0", Told());
+			// closed, the one-off reminder is gone, also from the task file a new start reads
+			Restart.Now();
+			Assert.Empty(TaskManager.Manager.TaskList.ReminderTasks);
 		}
 
 		[Fact]
@@ -80,7 +82,7 @@ namespace Reminder.Tests
 			ShowManyMessagesForm alert = Alert<ShowManyMessagesForm>();
 			Assert.Equal("Take the cake out", Get<TextBox>(alert, "TaskMessage").Text);
 			Get<Button>(alert, "buttonNextTask").PerformClick();
-			Assert.Equal(TaskState.Close, first.State);
+			Assert.Equal(TaskState.Delete, first.State);
 			Assert.Equal("Phone Anna", Get<TextBox>(alert, "TaskMessage").Text);
 			Assert.False(Get<Button>(alert, "buttonNextTask").Enabled);
 
@@ -89,7 +91,7 @@ namespace Reminder.Tests
 			Assert.Same(Get<TabPage>(window, "gf"), Get<TabControl>(window, "hv").SelectedTab);
 			Assert.Equal(TaskState.Show, second.State);
 			alert.Close();
-			Assert.Equal(TaskState.Close, second.State);
+			Assert.Equal(TaskState.Delete, second.State);
 		}
 
 		[Fact]

@@ -247,7 +247,7 @@ namespace Reminder.Tests
 			Assert.True(weekly.Date > DateTime.Now && weekly.Date <= DateTime.Now.AddDays(7));
 			Base once = new Manager.Abstract.Task.Date.DaysOfWeek("o", new DateSet(monday), new Manager.Misc.Simple());
 			once.State = TaskState.Close;
-			Assert.Equal(TaskState.Close, once.State);
+			Assert.Equal(TaskState.Delete, once.State);
 		}
 	}
 }

@@ -6,7 +6,7 @@ using Manager.Misc;
 namespace Manager.Abstract.Task.Date
 {
 	/// <summary> DaysOfWeek، یادآوری: a reminder with its message, date and sound; a repeating
-	/// one moves on to its next time when its window closes
+	/// one moves on to its next time when its window closes, any other closed one is deleted
 	/// </summary>
 	[XmlTypeAttribute(TypeName="remindertask")]
 	public class DaysOfWeek : Base
@@ -26,6 +26,10 @@ namespace Manager.Abstract.Task.Date
 			{
 				date.Date = next;
 				pTaskState = TaskState.Active;
+			}
+			else if ( pTaskState == TaskState.Close )
+			{
+				pTaskState = TaskState.Delete;
 			}
 			base.ChangeState( pTaskState );
 		}
