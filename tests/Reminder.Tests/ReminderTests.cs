@@ -152,8 +152,26 @@ namespace Reminder.Tests
 			Assert.Same(Get<TabPage>(window, "gf"), Get<TabControl>(window, "hv").SelectedTab);
 			Assert.Equal("", Get<RichTextBox>(window, "go").Text);
 			Assert.Single(TaskManager.Manager.TaskList.ReminderTasks);
-			Get<MenuItem>(window, "jo").PerformClick();
+
+			// a right click shows the tray menu alone (closed here as a click beside it would); from the next one, Exit ends window and icon
+			string shown = "";
+			foreach (string name in new[] { "hb", "kq", "kv", "mb" })
+				Get<ContextMenu>(window, name).Popup += delegate {
+					shown += name + ";";
+					window.BeginInvoke((MethodInvoker)delegate {
+						object tracker = typeof(Menu).GetProperty("Tracker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Get<ContextMenu>(window, name), null);
+						tracker.GetType().GetMethod("Deactivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker, null);
+						if (shown == "hb;hb;") Get<MenuItem>(window, "jo").PerformClick();
+					});
+				};
+			MethodInfo mouseDown = window.GetType().GetMethod("mouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+			mouseDown.Invoke(window, new object[] {window, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)});
+			Application.DoEvents();
+			Assert.Equal("hb;", shown);
+			mouseDown.Invoke(window, new object[] {window, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)});
+			Application.DoEvents();
 			Assert.True(window.IsDisposed);
+			Assert.Null(Get<NotifyIcon>(window, "ha").Icon);
 		}
 
 		[Fact]

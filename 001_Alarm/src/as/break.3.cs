@@ -109,7 +109,9 @@ namespace @as {
 			Item(mi, "Re&gistration...", new EventHandler(registrationClick));
 			Item(ho, "&About...", new EventHandler(aboutClick));
 
-			// tray icon and its menu
+			// tray icon and its menu; Mono's NotifyIcon(container) leaves the icon out of gd, and a
+			// finalizer removing it from the tray at the exit can spin for ever
+			gd.Add(ha);
 			ha.Icon = SystemIcons.Application;
 			ha.Text = "Reminder";
 			ha.Click += new EventHandler(notifyIcon_Click);

@@ -53,13 +53,16 @@ namespace @class {
 			}
 		}
 
-		/// <summary> TrackPopupMenu: shows the window's context menu with that handle at a screen point. </summary>
+		/// <summary> TrackPopupMenu: shows the window's context menu with that handle at a screen point,
+		/// once (under Mono every menu's handle is 0: the first the window declares, its tray menu), from
+		/// the message loop after the caller's next lines, as Windows runs the chosen item after the call. </summary>
 		public static void @abstract(uint menu, uint flags, int x, int y, uint window, uint rect) {
 			Control owner = Control.FromHandle(new IntPtr(window));
 			foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)) {
 				ContextMenu contextMenu = field.GetValue(owner) as ContextMenu;
 				if (contextMenu != null && (uint)contextMenu.Handle.ToInt32() == menu) {
-					contextMenu.Show(owner, owner.PointToClient(new Point(x, y)));
+					owner.BeginInvoke((MethodInvoker)delegate { contextMenu.Show(owner, owner.PointToClient(new Point(x, y))); });
+					return;
 				}
 			}
 		}
