@@ -581,6 +581,12 @@ namespace @as {
 		}
 
 		// ---------------------------------------------------------------------		
+		private void hideFileClick(object by, System.EventArgs on) {
+			doubleClickIcon(by, on);
+			hv.SelectedTab = gh;
+		}
+
+		// ---------------------------------------------------------------------		
 		private void toggleTopMost(object by, EventArgs on) {
 			Properties.TopMostShow = !Properties.TopMostShow;
 			refreshColor(this, EventArgs.Empty);

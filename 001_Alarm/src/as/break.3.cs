@@ -126,7 +126,7 @@ namespace @as {
 			Item(js, "My dates", new EventHandler(datesClick));
 			Item(ma, "Phones", new EventHandler(phonesClick));
 			Item(jt, "World time", new EventHandler(worldTimeClick));
-			Item(ju, "Hidden files", null);
+			Item(ju, "Hidden files", new EventHandler(hideFileClick));
 			Item(jo, "Exit", new EventHandler(exitClick));
 
 			// timers: ik drives the clocks and the tasks, ij runs once after loading
