@@ -67,6 +67,8 @@ namespace @as {
 			jj.HeaderText = LanguageManager.Manager.@base(this, "myDateEventColumn",    jj.HeaderText);
 			jh.HeaderText = LanguageManager.Manager.@base(this, "myDateNumberColumn",   jh.HeaderText);
 			jk.HeaderText = LanguageManager.Manager.@base(this, "myDateNotifyColumn",   jk.HeaderText);
+			// Mono's DataGrid repaints a changed header text only with the whole list.
+			ix.Invalidate();
 			//
 			ls.HeaderText = LanguageManager.Manager.@base(this, "phoneNameColumn",          ls.HeaderText);
 			lq.HeaderText = LanguageManager.Manager.@base(this, "phoneLastNameColumn",      lq.HeaderText);
