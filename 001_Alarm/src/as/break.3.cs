@@ -109,7 +109,9 @@ namespace @as {
 			Item(mi, "Re&gistration...", new EventHandler(registrationClick));
 			Item(ho, "&About...", new EventHandler(aboutClick));
 
-			// tray icon and its menu
+			// tray icon and its menu; Mono's NotifyIcon(container) leaves the icon out of gd, and a
+			// finalizer removing it from the tray at the exit can spin for ever
+			gd.Add(ha);
 			ha.Icon = SystemIcons.Application;
 			ha.Text = "Reminder";
 			ha.Click += new EventHandler(notifyIcon_Click);
@@ -124,7 +126,7 @@ namespace @as {
 			Item(js, "My dates", new EventHandler(datesClick));
 			Item(ma, "Phones", new EventHandler(phonesClick));
 			Item(jt, "World time", new EventHandler(worldTimeClick));
-			Item(ju, "Hidden files", null);
+			Item(ju, "Hidden files", new EventHandler(hideFileClick));
 			Item(jo, "Exit", new EventHandler(exitClick));
 
 			// timers: ik drives the clocks and the tasks, ij runs once after loading
