@@ -176,10 +176,12 @@ namespace AlarmClock.Tests
         [Fact]
         public void GoingOff_PlaysASongFadingIn_ShowsTheWindowAndSnooze()
         {
-            Start();
+            Start(false, true, "Fade Music Time", 1);
             form.WindowState = FormWindowState.Minimized;
             GoOff();
-            // the fade-in timer steps the volume up; under load it may take longer than its nominal 800 ms
+            // the state checker's next tick comes before the fader's first (10 s fade: 500 ms) and must find the song playing
+            Tick();
+            // the fade-in timer steps the volume up; under load it may take longer than its nominal 1.5 s
             for (int i = 0; i < 50 && !Commands.Contains("setaudio AlarmMedia volume to 100 -> 0"); i++) Pump(100);
             Assert.Equal(Enums.State.GoingOff, State);
             Assert.Equal(FormWindowState.Normal, form.WindowState);

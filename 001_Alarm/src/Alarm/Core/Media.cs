@@ -48,6 +48,11 @@ namespace Alarm.Core
             {
                 timerCount = 0;
 
+                // Playback starts at once, at volume 0 and without repeat: the alarm's state checker
+                // takes a song that is not playing for one that has ended.
+                Volume(0);
+                mciSendString("play AlarmMedia", null, 0, IntPtr.Zero);
+
                 // Volume climbs 50 per tick, so reaching 1000 takes 20 ticks; for example, time
                 // 4000 gives a 200 ms interval. A time under 20 gives 0, which a Windows Forms
                 // Timer rejects.
@@ -58,14 +63,6 @@ namespace Alarm.Core
 
         void Fader_Tick(object sender, EventArgs e)
         {
-            // The first tick starts playback once, without repeat, so the fade only runs while the
-            // sound is playing.
-            if (timerCount == 0)
-            {
-                Volume(0);
-                Play(false);
-            }
-
             if (IsPlaying())
             {
                 Volume(timerCount);
