@@ -177,7 +177,9 @@ namespace AlarmClock.Tests
         public void GoingOff_PlaysASongFadingIn_ShowsTheWindowAndSnooze()
         {
             Start(false, true, "Fade Music Time", 1);
-            form.WindowState = FormWindowState.Minimized;
+            // in the tray (its menu's Minimize to Tray), where Mono reads the window as normal
+            form.Show();
+            Click("Restore_Click");
             GoOff();
             // the state checker's next tick comes before the fader's first (10 s fade: 500 ms) and must find the song playing
             Tick();
@@ -185,6 +187,7 @@ namespace AlarmClock.Tests
             for (int i = 0; i < 50 && !Commands.Contains("setaudio AlarmMedia volume to 100 -> 0"); i++) Pump(100);
             Assert.Equal(Enums.State.GoingOff, State);
             Assert.Equal(FormWindowState.Normal, form.WindowState);
+            Assert.True(form.ShowInTaskbar);
             Assert.Equal("Snooze", Text("setButton"));
             string[] log = Commands;
             int play = Array.IndexOf(log, "play AlarmMedia -> 0");
@@ -371,6 +374,13 @@ namespace AlarmClock.Tests
             Assert.True(form.ShowInTaskbar);
             Click("Restore_Click");
             Assert.Equal(FormWindowState.Minimized, form.WindowState);
+            // a resize that reads normal while in the tray (as Mono's re-created window does) leaves it there; Restore brings it back
+            form.Show();
+            Pump(300);
+            Assert.False(form.ShowInTaskbar);
+            Assert.Equal("Restore", Get<ToolStripMenuItem>("restoreToolStripMenuItem").Text);
+            Click("Restore_Click");
+            Assert.True(form.ShowInTaskbar);
         }
 
         [Fact]

@@ -1287,7 +1287,7 @@ namespace Alarm
         /// </summary>
         private void Restore_Click(object sender, System.EventArgs e)
         {
-            this.ShowAlarm(!(this.WindowState == System.Windows.Forms.FormWindowState.Normal), true);
+            this.ShowAlarm(!(this.WindowState == System.Windows.Forms.FormWindowState.Normal && this.ShowInTaskbar), true);
         }
         #endregion
 
@@ -1420,8 +1420,8 @@ namespace Alarm
                         //Update the state of the alarm.
                         AlarmState = Alarm.Enums.State.GoingOff;
 
-                        //Bring the window back, if it is minimized.
-                        if (WindowState == FormWindowState.Minimized)
+                        //Bring the window back, if it is minimized or in the tray.
+                        if (WindowState == FormWindowState.Minimized || !ShowInTaskbar)
                         {
                             ShowAlarm(true, false);
                         }
@@ -2074,12 +2074,14 @@ namespace Alarm
 		private void Main_Resize(object sender, System.EventArgs e)
 		{
 			// Minimizing passes calledFromTray as false, so the window goes to the tray only when
-			// minimize-to-tray is enabled.
+			// minimize-to-tray is enabled. In the tray (no taskbar button) a resize does not show it:
+			// under Mono, turning the taskbar button off re-creates the window, which then reads as
+			// normal though the window manager keeps it minimized.
 			if (this.WindowState == System.Windows.Forms.FormWindowState.Minimized)
 			{
 				this.ShowAlarm(false, false);
 			}
-			else
+			else if (this.ShowInTaskbar)
 			{
 				this.ShowAlarm(true, false);
 			}
