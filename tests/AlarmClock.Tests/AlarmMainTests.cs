@@ -391,6 +391,8 @@ namespace AlarmClock.Tests
             AlarmMain closed = form;
             Call("Main_FormClosed", form, new FormClosedEventArgs(CloseReason.UserClosing));
             Assert.True(closed.IsDisposed);
+            // a tray icon left shown keeps Mono's process from ending
+            Assert.False(Get<NotifyIcon>("trayIcon").Visible);
             Assert.Equal(new[] { Songs[1] }, File.ReadAllLines(AppData + "\\alrm.playlist"));
             Assert.Equal(7, Registry.CurrentUser.OpenSubKey("SOFTWARE\\Alarm").GetValue("Snooze Time"));
             Assert.Equal("close AlarmMedia -> 0", Commands.Last());

@@ -2122,7 +2122,8 @@ namespace Alarm
                 }
             }
 		
-            //Free GUI resources.
+            //Hide the tray icon and free GUI resources.
+            this.trayIcon.Visible = false;
 			base.Dispose();
         }
         #endregion
