@@ -176,13 +176,18 @@ namespace AlarmClock.Tests
         [Fact]
         public void GoingOff_PlaysASongFadingIn_ShowsTheWindowAndSnooze()
         {
-            Start();
-            form.WindowState = FormWindowState.Minimized;
+            Start(false, true, "Fade Music Time", 1);
+            // in the tray (its menu's Minimize to Tray), where Mono reads the window as normal
+            form.Show();
+            Click("Restore_Click");
             GoOff();
-            // the fade-in timer steps the volume up; under load it may take longer than its nominal 800 ms
+            // the state checker's next tick comes before the fader's first (10 s fade: 500 ms) and must find the song playing
+            Tick();
+            // the fade-in timer steps the volume up; under load it may take longer than its nominal 1.5 s
             for (int i = 0; i < 50 && !Commands.Contains("setaudio AlarmMedia volume to 100 -> 0"); i++) Pump(100);
             Assert.Equal(Enums.State.GoingOff, State);
             Assert.Equal(FormWindowState.Normal, form.WindowState);
+            Assert.True(form.ShowInTaskbar);
             Assert.Equal("Snooze", Text("setButton"));
             string[] log = Commands;
             int play = Array.IndexOf(log, "play AlarmMedia -> 0");
@@ -369,6 +374,13 @@ namespace AlarmClock.Tests
             Assert.True(form.ShowInTaskbar);
             Click("Restore_Click");
             Assert.Equal(FormWindowState.Minimized, form.WindowState);
+            // a resize that reads normal while in the tray (as Mono's re-created window does) leaves it there; Restore brings it back
+            form.Show();
+            Pump(300);
+            Assert.False(form.ShowInTaskbar);
+            Assert.Equal("Restore", Get<ToolStripMenuItem>("restoreToolStripMenuItem").Text);
+            Click("Restore_Click");
+            Assert.True(form.ShowInTaskbar);
         }
 
         [Fact]
@@ -379,6 +391,8 @@ namespace AlarmClock.Tests
             AlarmMain closed = form;
             Call("Main_FormClosed", form, new FormClosedEventArgs(CloseReason.UserClosing));
             Assert.True(closed.IsDisposed);
+            // a tray icon left shown keeps Mono's process from ending
+            Assert.False(Get<NotifyIcon>("trayIcon").Visible);
             Assert.Equal(new[] { Songs[1] }, File.ReadAllLines(AppData + "\\alrm.playlist"));
             Assert.Equal(7, Registry.CurrentUser.OpenSubKey("SOFTWARE\\Alarm").GetValue("Snooze Time"));
             Assert.Equal("close AlarmMedia -> 0", Commands.Last());
