@@ -110,7 +110,7 @@ public class ReporterTests : IDisposable
     }
 
     [Fact]
-    public void FailedLookUpShowsFailureInsteadOfHanging()
+    public void FailedLookUpOrUploadShowsFailureInsteadOfHanging()
     {
         int closedPort;
         using (StandInServer stopped = new StandInServer(Path.Combine(dir, "site")))
@@ -122,6 +122,17 @@ public class ReporterTests : IDisposable
         ProgressForm progress = Submit(new ErrorReporter("alarm", ""));
         Assert.Equal("エラー情報の送信に失敗しました。", progress.StatusLabel.Text);
         Assert.NotEqual(50, progress.ProgressBar.Value);
+
+        // the look-up answers, the upload fails (the site cannot save it: HTTP 500)
+        using (StandInServer site = new StandInServer(Path.Combine(dir, "site")))
+        {
+            site.Start();
+            File.WriteAllText(Path.Combine(site.Folder, "crash"), "");
+            PointProxyAt(site.Port);
+            progress = Submit(new ErrorReporter("alarm", ""));
+            Assert.Contains(site.Log, l => l.StartsWith("POST /crash/upload.php") && l.EndsWith("500"));
+            Assert.Equal("エラー情報の送信に失敗しました。", progress.StatusLabel.Text);
+        }
     }
 
     [Fact]

@@ -129,6 +129,7 @@ namespace AlarmReporting {
 
                 if (!postToSite(szIp, szProductName, szBody))
                 {
+                    formProgressBar.BeginInvoke((Delegate)new MethodInvoker(showFormProgressBar4));
                     return;
                 }
                 formProgressBar.BeginInvoke((Delegate)new MethodInvoker(showFormProgressBar3));
