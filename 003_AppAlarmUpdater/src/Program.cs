@@ -249,6 +249,7 @@ namespace App.AlarmUpdater {
 						}));
 					} catch(Exception) {
 						SetWorkState(UpdateState.InfoError);
+						goto case UpdateState.InfoError;
 					}
 
 					break;
