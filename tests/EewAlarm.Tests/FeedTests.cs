@@ -83,15 +83,18 @@ namespace EewAlarm.Tests
 		[Fact]
 		public void Feeds_AreReceivedShownAndKept_ThroughTheStandIn()
 		{
-			File.WriteAllText(Path.Combine(folder, "a.txt"), AlarmProcess.Report + "\n\n");
+			// Feed A's second document is the first on one line, with no whitespace between its elements.
+			File.WriteAllText(Path.Combine(folder, "a.txt"), AlarmProcess.Report + "\n\n" + AlarmProcess.Report.Replace("\n", "") + "\n\n");
 			File.WriteAllLines(Path.Combine(folder, "b.txt"), Lines);
 			AppStartup.Notifications = NotifierFactory.Create();
 			using (FeedServer a = new FeedServer(Path.Combine(folder, "a.txt"), 0, 50))
 			using (FeedServer b = new FeedServer(Path.Combine(folder, "b.txt"), 0, 50))
 			{
 				controller = new AlarmController(Settings(a.Port, b.Port), new HistoryStore());
-				WaitFor(() => controller.History.Count == 4);
+				WaitFor(() => controller.History.Count == 5);
 			}
+			string[] primary = Array.ConvertAll(Array.FindAll(controller.History.ToArray(), i => i.PrimaryReport != null), i => i.BuildText());
+			Assert.Equal(primary[0].Substring(primary[0].IndexOf("[第")), primary[1].Substring(primary[1].IndexOf("[第")));
 			string log = LogText();
 			Assert.Contains("L10S: 127.0.0.1:", log);
 			Assert.Contains("に接続しました。", log);
@@ -121,8 +124,8 @@ namespace EewAlarm.Tests
 			AppStartup.Shutdown();
 			AppStartup.Controller = null;
 			EewInfo[] loaded = DataStore.LoadHistory().ToArray();
-			Assert.Equal(4, loaded.Length);
-			Assert.True(loaded[3].SecondaryReport.Cancel);
+			Assert.Equal(5, loaded.Length);
+			Assert.True(loaded[4].SecondaryReport.Cancel);
 		}
 
 		[Fact]
@@ -219,7 +222,6 @@ namespace EewAlarm.Tests
 		public void Parsers_MarkDrillCancelAndFinal_UnknownCodesAndBadInput()
 		{
 			controller = new AlarmController(new AppModel(), new HistoryStore());
-			// One element a line: the parser steps over whatever directly follows an element it read.
 			foreach (string line in ("<eew>\n<JMA_kunren>1</JMA_kunren>\n<cancel_flag>1</cancel_flag>\n<status>1</status>\n<report_no>9</report_no>\n"
 				+ "<center_code>999</center_code>\n<guess_quake>level5-</guess_quake>\n<max_quake>levelX</max_quake>\n</eew>\n\n<eew> eq_id 1\n\n").Split('\n'))
 				controller.ReceivePrimaryLine(line);

@@ -163,10 +163,15 @@ public class EarthquakeReport : IComparable, ICloneable
 		using (XmlTextReader xmlReader = new XmlTextReader(reader))
 		{
 		xmlReader.DtdProcessing = DtdProcessing.Ignore;
-		while (xmlReader.Read())
+		// A ReadElementContentAs* call already moves the reader to the node after the element, so
+		// the next node is read only where the switch left the reader on the element it was given.
+		bool moved = false;
+		while (moved || xmlReader.Read())
 		{
+			moved = false;
 			if (xmlReader.NodeType == XmlNodeType.Element && !xmlReader.IsEmptyElement)
 			{
+				int line = xmlReader.LineNumber, position = xmlReader.LinePosition;
 				try
 				{
 					switch (xmlReader.LocalName)
@@ -435,6 +440,10 @@ public class EarthquakeReport : IComparable, ICloneable
 				catch (Exception)
 				{
 					continue;
+				}
+				finally
+				{
+					moved = xmlReader.LineNumber != line || xmlReader.LinePosition != position;
 				}
 				continue;
 			}
