@@ -62,9 +62,8 @@ namespace Alerts
                 if (EewInfo.HasType(oldSelector) != EewInfo.HasType(newSelector)) TypeChanged = true;
                 else if (EewInfo.HasType(oldSelector) && EewInfo.HasType(newSelector)) TypeChanged = (EewInfo.ReadType(oldSelector) != EewInfo.ReadType(newSelector));
 
-                // Unlike the other fields, a key present on one side only is still compared by
-                // reading both; a missing key counts as changed only if its read value differs.
-                if (EewInfo.HasKey(oldSelector) != EewInfo.HasKey(newSelector) || (EewInfo.HasKey(oldSelector) && EewInfo.HasKey(newSelector))) KeyChanged = (EewInfo.ReadKey(oldSelector) != EewInfo.ReadKey(newSelector));
+                if (EewInfo.HasKey(oldSelector) != EewInfo.HasKey(newSelector)) KeyChanged = true;
+                else if (EewInfo.HasKey(oldSelector) && EewInfo.HasKey(newSelector)) KeyChanged = (EewInfo.ReadKey(oldSelector) != EewInfo.ReadKey(newSelector));
 
                 if (EewInfo.HasValue(oldSelector) != EewInfo.HasValue(newSelector)) ValueChanged = true;
                 else if (EewInfo.HasValue(oldSelector) && EewInfo.HasValue(newSelector)) ValueChanged = (oldInfo.Value != newInfo.Value);

@@ -781,9 +781,9 @@ namespace Alerts {
                     {
                         System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex("地震ID=(?<id>[0-9]+)\\((?<no>[0-9]+)\\)");
                         System.Text.RegularExpressions.Match m = r.Match(dpStr);
-                        // A cancel is applied only when it names the quake ID already held. If the
-                        // pattern does not match, the empty group makes the conversion throw.
-                        if (HasEqId && System.Convert.ToUInt64(m.Groups["id"].Value) == EqId)
+                        // A cancel is applied only when it names the quake ID already held; one
+                        // whose ID text does not match the pattern is not applied.
+                        if (HasEqId && m.Success && System.Convert.ToUInt64(m.Groups["id"].Value) == EqId)
                         {
                             ReportNo = System.Convert.ToInt32(m.Groups["no"].Value);
                             HasReportNo = true;
@@ -802,7 +802,7 @@ namespace Alerts {
                     {
                         System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex("地震ID=(?<id>[0-9]+)\\((?<no>[0-9]+)\\)");
                         System.Text.RegularExpressions.Match m = r.Match(dpStr);
-                        if (HasEqId && System.Convert.ToUInt64(m.Groups["id"].Value) == EqId)
+                        if (HasEqId && m.Success && System.Convert.ToUInt64(m.Groups["id"].Value) == EqId)
                         {
                             ReportNo = System.Convert.ToInt32(m.Groups["no"].Value);
                             HasReportNo = true;

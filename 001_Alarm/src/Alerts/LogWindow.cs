@@ -139,7 +139,7 @@ namespace Alerts
                         string line = "";
 
                         // ★テキストボックスの拡張（青空地震計(EqMon script) アラーム＆避難誘導） 緊急地震速報の履歴 ＆ 内容を表示
-                        if (Interlocked.CompareExchange(ref state, StateRunning, StateInitial) == StateInitial)
+                        if (!pendingLines.IsEmpty && Interlocked.CompareExchange(ref state, StateRunning, StateInitial) == StateInitial)
                         {
                                 textBox.Text = ""; //　★テキストボックスを初期化
                                 try

@@ -334,12 +334,10 @@ namespace Alerts
 
         private void OnPreviewPaint(object sender, PaintEventArgs e)
         {
-            using (Graphics g = e.Graphics)
+            Graphics g = e.Graphics;
+            using (var p = new Pen(Color.Black, 1))
             {
-                using (var p = new Pen(Color.Black, 1))
-                {
-                    g.DrawRectangle(p, 0, 0, 128, 72);
-                }
+                g.DrawRectangle(p, 0, 0, 128, 72);
             }
         }
 

@@ -53,6 +53,7 @@ namespace Alerts
                 // The label refresh is queued, so it runs after the modal dialog has fully closed.
                 BeginInvoke(new MethodInvoker(RefreshPrimaryLabels));
             }
+            dialog.Dispose();
         }
 
         /// <summary>
@@ -61,13 +62,13 @@ namespace Alerts
         /// </summary>
         private void OnDefaultWhiteSwatchPaint(object sender, PaintEventArgs e)
         {
-            using (Graphics graphics = e.Graphics)
+            Graphics graphics = e.Graphics;
+            if (CurrentSettings.Hue.DefaultWhite.UseTemperature)
             {
-                if (CurrentSettings.Hue.DefaultWhite.UseTemperature)
+                // The kelvin value is turned into an approximate display colour, so the swatch
+                // shows the white tone rather than an RGB choice.
+                using (SolidBrush brush = new SolidBrush(AppEnvironment.KelvinToColor(CurrentSettings.Hue.DefaultWhite.Temperature)))
                 {
-                    // The kelvin value is turned into an approximate display colour, so the swatch
-                    // shows the white tone rather than an RGB choice.
-                    SolidBrush brush = new SolidBrush(AppEnvironment.KelvinToColor(CurrentSettings.Hue.DefaultWhite.Temperature));
                     graphics.FillRectangle(brush, 0, 0, PercentPanel.Width, PercentPanel.Height);
                 }
             }
@@ -93,15 +94,16 @@ namespace Alerts
                 CurrentSettings.Hue.DefaultColor.On = result.On;
                 BeginInvoke(new MethodInvoker(RefreshBarLabels));
             }
+            dialog.Dispose();
         }
 
         private void OnDefaultColorSwatchPaint(object sender, PaintEventArgs e)
         {
-            using (Graphics graphics = e.Graphics)
+            Graphics graphics = e.Graphics;
+            if (CurrentSettings.Hue.DefaultColor.UseTemperature)
             {
-                if (CurrentSettings.Hue.DefaultColor.UseTemperature)
+                using (SolidBrush brush = new SolidBrush(AppEnvironment.KelvinToColor(CurrentSettings.Hue.DefaultColor.Temperature)))
                 {
-                    SolidBrush brush = new SolidBrush(AppEnvironment.KelvinToColor(CurrentSettings.Hue.DefaultColor.Temperature));
                     graphics.FillRectangle(brush, 0, 0, BarPanel.Width, BarPanel.Height);
                 }
             }
@@ -109,10 +111,10 @@ namespace Alerts
 
         private void OnPreviewSwatchPaint(object sender, PaintEventArgs e)
         {
-            using (Graphics graphics = e.Graphics)
+            Graphics graphics = e.Graphics;
+            // This always paints the default RGB colour, whatever the temperature setting is.
+            using (SolidBrush brush = new SolidBrush(CurrentSettings.Hue.DefaultColor.Color))
             {
-                // This always paints the default RGB colour, whatever the temperature setting is.
-                SolidBrush brush = new SolidBrush(CurrentSettings.Hue.DefaultColor.Color);
                 graphics.FillRectangle(brush, 0, 0, ChartPanel.Width, ChartPanel.Height);
             }
         }
@@ -406,6 +408,7 @@ namespace Alerts
                 // Repainting the bulb cell is queued, so it runs after the dialog has closed.
                 BeginInvoke(new MethodInvoker(state.RefreshCell));
             }
+            dialog.Dispose();
         }
 
         private void OnBulbSwatchPaint(object sender, PaintEventArgs e)
@@ -415,9 +418,9 @@ namespace Alerts
             int row = Convert.ToInt32(tag.Substring(0, 1));
             int column = Convert.ToInt32(tag.Substring(1, 2));
             LightEntry light = CurrentSettings.Hue.Lights[CurrentSettings.Hue.LightIndex(row, column)];
-            using (Graphics graphics = e.Graphics)
+            Graphics graphics = e.Graphics;
+            using (SolidBrush brush = new SolidBrush(light.Color))
             {
-                SolidBrush brush = new SolidBrush(light.Color);
                 graphics.FillRectangle(brush, 0, 0, panel.Width, panel.Height);
             }
         }
@@ -433,11 +436,11 @@ namespace Alerts
             int row = Convert.ToInt32(tag.Substring(0, 1));
             int column = Convert.ToInt32(tag.Substring(1, 2));
             LightEntry light = CurrentSettings.Hue.Lights[CurrentSettings.Hue.LightIndex(row, column)];
-            using (Graphics graphics = e.Graphics)
+            Graphics graphics = e.Graphics;
+            if (light.UseTemperature)
             {
-                if (light.UseTemperature)
+                using (SolidBrush brush = new SolidBrush(AppEnvironment.KelvinToColor(light.Temperature)))
                 {
-                    SolidBrush brush = new SolidBrush(AppEnvironment.KelvinToColor(light.Temperature));
                     graphics.FillRectangle(brush, 0, 0, panel.Width, panel.Height);
                 }
             }
@@ -521,11 +524,11 @@ namespace Alerts
 
         private void OnAmbienceSwatchPaint(object sender, PaintEventArgs e)
         {
-            using (Graphics graphics = e.Graphics)
+            Graphics graphics = e.Graphics;
+            if (CurrentSettings.Hue.Ambience.UseTemperature)
             {
-                if (CurrentSettings.Hue.Ambience.UseTemperature)
+                using (SolidBrush brush = new SolidBrush(AppEnvironment.KelvinToColor(CurrentSettings.Hue.Ambience.Temperature)))
                 {
-                    SolidBrush brush = new SolidBrush(AppEnvironment.KelvinToColor(CurrentSettings.Hue.Ambience.Temperature));
                     graphics.FillRectangle(brush, 0, 0, SecondPanel.Width, SecondPanel.Height);
                 }
             }
@@ -553,6 +556,7 @@ namespace Alerts
                 CurrentSettings.Hue.Ambience.On = result.On;
                 BeginInvoke(new MethodInvoker(RefreshSecondaryLabels));
             }
+            dialog.Dispose();
         }
 
         private void OnLogEnabledChanged(object sender, EventArgs e)
