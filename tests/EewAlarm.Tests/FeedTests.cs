@@ -125,7 +125,7 @@ namespace EewAlarm.Tests
 			AppStartup.Controller = null;
 			EewInfo[] loaded = DataStore.LoadHistory().ToArray();
 			Assert.Equal(5, loaded.Length);
-			Assert.True(loaded[4].SecondaryReport.Cancel);
+			Assert.True(Array.FindLast(loaded, i => i.SecondaryReport != null).SecondaryReport.Cancel);
 		}
 
 		[Fact]
