@@ -106,7 +106,9 @@ namespace Alarm.SourceCode
             {
                 long j = 0;
                 long k = 0;
-                Encoding uni = Encoding.Default;
+                // The crypted bytes must come back from the crypted text: a multi-byte default code
+                // page (UTF-8 under Mono, Shift-JIS) loses some, ISO-8859-1 maps each byte to one char.
+                Encoding uni = Encoding.Default.IsSingleByte ? Encoding.Default : Encoding.GetEncoding(28591);
                 byte[] iBuffer = uni.GetBytes(_clearText);
                 byte[] oBuffer = new byte[iBuffer.Length];
                 byte[] _array = new byte[KEY_SIZE];

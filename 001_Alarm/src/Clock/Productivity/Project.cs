@@ -129,12 +129,12 @@ namespace Clock.Productivity
 
 		public static void WriteObject(XmlWriter xmlWriter, Type type, object o)
 		{
-			// Nothing is written when any argument is null.
-			if(xmlWriter == null || type == null || o == null)
-				return;
-
 			try
 			{	
+				// Nothing is written when any argument is null; the finally still closes the writer.
+				if(xmlWriter == null || type == null || o == null)
+					return;
+
 				XmlSerializer serializer = 
 					new XmlSerializer(type);
 

@@ -78,6 +78,11 @@ namespace Manager.Abstract
 					// A null value leaves the list as it is, not cleared.
 					if ( value != null ) 
 					{
+						// The tasks dropped here stop reaching this list, as in Remove.
+						foreach( Task.Base baseTask in tasks )
+						{
+							baseTask.ChangedEvent -= new EventHandler( this.ItemChanged );
+						}
 						tasks.Clear();
 						Set( value );
 						// The argument is a fresh copy of the list, not the list itself.

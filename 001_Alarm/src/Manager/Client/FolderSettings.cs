@@ -283,9 +283,15 @@ namespace Manager.Client
 			get 
 			{
 				// Reading also fixes the registry. If the Run entry differs from the setting, the
-				// setting wins and the entry is rewritten, which needs write access to HKLM.
+				// setting wins and the entry is rewritten, which needs write access to HKLM; without
+				// that access the entry is left as it is and the setting is still returned.
 				bool autoRun = bool.Parse( settings.GetValue( "aur", bool.TrueString ) );
-				if( autoRun != IsAutoRun() ) SetAutoRun( autoRun );
+				try
+				{
+					if( autoRun != IsAutoRun() ) SetAutoRun( autoRun );
+				}
+				catch ( System.Security.SecurityException ) {}
+				catch ( UnauthorizedAccessException ) {}
 				return autoRun;
 			}
 			set 

@@ -35,10 +35,14 @@ namespace Manager.Registry
 		/// </summary>
 		public static void DeleteString( string pKey, string pName )
 		{
-			// OpenSubKey returns null for a missing key, and the next line then throws. The false
+			// OpenSubKey returns null for a missing key, which holds no value to delete. The false
 			// argument ignores a missing value.
 			RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey( pKey, true );
-			key.DeleteValue( pName, false );
+			if ( key != null )
+			{
+				key.DeleteValue( pName, false );
+				key.Close();
+			}
 		}
 	}
 }
