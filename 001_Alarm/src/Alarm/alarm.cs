@@ -185,6 +185,8 @@ namespace alarm
 					// of traps that no longer exist are dropped here.
 					if (data.TrapTransform == null || !data.Instance.isValid())
 					{
+						// Released below, so it is stopped here like a reset trap's alarm.
+						data.Instance.stop(STOP_MODE.ALLOWFADEOUT);
 						toRemove.Add(trapId);
 						continue;
 					}
@@ -362,8 +364,8 @@ namespace alarm
 		public static class Patch_RadioTrap_TriggerTrapAudio
 		{
 			/// <summary>
-			/// Returning false skips the game's own alarm audio. If the mod is off or not ready, or
-			/// this method throws, the original runs.
+			/// Returning false skips the game's own alarm audio. If the mod is off or not ready, the
+			/// custom alarm did not start, or this method throws, the original runs.
 			/// </summary>
 			public static bool Prefix(Component __instance)
 			{
@@ -377,7 +379,7 @@ namespace alarm
 					RLog.Msg("[Alarm] Intercepted TriggerTrapAudio! Starting isolated FMOD playback...");
 					PlayCustomAlarm(__instance);
 
-					return false;
+					return !_activeAlarms.ContainsKey(__instance.gameObject.GetInstanceID());
 				}
 				catch (System.Exception ex)
 				{
