@@ -296,10 +296,15 @@ namespace Manager.Client
 			}
 			set 
 			{
-				// The file setting is written before the registry. If the registry write throws,
-				// the file and the registry differ until the next read.
+				// The file setting is written before the registry. Without write access to HKLM the
+				// entry is left as it is, and the file and the registry differ.
 				settings.SetValue( "aur", value.ToString() );
-				SetAutoRun( value );
+				try
+				{
+					SetAutoRun( value );
+				}
+				catch ( System.Security.SecurityException ) {}
+				catch ( UnauthorizedAccessException ) {}
 			}
 		}
 
