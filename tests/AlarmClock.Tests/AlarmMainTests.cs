@@ -139,6 +139,49 @@ namespace AlarmClock.Tests
             Assert.True(TextRenderer.MeasureText(clock.Text, clock.Font).Height <= clock.Height, clock.Font.ToString());
         }
 
+        const string RunKey = "Software\\Microsoft\\Windows\\CurrentVersion\\Run";
+
+        /// <summary>Runs the action with HKCU's Run key there, as on Windows (a fresh machine here has none, which reads as a restricted user).</summary>
+        static void WithRunKey(Action action)
+        {
+            bool had = Registry.CurrentUser.OpenSubKey(RunKey) != null;
+            Registry.CurrentUser.CreateSubKey(RunKey).Close();
+            try { action(); }
+            finally { if (!had) Registry.CurrentUser.DeleteSubKeyTree(RunKey); }
+        }
+
+        [Fact]
+        public void FirstStart_WithoutTheSettingsKey_KeepsTheDefaults()
+        {
+            WithRunKey(() =>
+            {
+                Registry.CurrentUser.OpenSubKey("SOFTWARE", true).DeleteSubKeyTree("Alarm", false);
+                AlarmRegistry.Load();
+                Assert.False(AlarmRegistry.IsRestrictedUser);
+                Assert.True(AlarmRegistry.GetPreventWindowsUpdateRestart());
+                AlarmRegistry.PreventWindowsUpdateRestart(false); // the HKLM value goes again, as at the clock's exit
+            });
+        }
+
+        [Fact]
+        public void Start_WithoutAdministratorRights_TheRunEntryFollowsTheSetting()
+        {
+            WithRunKey(() =>
+            {
+                Registry.CurrentUser.OpenSubKey("SOFTWARE", true).DeleteSubKeyTree("Alarm", false);
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Alarm")) key.SetValue("Start With Windows", 1);
+                // HKLM (Mono's machine store, read once per domain) under a file: its writes fail, as without administrator rights
+                string file = Path.Combine(Dir, "machine"), old = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+                File.WriteAllText(file, "");
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(file, "registry"));
+                AppDomain user = AppDomain.CreateDomain("user", null, AppDomain.CurrentDomain.SetupInformation);
+                try { user.DoCallBack(UserWithoutAdministratorRights.Start); }
+                finally { Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", old); }
+                Assert.Equal(new object[] { true, true }, new[] { user.GetData("restricted"), user.GetData("run") });
+                AppDomain.Unload(user);
+            });
+        }
+
         [Fact]
         public void StartInTray_MinimizesWithoutTaskbarButtonOrBalloon()
         {
@@ -396,6 +439,21 @@ namespace AlarmClock.Tests
             Assert.Equal(new[] { Songs[1] }, File.ReadAllLines(AppData + "\\alrm.playlist"));
             Assert.Equal(7, Registry.CurrentUser.OpenSubKey("SOFTWARE\\Alarm").GetValue("Snooze Time"));
             Assert.Equal("close AlarmMedia -> 0", Commands.Last());
+        }
+    }
+
+    /// <summary>Runs in its own AppDomain: loads the settings, tells whether the Run entry followed them, and removes it again.</summary>
+    static class UserWithoutAdministratorRights
+    {
+        public static void Start()
+        {
+            AlarmRegistry.Load();
+            AppDomain.CurrentDomain.SetData("restricted", AlarmRegistry.IsRestrictedUser);
+            using (RegistryKey run = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true))
+            {
+                AppDomain.CurrentDomain.SetData("run", Application.ExecutablePath + " /t" == (string)run.GetValue("Alarm"));
+                run.DeleteValue("Alarm", false);
+            }
         }
     }
 }

@@ -2302,7 +2302,7 @@ namespace Alarm
                 string ampm;
 
                 //Open the key.
-                Microsoft.Win32.RegistryKey mainkey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE", true).CreateSubKey("Alarm");
+                using Microsoft.Win32.RegistryKey software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE", true), mainkey = software.CreateSubKey("Alarm");
 
                 //Read the hour.
                 string val = (string)mainkey.GetValue("Saved Time");
@@ -2355,7 +2355,7 @@ namespace Alarm
             try
             {
                 //Open up the key.
-                Microsoft.Win32.RegistryKey mainkey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE", true).CreateSubKey("Alarm");
+                using Microsoft.Win32.RegistryKey software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE", true), mainkey = software.CreateSubKey("Alarm");
 
                 //Save it to the key.
                 mainkey.SetValue("Saved Time", time, Microsoft.Win32.RegistryValueKind.String);
@@ -2484,7 +2484,9 @@ namespace Alarm
                 }
 
                 //Stop the noisy, disruptive beeps...
-                else
+                // ...unless there is no song to play: the beeper then keeps going, as the state
+                // checker chooses it for an empty playlist.
+                else if (Alarm.Core.Playlist.IsEmpty() == false)
                 {
                     if (this.beeper.Enabled)
                         this.beeper.Enabled = false;

@@ -655,7 +655,7 @@ namespace Alarm
                 }
             } /// Snooze Time
 
-            if (allowAutoSnoozeCheckBox.Checked)
+            if (maxAutoSnoozesTextBox.Enabled)
             {
                 try
                 {

@@ -122,7 +122,7 @@ namespace Alarm
                 // Opening "SOFTWARE" for write and then "Alarm" returns null when the Alarm key
                 // does not exist yet; the first GetValue then throws and the catch below applies
                 // the default colours. The key is only created by SaveTheme.
-                RegistryKey keyAlarm = Registry.CurrentUser.OpenSubKey("SOFTWARE", true).OpenSubKey("Alarm");
+                using RegistryKey software = Registry.CurrentUser.OpenSubKey("SOFTWARE", true), keyAlarm = software.OpenSubKey("Alarm");
 
 
                 // Each value is unboxed straight to its type, so a missing value (null) or one
@@ -162,7 +162,7 @@ namespace Alarm
                     Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                 }
 
-                // Close is skipped when any earlier read throws into the outer catch.
+                // When an earlier read throws into the outer catch, the using above closes both keys.
                 keyAlarm.Close();
             }
             catch
@@ -203,7 +203,7 @@ namespace Alarm
             {
                 // CreateSubKey opens the Alarm key or makes it on first save, which is what lets
                 // LoadTheme succeed afterwards.
-                RegistryKey keyAlarm = Registry.CurrentUser.OpenSubKey("SOFTWARE", true).CreateSubKey("Alarm");
+                using RegistryKey software = Registry.CurrentUser.OpenSubKey("SOFTWARE", true), keyAlarm = software.CreateSubKey("Alarm");
 
                 // Colours are stored as the signed 32-bit ARGB value so LoadTheme can rebuild them
                 // with Color.FromArgb(int).

@@ -8,7 +8,7 @@ namespace Alarm.Core {
 		#region Members
 		/// <summary>
 		/// Once true, PreventWindowsUpdateRestart and StartWithWindows no longer touch the
-		/// registry. Load clears it again when the settings key opens successfully.
+		/// registry. Load clears it again when HKCU\SOFTWARE opens for writing.
 		/// </summary>
 		public static bool IsRestrictedUser    = false; //if user doesn't have rights to registry or whatever. (basically should be false 99.999% of time)
 		public static bool IsInitialStartup    = false; //Is initial startup (prevents windows from restarting when you're still configuring everything)
@@ -136,13 +136,13 @@ namespace Alarm.Core {
 			/// registry entirely. Passing false to DeleteValue means a missing value is not an
 			/// error, so turning the option off twice is harmless.
 			/// </summary>
-			public static void PreventWindowsUpdateRestart(bool preventRestart) { if(!IsRestrictedUser) { try { if(preventRestart) { Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Policies\\Microsoft\\Windows\\WindowsUpdate").CreateSubKey("AU").SetValue("NoAutoRebootWithLoggedOnUsers", 1, Microsoft.Win32.RegistryValueKind.DWord); } else { Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Policies\\Microsoft\\Windows\\WindowsUpdate").CreateSubKey("AU").DeleteValue("NoAutoRebootWithLoggedOnUsers", false); } } catch { IsRestrictedUser = true; } } }
+			public static void PreventWindowsUpdateRestart(bool preventRestart) { if(!IsRestrictedUser) { try { if(preventRestart) { using(Microsoft.Win32.RegistryKey wu = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Policies\\Microsoft\\Windows\\WindowsUpdate"), au = wu.CreateSubKey("AU")) au.SetValue("NoAutoRebootWithLoggedOnUsers", 1, Microsoft.Win32.RegistryValueKind.DWord); } else { using(Microsoft.Win32.RegistryKey wu = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Policies\\Microsoft\\Windows\\WindowsUpdate"), au = wu.CreateSubKey("AU")) au.DeleteValue("NoAutoRebootWithLoggedOnUsers", false); } } catch { IsRestrictedUser = true; } } }
 			public static void Load() {
 				try {
 					// OpenSubKey returns null when the app key doesn't exist yet. Each read below
 					// then fails on its own and falls back to its default. Failing to open
 					// SOFTWARE for writing lands in the outer catch instead.
-					Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE", true).OpenSubKey(Properties.Resources.AppName);
+					using Microsoft.Win32.RegistryKey software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE", true), rk = software.OpenSubKey(Properties.Resources.AppName);
 					//Doing it this way so if the value isnt in the registry it will just set to its defaults.  Allows us to add more options easier.
 					try { allowAutoSnooze = ((System.Int32)rk.GetValue(Properties.Resources.ConfigurationAllowAutoSnooze) == 1); } catch { allowAutoSnooze = false; }
 					try { allowChangeFrequency = ((System.Int32)rk.GetValue(Properties.Resources.ConfigurationAllowChangeBeepFrequency) == 1); } catch { allowChangeFrequency = false; }
@@ -196,15 +196,16 @@ namespace Alarm.Core {
 					// The lower bound of 10 keeps the window from loading almost invisible. For
 					// example, 5 becomes 100.
 					try { windowOpacity = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationWindowOpacity); if(windowOpacity < 10 || windowOpacity > 100) throw new System.Exception(); } catch { windowOpacity = 100; }
-					rk.Close();
-					// Reaching this line means the settings key was readable, so the restriction
-					// flag is cleared before the two system-level calls. Those calls set it again
-					// if they fail.
+					if(rk != null) rk.Close();
+					// Reaching this line means SOFTWARE opened (a missing settings key just gave the
+					// defaults), so the restriction flag is cleared before the two system-level
+					// calls. Those calls set it again if they fail.
 					IsRestrictedUser = false;
 					// Re-applies the stored choices to the system on every start. This keeps the
-					// HKLM policy and the Run entry in step with the saved settings.
-					PreventWindowsUpdateRestart(GetPreventWindowsUpdateRestart());
+					// HKLM policy and the Run entry in step with the saved settings. The per-user Run
+					// entry comes first, so a user without the rights for HKLM still gets it.
 					StartWithWindows(GetStartWithWindows());
+					PreventWindowsUpdateRestart(GetPreventWindowsUpdateRestart());
 				} catch {
 					// Any failure reaching the settings key marks the user as restricted. Both
 					// system-level options are switched off in memory only, and no registry writes
@@ -230,14 +231,14 @@ namespace Alarm.Core {
 			/// Clears the remembered alarm time by storing an empty string rather than deleting the
 			/// value. Errors are ignored.
 			/// </summary>
-			public static void ResetSavedAlarmTime() { try { Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE", true).CreateSubKey(Properties.Resources.AppName); rk.SetValue(Properties.Resources.ConfigurationSavedAlarmTime, "", Microsoft.Win32.RegistryValueKind.String); rk.Close(); } catch { } }
+			public static void ResetSavedAlarmTime() { try { using Microsoft.Win32.RegistryKey software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE", true), rk = software.CreateSubKey(Properties.Resources.AppName); rk.SetValue(Properties.Resources.ConfigurationSavedAlarmTime, "", Microsoft.Win32.RegistryValueKind.String); rk.Close(); } catch { } }
 			/// <summary>
 			/// Writes every setting to HKCU, creating the app key if needed. Failures are
 			/// swallowed, so a restricted user just keeps the settings in memory for this session.
 			/// </summary>
 			public static void Save() {
 				try {
-					Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE", true).CreateSubKey(Properties.Resources.AppName);
+					using Microsoft.Win32.RegistryKey software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE", true), rk = software.CreateSubKey(Properties.Resources.AppName);
 					// SetValue with DWord converts the bool to 1 or 0, which is the form Load
 					// compares against 1.
 					rk.SetValue(Properties.Resources.ConfigurationAllowAutoSnooze, allowAutoSnooze, Microsoft.Win32.RegistryValueKind.DWord);
@@ -300,6 +301,7 @@ namespace Alarm.Core {
 				displayAllMinutePossibilities = Defaults.DisplayAllMinutePossibilities;
 				fadeMusic = Defaults.FadeMusic;
 				fadeMusicTime = Defaults.FadeMusicTime;
+				focusAlarmTime = Defaults.FocusAlarmTime;
 				maxAutoSnoozes = Defaults.MaximumAutoSnoozes;
 				minimizeToTray = Defaults.MinimizeToTray;
 				morningReminderText = Defaults.MorningReminderText;
@@ -329,9 +331,9 @@ namespace Alarm.Core {
 				if(!IsRestrictedUser)
 					try {
 						if(startWithWindows)
-							Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true).SetValue("Alarm", System.Windows.Forms.Application.ExecutablePath + " /t", Microsoft.Win32.RegistryValueKind.String);
+							using(Microsoft.Win32.RegistryKey run = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true)) run.SetValue("Alarm", System.Windows.Forms.Application.ExecutablePath + " /t", Microsoft.Win32.RegistryValueKind.String);
 						else
-							Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true).DeleteValue("Alarm", false);
+							using(Microsoft.Win32.RegistryKey run = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true)) run.DeleteValue("Alarm", false);
 					} catch {
 						IsRestrictedUser = true;
 					}

@@ -90,32 +90,34 @@ namespace Alarm.Core
 		//Sets the current time.
 		public void Update()
 		{
+			// One reading for hour and minute, so an update at the turn of an hour can't mix them.
+			DateTime now = DateTime.Now;
 			// Maps 24-hour to 12-hour: 13 becomes 1 PM, 12 stays 12 PM, 0 becomes 12 AM.
-			if(DateTime.Now.Hour >= 12)
+			if(now.Hour >= 12)
 			{
-				if(DateTime.Now.Hour != 12)
+				if(now.Hour != 12)
 				{
-					this.SetHour(DateTime.Now.Hour - 12);
+					this.SetHour(now.Hour - 12);
 				}
 				else
 				{
-					this.SetHour(DateTime.Now.Hour);
+					this.SetHour(now.Hour);
 				}
 				this.SetAmPm("PM");
 			}
 			else
 			{
-				if(DateTime.Now.Hour == 0)
+				if(now.Hour == 0)
 				{
 					this.SetHour(12);
 				}
 				else
 				{
-					this.SetHour(DateTime.Now.Hour);
+					this.SetHour(now.Hour);
 				}
 				this.SetAmPm("AM");
 			}
-			this.SetMinute(DateTime.Now.Minute);
+			this.SetMinute(now.Minute);
 		}
 		
 		public override string ToString()

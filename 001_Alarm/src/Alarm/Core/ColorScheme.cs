@@ -206,7 +206,7 @@ namespace Alarm.Core
             {
                 // OpenSubKey returns null when the app's key does not exist; the call on the next
                 // line then throws and the outer catch supplies the defaults.
-                RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE", true).OpenSubKey(Resources.AppName);
+                using RegistryKey software = Registry.CurrentUser.OpenSubKey("SOFTWARE", true), key = software.OpenSubKey(Resources.AppName);
                 // The value is stored as a DWORD, so the unboxing cast needs an Int32; a missing
                 // value gives null and throws.
                 currentColorScheme = (ColorSchemes)key.GetValue("Selected Theme");
@@ -278,7 +278,7 @@ namespace Alarm.Core
             {
                 // CreateSubKey opens the key if it exists or makes it, so the first save after
                 // install also works.
-                RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE", true).CreateSubKey(Resources.AppName);
+                using RegistryKey software = Registry.CurrentUser.OpenSubKey("SOFTWARE", true), key = software.CreateSubKey(Resources.AppName);
                 key.SetValue("Form Background Color", bgColor.ToArgb(), RegistryValueKind.DWord);
                 key.SetValue("Form Small Text Color", smallTextColor.ToArgb(), RegistryValueKind.DWord);
                 key.SetValue("Form Alarm Time Color", alarmTimeColor.ToArgb(), RegistryValueKind.DWord);

@@ -53,9 +53,9 @@ namespace Alarm.Core
                 Volume(0);
                 mciSendString("play AlarmMedia", null, 0, IntPtr.Zero);
 
-                // Volume climbs 50 per tick, so reaching 1000 takes 20 ticks; for example, time
-                // 4000 gives a 200 ms interval. A time under 20 gives 0, which a Windows Forms
-                // Timer rejects.
+                // The ramp climbs 50 thousandths of maxVolume per tick, so reaching it takes 20
+                // ticks whatever maxVolume is; for example, time 4000 gives a 200 ms interval. A
+                // time under 20 gives 0, which a Windows Forms Timer rejects.
                 fader.Interval = time / 20;
                 fader.Enabled = true;
             }
@@ -65,7 +65,7 @@ namespace Alarm.Core
         {
             if (IsPlaying())
             {
-                Volume(timerCount);
+                Volume(timerCount * maxVolume / 1000);
                 timerCount += 50;
             }
             else
@@ -74,8 +74,7 @@ namespace Alarm.Core
                 fader.Enabled = false;
             }
 
-            // With a maxVolume below 1000 the ramp stops early, once the step count reaches it.
-            if (timerCount >= maxVolume)
+            if (timerCount >= 1000)
             {
                 Volume(maxVolume);
                 fader.Enabled = false;

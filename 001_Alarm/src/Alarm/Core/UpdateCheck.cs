@@ -76,13 +76,12 @@ namespace Alarm.Core
             catch
             {
                 // error
+                Error = true;
 
                 if (!suppressErrors)
                 {
                     MessageBox.Show(Resources.UpdateErrorMessage, Resources.UpdateErrorCaption,
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
-
-                    Error = true;
                 }
 
                 return false;

@@ -762,7 +762,8 @@ namespace Alarm.Forms
                 }
             }
 
-            if (allowAutoSnoozeCheckBox.Checked)
+            // The count box is off while auto snooze is unticked, infinite or snooze is off.
+            if (maxAutoSnoozesTextBox.Enabled)
             {
                 try
                 {
