@@ -688,6 +688,8 @@ namespace App.AlarmUpdater {
 						}
 					}
 
+					// 動作状態を「インストール完了」にする (起動ボタンが押せるようになる前に)
+					SetWorkState(UpdateState.Installed);
 					ui_instmgr.BeginInvoke(new MethodInvoker(() => {
 							ui_instmgr.FileStatusLabel.Text = "アップデートが完了しました。";
 							ui_instmgr.LogText.Text += "アップデートが完了しました。\r\n";
@@ -700,8 +702,6 @@ namespace App.AlarmUpdater {
 					if(Directory.Exists(AppPaths.DownloadDirectory))
 						Directory.Delete(AppPaths.DownloadDirectory, true);
 
-					// 動作状態を「インストール完了」にする
-					SetWorkState(UpdateState.Installed);
 					return false;
 				} catch(Exception) {
 					SetWorkState(UpdateState.Failed);
