@@ -196,7 +196,6 @@ namespace Alarm.Core {
 					// The lower bound of 10 keeps the window from loading almost invisible. For
 					// example, 5 becomes 100.
 					try { windowOpacity = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationWindowOpacity); if(windowOpacity < 10 || windowOpacity > 100) throw new System.Exception(); } catch { windowOpacity = 100; }
-					if(rk != null) rk.Close();
 					// Reaching this line means SOFTWARE opened (a missing settings key just gave the
 					// defaults), so the restriction flag is cleared before the two system-level
 					// calls. Those calls set it again if they fail.
