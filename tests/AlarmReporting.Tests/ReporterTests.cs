@@ -178,7 +178,7 @@ public class ReporterTests : IDisposable
         act.Tick += (s, e) =>
         {
             act.Stop();
-            if (args[0] == "decline") form.CancelButton.PerformClick();
+            if (args[0] == "decline") form.DoNotSendButton.PerformClick();
             else if (args[0] == "close-form") form.Close();
             else { progress.Visible = true; progress.CloseButton.PerformClick(); }
         };

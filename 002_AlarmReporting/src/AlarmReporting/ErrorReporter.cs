@@ -42,7 +42,7 @@ namespace AlarmReporting {
             // 送信完了確認
             formProgressBar = new ProgressForm();
 
-            errorForm.BeginInvoke((Delegate)new MethodInvoker(showErrorView));
+            errorForm.BeginInvoke(new MethodInvoker(showErrorView));
         }
 
         ////////////////////////////////////////
@@ -70,7 +70,7 @@ namespace AlarmReporting {
             try
             {
                 // プログレスバー表示開始
-                formProgressBar.BeginInvoke((Delegate)new MethodInvoker(showFormProgressBar));
+                formProgressBar.BeginInvoke(new MethodInvoker(showFormProgressBar));
 
                 string szFolderPath = AppEnvironment.DataFolder;
                 // error_product.log存在チェック
@@ -122,21 +122,21 @@ namespace AlarmReporting {
                 string szIp;
                 if ((szIp = getIp()) == null)
                 {
-                    formProgressBar.BeginInvoke((Delegate)new MethodInvoker(showFormProgressBar4));
+                    formProgressBar.BeginInvoke(new MethodInvoker(showFormProgressBarFailed));
                     return;
                 }
-                formProgressBar.BeginInvoke((Delegate)new MethodInvoker(showFormProgressBar2));
+                formProgressBar.BeginInvoke(new MethodInvoker(showFormProgressBarHalfway));
 
                 if (!postToSite(szIp, szProductName, szBody))
                 {
-                    formProgressBar.BeginInvoke((Delegate)new MethodInvoker(showFormProgressBar4));
+                    formProgressBar.BeginInvoke(new MethodInvoker(showFormProgressBarFailed));
                     return;
                 }
-                formProgressBar.BeginInvoke((Delegate)new MethodInvoker(showFormProgressBar3));
+                formProgressBar.BeginInvoke(new MethodInvoker(showFormProgressBarSucceeded));
             }
             catch (Exception)
             {
-                formProgressBar.BeginInvoke((Delegate)new MethodInvoker(showFormProgressBar4));
+                formProgressBar.BeginInvoke(new MethodInvoker(showFormProgressBarFailed));
             }
         }
 
@@ -410,25 +410,25 @@ namespace AlarmReporting {
             return true;
         }
 
-        private void addFormField(string string_value, string string_value2, Encoding Encoding_value)
+        private void addFormField(string szFilePath, string szUploadName, Encoding headerEncoding)
         {
             string fileHeader = "";
 
-            if (!File.Exists(string_value))
+            if (!File.Exists(szFilePath))
             {
                 return;
             }
 
             try
             {
-                fileHeader = fileHeader + "Content-Disposition: form-data; name=\"file[]\"; filename=\"" + string_value2 + "\"\r\n";
+                fileHeader = fileHeader + "Content-Disposition: form-data; name=\"file[]\"; filename=\"" + szUploadName + "\"\r\n";
                 fileHeader += "Content-Type: application/octet-stream\r\n";
                 fileHeader += "Content-Transfer-Encoding: binary\r\n\r\n";
-                byte[] szBytes10 = Encoding_value.GetBytes(fileHeader);
+                byte[] fileHeaderBytes = headerEncoding.GetBytes(fileHeader);
 
                 byte[] szBytes = null;
                 // バイナリデータ読み込む
-                using (FileStream objFileStream = new FileStream(string_value, FileMode.Open, FileAccess.Read))
+                using (FileStream objFileStream = new FileStream(szFilePath, FileMode.Open, FileAccess.Read))
                 {
                     // バイナリで取得する
                     szBytes = new byte[objFileStream.Length];
@@ -436,9 +436,9 @@ namespace AlarmReporting {
                 }
 
                 // 取得したすべてのバイト数を取得する
-                byte[] szMaterByte = new byte[szBytes10.Length + szBytes.Length];
-                szBytes10.CopyTo(szMaterByte, 0);
-                szBytes.CopyTo(szMaterByte, szBytes10.Length);
+                byte[] szMaterByte = new byte[fileHeaderBytes.Length + szBytes.Length];
+                fileHeaderBytes.CopyTo(szMaterByte, 0);
+                szBytes.CopyTo(szMaterByte, fileHeaderBytes.Length);
 
                 files.Add(szMaterByte);
             }
@@ -448,28 +448,28 @@ namespace AlarmReporting {
         }
 
         // 先頭にテキストを付けてポスト
-        private void addFormField(string string_value, string string_value2, string headerVal, Encoding Encoding_value)
+        private void addFormField(string szFilePath, string szUploadName, string headerVal, Encoding headerEncoding)
         {
             string fileHeader = "";
             string textData = "";
 
             Encoding encoding = null;
 
-            if (!File.Exists(string_value))
+            if (!File.Exists(szFilePath))
             {
                 return;
             }
 
             try
             {
-                fileHeader = fileHeader + "Content-Disposition: form-data; name=\"file[]\"; filename=\"" + string_value2 + "\"\r\n";
+                fileHeader = fileHeader + "Content-Disposition: form-data; name=\"file[]\"; filename=\"" + szUploadName + "\"\r\n";
                 fileHeader += "Content-Type: application/octet-stream\r\n";
                 fileHeader += "Content-Transfer-Encoding: binary\r\n\r\n";
-                byte[] fileHeaderBytes = Encoding_value.GetBytes(fileHeader);
+                byte[] fileHeaderBytes = headerEncoding.GetBytes(fileHeader);
 
                 byte[] fileMergedBytes = null;
                 // テキストファイルを読み込む
-                using (StreamReader f_sr = new StreamReader(string_value))
+                using (StreamReader f_sr = new StreamReader(szFilePath))
                 {
                     //文字コードを取得
                     textData = f_sr.ReadToEnd();
@@ -492,7 +492,7 @@ namespace AlarmReporting {
         }
 
         // 置換付ポスト
-        private void addFormField(string string_value, string string_value2, string[,] patterns, RegexOptions[] Replaceflags, Encoding Encoding_value)
+        private void addFormField(string szFilePath, string szUploadName, string[,] patterns, RegexOptions[] Replaceflags, Encoding headerEncoding)
         {
             string fileHeader = "";
             string textData = "";
@@ -506,21 +506,21 @@ namespace AlarmReporting {
             {
                 return;
             }
-            if (!File.Exists(string_value))
+            if (!File.Exists(szFilePath))
             {
                 return;
             }
 
             try
             {
-                fileHeader = fileHeader + "Content-Disposition: form-data; name=\"file[]\"; filename=\"" + string_value2 + "\"\r\n";
+                fileHeader = fileHeader + "Content-Disposition: form-data; name=\"file[]\"; filename=\"" + szUploadName + "\"\r\n";
                 fileHeader += "Content-Type: application/octet-stream\r\n";
                 fileHeader += "Content-Transfer-Encoding: binary\r\n\r\n";
-                byte[] fileHeaderBytes = Encoding_value.GetBytes(fileHeader);
+                byte[] fileHeaderBytes = headerEncoding.GetBytes(fileHeader);
 
                 byte[] fileMergedBytes = null;
                 // テキストファイルを読み込む
-                using (StreamReader f_sr = new StreamReader(string_value))
+                using (StreamReader f_sr = new StreamReader(szFilePath))
                 {
                     //文字コードを取得
                     textData = f_sr.ReadToEnd();
@@ -553,7 +553,7 @@ namespace AlarmReporting {
         }
 
         // 置換付ポスト
-        private void addFormField(string string_value, string string_value2, string[,] patterns, RegexOptions Replaceflag, Encoding Encoding_value)
+        private void addFormField(string szFilePath, string szUploadName, string[,] patterns, RegexOptions Replaceflag, Encoding headerEncoding)
         {
             string fileHeader = "";
             string textData = "";
@@ -567,21 +567,21 @@ namespace AlarmReporting {
             {
                 return;
             }
-            if (!File.Exists(string_value))
+            if (!File.Exists(szFilePath))
             {
                 return;
             }
 
             try
             {
-                fileHeader = fileHeader + "Content-Disposition: form-data; name=\"file[]\"; filename=\"" + string_value2 + "\"\r\n";
+                fileHeader = fileHeader + "Content-Disposition: form-data; name=\"file[]\"; filename=\"" + szUploadName + "\"\r\n";
                 fileHeader += "Content-Type: application/octet-stream\r\n";
                 fileHeader += "Content-Transfer-Encoding: binary\r\n\r\n";
-                byte[] fileHeaderBytes = Encoding_value.GetBytes(fileHeader);
+                byte[] fileHeaderBytes = headerEncoding.GetBytes(fileHeader);
 
                 byte[] fileMergedBytes = null;
                 // テキストファイルを読み込む
-                using (StreamReader f_sr = new StreamReader(string_value))
+                using (StreamReader f_sr = new StreamReader(szFilePath))
                 {
                     //文字コードを取得
                     textData = f_sr.ReadToEnd();
@@ -630,7 +630,7 @@ namespace AlarmReporting {
         }
 
         // プログレスバーを更新
-        private void showFormProgressBar2()
+        private void showFormProgressBarHalfway()
         {
             // プログレスバー表示
             formProgressBar.ProgressBar.Value = 50;
@@ -638,7 +638,7 @@ namespace AlarmReporting {
         }
 
         // プログレスバーを完了
-        private void showFormProgressBar3()
+        private void showFormProgressBarSucceeded()
         {
             // プログレスバー表示
             formProgressBar.ProgressBar.Value = 100;
@@ -649,7 +649,7 @@ namespace AlarmReporting {
         }
 
         // 送信失敗を表示
-        private void showFormProgressBar4()
+        private void showFormProgressBarFailed()
         {
             formProgressBar.StatusLabel.Text = "エラー情報の送信に失敗しました。";
             formProgressBar.CloseButton.Text = "閉じる";

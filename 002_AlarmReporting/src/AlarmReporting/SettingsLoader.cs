@@ -8,7 +8,7 @@ namespace AlarmReporting {
     ////////////////////////////////////////
     internal class SettingsLoader
     {
-        private static object ls = new object();
+        private static object fileLock = new object();
 
         ////////////////////////////////////////
         // 設定ファイルを読み込む
@@ -28,7 +28,7 @@ namespace AlarmReporting {
                     return objReturn;
                 }
 
-                lock (ls)
+                lock (fileLock)
                 {
                     // xmlファイルを読み込む
                     using (FileStream fs = new FileStream(AppEnvironment.CustomerFilePath, FileMode.Open, FileAccess.Read))

@@ -8,12 +8,12 @@ namespace AlarmReporting {
     ////////////////////////////////////////
     public class ErrorForm : Form
     {
-        private SubmitCallback globevent;
+        private SubmitCallback submitCallback;
         private IContainer components;
         internal System.Windows.Forms.Label MessageLabel;
         internal System.Windows.Forms.Label DetailLabel;
         internal System.Windows.Forms.Button SubmitButton;
-        internal System.Windows.Forms.Button CancelButton;
+        internal System.Windows.Forms.Button DoNotSendButton;
         internal System.Windows.Forms.Label PsLabel;
         internal System.Windows.Forms.Label InfoLabel;
 
@@ -25,7 +25,7 @@ namespace AlarmReporting {
             InitializeComponent();
             // BeginInvokeを使えるようにハンドルを作成する
             IntPtr hWnd = this.Handle;
-            globevent = callback;
+            submitCallback = callback;
         }
 
         // 送信しない
@@ -39,7 +39,7 @@ namespace AlarmReporting {
         private void SubmitClick(object sender, EventArgs e)
         {
             this.Visible = false;
-            globevent.BeginInvoke(new AsyncCallback(SubmitCompleted), null);
+            submitCallback.BeginInvoke(new AsyncCallback(SubmitCompleted), null);
         }
 
         // フォームを閉じる
@@ -68,7 +68,7 @@ namespace AlarmReporting {
             this.MessageLabel = new System.Windows.Forms.Label();
             this.DetailLabel = new System.Windows.Forms.Label();
             this.SubmitButton = new System.Windows.Forms.Button();
-            this.CancelButton = new System.Windows.Forms.Button();
+            this.DoNotSendButton = new System.Windows.Forms.Button();
             this.PsLabel = new System.Windows.Forms.Label();
             this.InfoLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
@@ -105,14 +105,14 @@ namespace AlarmReporting {
             // 
             // button_cancel
             // 
-            this.CancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.CancelButton.Location = new System.Drawing.Point(285, 79);
-            this.CancelButton.Name = "button_cancel";
-            this.CancelButton.Size = new System.Drawing.Size(80, 25);
-            this.CancelButton.TabIndex = 5;
-            this.CancelButton.Text = "送信しない";
-            this.CancelButton.UseVisualStyleBackColor = true;
-            this.CancelButton.Click += new System.EventHandler(this.CancelClick);
+            this.DoNotSendButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.DoNotSendButton.Location = new System.Drawing.Point(285, 79);
+            this.DoNotSendButton.Name = "button_cancel";
+            this.DoNotSendButton.Size = new System.Drawing.Size(80, 25);
+            this.DoNotSendButton.TabIndex = 5;
+            this.DoNotSendButton.Text = "送信しない";
+            this.DoNotSendButton.UseVisualStyleBackColor = true;
+            this.DoNotSendButton.Click += new System.EventHandler(this.CancelClick);
             // 
             // label_ps
             // 
@@ -141,7 +141,7 @@ namespace AlarmReporting {
             this.ClientSize = new System.Drawing.Size(375, 114);
             this.Controls.Add(this.InfoLabel);
             this.Controls.Add(this.PsLabel);
-            this.Controls.Add(this.CancelButton);
+            this.Controls.Add(this.DoNotSendButton);
             this.Controls.Add(this.SubmitButton);
             this.Controls.Add(this.DetailLabel);
             this.Controls.Add(this.MessageLabel);
@@ -160,7 +160,7 @@ namespace AlarmReporting {
         // 送信処理の完了
         private void SubmitCompleted(IAsyncResult result)
         {
-            globevent.EndInvoke(result);
+            submitCallback.EndInvoke(result);
         }
 
         public delegate void SubmitCallback();
