@@ -23,7 +23,7 @@ namespace App.AlarmUpdater
         /// ProgramDirectory.
         /// </summary>
         public static string TempDirectory = Path.Combine(ProgramDirectory, "tmp");                                    // アップデートファイルのダウンロード先パス
-        public static string ZipDirectory = Path.Combine(TempDirectory, "zip");                                        // 解凍先パス
+        public static string DownloadDirectory = Path.Combine(TempDirectory, "zip");                                        // 解凍先パス
         public static string DataRootDirectory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + Path.DirectorySeparatorChar + "WEATHERNEWS INC" + Path.DirectorySeparatorChar + "The Last 10-Second" + Path.DirectorySeparatorChar + "etc";
         public static string CustomerFilePath = DataRootDirectory + Path.DirectorySeparatorChar + "Customer.xml";                                              // Customer.xml が存在するパス
         public static char[] TrimChars = new char[] { ' ', '\n', '\r', '\t' };                                      // Trim 対象文字
@@ -219,17 +219,8 @@ namespace App.AlarmUpdater
             // GetDirectoryName returns null and Path.Combine throws.
             ProgramDirectory = Path.GetDirectoryName(StartupPath);
             TempDirectory = Path.Combine(ProgramDirectory, "tmp");
-            ZipDirectory = Path.Combine(TempDirectory, "zip");
+            DownloadDirectory = Path.Combine(TempDirectory, "zip");
         }
-
-        // Program が使う名前
-        static public void UseTemporaryLocation() { SetUpTempPaths(); }
-        public static string ServerUrl { get { return UpdateUrl; } }
-        public static string MachineId { get { return HardwareId; } }
-        public static VersionInfo Version { get { return ProductVersionInfo; } }
-        public static string InstallDirectory { get { return ProgramDirectory; } }
-        public static string LogDirectory { get { return StartupPath; } }
-        public static string DownloadDirectory { get { return ZipDirectory; } }
     }
 }
 

@@ -50,7 +50,7 @@ namespace App.AlarmUpdater {
 				switch(args[0]) {
 				case "-updateupdater":
 					UpdaterUpdateMode = true;
-					AppPaths.UseTemporaryLocation();
+					AppPaths.SetUpTempPaths();
 					break;
 
 				case "-continue":
@@ -83,10 +83,10 @@ namespace App.AlarmUpdater {
 		// @brief アプリケーションの異常を管理する
 		private static void Crash(Exception ex) {
 			try {
-				if(!Directory.Exists(AppPaths.LogDirectory))
-					Directory.CreateDirectory(AppPaths.LogDirectory);
+				if(!Directory.Exists(AppPaths.StartupPath))
+					Directory.CreateDirectory(AppPaths.StartupPath);
 
-				using(StreamWriter sw = new StreamWriter(AppPaths.LogDirectory + Path.DirectorySeparatorChar + "error_alarm_update.log", false)) {
+				using(StreamWriter sw = new StreamWriter(AppPaths.StartupPath + Path.DirectorySeparatorChar + "error_alarm_update.log", false)) {
 					sw.WriteLine("------------------------------------------------");
 					sw.WriteLine(string.Format("Execption {0}", DateTime.Now.ToString()));
 					sw.WriteLine(ex.StackTrace);
@@ -154,10 +154,10 @@ namespace App.AlarmUpdater {
 		string download_request;
 
 		// エラーメッセージ
-		string app_name;
+		string error_message;
 
 		// エラーの補足
-		string app_url;
+		string error_detail;
 
 		// @brief パラメータ指定コンストラクタ
 		public Updater(bool is_continue, StartupGate.StartupMode mode) {
@@ -165,8 +165,8 @@ namespace App.AlarmUpdater {
 			work_lock = new object();
 			work_state = UpdateState.Start2;
 			Config = AlarmReporting.SettingsLoader.Load();
-			app_name = "";
-			app_url = "";
+			error_message = "";
+			error_detail = "";
 
 			// メッセージ処理用
 			ui_vermgr	 = new UpdateDialog(
@@ -218,11 +218,11 @@ namespace App.AlarmUpdater {
 				case UpdateState.Start2:
 				case UpdateState.VersionFetched:
 					try {
-						string error_msg = "";
+						string release_notes = "";
 						if(Directory.Exists(AppPaths.DownloadDirectory))
 							Directory.Delete(AppPaths.DownloadDirectory, true);
 						// 「バージョン情報取得中にエラーが発生しました。」
-						app_name = "バージョン情報取得中にエラーが発生しました。";
+						error_message = "バージョン情報取得中にエラーが発生しました。";
 						ui_vermgr.BeginInvoke(new MethodInvoker(() => {
 							ui_vermgr.TopMost = true;
 							ui_vermgr.TopMost = false; // 無理やり持ってくる
@@ -236,15 +236,15 @@ namespace App.AlarmUpdater {
 								wc.Proxy = new WebProxy(Config.Server.IpAddress, Config.Server.Port);
 							}
 
-							using(Stream st = wc.OpenRead(update_info_request + "?mode=select&target=" + ((ReleaseEntry) releases.Entries[num]).Version.ToFullString() + "&os=" + AppPaths.OsName + "&arc=" + AppPaths.Architecture + "&uniq=" + Convert.ToBase64String(System.Text.Encoding.GetEncoding("UTF-8").GetBytes(AppPaths.MachineId)) + "&ver=" + AppPaths.Version.ToFullString() + "&id=" + download_request))
+							using(Stream st = wc.OpenRead(update_info_request + "?mode=select&target=" + releases.Entries[num].Version.ToFullString() + "&os=" + AppPaths.OsName + "&arc=" + AppPaths.Architecture + "&uniq=" + Convert.ToBase64String(System.Text.Encoding.GetEncoding("UTF-8").GetBytes(AppPaths.HardwareId)) + "&ver=" + AppPaths.ProductVersionInfo.ToFullString() + "&id=" + download_request))
 							using(StreamReader sr = new StreamReader(st, System.Text.Encoding.UTF8)) {
-								error_msg = sr.ReadToEnd().Replace("\n", "\r\n").Trim(AppPaths.TrimChars); // \nをcrnlに
+								release_notes = sr.ReadToEnd().Replace("\n", "\r\n").Trim(AppPaths.TrimChars); // \nをcrnlに
 							}
 						}
 
 						ui_vermgr.BeginInvoke(new MethodInvoker(() => {
-							ui_vermgr.DetailsText.Text = error_msg;
-							ui_vermgr.TargetLabel.Text = string.Format("v {0} にアップデートします。", ((ReleaseEntry) releases.Entries[num]).Version.ToDisplayString());
+							ui_vermgr.DetailsText.Text = release_notes;
+							ui_vermgr.TargetLabel.Text = string.Format("v {0} にアップデートします。", releases.Entries[num].Version.ToDisplayString());
 							ui_vermgr.UpdateButton.Enabled = true;
 						}));
 					} catch(Exception) {
@@ -256,7 +256,7 @@ namespace App.AlarmUpdater {
 
 				case UpdateState.InfoError:
 					ui_vermgr.BeginInvoke(new MethodInvoker(() => {
-						ui_vermgr.StatusLabel.Text = app_name;
+						ui_vermgr.StatusLabel.Text = error_message;
 						ui_vermgr.UpdateButton.Enabled = false;
 						ui_vermgr.QuitButton.Text = "閉じる";
 						ui_vermgr.TopMost = true;
@@ -449,11 +449,11 @@ namespace App.AlarmUpdater {
 			case UpdateState.Start2:
 				try {
 					string current_version = "";
-					app_name = "更新情報取得中にエラーが発生しました。";
-					app_url = "";
+					error_message = "更新情報取得中にエラーが発生しました。";
+					error_detail = "";
 
-					if(File.Exists(Path.Combine(AppPaths.InstallDirectory, "alarm.exe"))) {
-						FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(Path.Combine(AppPaths.InstallDirectory, "alarm.exe"));
+					if(File.Exists(Path.Combine(AppPaths.ProgramDirectory, "alarm.exe"))) {
+						FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(Path.Combine(AppPaths.ProgramDirectory, "alarm.exe"));
 						current_version = fvi.ProductVersion;
 					}
 
@@ -475,7 +475,7 @@ namespace App.AlarmUpdater {
 							wc.Proxy = new WebProxy(Config.Server.IpAddress, Config.Server.Port);
 						}
 
-						using(Stream st = wc.OpenRead(AppPaths.ServerUrl + "update/update_info_location.php")) {
+						using(Stream st = wc.OpenRead(AppPaths.UpdateUrl + "update/update_info_location.php")) {
 							using(StreamReader sr = new StreamReader(st, System.Text.Encoding.ASCII)) {
 								temp = sr.ReadToEnd().Trim(AppPaths.TrimChars);
 							}
@@ -493,7 +493,7 @@ namespace App.AlarmUpdater {
 							wc.Proxy = new WebProxy(Config.Server.IpAddress, Config.Server.Port);
 						}
 
-						using(Stream st = wc.OpenRead(update_info_request + "?mode=all&ver=" + AppPaths.Version.ToFullString() + "&os=" + AppPaths.OsName + "&arc=" + AppPaths.Architecture + "&uniq=" + Convert.ToBase64String(System.Text.Encoding.GetEncoding("UTF-8").GetBytes(AppPaths.MachineId)) + "&id=" + download_request))
+						using(Stream st = wc.OpenRead(update_info_request + "?mode=all&ver=" + AppPaths.ProductVersionInfo.ToFullString() + "&os=" + AppPaths.OsName + "&arc=" + AppPaths.Architecture + "&uniq=" + Convert.ToBase64String(System.Text.Encoding.GetEncoding("UTF-8").GetBytes(AppPaths.HardwareId)) + "&id=" + download_request))
 						using(StreamReader sr = new StreamReader(st, System.Text.Encoding.UTF8)) {
 							temp = sr.ReadToEnd().Replace("\n", "\r\n").Trim(AppPaths.TrimChars); // \nをcrnlに
 						}
@@ -503,16 +503,16 @@ namespace App.AlarmUpdater {
 					if(releases.Status == "released") {
 						ui_vermgr.BeginInvoke(new MethodInvoker(() => {
 							for(int i = 0 ; i < releases.Entries.Count ; ++i) {
-								ReleaseEntry entry = (ReleaseEntry) releases.Entries[i];
+								ReleaseEntry entry = releases.Entries[i];
 								string ss = "v " + entry.Version.ToDisplayString() + " (" + entry.Date.ToString("yyyy/MM/dd") + ") ";
-								bool one = i == 0;
-								bool two = entry.Version.ToFullString() == current_version;
-								if(one || two) {
-									if(one && two) {
+								bool is_latest = i == 0;
+								bool is_current = entry.Version.ToFullString() == current_version;
+								if(is_latest || is_current) {
+									if(is_latest && is_current) {
 										ss += " - 現在のバージョン(最新)";
-									} else if(one) {
+									} else if(is_latest) {
 										ss += " - 最新バージョン";
-									} else if(two) {
+									} else if(is_current) {
 										ss += " (現在のバージョン)";
 									}
 								}
@@ -545,8 +545,8 @@ namespace App.AlarmUpdater {
 			case UpdateState.WaitingForAlarmExit:
 				// アラームの終了を待つ。
 				try {
-					app_name = "アラームの終了待機中にエラーが発生しました。";
-					app_url = "";
+					error_message = "アラームの終了待機中にエラーが発生しました。";
+					error_detail = "";
 					ui_instmgr.BeginInvoke(new MethodInvoker(() => {
 						ui_instmgr.LogText.Text = "アップデートを開始します。\r\n";
 						ui_instmgr.LogText.Text += "アラームの終了を待っています...";
@@ -562,10 +562,10 @@ namespace App.AlarmUpdater {
 						"ExitForUpdate");
 
 					while(true) {
-						if(!File.Exists(Path.Combine(AppPaths.InstallDirectory, "alarm.exe")))
+						if(!File.Exists(Path.Combine(AppPaths.ProgramDirectory, "alarm.exe")))
 							break;
 						try {
-							using(FileStream fs = new FileStream(Path.Combine(AppPaths.InstallDirectory, "alarm.exe"), FileMode.Open, FileAccess.ReadWrite)) {
+							using(FileStream fs = new FileStream(Path.Combine(AppPaths.ProgramDirectory, "alarm.exe"), FileMode.Open, FileAccess.ReadWrite)) {
 								if(fs.CanWrite)
 									break;
 							}
@@ -575,8 +575,8 @@ namespace App.AlarmUpdater {
 						System.Threading.Thread.Sleep(100);
 					}
 
-					app_name = "パッケージのダウンロード中にエラーが発生しました。";
-					app_url = "";
+					error_message = "パッケージのダウンロード中にエラーが発生しました。";
+					error_detail = "";
 
 					ui_instmgr.BeginInvoke(new MethodInvoker(() => {
 						ui_instmgr.LogText.Text += "完了。\r\n";
@@ -593,7 +593,7 @@ namespace App.AlarmUpdater {
 							wc.Proxy = new WebProxy(Config.Server.IpAddress, Config.Server.Port);
 						}
 
-						using(Stream st = wc.OpenRead(AppPaths.ServerUrl + "update/update_package_location.php")) {
+						using(Stream st = wc.OpenRead(AppPaths.UpdateUrl + "update/update_package_location.php")) {
 							using(StreamReader sr = new StreamReader(st, System.Text.Encoding.ASCII)) {
 								download_list_url = sr.ReadToEnd().Trim(AppPaths.TrimChars);
 							}
@@ -604,7 +604,6 @@ namespace App.AlarmUpdater {
 					download_url = download_pkg_text_lines[0].Trim(AppPaths.TrimChars);
 					download_key = download_pkg_text_lines[1].Trim(AppPaths.TrimChars);
 
-					wc = null;
 					wc = new WebClient();
 					wc.Headers.Add("user-agent", "eewa2_updater v" + Application.ProductVersion);
 					wc.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.BypassCache);
@@ -621,7 +620,7 @@ namespace App.AlarmUpdater {
 					if(!Directory.Exists(AppPaths.DownloadDirectory))
 						Directory.CreateDirectory(AppPaths.DownloadDirectory);
 
-					wc.DownloadFileAsync(new Uri(download_url + "?target=" + ((ReleaseEntry) releases.Entries[target]).Version.ToFullString() + "&ver=" + AppPaths.Version.ToFullString() + "&os=" + AppPaths.OsName + "&arc=" + AppPaths.Architecture + "&uniq=" + Convert.ToBase64String(System.Text.Encoding.GetEncoding("UTF-8").GetBytes(AppPaths.MachineId)) + "&id=" + download_key), Path.Combine(AppPaths.DownloadDirectory, "update.zip"));
+					wc.DownloadFileAsync(new Uri(download_url + "?target=" + releases.Entries[target].Version.ToFullString() + "&ver=" + AppPaths.ProductVersionInfo.ToFullString() + "&os=" + AppPaths.OsName + "&arc=" + AppPaths.Architecture + "&uniq=" + Convert.ToBase64String(System.Text.Encoding.GetEncoding("UTF-8").GetBytes(AppPaths.HardwareId)) + "&id=" + download_key), Path.Combine(AppPaths.DownloadDirectory, "update.zip"));
 
 					return false;
 				} catch(Exception) {
@@ -632,8 +631,8 @@ namespace App.AlarmUpdater {
 
 			case UpdateState.PackageDownloaded:
 				try {
-					app_name = "パッケージ解凍中にエラーが発生しました。";
-					app_url = "ディスクがいっぱいでないか、書き込み禁止になってないか、またはファイルが使用中でないか確認してください。\r\n";
+					error_message = "パッケージ解凍中にエラーが発生しました。";
+					error_detail = "ディスクがいっぱいでないか、書き込み禁止になってないか、またはファイルが使用中でないか確認してください。\r\n";
 
 					ui_instmgr.BeginInvoke(new MethodInvoker(() => {
 						ui_instmgr.LogText.Text += "パッケージの解凍を開始します。\r\n";
@@ -667,7 +666,7 @@ namespace App.AlarmUpdater {
 							}), entry_name);
 
 							// エントリを解凍する
-							zip[i].Extract(AppPaths.InstallDirectory, ExtractExistingFileAction.OverwriteSilently);
+							zip[i].Extract(AppPaths.ProgramDirectory, ExtractExistingFileAction.OverwriteSilently);
 
 							// 解凍完了が確定してから進捗更新
 							write_size = zip[i].UncompressedSize;
@@ -713,7 +712,7 @@ namespace App.AlarmUpdater {
 
 			case UpdateState.InfoError:
 				ui_vermgr.BeginInvoke(new MethodInvoker(() => {
-					ui_vermgr.StatusLabel.Text = app_name;
+					ui_vermgr.StatusLabel.Text = error_message;
 					ui_vermgr.UpdateButton.Enabled = false;
 					ui_vermgr.QuitButton.Text = "閉じる";
 					ui_vermgr.TopMost = true;
@@ -729,12 +728,12 @@ namespace App.AlarmUpdater {
 
 			case UpdateState.Failed:
 				ui_instmgr.BeginInvoke(new MethodInvoker(() => {
-					ui_instmgr.FileStatusLabel.Text = app_name;
+					ui_instmgr.FileStatusLabel.Text = error_message;
 					if(ui_instmgr.FileStatusLabel.Text.EndsWith("..."))
 						ui_instmgr.FileStatusLabel.Text += "失敗。";
 					if(ui_instmgr.LogText.Text.EndsWith("..."))
 						 ui_instmgr.LogText.Text += "失敗。\r\n";
-					ui_instmgr.LogText.Text += "\r\n"+app_name+"\r\n"+app_url;
+					ui_instmgr.LogText.Text += "\r\n"+error_message+"\r\n"+error_detail;
 					ui_instmgr.ScrollLogToEnd();
 					ui_instmgr.CloseButton.Text = "閉じる";
 					ui_instmgr.TopMost = true;

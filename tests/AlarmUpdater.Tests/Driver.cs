@@ -42,7 +42,7 @@ public static class Driver
                 timer.Start();
             }));
             // the crash handler's message box
-            while (!File.Exists(Path.Combine(AppPaths.LogDirectory, "error_alarm_update.log"))) Thread.Sleep(50);
+            while (!File.Exists(Path.Combine(AppPaths.StartupPath, "error_alarm_update.log"))) Thread.Sleep(50);
             Thread.Sleep(500);
             versions.BeginInvoke(new MethodInvoker(() =>
             {

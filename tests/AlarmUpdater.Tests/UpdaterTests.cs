@@ -26,7 +26,7 @@ public class UpdaterTests
     {
         AppPaths.StartupPath = AppPaths.ProgramDirectory = Path.Combine(folder, "prog");
         AppPaths.TempDirectory = Path.Combine(AppPaths.ProgramDirectory, "tmp");
-        AppPaths.ZipDirectory = Path.Combine(AppPaths.TempDirectory, "zip");
+        AppPaths.DownloadDirectory = Path.Combine(AppPaths.TempDirectory, "zip");
         AppPaths.CustomerFilePath = Path.Combine(folder, "Customer.xml");
         Directory.CreateDirectory(AppPaths.ProgramDirectory);
     }
