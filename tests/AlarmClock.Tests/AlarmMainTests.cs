@@ -256,7 +256,7 @@ namespace AlarmClock.Tests
         {
             Start(false, true, "Fade Music", 0);
             GoOff();
-            Get<Media>("m").Stop();
+            Get<Media>("media").Stop();
             File.WriteAllText(Log, "");
             Tick();
             Assert.Equal(new[] { "close", "open", "setaudio", "play" }, Commands.Where(c => !c.StartsWith("status")).Select(c => c.Split(' ')[0]));
@@ -383,7 +383,7 @@ namespace AlarmClock.Tests
         public void NewSong_OpensTheNextSongAndKeepsPlaying()
         {
             Start(false, true, "Randomize Playlist", 0);
-            Get<Media>("m").Play(false);
+            Get<Media>("media").Play(false);
             Click("NewSong_Click");
             string[] log = Commands.Where(c => !c.StartsWith("status") && !c.StartsWith("setaudio")).ToArray();
             Assert.Equal(new[] { "play AlarmMedia -> 0", "stop AlarmMedia -> 0", "close AlarmMedia -> 0", "open \"" + Songs[1] + "\" alias AlarmMedia -> 0", "play AlarmMedia -> 0" }, log.Skip(1));

@@ -868,7 +868,7 @@ namespace Alarm
 		#endregion
 
 		//Media Player
-		private Alarm.Core.Media m = new Alarm.Core.Media();
+		private Alarm.Core.Media media = new Alarm.Core.Media();
 
 		/// <summary>
 		/// Initializes the main window.
@@ -938,8 +938,8 @@ namespace Alarm
                     this.newSongToolStripMenuItem.Enabled = this.newSongToolStripMenuItem1.Enabled = this.newSongToolStripMenuItem2.Enabled = true;
                     // The first item is opened but not played, so New Song and Restart have a
                     // current song to work on.
-                    if (m.IsOpen() == false)
-                        m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
+                    if (media.IsOpen() == false)
+                        media.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
                 }
 
                 //Remove the plugins menu.
@@ -1022,9 +1022,9 @@ namespace Alarm
 			{
 				// While the alarm is going off, the Set button acts as Snooze or Turn Off,
 				// depending on the snooze option.
-				if (m.IsPlaying())
+				if (media.IsPlaying())
 				{
-					m.Stop();
+					media.Stop();
 				}
 				else if (beeper.Enabled) 
 				{ 
@@ -1047,9 +1047,9 @@ namespace Alarm
 			else if (this.AlarmState == Alarm.Enums.State.GoingOff)
 			{
 				//Stop the song.
-				if (m.IsPlaying())
+				if (media.IsPlaying())
 				{
-					m.Stop();
+					media.Stop();
 				}
 				else if (beeper.Enabled) 
 				{ 
@@ -1228,7 +1228,7 @@ namespace Alarm
             if (this.AlarmState != Alarm.Enums.State.GoingOff)
             {
                 //Start the test...
-                if (Alarm.Core.Playlist.IsEmpty() == false && AlarmRegistry.GetUseBeepingInstead() == false && m.IsPlaying() == false)
+                if (Alarm.Core.Playlist.IsEmpty() == false && AlarmRegistry.GetUseBeepingInstead() == false && media.IsPlaying() == false)
                 {
                     // The same item appears in the main menu, the window menu and the tray menu.
                     // All three texts must change together.
@@ -1239,11 +1239,11 @@ namespace Alarm
                 }
 
                 //Stop the test...
-                else if (m.IsPlaying() == true)
+                else if (media.IsPlaying() == true)
                 {
                     // A second click while music plays stops the test. This path also stops any
                     // music playing outside a test.
-                    m.Stop();
+                    media.Stop();
                     this.testVolume.Enabled = false;
                     this.testVolumeToolStripMenuItem.Text = "Test Max Volume";
                     this.testVolumeToolStripMenuItem1.Text = "Test Max Volume";
@@ -1298,7 +1298,7 @@ namespace Alarm
         private void TestVolume_Run(object sender, System.EventArgs e)
         {
             //Is there media open?
-            if (m.IsPlaying() == false && m.IsOpen() == true)
+            if (media.IsPlaying() == false && media.IsOpen() == true)
             {
                 // The counter restarts each time playback begins. A full test therefore lasts
                 // about 20 ticks of 500 ms, roughly 10 seconds of sound. A song that ends early is
@@ -1306,17 +1306,17 @@ namespace Alarm
                 this.testVolCounter = 0;
                 if (AlarmRegistry.GetNewSongEachTime() == true)
                 {
-                    m.Close();
-                    m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
+                    media.Close();
+                    media.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
                 }
-                m.Play(false);
+                media.Play(false);
             }
 
             //Has the test run long enough?
             else if (this.testVolCounter >= 20)
             {
-                if (m.IsOpen())
-                    m.Stop();
+                if (media.IsOpen())
+                    media.Stop();
 
                 this.testVolume.Enabled = false;
                 this.testVolumeToolStripMenuItem.Text = "Test Max Volume";
@@ -1361,11 +1361,11 @@ namespace Alarm
 				case Alarm.Enums.State.NotSet:
                     
 					//Is the song playing?
-					if (m.IsPlaying() && !this.testVolume.Enabled) 
+					if (media.IsPlaying() && !this.testVolume.Enabled) 
 					{	
 						// The volume test is left playing here, so Test Max Volume works while no
 						// alarm is set.
-						m.Stop();
+						media.Stop();
 					}
 					else if (beeper.Enabled)
 					{
@@ -1387,28 +1387,28 @@ namespace Alarm
 					if (this.testVolume.Enabled == false && alarm.Equals(time))
 					{
 						//Start the music.
-                        if (m.IsPlaying() == false && Alarm.Core.Playlist.IsEmpty() == false && AlarmRegistry.GetUseBeepingInstead() == false)
+                        if (media.IsPlaying() == false && Alarm.Core.Playlist.IsEmpty() == false && AlarmRegistry.GetUseBeepingInstead() == false)
                         {
                             if (AlarmRegistry.GetNewSongEachTime() == true)
                             {
-                                m.Close();
-                                m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
+                                media.Close();
+                                media.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
                             }
                             if (AlarmRegistry.GetFadeMusic() == true)
                             {
                                 // Fade settings 0 to 6 map to 5, 10, 15, 20, 30, 45 and 60
                                 // seconds. Any other value plays at once without fading.
-                                if (AlarmRegistry.GetFadeMusicTime() == 0) m.FadeIn(5000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 1) m.FadeIn(10000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 2) m.FadeIn(15000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 3) m.FadeIn(20000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 4) m.FadeIn(30000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 5) m.FadeIn(45000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 6) m.FadeIn(60000);
-                                else m.Play(false);
+                                if (AlarmRegistry.GetFadeMusicTime() == 0) media.FadeIn(5000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == 1) media.FadeIn(10000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == 2) media.FadeIn(15000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == 3) media.FadeIn(20000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == 4) media.FadeIn(30000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == 5) media.FadeIn(45000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == 6) media.FadeIn(60000);
+                                else media.Play(false);
                             }
                             else
-                                m.Play(false);
+                                media.Play(false);
                         }
                         else if (AlarmRegistry.GetUseBeepingInstead() == true || Alarm.Core.Playlist.IsEmpty())
                         {
@@ -1441,24 +1441,24 @@ namespace Alarm
 				#region"Going Off"
 				case Alarm.Enums.State.GoingOff:
 					//Has the playlist run out?
-                    if (AlarmRegistry.GetUseBeepingInstead() == false && Alarm.Core.Playlist.IsEmpty() == false && m.IsPlaying() == false)
+                    if (AlarmRegistry.GetUseBeepingInstead() == false && Alarm.Core.Playlist.IsEmpty() == false && media.IsPlaying() == false)
                     {
                         //Run the next song in the playlist.
-                        m.Close();
+                        media.Close();
                         // When a song ends while the alarm is going off, the next playlist item is
                         // opened and played. This tick also resumes music after the playlist
                         // editor or options reopen media without playing it.
-                        m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
-                        m.Play(false);
+                        media.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
+                        media.Play(false);
                     }
 
 					//Should it auto-snooze?  Do it.
 					if (alarm.Equals(time) == false && AlarmRegistry.GetAllowSnooze() && AlarmRegistry.GetAllowAutoSnooze() && (autoSnoozesUsed < AlarmRegistry.GetMaxAutoSnoozes() || AlarmRegistry.GetAllowInfiniteAutoSnooze()))
 					{
 						//Stop the music.
-						if (m.IsPlaying())
+						if (media.IsPlaying())
 						{
-							m.Stop();
+							media.Stop();
 						}
 						else if (beeper.Enabled) 
 						{ 
@@ -1501,9 +1501,9 @@ namespace Alarm
 					if (this.testVolume.Enabled == false)
 					{
 						//Stop the music.
-						if (m.IsPlaying())
+						if (media.IsPlaying())
 						{
-							m.Stop();
+							media.Stop();
 						}
 						else if (beeper.Enabled) 
 						{ 
@@ -1735,20 +1735,20 @@ namespace Alarm
                 //If there is already a song loaded, stop and close it.
                 //This happens when the alarm goes off and you decide to
                 //edit the playlist in the middle of the song.
-                if (m.IsOpen() == true)
+                if (media.IsOpen() == true)
                 {
-                    if (m.IsPlaying() == true) m.Stop();
+                    if (media.IsPlaying() == true) media.Stop();
                     // Any open song is closed, even in the middle of an alarm. The new item is
                     // opened but not played. If the alarm is going off, the next state tick starts
                     // the following song.
-                    m.Close();
+                    media.Close();
                 }
                 //If there is a stupid beeper going off, stop it.  Enough chaos!
                 else if (beeper.Enabled == true && AlarmRegistry.GetUseBeepingInstead() == false)
                     beeper.Enabled = false;
 
                 //(Re-)open the current item in the playlist.
-                m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
+                media.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
 
                 //Enable the Restart Current Song Button.
                 this.newSongToolStripMenuItem.Enabled = this.newSongToolStripMenuItem1.Enabled = this.newSongToolStripMenuItem2.Enabled = this.restartSongToolStripMenuItem.Enabled = this.restartSongToolStripMenuItem1.Enabled = this.restartSongToolStripMenuItem2.Enabled = true;
@@ -1758,12 +1758,12 @@ namespace Alarm
             else 
 			{ 
 				//Close the media, if any...
-                if (m.IsOpen() == true)
+                if (media.IsOpen() == true)
                 {
-                    if (m.IsPlaying() == true) m.Stop();
+                    if (media.IsPlaying() == true) media.Stop();
                     // With an empty playlist, a sounding alarm switches to the beeper so it keeps
                     // making noise.
-                    m.Close();
+                    media.Close();
                 }
 
                 //Start the beeper if needed.
@@ -1829,14 +1829,14 @@ namespace Alarm
         private void RestartCurrentSong_Click(object sender, System.EventArgs e)
         {
             //Is there a song open?
-            if (Alarm.Core.Playlist.Songs.Count > 0 && m.IsOpen() == true)
+            if (Alarm.Core.Playlist.Songs.Count > 0 && media.IsOpen() == true)
             {
                 // The current song is reopened from the start. It plays only if the alarm is going
                 // off or a volume test is running.
-                m.Close();
-                m.Open(Alarm.Core.Playlist.Current);
+                media.Close();
+                media.Open(Alarm.Core.Playlist.Current);
                 if (AlarmState == Alarm.Enums.State.GoingOff || this.testVolume.Enabled == true)
-                    m.Play(false);
+                    media.Play(false);
             }
         }
         #endregion
@@ -1852,18 +1852,18 @@ namespace Alarm
             bool playing = false;
             // The earlier playing state decides whether the next song starts playing or is only
             // opened.
-            if (m.IsPlaying() == true)
+            if (media.IsPlaying() == true)
                 playing = true;
 
             //Stop.
-            m.Stop();
-            m.Close();
+            media.Stop();
+            media.Close();
 
             //Get the next song.
-            m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
+            media.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
 
             //Restart playback.
-            if (playing) m.Play(false);
+            if (playing) media.Play(false);
         }
         #endregion
 
@@ -1923,9 +1923,9 @@ namespace Alarm
                 this.AlarmState = Alarm.Enums.State.Set;
 
                 //Make sure it's not going off...
-                if (m.IsPlaying())
+                if (media.IsPlaying())
                 {
-                    m.Stop();
+                    media.Stop();
                 }
                 else if (beeper.Enabled)
                 {
@@ -2114,11 +2114,11 @@ namespace Alarm
                 Alarm.Core.Playlist.Save(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Alarm\\alrm.playlist");
 
                 //Free the media resources.
-                if (m.IsPlaying() || m.IsOpen())
+                if (media.IsPlaying() || media.IsOpen())
                 {
                     // Media is stopped and closed before the form is disposed.
-                    m.Stop();
-                    m.Close();
+                    media.Stop();
+                    media.Close();
                 }
             }
 		
@@ -2261,10 +2261,10 @@ namespace Alarm
             else
             {
                 //Make sure the song isn't still playing...?
-                if (m.IsPlaying() && !this.testVolume.Enabled) 
+                if (media.IsPlaying() && !this.testVolume.Enabled) 
                 {	
                     // A volume test keeps playing through a reset.
-                    m.Stop();
+                    media.Stop();
                 }
                 else if (beeper.Enabled) 
                 {
@@ -2474,10 +2474,10 @@ namespace Alarm
                 {
                     // This runs only when the beeping option changed while the alarm was going
                     // off. It swaps the sound source without waiting for the state tick.
-                    if (m.IsPlaying()) 
+                    if (media.IsPlaying()) 
                     {
-                        m.Stop();
-                        m.Close();
+                        media.Stop();
+                        media.Close();
                     }
 
                     this.beeper.Enabled = true;
@@ -2492,9 +2492,9 @@ namespace Alarm
                         this.beeper.Enabled = false;
 
                     // The next playlist item is opened and played at once, replacing the beeps.
-                    m.Close();
-                    m.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
-                    m.Play(false);
+                    media.Close();
+                    media.Open(Alarm.Core.Playlist.GetNextItem(AlarmRegistry.GetRandomizePlaylist()));
+                    media.Play(false);
                 }
             }
         }
