@@ -1398,13 +1398,13 @@ namespace Alarm
                             {
                                 // Fade settings 0 to 6 map to 5, 10, 15, 20, 30, 45 and 60
                                 // seconds. Any other value plays at once without fading.
-                                if (AlarmRegistry.GetFadeMusicTime() == 0) media.FadeIn(5000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 1) media.FadeIn(10000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 2) media.FadeIn(15000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 3) media.FadeIn(20000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 4) media.FadeIn(30000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 5) media.FadeIn(45000);
-                                else if (AlarmRegistry.GetFadeMusicTime() == 6) media.FadeIn(60000);
+                                if (AlarmRegistry.GetFadeMusicTime() == (int)Enums.Fade.FiveSeconds) media.FadeIn(5000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == (int)Enums.Fade.TenSeconds) media.FadeIn(10000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == (int)Enums.Fade.FifteenSeconds) media.FadeIn(15000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == (int)Enums.Fade.TwentySeconds) media.FadeIn(20000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == (int)Enums.Fade.ThirtySeconds) media.FadeIn(30000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == (int)Enums.Fade.FortyFiveSeconds) media.FadeIn(45000);
+                                else if (AlarmRegistry.GetFadeMusicTime() == (int)Enums.Fade.OneMinute) media.FadeIn(60000);
                                 else media.Play(false);
                             }
                             else
@@ -2049,10 +2049,10 @@ namespace Alarm
             {
                 // Setting 0 checks on every start. Settings 1, 2 and 3 need the difference from
                 // the last check to reach 1, 7 or 30. Any other setting never starts the check.
-                if (AlarmRegistry.GetUpdateOccurrence() == 0
-                    || (AlarmRegistry.GetUpdateOccurrence() == 1 && Alarm.Core.UpdateCheck.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 1)
-                    || (AlarmRegistry.GetUpdateOccurrence() == 2 && Alarm.Core.UpdateCheck.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 7)
-                    || (AlarmRegistry.GetUpdateOccurrence() == 3 && Alarm.Core.UpdateCheck.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 30))
+                if (AlarmRegistry.GetUpdateOccurrence() == (int)Enums.Update.EachStartup
+                    || (AlarmRegistry.GetUpdateOccurrence() == (int)Enums.Update.OnceADay && Alarm.Core.UpdateCheck.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 1)
+                    || (AlarmRegistry.GetUpdateOccurrence() == (int)Enums.Update.OnceAWeek && Alarm.Core.UpdateCheck.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 7)
+                    || (AlarmRegistry.GetUpdateOccurrence() == (int)Enums.Update.OnceAMonth && Alarm.Core.UpdateCheck.CreateUpdateTimeID() - AlarmRegistry.GetLastUpdateCheck() >= 30))
                 {
                     //Create the thread for it.
                     AlarmMain.updater = new System.Threading.Thread(new System.Threading.ThreadStart(this.UpdateCheckWorker));
