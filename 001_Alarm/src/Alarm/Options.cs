@@ -627,7 +627,7 @@ namespace Alarm
                     // Out-of-range values throw so they reach the same catch as non-numeric text.
                     // For example, 45 and "abc" give the same message, while 60 and 300 are
                     // accepted.
-                    if (value < 60 || value > 300) throw new Exception();
+                    if (value < (int)Enums.Minimum.BeepsPerMinute || value > (int)Enums.Maximum.BeepsPerMinute) throw new Exception();
                     AlarmRegistry.SetBeepsPerMinute(value);
                 }
                 catch
@@ -644,7 +644,7 @@ namespace Alarm
                 {
                     value = Convert.ToInt32(snoozeTimeTextBox.Text);
                     // The valid range is 2 to 60 inclusive. A value of 1 or 61 is rejected.
-                    if (value < 2 || value > 60) throw new Exception();
+                    if (value < (int)Enums.Minimum.SnoozeTime || value > (int)Enums.Maximum.SnoozeTime) throw new Exception();
                     AlarmRegistry.SetSnoozeTime(value);
                 }
                 catch
@@ -662,7 +662,7 @@ namespace Alarm
                     value = Convert.ToInt32(maxAutoSnoozesTextBox.Text);
                     // The valid range is 1 to 9 inclusive. An empty box fails inside
                     // Convert.ToInt32 via FormatException.
-                    if (value < 1 || value > 9) throw new Exception();
+                    if (value < (int)Enums.Minimum.MaxAutoSnoozes || value > (int)Enums.Maximum.MaxAutoSnoozes) throw new Exception();
                     AlarmRegistry.SetMaxAutoSnoozes(Convert.ToInt32(maxAutoSnoozesTextBox.Text));
                 }
                 catch
@@ -679,7 +679,7 @@ namespace Alarm
                 {
                     value = Convert.ToInt32(opacityTextBox.Text);
                     // Opacity is entered as a percentage, 10 to 100. Values below 10 are refused.
-                    if (value < 10 || value > 100) throw new Exception();
+                    if (value < (int)Enums.Minimum.WindowOpacity || value > (int)Enums.Maximum.WindowOpacity) throw new Exception();
                     AlarmRegistry.SetWindowOpacity(Convert.ToInt32(opacityTextBox.Text));
                 }
                 catch

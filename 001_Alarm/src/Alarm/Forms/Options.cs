@@ -726,7 +726,7 @@ namespace Alarm.Forms
                     // the same catch as an out-of-range value.
                     newValue = Convert.ToInt32(beepsPerMinuteTextBox.Text);
                     // Inclusive range: 60 and 300 are accepted, 59 and 301 are rejected.
-                    if (newValue < 60 || newValue > 300)
+                    if (newValue < (int)Minimum.BeepsPerMinute || newValue > (int)Maximum.BeepsPerMinute)
                     {
                         // Thrown only to route a range failure into the catch, so both kinds of
                         // bad input get one message and one clear.
@@ -748,7 +748,7 @@ namespace Alarm.Forms
                 {
                     newValue = Convert.ToInt32(snoozeTimeTextBox.Text);
                     // Inclusive range of 2 to 60 minutes.
-                    if (newValue < 2 || newValue > 60)
+                    if (newValue < (int)Minimum.SnoozeTime || newValue > (int)Maximum.SnoozeTime)
                     {
                         throw (new Exception());
                     }
@@ -769,7 +769,7 @@ namespace Alarm.Forms
                 {
                     newValue = Convert.ToInt32(maxAutoSnoozesTextBox.Text);
                     // Inclusive range of 1 to 9.
-                    if (newValue < 1 || newValue > 9)
+                    if (newValue < (int)Minimum.MaxAutoSnoozes || newValue > (int)Maximum.MaxAutoSnoozes)
                     {
                         throw (new Exception());
                     }
@@ -791,7 +791,7 @@ namespace Alarm.Forms
                 {
                     newValue = Convert.ToInt32(opacityTextBox.Text);
                     // Inclusive range of 10 to 100 percent.
-                    if (newValue < 10 || newValue > 100)
+                    if (newValue < (int)Minimum.WindowOpacity || newValue > (int)Maximum.WindowOpacity)
                     {
                         throw (new Exception());
                     }
