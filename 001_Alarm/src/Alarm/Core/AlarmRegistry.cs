@@ -14,8 +14,8 @@ namespace Alarm.Core {
 		public static bool IsInitialStartup    = false; //Is initial startup (prevents windows from restarting when you're still configuring everything)
 		#region Defaults
 			/// <summary>
-			/// These values must match the fallbacks hard-coded in Load's catch blocks. Changing
-			/// one here does not change what Load applies.
+			/// Load's catch blocks take their numbers from here; their true/false fallbacks are
+			/// written out and must match these values.
 			/// </summary>
 			public static class Defaults {
 				public const bool   AllowAutoSnooze        = false;
@@ -155,7 +155,7 @@ namespace Alarm.Core {
 					try { displayAllMinutePossibilities = ((System.Int32)rk.GetValue(Properties.Resources.ConfigurationDisplayAllMinutes) == 1); } catch { displayAllMinutePossibilities = false; }
 					try { fadeMusic = ((System.Int32)rk.GetValue(Properties.Resources.ConfigurationFadeMusic) == 1); } catch { fadeMusic = true; }
 					try { focusAlarmTime = ((System.Int32)rk.GetValue(Properties.Resources.ConfigurationFocusAlarmTime) == 1); } catch { focusAlarmTime = true; }
-					try { lastUpdateCheck = ((System.Int32)rk.GetValue(Properties.Resources.ConfigurationLastUpdateCheck)); } catch { lastUpdateCheck = 0; }
+					try { lastUpdateCheck = ((System.Int32)rk.GetValue(Properties.Resources.ConfigurationLastUpdateCheck)); } catch { lastUpdateCheck = Defaults.LastUpdateCheck; }
 					try { minimizeToTray = ((System.Int32)rk.GetValue(Properties.Resources.ConfigurationMinimizeToTray) == 1); } catch { minimizeToTray = false; }
 					try { newSongEachTime = ((System.Int32)rk.GetValue(Properties.Resources.ConfigurationNewSongEachTime) == 1); } catch { newSongEachTime = true; }
 					try { randomizePlaylist = ((System.Int32)rk.GetValue(Properties.Resources.ConfigurationRandomizePlaylist) == 1); } catch { randomizePlaylist = true; }
@@ -172,9 +172,9 @@ namespace Alarm.Core {
 					try { applicationFilename = (System.String)rk.GetValue(Properties.Resources.ConfigurationApplicationLauncherFilename); if(applicationFilename == null) throw new System.Exception(); } catch { applicationFilename = ""; }
 					// Out-of-range values are treated like missing ones and reset to the default.
 					// For example, 350 or 59 both become 100, while 60 and 300 are kept.
-					try { beepsPerMinute = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationBeepsPerMinute); if(beepsPerMinute < 60 || beepsPerMinute > 300) throw new System.Exception(); } catch { beepsPerMinute = 100; }
+					try { beepsPerMinute = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationBeepsPerMinute); if(beepsPerMinute < (int)Minimum.BeepsPerMinute || beepsPerMinute > (int)Maximum.BeepsPerMinute) throw new System.Exception(); } catch { beepsPerMinute = Defaults.BeepsPerMinute; }
 					// The valid range is 1 to 9. A stored 0 or 10 becomes 5.
-					try { maxAutoSnoozes = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationMaximumAutoSnoozes); if(maxAutoSnoozes < 1 || maxAutoSnoozes > 9) throw new System.Exception(); } catch { maxAutoSnoozes = 5; }
+					try { maxAutoSnoozes = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationMaximumAutoSnoozes); if(maxAutoSnoozes < (int)Minimum.MaxAutoSnoozes || maxAutoSnoozes > (int)Maximum.MaxAutoSnoozes) throw new System.Exception(); } catch { maxAutoSnoozes = Defaults.MaximumAutoSnoozes; }
 					try { morningReminderText = (System.String)rk.GetValue(Properties.Resources.ConfigurationMorningReminderText); if(morningReminderText == null) throw new System.Exception(); } catch { morningReminderText = ""; }
 					try { 
 						updateBranch = (System.String)rk.GetValue(Properties.Resources.ConfigurationUpdateBranch);
@@ -187,15 +187,15 @@ namespace Alarm.Core {
 					}
 					// Only 0 to 3 are accepted. Anything else becomes 2, matching
 					// Defaults.UpdateOccurrence.
-					try { updateOccurrence = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationUpdateOccurrence); if(updateOccurrence < 0 || updateOccurrence > 3) throw new System.Exception(); } catch { updateOccurrence = 2; }
+					try { updateOccurrence = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationUpdateOccurrence); if(updateOccurrence < (int)Minimum.UpdateOccurrence || updateOccurrence > (int)Maximum.UpdateOccurrence) throw new System.Exception(); } catch { updateOccurrence = Defaults.UpdateOccurrence; }
 					// The valid range is 0 to 6, and out-of-range values become 0.
-					try { fadeMusicTime = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationFadeMusicValue); if(fadeMusicTime < 0 || fadeMusicTime > 6) throw new System.Exception(); } catch { fadeMusicTime = 0; }
+					try { fadeMusicTime = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationFadeMusicValue); if(fadeMusicTime < (int)Minimum.FadeMusicTime || fadeMusicTime > (int)Maximum.FadeMusicTime) throw new System.Exception(); } catch { fadeMusicTime = Defaults.FadeMusicTime; }
 					// The valid range is 2 to 60. For example, 1 or 61 becomes 7.
-					try { snoozeTime = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationSnoozeTime); if(snoozeTime < 2 || snoozeTime > 60) throw new System.Exception(); } catch { snoozeTime = 7; }
-					try { volumeLevel = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationVolumeLevel); if(volumeLevel < 0 || volumeLevel > 100) throw new System.Exception(); } catch { volumeLevel = 100; }
+					try { snoozeTime = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationSnoozeTime); if(snoozeTime < (int)Minimum.SnoozeTime || snoozeTime > (int)Maximum.SnoozeTime) throw new System.Exception(); } catch { snoozeTime = Defaults.SnoozeTime; }
+					try { volumeLevel = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationVolumeLevel); if(volumeLevel < 0 || volumeLevel > 100) throw new System.Exception(); } catch { volumeLevel = Defaults.VolumeLevel; }
 					// The lower bound of 10 keeps the window from loading almost invisible. For
 					// example, 5 becomes 100.
-					try { windowOpacity = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationWindowOpacity); if(windowOpacity < 10 || windowOpacity > 100) throw new System.Exception(); } catch { windowOpacity = 100; }
+					try { windowOpacity = (System.Int32)rk.GetValue(Properties.Resources.ConfigurationWindowOpacity); if(windowOpacity < (int)Minimum.WindowOpacity || windowOpacity > (int)Maximum.WindowOpacity) throw new System.Exception(); } catch { windowOpacity = Defaults.WindowOpacity; }
 					// Reaching this line means SOFTWARE opened (a missing settings key just gave the
 					// defaults), so the restriction flag is cleared before the two system-level
 					// calls. Those calls set it again if they fail.
