@@ -11,7 +11,7 @@ namespace Alarm.Core
         Timer fader;
         bool opened;
         int maxVolume = 1000;
-        int timerCount;
+        int fadeLevel;
 
         [DllImport("winmm.dll")]
         private static extern long mciSendString(string strCommand,
@@ -46,7 +46,7 @@ namespace Alarm.Core
         {
             if (IsOpen())
             {
-                timerCount = 0;
+                fadeLevel = 0;
 
                 // Playback starts at once, at volume 0 and without repeat: the alarm's state checker
                 // takes a song that is not playing for one that has ended.
@@ -65,8 +65,8 @@ namespace Alarm.Core
         {
             if (IsPlaying())
             {
-                Volume(timerCount * maxVolume / 1000);
-                timerCount += 50;
+                Volume(fadeLevel * maxVolume / 1000);
+                fadeLevel += 50;
             }
             else
             {
@@ -74,7 +74,7 @@ namespace Alarm.Core
                 fader.Enabled = false;
             }
 
-            if (timerCount >= 1000)
+            if (fadeLevel >= 1000)
             {
                 Volume(maxVolume);
                 fader.Enabled = false;
