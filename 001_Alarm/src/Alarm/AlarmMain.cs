@@ -2457,7 +2457,7 @@ namespace Alarm
         private void Options_Click(object sender, EventArgs e)
         {
             //Set a variable for it.
-            bool changeBeepMode = AlarmRegistry.GetUseBeepingInstead();
+            bool beepingBefore = AlarmRegistry.GetUseBeepingInstead();
 
             //Show the options window.
             Forms.Options opt = new Forms.Options();
@@ -2467,7 +2467,7 @@ namespace Alarm
             this.ApplyOptions();
 
             //Otherwise out music won't stop playing...
-            if (this.AlarmState == Enums.State.GoingOff && changeBeepMode != AlarmRegistry.GetUseBeepingInstead())
+            if (this.AlarmState == Enums.State.GoingOff && beepingBefore != AlarmRegistry.GetUseBeepingInstead())
             {
                 //Start beeping...
                 if (AlarmRegistry.GetUseBeepingInstead())
