@@ -44,7 +44,7 @@ namespace Alarm.Core
         /// </summary>
         public static string GetNextItem(bool isRandom)
         {
-            String m_song = "";
+            String song = "";
 
             if (m_lstSongs.Count != 0)
             {
@@ -58,17 +58,17 @@ namespace Alarm.Core
                 {
                     // Maps the position through the shuffled order; for example, with an order of
                     // 2,0,1 the first call plays song 2.
-                    m_song = m_lstSongs[randomPlaylistIndexes[currentPlaylistItem]];
+                    song = m_lstSongs[randomPlaylistIndexes[currentPlaylistItem]];
                 }
                 else
                 {
-                    m_song = m_lstSongs[currentPlaylistItem];
+                    song = m_lstSongs[currentPlaylistItem];
                 }
                 currentPlaylistItem++;
             }
-            m_strCurrentSong = m_song;
+            m_strCurrentSong = song;
 
-            return m_song;
+            return song;
         }
 
         public static bool IsEmpty()
