@@ -40,10 +40,10 @@ namespace alarm
 		private void SetupPaths()
 		{
 			string asmDir = Path.GetDirectoryName(typeof(alarm).Assembly.Location);
-			string modsFolder = Path.Combine(asmDir, "alarm");
+			string modFolder = Path.Combine(asmDir, "alarm");
 			// The game folder is taken as the parent of the folder holding this assembly.
 			GameDir = Path.GetDirectoryName(asmDir);
-			CustomBankPath = Path.Combine(modsFolder, "alarm_custom_V2.bank");
+			CustomBankPath = Path.Combine(modFolder, "alarm_custom_V2.bank");
 		}
 
 		private void OnUpdate()
