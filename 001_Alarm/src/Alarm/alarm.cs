@@ -122,12 +122,12 @@ namespace alarm
 
 			try
 			{
-				bool currentConfig = Config.UseV3Bank?.Value ?? false;
+				bool useV3 = Config.UseV3Bank?.Value ?? false;
 				// The bank is swapped only when the setting exists and differs from the loaded
 				// one, so the swap runs once per change, not every frame.
-				if (Config.UseV3Bank != null && _currentUseV3 != currentConfig)
+				if (Config.UseV3Bank != null && _currentUseV3 != useV3)
 				{
-					SwapBank(currentConfig);
+					SwapBank(useV3);
 				}
 
 				// The isolated system is separate from the game's FMOD system, so it only advances
