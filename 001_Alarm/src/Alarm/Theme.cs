@@ -34,7 +34,7 @@ namespace Alarm
 
             // The small font is set before dispatching because SetThemeCustom does not assign it,
             // and a stored theme number matching no branch assigns nothing at all.
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
 
             // Any exception from a preset leaves the colours it had already set and just forces
             // the large font to Tahoma so the time display always has a font.
@@ -96,7 +96,7 @@ namespace Alarm
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             // Set even when a preset failed, since the catch above guarantees at least a large
             // font.
@@ -145,21 +145,21 @@ namespace Alarm
                     // face, any other number means Tahoma 20.25pt. SaveTheme writes it by checking
                     // whether the resolved family name equals "DS-Digital", so a machine without
                     // that font saves 1 and reloads as Tahoma.
-                    if ((int)keyAlarm.GetValue("Form Alarm Time Font") == (int)0)
+                    if ((int)keyAlarm.GetValue("Form Alarm Time Font") == 0)
                     {
-                        alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
-                        Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                        alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                        Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                     }
                     else
                     {
-                        alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
-                        Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                        alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                        Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                     }
                 }
                 catch
                 {
-                    alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
-                    Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                    alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                    Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                 }
 
                 // When an earlier read throws into the outer catch, the using above closes both keys.
@@ -182,13 +182,13 @@ namespace Alarm
                     // Font construction is wrapped in case DS-Digital cannot be created;
                     // alarmTimeFont itself is not set on this path, so InitializeTheme relies on
                     // the preset it calls next, or on its own catch, to fill it.
-                    Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                    Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                 }
                 catch
                 {
-                    Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                    Theme.CustomTheme.LargeTextFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                 }
-                Theme.CustomTheme.SmallTextFont = new Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                Theme.CustomTheme.SmallTextFont = new Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
 
@@ -215,11 +215,11 @@ namespace Alarm
                 // that the system substituted is saved as 1.
                 if (alarmTimeFont.FontFamily.Name == "DS-Digital")
                 {
-                    keyAlarm.SetValue("Form Alarm Time Font", (int)0, RegistryValueKind.DWord);
+                    keyAlarm.SetValue("Form Alarm Time Font", 0, RegistryValueKind.DWord);
                 }
                 else
                 {
-                    keyAlarm.SetValue("Form Alarm Time Font", (int)1, RegistryValueKind.DWord);
+                    keyAlarm.SetValue("Form Alarm Time Font", 1, RegistryValueKind.DWord);
                 }
                 // The theme is stored as its integer value; renumbering Enums.Theme would change
                 // what LoadTheme restores.
@@ -305,7 +305,7 @@ namespace Alarm
                 // A face the machine lacks is substituted without an exception, so the presets'
                 // Tahoma fallback is taken here when DS-Digital is not installed.
                 if (alarmTimeFont != null && alarmTimeFont.OriginalFontName == "DS-Digital" && alarmTimeFont.FontFamily.Name != "DS-Digital")
-                    alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                    alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                 return alarmTimeFont;
             }
             set
@@ -327,17 +327,17 @@ namespace Alarm
                 bgColor = System.Drawing.Color.White;
                 smallTextColor = System.Drawing.Color.Black;
                 alarmTimeColor = System.Drawing.Color.Navy;
-                smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                 try
                 {
                     // DS-Digital is tried first; if creating it throws, the clock falls back to
                     // Tahoma at 20.25pt, a smaller size to suit that face. Every preset using
                     // DS-Digital repeats this pattern.
-                    alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                    alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                 }
                 catch
                 {
-                    alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                    alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
                 }
             }
             catch
@@ -355,8 +355,8 @@ namespace Alarm
             bgColor = System.Drawing.Color.Black;
             smallTextColor = System.Drawing.Color.LightCyan;
             alarmTimeColor = System.Drawing.Color.LightCyan;
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
-            alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
         }
 
         /// <summary>
@@ -380,14 +380,14 @@ namespace Alarm
             bgColor = System.Drawing.Color.FromArgb(0, 0, 128);
             smallTextColor = System.Drawing.Color.FromArgb(0, 128, 192);
             alarmTimeColor = System.Drawing.Color.FromArgb(0, 128, 255);
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             try
             {
-                alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
 
@@ -397,14 +397,14 @@ namespace Alarm
             bgColor = System.Drawing.Color.FromArgb(94, 0, 0);
             smallTextColor = System.Drawing.Color.FromArgb(124, 54, 112);
             alarmTimeColor = System.Drawing.Color.FromArgb(183, 0, 0);
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             try
             {
-                alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
 
@@ -414,14 +414,14 @@ namespace Alarm
             bgColor = System.Drawing.Color.FromArgb(0, 0, 0);
             smallTextColor = System.Drawing.Color.FromArgb(111, 0, 111);
             alarmTimeColor = System.Drawing.Color.FromArgb(77, 0, 79);
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             try
             {
-                alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
 
@@ -431,14 +431,14 @@ namespace Alarm
             bgColor = System.Drawing.Color.FromArgb(255, 0, 128);
             smallTextColor = System.Drawing.Color.FromArgb(255, 255, 0);
             alarmTimeColor = System.Drawing.Color.FromArgb(255, 255, 0);
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             try
             {
-                alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
 
@@ -448,14 +448,14 @@ namespace Alarm
             bgColor = System.Drawing.Color.FromArgb(0, 0, 0);
             smallTextColor = System.Drawing.Color.FromArgb(255, 255, 255);
             alarmTimeColor = System.Drawing.Color.FromArgb(255, 128, 0);
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             try
             {
-                alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
 
@@ -465,14 +465,14 @@ namespace Alarm
             bgColor = System.Drawing.Color.FromArgb(128, 128, 128);
             smallTextColor = System.Drawing.Color.FromArgb(128, 0, 0);
             alarmTimeColor = System.Drawing.Color.FromArgb(128, 0, 0);
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             try
             {
-                alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
 
@@ -482,14 +482,14 @@ namespace Alarm
             bgColor = System.Drawing.Color.FromArgb(0, 64, 64);
             smallTextColor = System.Drawing.Color.FromArgb(0, 230, 0);
             alarmTimeColor = System.Drawing.Color.FromArgb(0, 157, 79);
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             try
             {
-                alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
 
@@ -499,14 +499,14 @@ namespace Alarm
             bgColor = System.Drawing.Color.FromArgb(85, 0, 85);
             smallTextColor = System.Drawing.Color.FromArgb(115, 29, 167);
             alarmTimeColor = System.Drawing.Color.FromArgb(128, 0, 128);
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             try
             {
-                alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
 
@@ -516,14 +516,14 @@ namespace Alarm
             bgColor = System.Drawing.Color.FromArgb(0, 0, 128);
             smallTextColor = System.Drawing.Color.FromArgb(0, 255, 0);
             alarmTimeColor = System.Drawing.Color.FromArgb(255, 128, 0);
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             try
             {
-                alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
 
@@ -533,14 +533,14 @@ namespace Alarm
             bgColor = System.Drawing.Color.FromArgb(128, 0, 128);
             smallTextColor = System.Drawing.Color.FromArgb(255, 255, 0);
             alarmTimeColor = System.Drawing.Color.FromArgb(255, 128, 0);
-            smallTextFont = new System.Drawing.Font("Tahoma", (float)8.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+            smallTextFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             try
             {
-                alarmTimeFont = new System.Drawing.Font("DS-Digital", (float)36, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("DS-Digital", 36F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
             catch
             {
-                alarmTimeFont = new System.Drawing.Font("Tahoma", (float)20.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
+                alarmTimeFont = new System.Drawing.Font("Tahoma", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
             }
         }
         #endregion
