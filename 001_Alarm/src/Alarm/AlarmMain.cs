@@ -1620,7 +1620,7 @@ namespace Alarm
             if (AlarmRegistry.GetAllowChangeOpacity() == true)
             {
                 //Set It.
-                this.Opacity = ((double)AlarmRegistry.GetWindowOpacity() / (double)100);
+                this.Opacity = ((double)AlarmRegistry.GetWindowOpacity() / 100);
             }
 
             //Set It Back To 100%
