@@ -129,14 +129,14 @@ namespace Alarm.Core
         /// <returns></returns>
         public static int CreateUpdateTimeID()
         {
-            int x;
+            int years;
             int iTotalDays;
             int iMonth;
             int i;
 
-            x = DateTime.Now.Year - 1980;
+            years = DateTime.Now.Year - 1980;
 
-            iTotalDays = (x * 365);
+            iTotalDays = (years * 365);
 
             iMonth = DateTime.Now.Month - 1;
 
