@@ -14,7 +14,7 @@ namespace Alarm
 	{
         #region"Variable Declarations."
 
-        #region"Is Minimized to Tray?"
+        #region"Tray Balloon Shown?"
         //Stores if the tray balloon has already been announced.
         private bool balloonShown;
         #endregion
@@ -34,7 +34,7 @@ namespace Alarm
 
         #endregion
 
-        #region"Windows Update Variables"
+        #region"Update Check Variables"
 
         //Holds a thread that checks for updates
         public static System.Threading.Thread updater;
