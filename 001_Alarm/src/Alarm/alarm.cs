@@ -40,10 +40,10 @@ namespace alarm
 		private void SetupPaths()
 		{
 			string asmDir = Path.GetDirectoryName(typeof(alarm).Assembly.Location);
-			string modsFolder = Path.Combine(asmDir, "alarm");
+			string modFolder = Path.Combine(asmDir, "alarm");
 			// The game folder is taken as the parent of the folder holding this assembly.
 			GameDir = Path.GetDirectoryName(asmDir);
-			CustomBankPath = Path.Combine(modsFolder, "alarm_custom_V2.bank");
+			CustomBankPath = Path.Combine(modFolder, "alarm_custom_V2.bank");
 		}
 
 		private void OnUpdate()
@@ -122,12 +122,12 @@ namespace alarm
 
 			try
 			{
-				bool currentConfig = Config.UseV3Bank?.Value ?? false;
+				bool useV3 = Config.UseV3Bank?.Value ?? false;
 				// The bank is swapped only when the setting exists and differs from the loaded
 				// one, so the swap runs once per change, not every frame.
-				if (Config.UseV3Bank != null && _currentUseV3 != currentConfig)
+				if (Config.UseV3Bank != null && _currentUseV3 != useV3)
 				{
-					SwapBank(currentConfig);
+					SwapBank(useV3);
 				}
 
 				// The isolated system is separate from the game's FMOD system, so it only advances
