@@ -27,14 +27,14 @@ namespace Reminder.Tests
 		static Base Due(string message, StandartSound.SoundType sound) =>
 			new Manager.Abstract.Task.Date.DaysOfWeek(message, new DateSet(DateTime.Now.AddMinutes(-1)), new StandartSound(sound));
 
-		static @as.@break Ticked(params Base[] tasks)
+		static Reminder.MainForm Ticked(params Base[] tasks)
 		{
 			// the standard sounds are the program's own, beside Reminder.exe (not beside the test host)
 			for (int i = 0; i < StandartSound.Files.Length; i++)
 				StandartSound.Files[i] = Path.Combine(Path.GetDirectoryName(typeof(TaskManager).Assembly.Location), "Sound", Path.GetFileName(StandartSound.Files[i]));
 			Environment.SetEnvironmentVariable("WINMM_STUB_LOG", SoundLog);
 			File.Delete(SoundLog);
-			@as.@break window = Start();
+			Reminder.MainForm window = Start();
 			foreach (Base task in tasks) TaskManager.Manager.TaskList.Add(task);
 			TaskManager.Manager.Tick(window, DateTime.Now);
 			return window;
@@ -62,7 +62,7 @@ namespace Reminder.Tests
 		public void PutOffMarksTheReminderPutOffAndOpensItForEditing()
 		{
 			Base task = Due("Water the plants", StandartSound.SoundType.Beep);
-			@as.@break window = Ticked(task);
+			Reminder.MainForm window = Ticked(task);
 			ShowManyMessagesForm alert = Alert<ShowManyMessagesForm>();
 			Get<Button>(alert, "buttonPutOff").PerformClick();
 			Assert.Equal(TaskState.Putoff, task.State);
@@ -78,7 +78,7 @@ namespace Reminder.Tests
 		public void TwoDueRemindersShowOneAfterTheOtherAndNewTaskOpensANewReminder()
 		{
 			Base first = Due("Take the cake out", StandartSound.SoundType.Tango), second = Due("Phone Anna", StandartSound.SoundType.Ring);
-			@as.@break window = Ticked(first, second);
+			Reminder.MainForm window = Ticked(first, second);
 			ShowManyMessagesForm alert = Alert<ShowManyMessagesForm>();
 			Assert.Equal("Take the cake out", Get<TextBox>(alert, "TaskMessage").Text);
 			Get<Button>(alert, "buttonNextTask").PerformClick();
@@ -99,8 +99,8 @@ namespace Reminder.Tests
 		{
 			Holiday founders = new Holiday("Founders' Day", new DateSet(DateTime.Today), new StandartSound(StandartSound.SoundType.Beep));
 			Holiday harvest = new Holiday("Harvest", new DateSet(DateTime.Today), new StandartSound(StandartSound.SoundType.Beep));
-			@as.@break window = Ticked(founders, harvest);
-			@as.@continue alert = Alert<@as.@continue>();
+			Reminder.MainForm window = Ticked(founders, harvest);
+			Reminder.ShowHolidayForm alert = Alert<Reminder.ShowHolidayForm>();
 			Assert.Equal("Founders' Day", Get<Label>(alert, "holidayLabel").Text);
 			Assert.Equal(DateTime.Today.ToString("MMMM dd, yyyy"), Get<GroupBox>(alert, "dateGroup").Text);
 			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Told(), "beeper.wav").Count);
@@ -113,9 +113,9 @@ namespace Reminder.Tests
 			Assert.Equal(TaskState.Active, founders.State);
 			Assert.Equal(DateTime.Today.AddYears(1), founders.Date.Date);
 
-			Get<Button>(Alert<@as.@continue>(), "reminderButton").PerformClick();
+			Get<Button>(Alert<Reminder.ShowHolidayForm>(), "reminderButton").PerformClick();
 			Assert.Same(Get<TabPage>(window, "gf"), Get<TabControl>(window, "hv").SelectedTab);
-			Assert.Null(Alert<@as.@continue>());
+			Assert.Null(Alert<Reminder.ShowHolidayForm>());
 			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Told(), "stop").Count);
 		}
 
@@ -142,7 +142,7 @@ namespace Reminder.Tests
 		public void NotifyTomorrowShowsTheMyDateAgainOnlyADayLater()
 		{
 			MyDateTime birthday = Birthday();
-			@as.@break window = Ticked(birthday);
+			Reminder.MainForm window = Ticked(birthday);
 			Get<Button>(Alert<Alarm.ShowMyDateForm>(), "notifyTomorrowButton").PerformClick();
 			Assert.Equal(0, ((DateSet)birthday.Date).NotifyBefore);
 			Assert.Equal(TaskState.Active, birthday.State);
@@ -158,7 +158,7 @@ namespace Reminder.Tests
 		{
 			Ticked(Due("Call", StandartSound.SoundType.Ring), new Holiday("Harvest", new DateSet(DateTime.Today), new Manager.Misc.Simple()), Birthday());
 			string shown = "";
-			foreach (Form alert in new Form[] { Alert<ShowManyMessagesForm>(), Alert<@as.@continue>(), Alert<Alarm.ShowMyDateForm>() })
+			foreach (Form alert in new Form[] { Alert<ShowManyMessagesForm>(), Alert<Reminder.ShowHolidayForm>(), Alert<Alarm.ShowMyDateForm>() })
 			{
 				AnswerMessageBox(box => { shown += box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) + ";"; box.Close(); });
 				// F1 goes to the control that has the focus

@@ -50,9 +50,9 @@ namespace Reminder.Tests
 				Array.ConvertAll(args, a => a is EventArgs ? typeof(EventArgs) : a.GetType()), null).Invoke(o, args);
 
 		// Program's start: the window shown, its password gate and loaders run, then its one-shot start timer.
-		internal static @as.@break Start()
+		internal static Reminder.MainForm Start()
 		{
-			@as.@break window = new @as.@break();
+			Reminder.MainForm window = new Reminder.MainForm();
 			window.Show();
 			for (DateTime end = DateTime.Now.AddSeconds(5); DateTime.Now < end && !window.IsDisposed && !(window.Visible && !Get<Timer>(window, "ij").Enabled); )
 				Application.DoEvents();
@@ -82,7 +82,7 @@ namespace Reminder.Tests
 			timer.Start();
 		}
 
-		internal static void Type(@as.@break window, string message, DateTime when, bool everyDay)
+		internal static void Type(Reminder.MainForm window, string message, DateTime when, bool everyDay)
 		{
 			Get<RichTextBox>(window, "go").Text = message;
 			Get<DateTimePicker>(window, "lu").Value = when;
@@ -95,7 +95,7 @@ namespace Reminder.Tests
 		{
 			TaskManager.Manager.TaskList.Add(new Holiday("New year", new DateSet(new DateTime(2030, DateTime.Now.Month, 1)), new Manager.Misc.Simple()));
 			Restart.Now();
-			@as.@break window = Start();
+			Reminder.MainForm window = Start();
 			Assert.Equal(6, Get<TabControl>(window, "hv").TabCount);
 			Assert.Same(Get<TabPage>(window, "gg"), Get<DataGrid>(window, "hx").Parent.Parent);
 			Assert.Equal("New year", ((DayTaskView)((System.Collections.IList)Get<DataGrid>(window, "hx").DataSource)[0]).Message);
@@ -107,7 +107,7 @@ namespace Reminder.Tests
 		[Fact]
 		public void AddEditAndDeleteRemindersAreSavedAndThereAfterARestart()
 		{
-			@as.@break window = Start();
+			Reminder.MainForm window = Start();
 			DateTime later = DateTime.Now.AddHours(2);
 			Type(window, "Dentist", later, false);
 			Get<Button>(window, "gx").PerformClick();
@@ -116,7 +116,7 @@ namespace Reminder.Tests
 			Assert.Equal("", Get<RichTextBox>(window, "go").Text);
 
 			// edit the first from the reminder list, delete the second
-			@as.@double list = @as.@double.@as();
+			Reminder.TaskListForm list = Reminder.TaskListForm.@as();
 			Get<Button>(window, "gz").PerformClick();
 			list.List.Items[0].Selected = true;
 			Call(list, "editClick", list, EventArgs.Empty);
@@ -138,7 +138,7 @@ namespace Reminder.Tests
 		[Fact]
 		public void TrayHidesOnMinimiseAndTheIconRestoresOpensANewReminderAndExits()
 		{
-			@as.@break window = Start();
+			Reminder.MainForm window = Start();
 			Message minimise = Message.Create(window.Handle, 0x0112, new IntPtr(0xF020), IntPtr.Zero);
 			window.GetType().GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] {minimise});
 			Assert.False(window.Visible);
@@ -177,17 +177,17 @@ namespace Reminder.Tests
 		[Fact]
 		public void ASetPasswordIsAskedAtTheStartAndAWrongOneIsRefused()
 		{
-			@as.@const settings = new @as.@const(Get<TabControl>(new @as.@break(), "hv").TabPages);
+			Reminder.SettingsForm settings = new Reminder.SettingsForm(Get<TabControl>(new Reminder.MainForm(), "hv").TabPages);
 			foreach (Control c in settings.Controls) if (c is TextBox) c.Text = "s3cret";
 			settings.okClick(null, null);
 			Assert.Equal("s3cret", FolderSettings.UserPassword);
 
-			Answer<@as.@bool>(dialog => { dialog.Controls["password"].Text = "s3cret"; ((Button)dialog.Controls["ok"]).PerformClick(); });
+			Answer<@as.PasswordDialog>(dialog => { dialog.Controls["password"].Text = "s3cret"; ((Button)dialog.Controls["ok"]).PerformClick(); });
 			Assert.True(Get<NotifyIcon>(Start(), "ha").Visible);
 
 			// a wrong password is refused (the window then ends the program)
-			Answer<@as.@bool>(dialog => { dialog.Controls["password"].Text = "wrong"; ((Button)dialog.Controls["ok"]).PerformClick(); });
-			Assert.NotEqual(DialogResult.OK, new @as.@bool().ShowDialog());
+			Answer<@as.PasswordDialog>(dialog => { dialog.Controls["password"].Text = "wrong"; ((Button)dialog.Controls["ok"]).PerformClick(); });
+			Assert.NotEqual(DialogResult.OK, new @as.PasswordDialog().ShowDialog());
 		}
 
 		[Fact]
@@ -206,7 +206,7 @@ namespace Reminder.Tests
 				FolderSettings.SerialName = name;
 				FolderSettings.SerialNumber = number;
 			}
-			@as.@break window = Start();
+			Reminder.MainForm window = Start();
 			Assert.False(Get<CheckBox>(window, "gn").Enabled);
 			Assert.False(Get<Button>(window, "jy").Enabled && Get<MenuItem>(window, "kr").Enabled);
 			Assert.True(Get<Button>(window, "iw").Enabled);

@@ -13,7 +13,7 @@ using Alarm.SourceCode;
 using Xunit;
 using static Reminder.Tests.ReminderTests;
 using City = Manager.Abstract.TimeZone.CitiTimeZone;
-using Phones = @case.@base;
+using Phones = Reminder.PhoneList;
 
 namespace Reminder.Tests
 {
@@ -30,8 +30,8 @@ namespace Reminder.Tests
 			Restart.Now();
 			// the phone and city lists start again from their files, without the windows of earlier tests
 			File.Delete(Phones.FileName);
-			File.Delete(global::@class.p.FileName);
-			foreach (Type type in new[] { typeof(Phones), typeof(global::@class.p) })
+			File.Delete(global::Reminder.TimeZoneList.FileName);
+			foreach (Type type in new[] { typeof(Phones), typeof(global::Reminder.TimeZoneList) })
 				type.GetField("manager", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		}
 
@@ -40,12 +40,12 @@ namespace Reminder.Tests
 			foreach (Form form in new ArrayList(Application.OpenForms)) form.Dispose();
 		}
 
-		static IList Rows(@as.@break window, string grid) => (IList)Get<DataGrid>(window, grid).DataSource;
+		static IList Rows(Reminder.MainForm window, string grid) => (IList)Get<DataGrid>(window, grid).DataSource;
 
 		// The window as Program starts it, on the given tab.
-		static @as.@break StartOn(string tab)
+		static Reminder.MainForm StartOn(string tab)
 		{
-			@as.@break window = ReminderTests.Start();
+			Reminder.MainForm window = ReminderTests.Start();
 			Get<TabControl>(window, "hv").SelectedTab = Get<TabPage>(window, tab);
 			return window;
 		}
@@ -53,12 +53,12 @@ namespace Reminder.Tests
 		[Fact]
 		public void TheTaskListIsOneWindowListingTheRemindersAndNewStartsANewOne()
 		{
-			@as.@break window = Start();
+			Reminder.MainForm window = Start();
 			Type(window, "Call home", DateTime.Now.AddHours(1), false);
 			Get<Button>(window, "gx").PerformClick();
 			Get<Button>(window, "gz").PerformClick();
-			@as.@double list = @as.@double.@as();
-			Assert.Same(list, @as.@double.@as());
+			Reminder.TaskListForm list = Reminder.TaskListForm.@as();
+			Assert.Same(list, Reminder.TaskListForm.@as());
 			Assert.Equal("Call home", list.List.Items[0].SubItems[2].Text);
 			Get<TabControl>(window, "hv").SelectedIndex = 3;
 			Call(list, "newClick", list, EventArgs.Empty);
@@ -69,14 +69,14 @@ namespace Reminder.Tests
 		[Fact]
 		public void HolidaysAreAddedEditedListedGivenASoundAndDeletedThroughTheHolidayDialog()
 		{
-			@as.@break window = Start();
+			Reminder.MainForm window = Start();
 			// the restricted copy turns the holiday menu and the double-click off; the handlers are the registered path
 			Assert.False(Get<MenuItem>(window, "kr").Enabled || Get<MenuItem>(window, "ks").Enabled || Get<MenuItem>(window, "kt").Enabled);
-			Answer<@as.@base>(d => { Get<TextBox>(d, "message").Text = "Founders day"; Get<DateTimePicker>(d, "date").Value = DateTime.Today.AddDays(40); d.okClick(null, null); });
+			Answer<Reminder.HolidayForm>(d => { Get<TextBox>(d, "message").Text = "Founders day"; Get<DateTimePicker>(d, "date").Value = DateTime.Today.AddDays(40); d.okClick(null, null); });
 			Call(window, "holidayAdd_Click", window, EventArgs.Empty);
 			Call(window, "holidayClickAll", window, EventArgs.Empty);
 			Assert.Equal("Founders day", ((DayTaskView)Rows(window, "hx")[0]).Message);
-			Answer<@as.@base>(d => { Get<TextBox>(d, "message").Text = "Founders' day"; d.okClick(null, null); });
+			Answer<Reminder.HolidayForm>(d => { Get<TextBox>(d, "message").Text = "Founders' day"; d.okClick(null, null); });
 			Call(window, "holidayEdit_Click", window, EventArgs.Empty);
 			Assert.Equal("Founders' day", ((DayTaskView)Rows(window, "hx")[0]).Message);
 			Call(window, "holidayToday_Click", window, EventArgs.Empty);
@@ -102,22 +102,22 @@ namespace Reminder.Tests
 		[Fact]
 		public void MyDatesAreAddedAtMostTwoEditedShownInTheSecondaryWindowAndDeleted()
 		{
-			@as.@break window = StartOn("ip");
+			Reminder.MainForm window = StartOn("ip");
 			DateTime day = DateTime.Today.AddDays(20);
-			Answer<@as.@byte>(d => { Get<TextBox>(d, "message").Text = "Anniversary"; Get<TextBox>(d, "notes").Text = "Flowers"; Get<DateTimePicker>(d, "date").Value = day; Get<NumericUpDown>(d, "notifyBefore").Value = 2; d.okClick(null, null); });
+			Answer<Reminder.MyDateForm>(d => { Get<TextBox>(d, "message").Text = "Anniversary"; Get<TextBox>(d, "notes").Text = "Flowers"; Get<DateTimePicker>(d, "date").Value = day; Get<NumericUpDown>(d, "notifyBefore").Value = 2; d.okClick(null, null); });
 			Get<Button>(window, "iw").PerformClick();
 			NotifyTaskView row = (NotifyTaskView)Rows(window, "ix")[0];
 			Assert.Equal("Anniversary", row.Event);
 			Assert.Equal("2", row.Notify);
-			@as.@do secondary = @as.@do.@as();
+			Reminder.SecondaryForm secondary = Reminder.SecondaryForm.@as();
 			Assert.Equal("Flowers", ((MyDateControl)Get<FlowLayoutPanel>(secondary, "cards").Controls[0]).Notes);
 
-			Answer<@as.@byte>(d => { Get<TextBox>(d, "message").Text = "Exam"; Get<DateTimePicker>(d, "date").Value = day; d.okClick(null, null); });
+			Answer<Reminder.MyDateForm>(d => { Get<TextBox>(d, "message").Text = "Exam"; Get<DateTimePicker>(d, "date").Value = day; d.okClick(null, null); });
 			Get<Button>(window, "iw").PerformClick();
 			Assert.False(Get<Button>(window, "iw").Enabled || Get<MenuItem>(window, "kw").Enabled);
 			Assert.Equal(2, Get<FlowLayoutPanel>(secondary, "cards").Controls.Count);
 
-			Answer<@as.@byte>(d => { Get<TextBox>(d, "notes").Text = "Red roses"; d.okClick(null, null); });
+			Answer<Reminder.MyDateForm>(d => { Get<TextBox>(d, "notes").Text = "Red roses"; d.okClick(null, null); });
 			Call(window, "editDate_Click", window, EventArgs.Empty);
 			Restart.Now();
 			MyDateTime kept = (MyDateTime)TaskManager.Manager.TaskList.MyDateTasks[0];
@@ -132,23 +132,23 @@ namespace Reminder.Tests
 		[Fact]
 		public void AWorldTimeCityIsAddedChosenKeptAndShownWithTheChosenSkinAndTransparency()
 		{
-			@as.@break window = StartOn("kp");
-			Answer<@as.@else>(d => { Get<TextBox>(d, "name").Text = "Hometown"; Get<ComboBox>(d, "zone").SelectedIndex = 0; Call(d, "addClick", d, EventArgs.Empty); d.Close(); });
+			Reminder.MainForm window = StartOn("kp");
+			Answer<Reminder.ManageWorldTimes>(d => { Get<TextBox>(d, "name").Text = "Hometown"; Get<ComboBox>(d, "zone").SelectedIndex = 0; Call(d, "addClick", d, EventArgs.Empty); d.Close(); });
 			Get<Button>(window, "kb").PerformClick();
-			City home = (City)global::@class.p.Manager.@as("Hometown");
-			Assert.Contains("Hometown", File.ReadAllText(global::@class.p.FileName));
+			City home = (City)global::Reminder.TimeZoneList.Manager.@as("Hometown");
+			Assert.Contains("Hometown", File.ReadAllText(global::Reminder.TimeZoneList.FileName));
 			Get<ComboBox>(window, "jb").SelectedItem = home;
 			Assert.Equal("Hometown", FolderSettings.GetTimeZoneName(1, ""));
 			Call(window, "timer_Tick", window, EventArgs.Empty);
-			Assert.True(Math.Abs((home.TimeZone.ToLocalTime(DateTime.UtcNow) - Get<@base.@as>(window, "jd").Time).TotalSeconds) < 5);
-			Answer<@as.@else>(d => { Get<ListBox>(d, "cities").SelectedItem = home; Call(d, "removeClick", d, EventArgs.Empty); d.Close(); });
+			Assert.True(Math.Abs((home.TimeZone.ToLocalTime(DateTime.UtcNow) - Get<Reminder.ClockFace>(window, "jd").Time).TotalSeconds) < 5);
+			Answer<Reminder.ManageWorldTimes>(d => { Get<ListBox>(d, "cities").SelectedItem = home; Call(d, "removeClick", d, EventArgs.Empty); d.Close(); });
 			Get<Button>(window, "kb").PerformClick();
-			Assert.Null(global::@class.p.Manager.@as("Hometown"));
+			Assert.Null(global::Reminder.TimeZoneList.Manager.@as("Hometown"));
 
 			// the skin chosen in the settings paints every clock
-			Answer<@as.@const>(d => { Get<ComboBox>(d, "skin").SelectedIndex = 0; Get<CheckBox>(d, "autoRun").Checked = false; d.okClick(null, null); });
+			Answer<Reminder.SettingsForm>(d => { Get<ComboBox>(d, "skin").SelectedIndex = 0; Get<CheckBox>(d, "autoRun").Checked = false; d.okClick(null, null); });
 			Get<MenuItem>(window, "hf").PerformClick();
-			Assert.Equal(Color.Black, Get<@base.@as>(window, "ko").FaceColor);
+			Assert.Equal(Color.Black, Get<Reminder.ClockFace>(window, "ko").FaceColor);
 			Clock.Productivity.dorvadex.language.manager.Manager.CurrentSkin = 2;
 
 			// transparency is for the world-time tab only, and the restricted copy cannot turn it on
@@ -164,12 +164,12 @@ namespace Reminder.Tests
 		[Fact]
 		public void PhonesAreAddedAtMostTwoKeptShownAndDeleted()
 		{
-			@as.@break window = StartOn("jw");
-			Answer<@as.PhoneDialog>(d => { Get<TextBox>(d, "name").Text = "Ada"; Get<TextBox>(d, "lastName").Text = "Lovelace"; Get<TextBox>(d, "officePhone").Text = "555-0101"; d.okClick(null, null); });
+			Reminder.MainForm window = StartOn("jw");
+			Answer<Reminder.PhoneDialog>(d => { Get<TextBox>(d, "name").Text = "Ada"; Get<TextBox>(d, "lastName").Text = "Lovelace"; Get<TextBox>(d, "officePhone").Text = "555-0101"; d.okClick(null, null); });
 			Get<Button>(window, "ln").PerformClick();
 			Assert.Equal("Lovelace", ((Contact)Rows(window, "lo")[0]).LastName);
 			Assert.Equal("555-0101", Get<Label>(window, "lf").Text);
-			Answer<@as.PhoneDialog>(d => { Get<TextBox>(d, "name").Text = "Bob"; d.okClick(null, null); });
+			Answer<Reminder.PhoneDialog>(d => { Get<TextBox>(d, "name").Text = "Bob"; d.okClick(null, null); });
 			Get<Button>(window, "ln").PerformClick();
 			Assert.False(Get<Button>(window, "ln").Enabled || Get<MenuItem>(window, "mc").Enabled);
 			Assert.Equal(2, ((ContactList)XmlObjectIO.ReadObject(Phones.FileName, typeof(ContactList))).Contacts.Count);
@@ -181,8 +181,8 @@ namespace Reminder.Tests
 		[Fact]
 		public void SettingsLanguagesTopMostAndAboutWorkFromTheMenus()
 		{
-			@as.@break window = Start();
-			Answer<@as.@const>(d => { Get<Button>(d, "oddRow").BackColor = Color.Honeydew; Get<CheckBox>(d, "autoRun").Checked = false; d.okClick(null, null); });
+			Reminder.MainForm window = Start();
+			Answer<Reminder.SettingsForm>(d => { Get<Button>(d, "oddRow").BackColor = Color.Honeydew; Get<CheckBox>(d, "autoRun").Checked = false; d.okClick(null, null); });
 			Get<MenuItem>(window, "hf").PerformClick();
 			Assert.Equal(Color.Honeydew, Get<DataGrid>(window, "hx").TableStyles[0].BackColor);
 			Assert.Null(Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run").GetValue("Alarm"));
@@ -203,7 +203,7 @@ namespace Reminder.Tests
 			Assert.False(window.TopMost);
 
 			bool about = false;
-			Answer<@as.d>(d => { about = true; d.Close(); });
+			Answer<@as.AboutForm>(d => { about = true; d.Close(); });
 			Get<MenuItem>(window, "ho").PerformClick();
 			Assert.True(about);
 		}
@@ -217,7 +217,7 @@ namespace Reminder.Tests
 				FolderSettings.RegistrationRemindAfter = TimeSpan.Zero;
 				bool reminded = false;
 				Answer<@as.@case>(d => { reminded = true; ((Button)d.AcceptButton).PerformClick(); });
-				@as.@break window = Start();
+				Reminder.MainForm window = Start();
 				Assert.True(reminded);
 				Assert.True(FolderSettings.FirstStartDate + FolderSettings.RegistrationRemindAfter > DateTime.Now.AddHours(23));
 

@@ -1,10 +1,10 @@
 using System;
 using Alarm.Contracts;
-using HelpViewer = global::@class.@byte;
+using HelpViewer = global::Reminder.WindowHelper;
 using ReminderEvent = Manager.Abstract.Task.MyDateTime;
 using RecurringDate = Manager.Abstract.Task.Date.DateSet;
 using EventState = Manager.Abstract.Task.TaskState;
-using FormHelper = global::@class.@byte;
+using FormHelper = global::Reminder.WindowHelper;
 using Alarm.Windows;
 
 namespace Alarm

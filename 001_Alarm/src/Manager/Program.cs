@@ -21,7 +21,7 @@ namespace Manager
 		{
 			Directory.CreateDirectory( Path.GetDirectoryName( SettingsPath ) );
 			Application.EnableVisualStyles();
-			@as.@break widget = new @as.@break();
+			Reminder.MainForm widget = new Reminder.MainForm();
 			widget.AutoStart = args.Length > 0 && args[0].ToLower() == "/autostart";
 			Application.Run( widget );
 		}

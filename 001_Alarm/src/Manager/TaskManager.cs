@@ -185,7 +185,7 @@ namespace Manager
 
 		/// <summary> Tick، تیک زمان
 		/// </summary>
-		public void Tick ( global::@as.@break pWidget, DateTime now )
+		public void Tick ( global::Reminder.MainForm pWidget, DateTime now )
 		{
 			// Order matters only for which windows appear first; each kind is checked on its own.
 			ReminderTasksTick( pWidget, now );
@@ -195,7 +195,7 @@ namespace Manager
 
 		/// <summary> ReminderTasksTick
 		/// </summary>
-		protected void ReminderTasksTick( global::@as.@break pWidget, DateTime now )
+		protected void ReminderTasksTick( global::Reminder.MainForm pWidget, DateTime now )
 		{
 			IList reminderTasks = TaskManager.Manager.GetItems( taskList.ReminderTasks, now );
 
@@ -206,12 +206,12 @@ namespace Manager
 				// first reminder's sound plays.
 				if ( reminderTasks.Count == 1 )
 				{
-					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAl = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::@class.@byte.h( pWidget.mw ), new global::@class.@byte.h( pWidget.@bool ) );
+					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAl = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.h( pWidget.mw ), new global::Reminder.WindowHelper.h( pWidget.@bool ) );
 					wAl.Show();
 				}
 				else
 				{
-					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAk = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::@class.@byte.h( pWidget.mw ), new global::@class.@byte.h( pWidget.@bool ) );
+					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAk = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.h( pWidget.mw ), new global::Reminder.WindowHelper.h( pWidget.@bool ) );
 					wAk.Show();
 				}
 			}
@@ -219,7 +219,7 @@ namespace Manager
 		
 		/// <summary> HolidayTasksTick تنظیمات تنبه وظایف تعطیلات
 		/// </summary>
-		protected void HolidayTasksTick ( global::@as.@break pWidget, DateTime now )
+		protected void HolidayTasksTick ( global::Reminder.MainForm pWidget, DateTime now )
 		{
 			IList holidayTasks = TaskManager.Manager.GetItems( taskList.HolidayTasks, now );
 
@@ -227,14 +227,14 @@ namespace Manager
 			{
 				// Unlike reminders, each due holiday plays its own sound and opens its own window.
 				holiday.Sound.Start();
-				global::@as.@continue wl = new global::@as.@continue( pWidget, holiday );
+				global::Reminder.ShowHolidayForm wl = new global::Reminder.ShowHolidayForm( pWidget, holiday );
 				wl.Show();
 			}
 		}
 
 		/// <summary> MyDateTimeTasks تنظیمات تنبه وظایف تاریخ من
 		/// </summary>
-		protected void MyDateTimeTasks ( global::@as.@break pWidget, DateTime now )
+		protected void MyDateTimeTasks ( global::Reminder.MainForm pWidget, DateTime now )
 		{
 			IList myDateTasks = TaskManager.Manager.GetItems( taskList.MyDateTasks, now );
 

@@ -9,10 +9,10 @@ namespace @as {
 	using License    = global::@bool.@bool;
 
 	/// <summary> Password dialog: OK only with the password whose hash is stored. </summary>
-	public class @bool : Form {
+	public class PasswordDialog : Form {
 		private TextBox password = new TextBox();
 
-		public @bool() {
+		public PasswordDialog() {
 			Text = "Reminder";
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = MinimizeBox = ShowInTaskbar = false;
@@ -36,7 +36,7 @@ namespace @as {
 			Controls.AddRange(new Control[] {label, password, ok, cancel});
 			AcceptButton = ok;
 			CancelButton = cancel;
-			global::@class.@byte.@abstract(this);
+			global::Reminder.WindowHelper.@abstract(this);
 		}
 
 		/// <summary> The stored form of a password: its MD5 in hex. </summary>
@@ -144,8 +144,8 @@ namespace @as {
 	}
 
 	/// <summary> About the program. </summary>
-	public class d : MessageDialog {
-		public d() : base("About", "Reminder " + Application.ProductVersion + "\nReminders, holidays, my dates, phones and world times.") {
+	public class AboutForm : MessageDialog {
+		public AboutForm() : base("About", "Reminder " + Application.ProductVersion + "\nReminders, holidays, my dates, phones and world times.") {
 			AcceptButton = AddButton("OK", DialogResult.OK, null);
 		}
 	}

@@ -8,8 +8,8 @@ namespace Ixnotec.AlarmAssembly
 	using MessageState = Manager.Abstract.Task.TaskState;
 	using System.Collections;
 	using Ixnotec.Common;
-	using ApplicationHelp = global::@class.@byte;
-	using WindowApi = global::@class.@byte;
+	using ApplicationHelp = global::Reminder.WindowHelper;
+	using WindowApi = global::Reminder.WindowHelper;
 
 	// manages queued messages	
 	public class ShowManyMessagesForm : Form, INamedHelp, ITaskActiveNotify

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Resources;
 
 using Clock.Productivity.dorvadex;
-using Skin = global::@base.@as;
+using Skin = global::Reminder.ClockFace;
 
 namespace Clock.Productivity.dorvadex.language
 {

@@ -1,4 +1,4 @@
-namespace @as {
+namespace Reminder {
 	using System;
 	using System.Drawing;
 	using System.Windows.Forms;
@@ -11,23 +11,23 @@ namespace @as {
 	using Weekly      = global::Manager.Abstract.Task.Date.Weekly;
 	using Holiday     = global::Manager.Abstract.Task.Date.Holiday;
 	using MyDate      = global::Manager.Abstract.Task.MyDateTime;
-	using Win32       = global::@class.@byte;
+	using Win32       = WindowHelper;
 	using TimeManager = global::Clock.Productivity.dorvadex.language.manager;
-	using Cities      = global::@class.p;
+	using Cities      = TimeZoneList;
 	using City        = global::Manager.Abstract.TimeZone.CitiTimeZone;
-	using Phones      = global::@case.@base;
+	using Phones      = PhoneList;
 	using Contact     = global::Alarm.SourceCode.Contact;
 
 	/// <summary> The reminders in a list: New, Edit (in the main window) and Delete. One list
 	/// window serves every call of @as(). </summary>
-	public class @double : Form {
-		private static @double list;
+	public class TaskListForm : Form {
+		private static TaskListForm list;
 		private ListView view = new ListView();
 
 		public event Win32.h EditTaskEvent;
 		public event Win32.h NewTaskEvent;
 
-		protected @double() {
+		protected TaskListForm() {
 			Text = "Reminders";
 			ClientSize = new Size(460, 260);
 			StartPosition = FormStartPosition.CenterScreen;
@@ -60,9 +60,9 @@ namespace @as {
 			Controls.Add(button);
 		}
 
-		public static @double @as() {
+		public static TaskListForm @as() {
 			if (list == null || list.IsDisposed) {
-				list = new @double();
+				list = new TaskListForm();
 			}
 			return list;
 		}
@@ -166,7 +166,7 @@ namespace @as {
 
 	/// <summary> Settings: the tab shown at the start, hiding at the start, staying on top, starting
 	/// with the system, the clock skin, the colours of the list rows and the password. </summary>
-	public class @const : EditDialog {
+	public class SettingsForm : EditDialog {
 		private ComboBox startUpTab = new ComboBox();
 		private CheckBox startUpHide = new CheckBox();
 		private CheckBox topMost = new CheckBox();
@@ -177,7 +177,7 @@ namespace @as {
 		private TextBox password = new TextBox();
 		private TextBox confirm = new TextBox();
 
-		public @const(TabControl.TabPageCollection pages) : base(null, "Settings", 290) {
+		public SettingsForm(TabControl.TabPageCollection pages) : base(null, "Settings", 290) {
 			foreach (TabPage page in pages) {
 				startUpTab.Items.Add(page.Text);
 			}
@@ -234,7 +234,7 @@ namespace @as {
 			Properties.ColorEvenRow = evenRow.BackColor;
 			// An empty password asks for none at the start.
 			Properties.UserPassword = password.Text;
-			Properties.UserPasswordHash = password.Text == "" ? "" : @bool.Hash(password.Text);
+			Properties.UserPasswordHash = password.Text == "" ? "" : global::@as.PasswordDialog.Hash(password.Text);
 			if (skin.SelectedIndex >= 0) {
 				TimeManager.Manager.CurrentSkin = skin.SelectedIndex;
 			}
@@ -256,10 +256,10 @@ namespace @as {
 	}
 
 	/// <summary> Holiday editor: a new holiday (null) or one of the list. </summary>
-	public class @base : TaskDialog {
+	public class HolidayForm : TaskDialog {
 		private Holiday holiday;
 
-		public @base(Form owner, Holiday holiday) : base(owner, "Holiday", "MMMM dd", 110) {
+		public HolidayForm(Form owner, Holiday holiday) : base(owner, "Holiday", "MMMM dd", 110) {
 			this.holiday = holiday;
 			if (holiday != null) {
 				message.Text = holiday.Message;
@@ -288,13 +288,13 @@ namespace @as {
 
 	/// <summary> My-date editor: the date, its event, notes and how many days before it tells,
 	/// with the card that shows it. </summary>
-	public class @byte : TaskDialog {
+	public class MyDateForm : TaskDialog {
 		private MyDate myDate;
 		private TextBox notes = new TextBox();
 		private NumericUpDown notifyBefore = new NumericUpDown();
 		private global::Clock.Productivity.MyDateControl card = new global::Clock.Productivity.MyDateControl();
 
-		public @byte(Form owner, MyDate myDate) : base(owner, "My date", "MMMM dd, yyyy", 250) {
+		public MyDateForm(Form owner, MyDate myDate) : base(owner, "My date", "MMMM dd, yyyy", 250) {
 			this.myDate = myDate;
 			notes.Multiline = true;
 			Add("Notes:", notes, 66, 36);
@@ -370,12 +370,12 @@ namespace @as {
 	}
 
 	/// <summary> The cities the world clocks can show: a city is added with its time zone, or removed. </summary>
-	public class @else : Form {
+	public class ManageWorldTimes : Form {
 		private ListBox cities = new ListBox();
 		private TextBox name = new TextBox();
 		private ComboBox zone = new ComboBox();
 
-		public @else(Form owner) {
+		public ManageWorldTimes(Form owner) {
 			Owner = owner;
 			Text = "World times";
 			FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -437,11 +437,11 @@ namespace @as {
 
 	/// <summary> The secondary window: every my date as a card, kept up to date. One window serves
 	/// every call of @as(). </summary>
-	public class @do : Form {
-		private static @do secondary;
+	public class SecondaryForm : Form {
+		private static SecondaryForm secondary;
 		private FlowLayoutPanel cards = new FlowLayoutPanel();
 
-		protected @do() {
+		protected SecondaryForm() {
 			Text = "My dates";
 			ClientSize = new Size(220, 320);
 			cards.Dock = DockStyle.Fill;
@@ -463,9 +463,9 @@ namespace @as {
 			}
 		}
 
-		public static @do @as() {
+		public static SecondaryForm @as() {
 			if (secondary == null || secondary.IsDisposed) {
-				secondary = new @do();
+				secondary = new SecondaryForm();
 			}
 			return secondary;
 		}

@@ -1,16 +1,16 @@
-namespace @case {
+namespace Reminder {
 	using System.Collections;
 	using System.IO;
 	using Alarm.SourceCode;
 
 	/// <summary> The phone list, kept in phones.xml beside the settings file. </summary>
-	public class @base {
-		private static @base manager;
+	public class PhoneList {
+		private static PhoneList manager;
 		private ContactList contacts;
 
-		public event global::@class.@byte.h ChangedEvent;
+		public event WindowHelper.h ChangedEvent;
 
-		protected @base() {
+		protected PhoneList() {
 			contacts = (ContactList)Clock.Productivity.XmlObjectIO.ReadObject(FileName, typeof(ContactList));
 			if (contacts == null) {
 				contacts = new ContactList();
@@ -20,10 +20,10 @@ namespace @case {
 			}
 		}
 
-		public static @base Manager {
+		public static PhoneList Manager {
 			get {
 				if (manager == null) {
-					manager = new @base();
+					manager = new PhoneList();
 				}
 				return manager;
 			}

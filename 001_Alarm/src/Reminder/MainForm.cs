@@ -1,10 +1,10 @@
 using System;
 using System.Windows.Forms;
 
-namespace @as
+namespace Reminder
 {
 
-	public partial class @break : Form, global::@bool.@as, global::@bool.@abstract, global::@continue.@byte
+	public partial class MainForm : Form, global::@bool.@as, global::@bool.ILanguageWindow, IReminderForm
 	{
 		private System.ComponentModel.IContainer gd;
 		private MenuItem ge;
@@ -80,10 +80,10 @@ namespace @as
 		private ComboBox iz;
 		private ComboBox ja;
 		private ComboBox jb;
-		private global::@base.@as jc;
-		private global::@base.@as jd;
+		private ClockFace jc;
+		private ClockFace jd;
 		private Label je;
-		private global::@base.@as jf;
+		private ClockFace jf;
 		private DataGridTableStyle jg;
 		private DataGridTextBoxColumn jh;
 		private DataGridTextBoxColumn ji;
@@ -92,14 +92,14 @@ namespace @as
 		private GroupBox jl;
 		private MenuItem jm;
 		private MenuItem jn;
-		private global::@byte.@base jo;
-		private global::@byte.@base jp;
-		private global::@byte.@base jq;
-		private global::@byte.@base jr;
-		private global::@byte.@base js;
-		private global::@byte.@base jt;
-		private global::@byte.@base ju;
-		private global::@byte.@base jv;
+		private TrayMenuItem jo;
+		private TrayMenuItem jp;
+		private TrayMenuItem jq;
+		private TrayMenuItem jr;
+		private TrayMenuItem js;
+		private TrayMenuItem jt;
+		private TrayMenuItem ju;
+		private TrayMenuItem jv;
 		private TabPage jw;
 		private ListBox jx;
 		private Button jy;
@@ -107,18 +107,18 @@ namespace @as
 		private Button ka;
 		private Button kb;
 		private Button kc;
-		private global::@byte.@bool kd;
-		private global::@byte.@bool ke;
-		private global::@byte.@bool kf;
+		private WebLink kd;
+		private WebLink ke;
+		private WebLink kf;
 		private GroupBox kg;
 		private Label kh;
 		private Label ki;
 		private Label kj;
 		private Label kk;
 		private ImageList kl;
-		private global::@byte.@bool km;
+		private WebLink km;
 		private Button kn;
-		private global::@base.@as ko;
+		private ClockFace ko;
 		private TabPage kp;
 		private ContextMenu kq;
 		private MenuItem kr;
@@ -156,7 +156,7 @@ namespace @as
 		private Label lx;
 		private Label ly;
 		private Label lz;
-		private global::@byte.@base ma;
+		private TrayMenuItem ma;
 		private ContextMenu mb;
 		private MenuItem mc;
 		private MenuItem md;
@@ -180,15 +180,15 @@ namespace @as
 		private readonly int[] gb = new int[] {18, 77, 35};
 		private readonly int[] gc = new int[] {106, 106};
 		private bool mv = false;
-		private global::@byte.@base mu;
+		private TrayMenuItem mu;
 
-		public @break()
+		public MainForm()
 		{
 			// The language is set before the form is built, so controls created afterwards pick up
 			// the current language.
-			global::@char.@case.Manager.CurrentLanguage = global::Manager.Client.FolderSettings.CurrentLanguage;
+			LanguageManager.Manager.CurrentLanguage = global::Manager.Client.FolderSettings.CurrentLanguage;
 			this.@bool();
-			global::@class.@byte.@abstract(this);
+			WindowHelper.@abstract(this);
 			this.@byte();
 		}
 
@@ -242,7 +242,7 @@ namespace @as
 			hx.DoubleClick -= new EventHandler(holidayEdit_Click);
 			// The same limit of fewer than two items holds for the second list, and ln always
 			// mirrors mc.
-			mc.Enabled = global::@case.@base.Manager.List.Count < 2;
+			mc.Enabled = PhoneList.Manager.List.Count < 2;
 			ln.Enabled = mc.Enabled;
 			ms.Enabled = false;
 		}
@@ -253,14 +253,14 @@ namespace @as
 			// Hiding first keeps the window off screen while the password dialog is up. With no
 			// stored password hash the check is skipped; a cancelled dialog exits the application
 			// and none of the alarm loading below runs.
-			if (global::Manager.Client.FolderSettings.UserPasswordHash == "" || new @bool().ShowDialog(this) == DialogResult.OK) {
+			if (global::Manager.Client.FolderSettings.UserPasswordHash == "" || new global::@as.PasswordDialog().ShowDialog(this) == DialogResult.OK) {
 				this.initHolidays();
 				this.loadDatesList();
 				this.loadPhonesList();
 				this.loadWorldTimeList();
 				this.loadHiddenFiles();
 				((global::Manager.Class.State)global::Manager.TaskManager.Manager.TaskList).ChangedEvent += new EventHandler(this.@as);
-				global::@case.@base.Manager.ChangedEvent += new global::@class.@byte.h(this.@as);
+				PhoneList.Manager.ChangedEvent += new WindowHelper.h(this.@as);
 				// The timers and the tray icon start only after loading and subscription, so no
 				// tick or tray action runs against lists that are not loaded yet.
 				ik.Enabled = true;

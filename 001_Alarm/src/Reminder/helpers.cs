@@ -1,4 +1,4 @@
-namespace @class {
+namespace Reminder {
 	using System;
 	using System.Drawing;
 	using System.IO;
@@ -10,16 +10,16 @@ namespace @class {
 
 	/// <summary> Window and help helper: prepares forms, shows help topics, and does in Windows
 	/// Forms what the tray menu asked of user32. </summary>
-	public class @byte {
+	public class WindowHelper {
 		public delegate void h(object by, object on);
 
 		/// <summary> Puts a new form in the current language, and lets F1 on its controls reach
 		/// the form's help, as Windows passes it on (Mono does not). </summary>
 		public static void @abstract(Form form) {
-			if (form is global::@bool.@abstract) {
-				((global::@bool.@abstract)form).@abstract(form, null);
+			if (form is global::@bool.ILanguageWindow) {
+				((global::@bool.ILanguageWindow)form).@abstract(form, null);
 			} else {
-				global::@char.@as.@abstract(form);
+				Globalization.@abstract(form);
 			}
 			passHelp(form, form);
 		}
@@ -76,13 +76,13 @@ namespace @class {
 	/// <summary> The cities of the world clocks, kept in cities.xml beside the settings file.
 	/// Until a list is kept, every time zone of the system is a city, named by the last part of
 	/// the zone's name. </summary>
-	public class p {
-		private static p manager;
+	public class TimeZoneList {
+		private static TimeZoneList manager;
 		private System.Collections.ArrayList list;
 
-		public event @byte.h ChangedEvent;
+		public event WindowHelper.h ChangedEvent;
 
-		protected p() {
+		protected TimeZoneList() {
 			City[] cities = (City[])
 				global::Clock.Productivity.XmlObjectIO.ReadObject(FileName, typeof(City[]));
 			if (cities == null) {
@@ -108,10 +108,10 @@ namespace @class {
 			return cities;
 		}
 
-		public static p Manager {
+		public static TimeZoneList Manager {
 			get {
 				if (manager == null) {
-					manager = new p();
+					manager = new TimeZoneList();
 				}
 				return manager;
 			}
@@ -157,7 +157,7 @@ namespace @class {
 	}
 }
 
-namespace @char {
+namespace Reminder {
 	using System;
 	using System.Collections;
 	using System.Globalization;
@@ -167,15 +167,15 @@ namespace @char {
 
 	/// <summary> The interface language: "" is English, "de", "fr", "es", "ru". A form's texts in
 	/// each language are its resources in that culture. </summary>
-	public class @case {
-		private static @case manager;
+	public class LanguageManager {
+		private static LanguageManager manager;
 		private string currentLanguage = "";
 		private Hashtable resources = new Hashtable();
 
-		public static @case Manager {
+		public static LanguageManager Manager {
 			get {
 				if (manager == null) {
-					manager = new @case();
+					manager = new LanguageManager();
 				}
 				return manager;
 			}
@@ -187,8 +187,8 @@ namespace @char {
 			set {
 				currentLanguage = value;
 				foreach (Form form in new ArrayList(Application.OpenForms)) {
-					if (form is global::@bool.@abstract) {
-						((global::@bool.@abstract)form).@abstract(this, null);
+					if (form is global::@bool.ILanguageWindow) {
+						((global::@bool.ILanguageWindow)form).@abstract(this, null);
 					}
 				}
 			}
@@ -217,12 +217,12 @@ namespace @char {
 
 	/// <summary> Relabels a form in the current language: its text is "$this.Text", a control's
 	/// or menu item's is the name of its field and ".Text". </summary>
-	public class @as {
+	public class Globalization {
 		public static void @abstract(Form form) {
-			form.Text = @case.Manager.@as(form, "$this.Text", form.Text);
+			form.Text = LanguageManager.Manager.@as(form, "$this.Text", form.Text);
 			foreach (FieldInfo field in form.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
 				object part = field.GetValue(form);
-				string text = part is Control || part is MenuItem ? @case.Manager.@as(form, field.Name + ".Text", null) : null;
+				string text = part is Control || part is MenuItem ? LanguageManager.Manager.@as(form, field.Name + ".Text", null) : null;
 				if (part is Control && text != null) {
 					((Control)part).Text = text;
 				} else if (text != null) {
@@ -233,13 +233,13 @@ namespace @char {
 	}
 }
 
-namespace @const {
+namespace Reminder {
 	using System;
 	using System.Diagnostics;
 	using System.Windows.Forms;
 
 	/// <summary> Opens web pages, mail and control panel items in the system's programs. </summary>
-	public class @case {
+	public class CommonGUIToolSet {
 		public static void @abstract(string url) {
 			try {
 				Process.Start(url);
@@ -262,7 +262,7 @@ namespace @bool {
 	}
 
 	/// <summary> A window that takes the interface language. </summary>
-	public interface @abstract {
+	public interface ILanguageWindow {
 		void @abstract(object by, object on);
 	}
 
@@ -287,8 +287,8 @@ namespace @bool {
 	}
 }
 
-namespace @continue {
+namespace Reminder {
 	/// <summary> A window of the reminder that an alert may lead back to. </summary>
-	public interface @byte {
+	public interface IReminderForm {
 	}
 }

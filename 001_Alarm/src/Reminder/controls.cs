@@ -1,4 +1,4 @@
-namespace @base {
+namespace Reminder {
 	using System;
 	using System.Drawing;
 	using System.Drawing.Drawing2D;
@@ -6,10 +6,10 @@ namespace @base {
 
 	/// <summary> A round clock face with hour, minute and second hands, showing Time. Its
 	/// colours are the skin that the skin manager sets by property name. </summary>
-	public class @as : Control {
+	public class ClockFace : Control {
 		private DateTime time = DateTime.Now;
 
-		public @as() {
+		public ClockFace() {
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
 			FaceColor = Color.White;
 			HandColor = Color.Black;
@@ -61,19 +61,19 @@ namespace @base {
 	}
 }
 
-namespace @byte {
+namespace Reminder {
 	using System;
 	using System.Windows.Forms;
 
 	/// <summary> A menu item of the tray menu. </summary>
-	public class @base : MenuItem {
-		public @base() {
+	public class TrayMenuItem : MenuItem {
+		public TrayMenuItem() {
 		}
 	}
 
 	/// <summary> A link that looks like a web link and reacts to a click. </summary>
-	public class @bool : LinkLabel {
-		public @bool() {
+	public class WebLink : LinkLabel {
+		public WebLink() {
 			LinkBehavior = LinkBehavior.HoverUnderline;
 		}
 	}

@@ -1,18 +1,14 @@
-namespace @as {
+namespace Reminder {
 	using System;
 	using System.Collections;
 	using System.Windows.Forms;
 	using System.Globalization;
 
-	using Win32                    = global::@class.@byte;
+	using Win32                    = WindowHelper;
 	using Properties               = global::Manager.Client.FolderSettings;
 	using License                  = global::@bool.@bool;
-	using LanguageManager          = global::@char.@case;
-	using Globalization            = global::@char.@as;
 	using Lists                    = global::Manager.UI.GridHelper;
-	using CommonGUIToolSet         = global::@const.@case;
 	using TaskManager              = global::Manager.TaskManager;
-	using TimeZoneList             = global::@class.p;
 	using TimeManager              = global::Clock.Productivity.dorvadex.language.manager;
 	using TCWorldTime              = global::Manager.Abstract.TimeZone.CitiTimeZone;
 	using Task                     = global::Manager.Abstract.Task.Base;
@@ -35,17 +31,11 @@ namespace @as {
 	using RegistrationReminderForm = global::@as.@case;
 	using RegistrationForm         = global::@as.@class;
 	using LicenseInfoForm          = global::@as.@char;
-	using AboutForm                = global::@as.d;
-	using SettingsForm             = global::@as.@const;
-	using HolidayForm              = global::@as.@base;
-	using ManageWorldTimes         = global::@as.@else;
-	using MyDateForm               = global::@as.@byte;
-	using TaskListForm             = global::@as.@double;
-	using SecondaryForm            = global::@as.@do;
+	using AboutForm                = global::@as.AboutForm;
 
 	// ---------------------------------------------------------------------
 	/// <summary> Main reminder form. </summary>
-	public partial class @break : Form, global::@bool.@as, global::@bool.@abstract, global::@continue.@byte {
+	public partial class MainForm : Form, global::@bool.@as, global::@bool.ILanguageWindow, IReminderForm {
 
 		public void @abstract(object by, object on) {
 			// The chosen language is stored in the settings first, so it is kept even if

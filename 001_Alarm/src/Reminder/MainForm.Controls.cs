@@ -1,17 +1,17 @@
-namespace @as {
+namespace Reminder {
 	using System;
 	using System.Collections;
 	using System.Drawing;
 	using System.Windows.Forms;
 
 	using Lists = global::Manager.UI.GridHelper;
-	using Phones = global::@case.@base;
+	using Phones = PhoneList;
 	using Properties = global::Manager.Client.FolderSettings;
 	using Contact = global::Alarm.SourceCode.Contact;
 
 	// ---------------------------------------------------------------------
 	/// <summary> Main reminder form: its controls, and the loaders of the phone and hidden-file lists. </summary>
-	public partial class @break : Form, global::@bool.@as, global::@bool.@abstract, global::@continue.@byte {
+	public partial class MainForm : Form, global::@bool.@as, global::@bool.ILanguageWindow, IReminderForm {
 
 		private static DataGridTextBoxColumn Column(string header, string mapping) {
 			DataGridTextBoxColumn column = new DataGridTextBoxColumn();
@@ -61,24 +61,24 @@ namespace @as {
 			ii = new Button(); ij = new Timer(gd); ik = new Timer(gd); ip = new TabPage(); iq = new GroupBox();
 			ir = new GroupBox(); it = new Label(); iu = new Button(); iv = new Button(); iw = new Button();
 			ix = new DataGrid(); iy = new ComboBox(); iz = new ComboBox(); ja = new ComboBox(); jb = new ComboBox();
-			jc = new global::@base.@as(); jd = new global::@base.@as(); je = new Label(); jf = new global::@base.@as();
+			jc = new ClockFace(); jd = new ClockFace(); je = new Label(); jf = new ClockFace();
 			jg = new DataGridTableStyle(); jl = new GroupBox(); jm = new MenuItem(); jn = new MenuItem();
-			jo = new global::@byte.@base(); jp = new global::@byte.@base(); jq = new global::@byte.@base(); jr = new global::@byte.@base();
-			js = new global::@byte.@base(); jt = new global::@byte.@base(); ju = new global::@byte.@base(); jv = new global::@byte.@base();
+			jo = new TrayMenuItem(); jp = new TrayMenuItem(); jq = new TrayMenuItem(); jr = new TrayMenuItem();
+			js = new TrayMenuItem(); jt = new TrayMenuItem(); ju = new TrayMenuItem(); jv = new TrayMenuItem();
 			jw = new TabPage(); jx = new ListBox(); jy = new Button(); jz = new Button(); ka = new Button(); kb = new Button();
-			kc = new Button(); kd = new global::@byte.@bool(); ke = new global::@byte.@bool(); kf = new global::@byte.@bool();
+			kc = new Button(); kd = new WebLink(); ke = new WebLink(); kf = new WebLink();
 			kg = new GroupBox(); kh = new Label(); ki = new Label(); kj = new Label(); kk = new Label(); kl = new ImageList(gd);
-			km = new global::@byte.@bool(); kn = new Button(); ko = new global::@base.@as(); kp = new TabPage();
+			km = new WebLink(); kn = new Button(); ko = new ClockFace(); kp = new TabPage();
 			kq = new ContextMenu(); kr = new MenuItem(); ks = new MenuItem(); kt = new MenuItem(); kv = new ContextMenu();
 			kw = new MenuItem(); kx = new MenuItem(); ky = new MenuItem(); kz = new GroupBox(); la = new Label(); lb = new Label();
 			lc = new Label(); ld = new Label(); le = new Label(); lf = new Label(); lg = new Label(); lh = new Label();
 			li = new Label(); lj = new Label(); lk = new Label(); ll = new Label(); lm = new Button(); ln = new Button();
 			lo = new DataGrid(); lp = new DataGridTableStyle(); lt = new DateTimePicker(); lu = new DateTimePicker();
-			lw = new Label(); lx = new Label(); ly = new Label(); lz = new Label(); ma = new global::@byte.@base();
+			lw = new Label(); lx = new Label(); ly = new Label(); lz = new Label(); ma = new TrayMenuItem();
 			mb = new ContextMenu(); mc = new MenuItem(); md = new MenuItem(); me = new MenuItem(); mf = new MenuItem();
 			mg = new MenuItem(); mh = new MenuItem(); mi = new MenuItem(); mj = new MenuItem(); mk = new MenuItem();
 			ml = new MenuItem(); mm = new Label(); mn = new Label(); mo = new MenuItem(); mp = new FolderBrowserDialog();
-			mq = new MenuItem(); mr = new CheckBox(); ms = new CheckBox(); mt = new MenuItem(); mu = new global::@byte.@base();
+			mq = new MenuItem(); mr = new CheckBox(); ms = new CheckBox(); mt = new MenuItem(); mu = new TrayMenuItem();
 			SuspendLayout();
 
 			// main menu
@@ -277,7 +277,7 @@ namespace @as {
 			Place(kp, kg, "Cities", 8, 6, 534, 250);
 			Label[] cities = new Label[] {kh, ki, kj, kk};
 			ComboBox[] boxes = new ComboBox[] {jb, ja, iz, iy};
-			global::@base.@as[] clocks = new global::@base.@as[] {jd, jc, jf, ko};
+			ClockFace[] clocks = new ClockFace[] {jd, jc, jf, ko};
 			for (int city = 0; city < 4; city++) {
 				Place(kg, cities[city], "City " + (city + 1), 10 + city * 130, 20, 120, 18);
 				Place(kg, boxes[city], "", 10 + city * 130, 40, 120, 21);
@@ -334,7 +334,7 @@ namespace @as {
 		private void loadPhonesList() {
 			Lists.Initialize(lo, Properties.ColorOddRow, Properties.ColorEvenRow);
 			refreshPhones(Phones.Manager, null);
-			Phones.Manager.ChangedEvent += new global::@class.@byte.h(refreshPhones);
+			Phones.Manager.ChangedEvent += new WindowHelper.h(refreshPhones);
 		}
 
 		private static Type emptyPhone;

@@ -1,11 +1,11 @@
-namespace @as {
+namespace Reminder {
 	using System;
 	using System.Drawing;
 	using System.Reflection;
 	using System.Windows.Forms;
 
 	/// <summary>Summary description for holidayShow.</summary>
-	public class @continue : Form, global::@bool.@abstract, global::@continue.@byte {
+	public class ShowHolidayForm : Form, global::@bool.ILanguageWindow, IReminderForm {
 		private Button holidayButton;
 		private Button reminderButton;
 		private Button okButton;
@@ -15,10 +15,10 @@ namespace @as {
 		private System.ComponentModel.Container components = null;
 
 		#region Form methods
-		public @continue(Form owner, global::Manager.Abstract.Task.Date.Holiday holiday) {
+		public ShowHolidayForm(Form owner, global::Manager.Abstract.Task.Date.Holiday holiday) {
 			this.holidayEvent = holiday;
 			this.InitializeComponent();
-			global::@class.@byte.@abstract((Form)this);
+			WindowHelper.@abstract((Form)this);
 			// Kept on top so the alert stays visible over other windows.
 			base.TopMost = true;
 			base.Owner = owner;
@@ -39,7 +39,7 @@ namespace @as {
 		#region Initialization
 		private void InitializeComponent() {
 			System.Resources.ResourceManager resources 
-				= new System.Resources.ResourceManager(typeof(@continue));
+				= new System.Resources.ResourceManager(typeof(ShowHolidayForm));
 			this.holidayButton = new Button();
 			this.reminderButton = new Button();
 			this.okButton = new Button();
@@ -272,14 +272,14 @@ namespace @as {
 			this.holidayLabel.Text = ((global::Manager.Abstract.Task.Base)this.holidayEvent).Message;
 		}
 		public void @abstract(object sender, object e) {
-			global::@char.@as.@abstract((Form)this);
+			Globalization.@abstract((Form)this);
 		}
 		private void HolidayButtonClick(object sender, EventArgs e) {
-			((@break)(object)this.Owner).@for(this.Owner, EventArgs.Empty);
+			((MainForm)this.Owner).@for(this.Owner, EventArgs.Empty);
 			this.OkButtonClick(this, EventArgs.Empty);
 		}
 		private void ReminderButtonClick(object sender, EventArgs e) {
-			((@break)(object)this.Owner).@fixed(this.Owner, EventArgs.Empty);
+			((MainForm)this.Owner).@fixed(this.Owner, EventArgs.Empty);
 			this.OkButtonClick(this, EventArgs.Empty);
 		}
 		private void OkButtonClick(object sender, EventArgs e) {
@@ -294,7 +294,7 @@ namespace @as {
 			}
 		}
 		private void ShowHolidayFormHelpRequested(object sender, HelpEventArgs e) {
-			global::@class.@byte.@abstract((Form)this, "Holidays");
+			WindowHelper.@abstract((Form)this, "Holidays");
 		}
 		#endregion Implementation
 	}
