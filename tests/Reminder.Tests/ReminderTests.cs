@@ -116,7 +116,7 @@ namespace Reminder.Tests
 			Assert.Equal("", Get<RichTextBox>(window, "go").Text);
 
 			// edit the first from the reminder list, delete the second
-			Reminder.TaskListForm list = Reminder.TaskListForm.@as();
+			Reminder.TaskListForm list = Reminder.TaskListForm.Instance();
 			Get<Button>(window, "gz").PerformClick();
 			list.List.Items[0].Selected = true;
 			Call(list, "editClick", list, EventArgs.Empty);

@@ -57,8 +57,8 @@ namespace Reminder.Tests
 			Type(window, "Call home", DateTime.Now.AddHours(1), false);
 			Get<Button>(window, "gx").PerformClick();
 			Get<Button>(window, "gz").PerformClick();
-			Reminder.TaskListForm list = Reminder.TaskListForm.@as();
-			Assert.Same(list, Reminder.TaskListForm.@as());
+			Reminder.TaskListForm list = Reminder.TaskListForm.Instance();
+			Assert.Same(list, Reminder.TaskListForm.Instance());
 			Assert.Equal("Call home", list.List.Items[0].SubItems[2].Text);
 			Get<TabControl>(window, "hv").SelectedIndex = 3;
 			Call(list, "newClick", list, EventArgs.Empty);
@@ -109,7 +109,7 @@ namespace Reminder.Tests
 			NotifyTaskView row = (NotifyTaskView)Rows(window, "ix")[0];
 			Assert.Equal("Anniversary", row.Event);
 			Assert.Equal("2", row.Notify);
-			Reminder.SecondaryForm secondary = Reminder.SecondaryForm.@as();
+			Reminder.SecondaryForm secondary = Reminder.SecondaryForm.Instance();
 			Assert.Equal("Flowers", ((MyDateControl)Get<FlowLayoutPanel>(secondary, "cards").Controls[0]).Notes);
 
 			Answer<Reminder.MyDateForm>(d => { Get<TextBox>(d, "message").Text = "Exam"; Get<DateTimePicker>(d, "date").Value = day; d.okClick(null, null); });
@@ -135,7 +135,7 @@ namespace Reminder.Tests
 			Reminder.MainForm window = StartOn("kp");
 			Answer<Reminder.ManageWorldTimes>(d => { Get<TextBox>(d, "name").Text = "Hometown"; Get<ComboBox>(d, "zone").SelectedIndex = 0; Call(d, "addClick", d, EventArgs.Empty); d.Close(); });
 			Get<Button>(window, "kb").PerformClick();
-			City home = (City)global::Reminder.TimeZoneList.Manager.@as("Hometown");
+			City home = (City)global::Reminder.TimeZoneList.Manager.Find("Hometown");
 			Assert.Contains("Hometown", File.ReadAllText(global::Reminder.TimeZoneList.FileName));
 			Get<ComboBox>(window, "jb").SelectedItem = home;
 			Assert.Equal("Hometown", FolderSettings.GetTimeZoneName(1, ""));
@@ -143,7 +143,7 @@ namespace Reminder.Tests
 			Assert.True(Math.Abs((home.TimeZone.ToLocalTime(DateTime.UtcNow) - Get<Reminder.ClockFace>(window, "jd").Time).TotalSeconds) < 5);
 			Answer<Reminder.ManageWorldTimes>(d => { Get<ListBox>(d, "cities").SelectedItem = home; Call(d, "removeClick", d, EventArgs.Empty); d.Close(); });
 			Get<Button>(window, "kb").PerformClick();
-			Assert.Null(global::Reminder.TimeZoneList.Manager.@as("Hometown"));
+			Assert.Null(global::Reminder.TimeZoneList.Manager.Find("Hometown"));
 
 			// the skin chosen in the settings paints every clock
 			Answer<Reminder.SettingsForm>(d => { Get<ComboBox>(d, "skin").SelectedIndex = 0; Get<CheckBox>(d, "autoRun").Checked = false; d.okClick(null, null); });

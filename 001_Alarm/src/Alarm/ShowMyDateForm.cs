@@ -31,7 +31,7 @@ namespace Alarm
             m_rEvent = reminder;
             // Required for Win Form Designer support
             InitializeComponent();
-            FormHelper.@abstract(this);
+            FormHelper.PrepareForm(this);
             this.TopMost = true;
             base.Owner = owner;
             // Needs the labels built by InitializeComponent and the event stored above.
@@ -324,7 +324,7 @@ namespace Alarm
 
         public void ShowHelp(object sender, object args)
         {
-            HelpViewer.@abstract(this, "My_dates");
+            HelpViewer.ShowHelp(this, "My_dates");
         }
 
         private void okButton_Click(object sender, System.EventArgs e)
@@ -354,7 +354,7 @@ namespace Alarm
 
         private void OnHelpButton(object sender, System.Windows.Forms.HelpEventArgs e)
         {
-            FormHelper.@abstract(this, "My_dates");
+            FormHelper.ShowHelp(this, "My_dates");
         }
     }
 }

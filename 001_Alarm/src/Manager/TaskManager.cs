@@ -206,12 +206,12 @@ namespace Manager
 				// first reminder's sound plays.
 				if ( reminderTasks.Count == 1 )
 				{
-					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAl = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.h( pWidget.mw ), new global::Reminder.WindowHelper.h( pWidget.@bool ) );
+					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAl = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.Handler( pWidget.NewTask ), new global::Reminder.WindowHelper.Handler( pWidget.EditTask ) );
 					wAl.Show();
 				}
 				else
 				{
-					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAk = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.h( pWidget.mw ), new global::Reminder.WindowHelper.h( pWidget.@bool ) );
+					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAk = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.Handler( pWidget.NewTask ), new global::Reminder.WindowHelper.Handler( pWidget.EditTask ) );
 					wAk.Show();
 				}
 			}

@@ -45,7 +45,7 @@ namespace Reminder {
 		}
 
 		/// <summary> InitializeComponent. </summary>
-		private void @bool() {
+		private void InitializeComponent() {
 			gd = new System.ComponentModel.Container();
 			ge = new MenuItem(); gf = new TabPage(); gg = new TabPage(); gh = new TabPage(); gi = new GroupBox();
 			gj = new Label(); gk = new Label(); gl = new Label(); gm = new Button(); gn = new CheckBox();
@@ -121,7 +121,7 @@ namespace Reminder {
 			Item(mu, "Stay on top", new EventHandler(toggleTopMost));
 			Item(jv, "-", null);
 			Item(jq, "Reminders...", new EventHandler(addTask));
-			Item(jp, "New reminder", new EventHandler(@fixed));
+			Item(jp, "New reminder", new EventHandler(showReminder));
 			Item(jr, "Holidays", new EventHandler(holidayClick));
 			Item(js, "My dates", new EventHandler(datesClick));
 			Item(ma, "Phones", new EventHandler(phonesClick));
@@ -312,7 +312,7 @@ namespace Reminder {
 			StartPosition = FormStartPosition.CenterScreen;
 			ShowInTaskbar = true;
 			Text = "Reminder";
-			Shown += new EventHandler(@bool);
+			Shown += new EventHandler(form_Shown);
 			Resize += new EventHandler(formResize);
 			VisibleChanged += new EventHandler(refreshColor);
 			HelpRequested += new HelpEventHandler(helpRequested);
@@ -320,7 +320,7 @@ namespace Reminder {
 		}
 
 		/// <summary> Fills the reminder editor and applies the colour and top-most settings. </summary>
-		private void @byte() {
+		private void initializeState() {
 			// Mono's DataGrid takes a current row only once its window exists, also on a tab not shown.
 			foreach (DataGrid grid in new DataGrid[] {hx, ix, lo}) {
 				grid.CreateControl();
@@ -334,7 +334,7 @@ namespace Reminder {
 		private void loadPhonesList() {
 			Lists.Initialize(lo, Properties.ColorOddRow, Properties.ColorEvenRow);
 			refreshPhones(Phones.Manager, null);
-			Phones.Manager.ChangedEvent += new WindowHelper.h(refreshPhones);
+			Phones.Manager.ChangedEvent += new WindowHelper.Handler(refreshPhones);
 		}
 
 		private static Type emptyPhone;

@@ -37,11 +37,11 @@ namespace Reminder {
 	/// <summary> Main reminder form. </summary>
 	public partial class MainForm : Form, global::@bool.@as, global::@bool.ILanguageWindow, IReminderForm {
 
-		public void @abstract(object by, object on) {
+		public void ChangeLanguage(object by, object on) {
 			// The chosen language is stored in the settings first, so it is kept even if
 			// relabelling below fails part way.
 			Properties.CurrentLanguage = LanguageManager.Manager.CurrentLanguage;
-			Globalization.@abstract(this);
+			Globalization.Relabel(this);
 			refreshLanguageMenu();
 			// A new DateTimeFormatInfo() is culture-invariant, so month names come out in English
 			// whatever interface language is chosen. Month - 1 maps 1..12 to the 0-based array,
@@ -314,14 +314,14 @@ namespace Reminder {
 		}
 
 		// ---------------------------------------------------------------------
-		public void @bool(object by, object on) {
+		public void EditTask(object by, object on) {
 			show((Task) on);
 			hv.SelectedIndex = 0;
 			Show();
 			Focus();
 		}
 
-		public void mw(object by, object on) {
+		public void NewTask(object by, object on) {
 			notifyIcon_Click(by, System.EventArgs.Empty);
 		}
 
@@ -385,10 +385,10 @@ namespace Reminder {
 		// ---------------------------------------------------------------------
 		private void mouseDown(object by, MouseEventArgs on) {
 			if(on.Button == MouseButtons.Right) {
-				Win32.@abstract((uint)Handle.ToInt32());
-				Win32.@abstract((uint)hb.Handle.ToInt32(), 64u, 
+				Win32.SetForegroundWindow((uint)Handle.ToInt32());
+				Win32.TrackPopupMenu((uint)hb.Handle.ToInt32(), 64u, 
 					Cursor.Position.X, Cursor.Position.Y, (uint)Handle.ToInt32(), 0u);
-				Win32.@abstract((uint)Handle.ToInt32(), 0u, 0, 0);
+				Win32.PostMessage((uint)Handle.ToInt32(), 0u, 0, 0);
 			}
 		}
 
@@ -464,13 +464,13 @@ namespace Reminder {
 
 		// ---------------------------------------------------------------------
 		private void addTask(object by, System.EventArgs on) {
-			TaskListForm selO = TaskListForm.@as();
+			TaskListForm selO = TaskListForm.Instance();
 			// Handlers are removed before being added. If the same list form comes back on
 			// repeated clicks, it then holds each handler once and does not fire twice.
-			selO.EditTaskEvent    -= new Win32.h(@bool);
-			selO.NewTaskEvent     -= new Win32.h(mw);
-			selO.EditTaskEvent    += new Win32.h(@bool);
-			selO.NewTaskEvent     += new Win32.h(mw);
+			selO.EditTaskEvent    -= new Win32.Handler(EditTask);
+			selO.NewTaskEvent     -= new Win32.Handler(NewTask);
+			selO.EditTaskEvent    += new Win32.Handler(EditTask);
+			selO.NewTaskEvent     += new Win32.Handler(NewTask);
 			selO.Show();
 			selO.Focus();
 		}
@@ -510,12 +510,12 @@ namespace Reminder {
 		// help menu
 		// ---------------------------------------------------------------------		
 		private void help_Click(object by, System.EventArgs on) {
-			Win32.@abstract(this, "Reminder");
+			Win32.ShowHelp(this, "Reminder");
 		}
 
 		// ---------------------------------------------------------------------		
 		private void content_Click(object by, System.EventArgs on) {
-			Win32.@abstract(this, "reminderall____general_info");
+			Win32.ShowHelp(this, "reminderall____general_info");
 		}
 
 		// ---------------------------------------------------------------------		
@@ -537,7 +537,7 @@ namespace Reminder {
 			hs.Enabled = hp.Checked;
 		}
 
-		public void @fixed(object by, System.EventArgs on) {
+		public void showReminder(object by, System.EventArgs on) {
 			doubleClickIcon(by, on);
 			hv.SelectedTab = gf;
 		}
@@ -549,7 +549,7 @@ namespace Reminder {
 		}
 
 		// ---------------------------------------------------------------------		
-		public void @for(object by, System.EventArgs on) {
+		public void showHolidays(object by, System.EventArgs on) {
 			doubleClickIcon(by, on);
 			hv.SelectedTab = gg;
 		}
@@ -585,7 +585,7 @@ namespace Reminder {
 		}
 
 		private void openDateTime_Click(object by, EventArgs on) {
-			CommonGUIToolSet.@abstract("timedate.cpl");
+			CommonGUIToolSet.OpenUrl("timedate.cpl");
 		}
 
 		private void calculatorClick(object by, EventArgs on) {
@@ -604,19 +604,19 @@ namespace Reminder {
 
 		// ---------------------------------------------------------------------
 		private void linkLabel1_LinkClicked(object by, EventArgs on) {
-			CommonGUIToolSet.@abstract("http://www.product-home.example");
+			CommonGUIToolSet.OpenUrl("http://www.product-home.example");
 		}
 
 		private void linkLabel5_Click(object by, EventArgs on) {
-			CommonGUIToolSet.@as("ideas@product-home.example");
+			CommonGUIToolSet.SendMail("ideas@product-home.example");
 		}
 
 		private void linkLabel6_Click(object by, EventArgs on) {
-			CommonGUIToolSet.@as("reportabug@product-home.example");
+			CommonGUIToolSet.SendMail("reportabug@product-home.example");
 		}
 
 		private void linkLabel3_LinkClicked(object by, EventArgs on) {
-			CommonGUIToolSet.@abstract("http://www.maker-home.example");
+			CommonGUIToolSet.OpenUrl("http://www.maker-home.example");
 		}
 
 		private void registrationClick(object by, EventArgs on) {
@@ -774,16 +774,16 @@ namespace Reminder {
 		}
 
 		private void holidayRefresh_Click(object by, EventArgs on) {
-			Win32.@abstract(this, "Holidays");
+			Win32.ShowHelp(this, "Holidays");
 		}
 
 		//=====================================================================
 		// world times 
 
 		private void loadWorldTimeList() {
-			TimeZoneList.Manager.ChangedEvent += new Win32.h(changeWorldDateList);
+			TimeZoneList.Manager.ChangedEvent += new Win32.Handler(changeWorldDateList);
 			changeWorldDateList(TimeZoneList.Manager, null);
-			TimeManager.Manager.ChangedEvent += new Win32.h(changeTime);
+			TimeManager.Manager.ChangedEvent += new Win32.Handler(changeTime);
 			changeTime(TimeManager.Manager, null);
 			ms.Checked = Properties.TransparentWorldTime;
 		}
@@ -807,7 +807,7 @@ namespace Reminder {
 			// wtCity1_SelectedIndexChanged.
 			string cityName = Properties.GetTimeZoneName(anId, "");
 			aBox.DataSource = TimeZoneList.Manager.List;
-			aBox.SelectedItem = TimeZoneList.Manager.@as(cityName);
+			aBox.SelectedItem = TimeZoneList.Manager.Find(cityName);
 		}
 
 		private void wt_Change(DateTime aNow) {
@@ -842,7 +842,7 @@ namespace Reminder {
 		}
 
 		private void wtRefresh_Click(object by, EventArgs on) {
-			Win32.@abstract(this, "World_times");
+			Win32.ShowHelp(this, "World_times");
 		}
 
 		private void wtBack_CheckedChanged(object by, EventArgs on) {
@@ -872,7 +872,7 @@ namespace Reminder {
 		}
 
 		private void showSecondaryClick(object by, EventArgs on) {
-			SecondaryForm.@as().Show();
+			SecondaryForm.Instance().Show();
 		}
 
 		private void addDateButton_Click(object by, EventArgs on) {
@@ -900,7 +900,7 @@ namespace Reminder {
 		}
 
 		private void datesHelp_Click(object by, EventArgs on) {
-			Win32.@abstract(this, "My_dates");
+			Win32.ShowHelp(this, "My_dates");
 		}
 	}
 }

@@ -187,9 +187,9 @@ namespace Reminder
 			// The language is set before the form is built, so controls created afterwards pick up
 			// the current language.
 			LanguageManager.Manager.CurrentLanguage = global::Manager.Client.FolderSettings.CurrentLanguage;
-			this.@bool();
-			WindowHelper.@abstract(this);
-			this.@byte();
+			this.InitializeComponent();
+			WindowHelper.PrepareForm(this);
+			this.initializeState();
 		}
 
 		public void @as(object by, object on)
@@ -247,7 +247,7 @@ namespace Reminder
 			ms.Enabled = false;
 		}
 
-		private void @bool(object by, EventArgs on)
+		private void form_Shown(object by, EventArgs on)
 		{
 			this.Hide();
 			// Hiding first keeps the window off screen while the password dialog is up. With no
@@ -260,7 +260,7 @@ namespace Reminder
 				this.loadWorldTimeList();
 				this.loadHiddenFiles();
 				((global::Manager.Class.State)global::Manager.TaskManager.Manager.TaskList).ChangedEvent += new EventHandler(this.@as);
-				PhoneList.Manager.ChangedEvent += new WindowHelper.h(this.@as);
+				PhoneList.Manager.ChangedEvent += new WindowHelper.Handler(this.@as);
 				// The timers and the tray icon start only after loading and subscription, so no
 				// tick or tray action runs against lists that are not loaded yet.
 				ik.Enabled = true;

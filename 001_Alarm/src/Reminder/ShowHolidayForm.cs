@@ -18,7 +18,7 @@ namespace Reminder {
 		public ShowHolidayForm(Form owner, global::Manager.Abstract.Task.Date.Holiday holiday) {
 			this.holidayEvent = holiday;
 			this.InitializeComponent();
-			WindowHelper.@abstract((Form)this);
+			WindowHelper.PrepareForm(this);
 			// Kept on top so the alert stays visible over other windows.
 			base.TopMost = true;
 			base.Owner = owner;
@@ -271,15 +271,15 @@ namespace Reminder {
 				= ((global::Manager.Abstract.Task.Base)this.holidayEvent).Date.Date.ToString("MMMM dd, yyyy");
 			this.holidayLabel.Text = ((global::Manager.Abstract.Task.Base)this.holidayEvent).Message;
 		}
-		public void @abstract(object sender, object e) {
-			Globalization.@abstract((Form)this);
+		public void ChangeLanguage(object sender, object e) {
+			Globalization.Relabel(this);
 		}
 		private void HolidayButtonClick(object sender, EventArgs e) {
-			((MainForm)this.Owner).@for(this.Owner, EventArgs.Empty);
+			((MainForm)this.Owner).showHolidays(this.Owner, EventArgs.Empty);
 			this.OkButtonClick(this, EventArgs.Empty);
 		}
 		private void ReminderButtonClick(object sender, EventArgs e) {
-			((MainForm)this.Owner).@fixed(this.Owner, EventArgs.Empty);
+			((MainForm)this.Owner).showReminder(this.Owner, EventArgs.Empty);
 			this.OkButtonClick(this, EventArgs.Empty);
 		}
 		private void OkButtonClick(object sender, EventArgs e) {
@@ -294,7 +294,7 @@ namespace Reminder {
 			}
 		}
 		private void ShowHolidayFormHelpRequested(object sender, HelpEventArgs e) {
-			WindowHelper.@abstract((Form)this, "Holidays");
+			WindowHelper.ShowHelp(this, "Holidays");
 		}
 		#endregion Implementation
 	}

@@ -19,13 +19,13 @@ namespace Reminder {
 	using Contact     = global::Alarm.SourceCode.Contact;
 
 	/// <summary> The reminders in a list: New, Edit (in the main window) and Delete. One list
-	/// window serves every call of @as(). </summary>
+	/// window serves every call of Instance(). </summary>
 	public class TaskListForm : Form {
 		private static TaskListForm list;
 		private ListView view = new ListView();
 
-		public event Win32.h EditTaskEvent;
-		public event Win32.h NewTaskEvent;
+		public event Win32.Handler EditTaskEvent;
+		public event Win32.Handler NewTaskEvent;
 
 		protected TaskListForm() {
 			Text = "Reminders";
@@ -48,7 +48,7 @@ namespace Reminder {
 			AddButton("Close", 377, new EventHandler(closeClick));
 			TaskManager.Manager.TaskList.ChangedEvent += new EventHandler(refresh);
 			refresh(this, EventArgs.Empty);
-			Win32.@abstract(this);
+			Win32.PrepareForm(this);
 		}
 
 		private void AddButton(string text, int left, EventHandler click) {
@@ -60,7 +60,7 @@ namespace Reminder {
 			Controls.Add(button);
 		}
 
-		public static TaskListForm @as() {
+		public static TaskListForm Instance() {
 			if (list == null || list.IsDisposed) {
 				list = new TaskListForm();
 			}
@@ -210,7 +210,7 @@ namespace Reminder {
 			Controls.Add(evenRow);
 			Add("Password:", password, 182, 22);
 			Add("Confirm:", confirm, 210, 22);
-			Win32.@abstract(this);
+			Win32.PrepareForm(this);
 		}
 
 		private void colorClick(object by, EventArgs on) {
@@ -265,7 +265,7 @@ namespace Reminder {
 				message.Text = holiday.Message;
 				date.Value = holiday.Date.Date;
 			}
-			Win32.@abstract(this);
+			Win32.PrepareForm(this);
 		}
 
 		// A holiday without a text is not kept. A day already past this year is kept for the next.
@@ -310,7 +310,7 @@ namespace Reminder {
 			message.TextChanged += new EventHandler(showCard);
 			notes.TextChanged += new EventHandler(showCard);
 			showCard(this, EventArgs.Empty);
-			Win32.@abstract(this);
+			Win32.PrepareForm(this);
 		}
 
 		private void showCard(object by, EventArgs on) {
@@ -353,7 +353,7 @@ namespace Reminder {
 				lastName.Text = contact.LastName;
 				officePhone.Text = contact.OfficePhone;
 			}
-			Win32.@abstract(this);
+			Win32.PrepareForm(this);
 		}
 
 		protected override bool Save() {
@@ -397,7 +397,7 @@ namespace Reminder {
 			AddButton("Remove", 90, new EventHandler(removeClick));
 			CancelButton = AddButton("Close", 237, null);
 			((Button)CancelButton).DialogResult = DialogResult.Cancel;
-			Win32.@abstract(this);
+			Win32.PrepareForm(this);
 		}
 
 		private static Label Label(string text, int top) {
@@ -436,7 +436,7 @@ namespace Reminder {
 	}
 
 	/// <summary> The secondary window: every my date as a card, kept up to date. One window serves
-	/// every call of @as(). </summary>
+	/// every call of Instance(). </summary>
 	public class SecondaryForm : Form {
 		private static SecondaryForm secondary;
 		private FlowLayoutPanel cards = new FlowLayoutPanel();
@@ -449,7 +449,7 @@ namespace Reminder {
 			Controls.Add(cards);
 			TaskManager.Manager.TaskList.ChangedEvent += new EventHandler(refresh);
 			refresh(this, EventArgs.Empty);
-			Win32.@abstract(this);
+			Win32.PrepareForm(this);
 		}
 
 		private void refresh(object by, EventArgs on) {
@@ -463,7 +463,7 @@ namespace Reminder {
 			}
 		}
 
-		public static SecondaryForm @as() {
+		public static SecondaryForm Instance() {
 			if (secondary == null || secondary.IsDisposed) {
 				secondary = new SecondaryForm();
 			}

@@ -11,15 +11,15 @@ namespace Reminder {
 	/// <summary> Window and help helper: prepares forms, shows help topics, and does in Windows
 	/// Forms what the tray menu asked of user32. </summary>
 	public class WindowHelper {
-		public delegate void h(object by, object on);
+		public delegate void Handler(object by, object on);
 
 		/// <summary> Puts a new form in the current language, and lets F1 on its controls reach
 		/// the form's help, as Windows passes it on (Mono does not). </summary>
-		public static void @abstract(Form form) {
+		public static void PrepareForm(Form form) {
 			if (form is global::@bool.ILanguageWindow) {
-				((global::@bool.ILanguageWindow)form).@abstract(form, null);
+				((global::@bool.ILanguageWindow)form).ChangeLanguage(form, null);
 			} else {
-				Globalization.@abstract(form);
+				Globalization.Relabel(form);
 			}
 			passHelp(form, form);
 		}
@@ -37,7 +37,7 @@ namespace Reminder {
 		public static string HelpFile = Path.Combine(Application.StartupPath, "Reminder.chm");
 
 		/// <summary> Shows a topic of the help file; without the file it says which topic was asked. </summary>
-		public static void @abstract(Form form, string topic) {
+		public static void ShowHelp(Form form, string topic) {
 			if (File.Exists(HelpFile)) {
 				Help.ShowHelp(form, HelpFile, HelpNavigator.Topic, topic + ".htm");
 			} else {
@@ -46,7 +46,7 @@ namespace Reminder {
 		}
 
 		/// <summary> SetForegroundWindow: activates the window. </summary>
-		public static void @abstract(uint window) {
+		public static void SetForegroundWindow(uint window) {
 			Form form = Control.FromHandle(new IntPtr(window)) as Form;
 			if (form != null) {
 				form.Activate();
@@ -56,7 +56,7 @@ namespace Reminder {
 		/// <summary> TrackPopupMenu: shows the window's context menu with that handle at a screen point,
 		/// once (under Mono every menu's handle is 0: the first the window declares, its tray menu), from
 		/// the message loop after the caller's next lines, as Windows runs the chosen item after the call. </summary>
-		public static void @abstract(uint menu, uint flags, int x, int y, uint window, uint rect) {
+		public static void TrackPopupMenu(uint menu, uint flags, int x, int y, uint window, uint rect) {
 			Control owner = Control.FromHandle(new IntPtr(window));
 			foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)) {
 				ContextMenu contextMenu = field.GetValue(owner) as ContextMenu;
@@ -69,7 +69,7 @@ namespace Reminder {
 
 		/// <summary> PostMessage: only WM_NULL is posted, to wake the window after its menu; a
 		/// Windows Forms menu needs no such wake. </summary>
-		public static void @abstract(uint window, uint message, int wParam, int lParam) {
+		public static void PostMessage(uint window, uint message, int wParam, int lParam) {
 		}
 	}
 
@@ -80,7 +80,7 @@ namespace Reminder {
 		private static TimeZoneList manager;
 		private System.Collections.ArrayList list;
 
-		public event WindowHelper.h ChangedEvent;
+		public event WindowHelper.Handler ChangedEvent;
 
 		protected TimeZoneList() {
 			City[] cities = (City[])
@@ -127,7 +127,7 @@ namespace Reminder {
 		}
 
 		/// <summary> The city of that name, or null. </summary>
-		public object @as(string city) {
+		public object Find(string city) {
 			foreach (City item in list) {
 				if (item.CityName == city) {
 					return item;
@@ -188,7 +188,7 @@ namespace Reminder {
 				currentLanguage = value;
 				foreach (Form form in new ArrayList(Application.OpenForms)) {
 					if (form is global::@bool.ILanguageWindow) {
-						((global::@bool.ILanguageWindow)form).@abstract(this, null);
+						((global::@bool.ILanguageWindow)form).ChangeLanguage(this, null);
 					}
 				}
 			}
@@ -218,7 +218,7 @@ namespace Reminder {
 	/// <summary> Relabels a form in the current language: its text is "$this.Text", a control's
 	/// or menu item's is the name of its field and ".Text". </summary>
 	public class Globalization {
-		public static void @abstract(Form form) {
+		public static void Relabel(Form form) {
 			form.Text = LanguageManager.Manager.@as(form, "$this.Text", form.Text);
 			foreach (FieldInfo field in form.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
 				object part = field.GetValue(form);
@@ -240,7 +240,7 @@ namespace Reminder {
 
 	/// <summary> Opens web pages, mail and control panel items in the system's programs. </summary>
 	public class CommonGUIToolSet {
-		public static void @abstract(string url) {
+		public static void OpenUrl(string url) {
 			try {
 				Process.Start(url);
 			} catch (Exception exception) {
@@ -248,8 +248,8 @@ namespace Reminder {
 			}
 		}
 
-		public static void @as(string mail) {
-			@abstract("mailto:" + mail);
+		public static void SendMail(string mail) {
+			OpenUrl("mailto:" + mail);
 		}
 	}
 }
@@ -263,7 +263,7 @@ namespace @bool {
 
 	/// <summary> A window that takes the interface language. </summary>
 	public interface ILanguageWindow {
-		void @abstract(object by, object on);
+		void ChangeLanguage(object by, object on);
 	}
 
 	/// <summary> The licence check. </summary>

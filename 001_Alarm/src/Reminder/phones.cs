@@ -8,7 +8,7 @@ namespace Reminder {
 		private static PhoneList manager;
 		private ContactList contacts;
 
-		public event WindowHelper.h ChangedEvent;
+		public event WindowHelper.Handler ChangedEvent;
 
 		protected PhoneList() {
 			contacts = (ContactList)Clock.Productivity.XmlObjectIO.ReadObject(FileName, typeof(ContactList));

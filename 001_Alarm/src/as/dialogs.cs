@@ -36,7 +36,7 @@ namespace @as {
 			Controls.AddRange(new Control[] {label, password, ok, cancel});
 			AcceptButton = ok;
 			CancelButton = cancel;
-			global::Reminder.WindowHelper.@abstract(this);
+			global::Reminder.WindowHelper.PrepareForm(this);
 		}
 
 		/// <summary> The stored form of a password: its MD5 in hex. </summary>

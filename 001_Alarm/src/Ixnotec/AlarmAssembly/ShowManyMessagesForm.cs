@@ -22,18 +22,18 @@ namespace Ixnotec.AlarmAssembly
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Button buttonNextTask;
 		private System.Windows.Forms.TextBox TaskMessage;
-		private ApplicationHelp.h editTaskEvent;
-		private ApplicationHelp.h newTaskEvent;
+		private ApplicationHelp.Handler editTaskEvent;
+		private ApplicationHelp.Handler newTaskEvent;
 		ArrayList messageList;
 
-		private event ApplicationHelp.h EditTaskEvent
+		private event ApplicationHelp.Handler EditTaskEvent
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { editTaskEvent += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove { editTaskEvent -= value; }
 		}
-		private event ApplicationHelp.h NewTaskEvent
+		private event ApplicationHelp.Handler NewTaskEvent
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { newTaskEvent += value; }
@@ -46,14 +46,14 @@ namespace Ixnotec.AlarmAssembly
 		// brings the dialog to the foreground
 		public void onClosing(object sender, object e)
 		{
-			WindowApi.@abstract((uint)Handle.ToInt32());
+			WindowApi.SetForegroundWindow((uint)Handle.ToInt32());
 		}
 
 		// constructor
-		public ShowManyMessagesForm(Form owner, IList list, ApplicationHelp.h newTask, ApplicationHelp.h editTask)
+		public ShowManyMessagesForm(Form owner, IList list, ApplicationHelp.Handler newTask, ApplicationHelp.Handler editTask)
 		{
 			InitializeComponent();
-			ApplicationHelp.@abstract(this);
+			ApplicationHelp.PrepareForm(this);
 			this.TopMost = true;
 			this.Owner = owner;
 			// Both handlers must be non-null, since they are invoked without a check.
@@ -363,7 +363,7 @@ namespace Ixnotec.AlarmAssembly
 		// Show Help
 		private void ShowAllMessages_HelpRequested(object sender, HelpEventArgs e)
 		{
-			ApplicationHelp.@abstract(this, "reminderall____general_info");
+			ApplicationHelp.ShowHelp(this, "reminderall____general_info");
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Clock.Productivity.dorvadex
 	{
 		protected IList list = new ArrayList();
 
-		public event global::Reminder.WindowHelper.h ChangedEvent;
+		public event global::Reminder.WindowHelper.Handler ChangedEvent;
 
 		protected BaseManager()
 		{
