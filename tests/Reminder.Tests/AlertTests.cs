@@ -67,10 +67,10 @@ namespace Reminder.Tests
 			Get<Button>(alert, "buttonPutOff").PerformClick();
 			Assert.Equal(TaskState.Putoff, task.State);
 			Assert.Contains("stop", Told());
-			Assert.Equal("Water the plants", Get<RichTextBox>(window, "go").Text);
+			Assert.Equal("Water the plants", Get<RichTextBox>(window, "messageText").Text);
 			Assert.True(alert.IsDisposed);
 			// saved from the editor, it is active again
-			Get<Button>(window, "gx").PerformClick();
+			Get<Button>(window, "addButton").PerformClick();
 			Assert.Equal(TaskState.Active, task.State);
 		}
 
@@ -86,9 +86,9 @@ namespace Reminder.Tests
 			Assert.Equal("Phone Anna", Get<TextBox>(alert, "TaskMessage").Text);
 			Assert.False(Get<Button>(alert, "buttonNextTask").Enabled);
 
-			Get<TabControl>(window, "hv").SelectedIndex = 2;
+			Get<TabControl>(window, "tabControl").SelectedIndex = 2;
 			Get<Button>(alert, "buttonNewTask").PerformClick();
-			Assert.Same(Get<TabPage>(window, "gf"), Get<TabControl>(window, "hv").SelectedTab);
+			Assert.Same(Get<TabPage>(window, "reminderTab"), Get<TabControl>(window, "tabControl").SelectedTab);
 			Assert.Equal(TaskState.Show, second.State);
 			alert.Close();
 			Assert.Equal(TaskState.Delete, second.State);
@@ -105,16 +105,16 @@ namespace Reminder.Tests
 			Assert.Equal(DateTime.Today.ToString("MMMM dd, yyyy"), Get<GroupBox>(alert, "dateGroup").Text);
 			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Told(), "beeper.wav").Count);
 
-			Get<TabControl>(window, "hv").SelectedIndex = 2;
+			Get<TabControl>(window, "tabControl").SelectedIndex = 2;
 			Get<Button>(alert, "holidayButton").PerformClick();
-			Assert.Same(Get<TabPage>(window, "gg"), Get<TabControl>(window, "hv").SelectedTab);
+			Assert.Same(Get<TabPage>(window, "holidaysTab"), Get<TabControl>(window, "tabControl").SelectedTab);
 			Assert.True(alert.IsDisposed);
 			// closed, the holiday waits for the same day next year
 			Assert.Equal(TaskState.Active, founders.State);
 			Assert.Equal(DateTime.Today.AddYears(1), founders.Date.Date);
 
 			Get<Button>(Alert<Reminder.ShowHolidayForm>(), "reminderButton").PerformClick();
-			Assert.Same(Get<TabPage>(window, "gf"), Get<TabControl>(window, "hv").SelectedTab);
+			Assert.Same(Get<TabPage>(window, "reminderTab"), Get<TabControl>(window, "tabControl").SelectedTab);
 			Assert.Null(Alert<Reminder.ShowHolidayForm>());
 			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Told(), "stop").Count);
 		}

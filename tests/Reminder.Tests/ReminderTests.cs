@@ -54,7 +54,7 @@ namespace Reminder.Tests
 		{
 			Reminder.MainForm window = new Reminder.MainForm();
 			window.Show();
-			for (DateTime end = DateTime.Now.AddSeconds(5); DateTime.Now < end && !window.IsDisposed && !(window.Visible && !Get<Timer>(window, "ij").Enabled); )
+			for (DateTime end = DateTime.Now.AddSeconds(5); DateTime.Now < end && !window.IsDisposed && !(window.Visible && !Get<Timer>(window, "loadTimer").Enabled); )
 				Application.DoEvents();
 			return window;
 		}
@@ -84,10 +84,10 @@ namespace Reminder.Tests
 
 		internal static void Type(Reminder.MainForm window, string message, DateTime when, bool everyDay)
 		{
-			Get<RichTextBox>(window, "go").Text = message;
-			Get<DateTimePicker>(window, "lu").Value = when;
-			Get<DateTimePicker>(window, "lt").Value = when;
-			Get<CheckBox>(window, "mr").Checked = everyDay;
+			Get<RichTextBox>(window, "messageText").Text = message;
+			Get<DateTimePicker>(window, "datePicker").Value = when;
+			Get<DateTimePicker>(window, "timePicker").Value = when;
+			Get<CheckBox>(window, "allDaysBox").Checked = everyDay;
 		}
 
 		[Fact]
@@ -96,11 +96,11 @@ namespace Reminder.Tests
 			TaskManager.Manager.TaskList.Add(new Holiday("New year", new DateSet(new DateTime(2030, DateTime.Now.Month, 1)), new Manager.Misc.Simple()));
 			Restart.Now();
 			Reminder.MainForm window = Start();
-			Assert.Equal(6, Get<TabControl>(window, "hv").TabCount);
-			Assert.Same(Get<TabPage>(window, "gg"), Get<DataGrid>(window, "hx").Parent.Parent);
-			Assert.Equal("New year", ((DayTaskView)((System.Collections.IList)Get<DataGrid>(window, "hx").DataSource)[0]).Message);
-			Assert.True(Get<Timer>(window, "ik").Enabled);
-			Assert.True(Get<NotifyIcon>(window, "ha").Visible);
+			Assert.Equal(6, Get<TabControl>(window, "tabControl").TabCount);
+			Assert.Same(Get<TabPage>(window, "holidaysTab"), Get<DataGrid>(window, "holidaysGrid").Parent.Parent);
+			Assert.Equal("New year", ((DayTaskView)((System.Collections.IList)Get<DataGrid>(window, "holidaysGrid").DataSource)[0]).Message);
+			Assert.True(Get<Timer>(window, "clockTimer").Enabled);
+			Assert.True(Get<NotifyIcon>(window, "notifyIcon").Visible);
 			Assert.True(window.Visible);
 		}
 
@@ -110,22 +110,22 @@ namespace Reminder.Tests
 			Reminder.MainForm window = Start();
 			DateTime later = DateTime.Now.AddHours(2);
 			Type(window, "Dentist", later, false);
-			Get<Button>(window, "gx").PerformClick();
+			Get<Button>(window, "addButton").PerformClick();
 			Type(window, "Plants", later.AddMinutes(5), true);
-			Get<Button>(window, "gx").PerformClick();
-			Assert.Equal("", Get<RichTextBox>(window, "go").Text);
+			Get<Button>(window, "addButton").PerformClick();
+			Assert.Equal("", Get<RichTextBox>(window, "messageText").Text);
 
 			// edit the first from the reminder list, delete the second
 			Reminder.TaskListForm list = Reminder.TaskListForm.Instance();
-			Get<Button>(window, "gz").PerformClick();
+			Get<Button>(window, "remindersButton").PerformClick();
 			list.List.Items[0].Selected = true;
 			Call(list, "editClick", list, EventArgs.Empty);
-			Assert.Equal("Dentist", Get<RichTextBox>(window, "go").Text);
-			Get<RichTextBox>(window, "go").Text = "Dentist at four";
-			Get<Button>(window, "gx").PerformClick();
+			Assert.Equal("Dentist", Get<RichTextBox>(window, "messageText").Text);
+			Get<RichTextBox>(window, "messageText").Text = "Dentist at four";
+			Get<Button>(window, "addButton").PerformClick();
 			list.List.Items[1].Selected = true;
 			Call(list, "deleteClick", list, EventArgs.Empty);
-			Get<Button>(window, "gy").PerformClick();
+			Get<Button>(window, "closeButton").PerformClick();
 
 			Restart.Now();
 			Assert.Single(TaskManager.Manager.TaskList.ReminderTasks);
@@ -145,45 +145,45 @@ namespace Reminder.Tests
 			Call(window, "doubleClickIcon", window, EventArgs.Empty);
 			Assert.True(window.Visible);
 			Assert.Equal(FormWindowState.Normal, window.WindowState);
-			Get<TabControl>(window, "hv").SelectedIndex = 2;
-			Get<RichTextBox>(window, "go").Text = "Pay the bill";
-			Get<DateTimePicker>(window, "lt").Value = DateTime.Now.AddHours(1);
+			Get<TabControl>(window, "tabControl").SelectedIndex = 2;
+			Get<RichTextBox>(window, "messageText").Text = "Pay the bill";
+			Get<DateTimePicker>(window, "timePicker").Value = DateTime.Now.AddHours(1);
 			Call(window, "notifyIcon_Click", window, EventArgs.Empty);
-			Assert.Same(Get<TabPage>(window, "gf"), Get<TabControl>(window, "hv").SelectedTab);
-			Assert.Equal("", Get<RichTextBox>(window, "go").Text);
+			Assert.Same(Get<TabPage>(window, "reminderTab"), Get<TabControl>(window, "tabControl").SelectedTab);
+			Assert.Equal("", Get<RichTextBox>(window, "messageText").Text);
 			Assert.Single(TaskManager.Manager.TaskList.ReminderTasks);
 
 			// a right click shows the tray menu alone (closed here as a click beside it would); from the next one, Exit ends window and icon
 			string shown = "";
-			foreach (string name in new[] { "hb", "kq", "kv", "mb" })
+			foreach (string name in new[] { "trayMenu", "holidayGridMenu", "myDateGridMenu", "phoneGridMenu" })
 				Get<ContextMenu>(window, name).Popup += delegate {
 					shown += name + ";";
 					window.BeginInvoke((MethodInvoker)delegate {
 						object tracker = typeof(Menu).GetProperty("Tracker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Get<ContextMenu>(window, name), null);
 						tracker.GetType().GetMethod("Deactivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker, null);
-						if (shown == "hb;hb;") Get<MenuItem>(window, "jo").PerformClick();
+						if (shown == "trayMenu;trayMenu;") Get<MenuItem>(window, "exitMenuTray").PerformClick();
 					});
 				};
 			MethodInfo mouseDown = window.GetType().GetMethod("mouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
 			mouseDown.Invoke(window, new object[] {window, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)});
 			Application.DoEvents();
-			Assert.Equal("hb;", shown);
+			Assert.Equal("trayMenu;", shown);
 			mouseDown.Invoke(window, new object[] {window, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)});
 			Application.DoEvents();
 			Assert.True(window.IsDisposed);
-			Assert.Null(Get<NotifyIcon>(window, "ha").Icon);
+			Assert.Null(Get<NotifyIcon>(window, "notifyIcon").Icon);
 		}
 
 		[Fact]
 		public void ASetPasswordIsAskedAtTheStartAndAWrongOneIsRefused()
 		{
-			Reminder.SettingsForm settings = new Reminder.SettingsForm(Get<TabControl>(new Reminder.MainForm(), "hv").TabPages);
+			Reminder.SettingsForm settings = new Reminder.SettingsForm(Get<TabControl>(new Reminder.MainForm(), "tabControl").TabPages);
 			foreach (Control c in settings.Controls) if (c is TextBox) c.Text = "s3cret";
 			settings.okClick(null, null);
 			Assert.Equal("s3cret", FolderSettings.UserPassword);
 
 			Answer<@as.PasswordDialog>(dialog => { dialog.Controls["password"].Text = "s3cret"; ((Button)dialog.Controls["ok"]).PerformClick(); });
-			Assert.True(Get<NotifyIcon>(Start(), "ha").Visible);
+			Assert.True(Get<NotifyIcon>(Start(), "notifyIcon").Visible);
 
 			// a wrong password is refused (the window then ends the program)
 			Answer<@as.PasswordDialog>(dialog => { dialog.Controls["password"].Text = "wrong"; ((Button)dialog.Controls["ok"]).PerformClick(); });
@@ -207,19 +207,19 @@ namespace Reminder.Tests
 				FolderSettings.SerialNumber = number;
 			}
 			Reminder.MainForm window = Start();
-			Assert.False(Get<CheckBox>(window, "gn").Enabled);
-			Assert.False(Get<Button>(window, "jy").Enabled && Get<MenuItem>(window, "kr").Enabled);
-			Assert.True(Get<Button>(window, "iw").Enabled);
+			Assert.False(Get<CheckBox>(window, "mondayBox").Enabled);
+			Assert.False(Get<Button>(window, "jy").Enabled && Get<MenuItem>(window, "holidayAddMenu").Enabled);
+			Assert.True(Get<Button>(window, "addDateButton").Enabled);
 			TaskManager.Manager.TaskList.Add(new MyDateTime("a", ""));
 			TaskManager.Manager.TaskList.Add(new MyDateTime("b", ""));
-			Assert.False(Get<Button>(window, "iw").Enabled);
+			Assert.False(Get<Button>(window, "addDateButton").Enabled);
 
 			// a reminder two days ahead is refused with the trial-limit dialog, and stays in the form
 			Answer<@as.@catch>(dialog => dialog.Close());
 			Type(window, "Later", DateTime.Now.AddDays(2), false);
-			Get<Button>(window, "gx").PerformClick();
+			Get<Button>(window, "addButton").PerformClick();
 			Assert.Empty(TaskManager.Manager.TaskList.ReminderTasks);
-			Assert.Equal("Later", Get<RichTextBox>(window, "go").Text);
+			Assert.Equal("Later", Get<RichTextBox>(window, "messageText").Text);
 		}
 
 		[Fact]

@@ -46,7 +46,7 @@ namespace Reminder.Tests
 		static Reminder.MainForm StartOn(string tab)
 		{
 			Reminder.MainForm window = ReminderTests.Start();
-			Get<TabControl>(window, "hv").SelectedTab = Get<TabPage>(window, tab);
+			Get<TabControl>(window, "tabControl").SelectedTab = Get<TabPage>(window, tab);
 			return window;
 		}
 
@@ -55,15 +55,15 @@ namespace Reminder.Tests
 		{
 			Reminder.MainForm window = Start();
 			Type(window, "Call home", DateTime.Now.AddHours(1), false);
-			Get<Button>(window, "gx").PerformClick();
-			Get<Button>(window, "gz").PerformClick();
+			Get<Button>(window, "addButton").PerformClick();
+			Get<Button>(window, "remindersButton").PerformClick();
 			Reminder.TaskListForm list = Reminder.TaskListForm.Instance();
 			Assert.Same(list, Reminder.TaskListForm.Instance());
 			Assert.Equal("Call home", list.List.Items[0].SubItems[2].Text);
-			Get<TabControl>(window, "hv").SelectedIndex = 3;
+			Get<TabControl>(window, "tabControl").SelectedIndex = 3;
 			Call(list, "newClick", list, EventArgs.Empty);
-			Assert.Same(Get<TabPage>(window, "gf"), Get<TabControl>(window, "hv").SelectedTab);
-			Assert.Equal("", Get<RichTextBox>(window, "go").Text);
+			Assert.Same(Get<TabPage>(window, "reminderTab"), Get<TabControl>(window, "tabControl").SelectedTab);
+			Assert.Equal("", Get<RichTextBox>(window, "messageText").Text);
 		}
 
 		[Fact]
@@ -71,22 +71,22 @@ namespace Reminder.Tests
 		{
 			Reminder.MainForm window = Start();
 			// the restricted copy turns the holiday menu and the double-click off; the handlers are the registered path
-			Assert.False(Get<MenuItem>(window, "kr").Enabled || Get<MenuItem>(window, "ks").Enabled || Get<MenuItem>(window, "kt").Enabled);
+			Assert.False(Get<MenuItem>(window, "holidayAddMenu").Enabled || Get<MenuItem>(window, "holidayEditMenu").Enabled || Get<MenuItem>(window, "holidayDeleteMenu").Enabled);
 			Answer<Reminder.HolidayForm>(d => { Get<TextBox>(d, "message").Text = "Founders day"; Get<DateTimePicker>(d, "date").Value = DateTime.Today.AddDays(40); d.okClick(null, null); });
 			Call(window, "holidayAdd_Click", window, EventArgs.Empty);
 			Call(window, "holidayClickAll", window, EventArgs.Empty);
-			Assert.Equal("Founders day", ((DayTaskView)Rows(window, "hx")[0]).Message);
+			Assert.Equal("Founders day", ((DayTaskView)Rows(window, "holidaysGrid")[0]).Message);
 			Answer<Reminder.HolidayForm>(d => { Get<TextBox>(d, "message").Text = "Founders' day"; d.okClick(null, null); });
 			Call(window, "holidayEdit_Click", window, EventArgs.Empty);
-			Assert.Equal("Founders' day", ((DayTaskView)Rows(window, "hx")[0]).Message);
+			Assert.Equal("Founders' day", ((DayTaskView)Rows(window, "holidaysGrid")[0]).Message);
 			Call(window, "holidayToday_Click", window, EventArgs.Empty);
-			Assert.Null(((DayTaskView)Rows(window, "hx")[0]).Task);
+			Assert.Null(((DayTaskView)Rows(window, "holidaysGrid")[0]).Task);
 
-			Get<RadioButton>(window, "hz").Checked = true;
+			Get<RadioButton>(window, "holidayAlertOff").Checked = true;
 			Assert.False(FolderSettings.IsHolidayEnable);
-			Get<RadioButton>(window, "ia").Checked = true;
-			Get<RadioButton>(window, "ic").Checked = true;
-			Get<ComboBox>(window, "ig").SelectedIndex = 2;
+			Get<RadioButton>(window, "holidayAlertOn").Checked = true;
+			Get<RadioButton>(window, "holidayStandardRadio").Checked = true;
+			Get<ComboBox>(window, "holidaySoundBox").SelectedIndex = 2;
 			Restart.Now();
 			Holiday holiday = (Holiday)Assert.Single(TaskManager.Manager.TaskList.HolidayTasks);
 			Assert.Equal("Founders' day", holiday.Message);
@@ -102,19 +102,19 @@ namespace Reminder.Tests
 		[Fact]
 		public void MyDatesAreAddedAtMostTwoEditedShownInTheSecondaryWindowAndDeleted()
 		{
-			Reminder.MainForm window = StartOn("ip");
+			Reminder.MainForm window = StartOn("myDatesTab");
 			DateTime day = DateTime.Today.AddDays(20);
 			Answer<Reminder.MyDateForm>(d => { Get<TextBox>(d, "message").Text = "Anniversary"; Get<TextBox>(d, "notes").Text = "Flowers"; Get<DateTimePicker>(d, "date").Value = day; Get<NumericUpDown>(d, "notifyBefore").Value = 2; d.okClick(null, null); });
-			Get<Button>(window, "iw").PerformClick();
-			NotifyTaskView row = (NotifyTaskView)Rows(window, "ix")[0];
+			Get<Button>(window, "addDateButton").PerformClick();
+			NotifyTaskView row = (NotifyTaskView)Rows(window, "myDatesGrid")[0];
 			Assert.Equal("Anniversary", row.Event);
 			Assert.Equal("2", row.Notify);
 			Reminder.SecondaryForm secondary = Reminder.SecondaryForm.Instance();
 			Assert.Equal("Flowers", ((MyDateControl)Get<FlowLayoutPanel>(secondary, "cards").Controls[0]).Notes);
 
 			Answer<Reminder.MyDateForm>(d => { Get<TextBox>(d, "message").Text = "Exam"; Get<DateTimePicker>(d, "date").Value = day; d.okClick(null, null); });
-			Get<Button>(window, "iw").PerformClick();
-			Assert.False(Get<Button>(window, "iw").Enabled || Get<MenuItem>(window, "kw").Enabled);
+			Get<Button>(window, "addDateButton").PerformClick();
+			Assert.False(Get<Button>(window, "addDateButton").Enabled || Get<MenuItem>(window, "myDateAddMenu").Enabled);
 			Assert.Equal(2, Get<FlowLayoutPanel>(secondary, "cards").Controls.Count);
 
 			Answer<Reminder.MyDateForm>(d => { Get<TextBox>(d, "notes").Text = "Red roses"; d.okClick(null, null); });
@@ -124,57 +124,57 @@ namespace Reminder.Tests
 			Assert.Equal("Red roses", kept.Notes);
 			Assert.Equal(day, kept.Date.Date);
 
-			window = StartOn("ip");
+			window = StartOn("myDatesTab");
 			Call(window, "deleteDate_Click", window, EventArgs.Empty);
-			Assert.True(Get<Button>(window, "iw").Enabled);
+			Assert.True(Get<Button>(window, "addDateButton").Enabled);
 		}
 
 		[Fact]
 		public void AWorldTimeCityIsAddedChosenKeptAndShownWithTheChosenSkinAndTransparency()
 		{
-			Reminder.MainForm window = StartOn("kp");
+			Reminder.MainForm window = StartOn("worldTimeTab");
 			Answer<Reminder.ManageWorldTimes>(d => { Get<TextBox>(d, "name").Text = "Hometown"; Get<ComboBox>(d, "zone").SelectedIndex = 0; Call(d, "addClick", d, EventArgs.Empty); d.Close(); });
-			Get<Button>(window, "kb").PerformClick();
+			Get<Button>(window, "citiesButton").PerformClick();
 			City home = (City)global::Reminder.TimeZoneList.Manager.Find("Hometown");
 			Assert.Contains("Hometown", File.ReadAllText(global::Reminder.TimeZoneList.FileName));
-			Get<ComboBox>(window, "jb").SelectedItem = home;
+			Get<ComboBox>(window, "city1Box").SelectedItem = home;
 			Assert.Equal("Hometown", FolderSettings.GetTimeZoneName(1, ""));
 			Call(window, "timer_Tick", window, EventArgs.Empty);
-			Assert.True(Math.Abs((home.TimeZone.ToLocalTime(DateTime.UtcNow) - Get<Reminder.ClockFace>(window, "jd").Time).TotalSeconds) < 5);
+			Assert.True(Math.Abs((home.TimeZone.ToLocalTime(DateTime.UtcNow) - Get<Reminder.ClockFace>(window, "city1Clock").Time).TotalSeconds) < 5);
 			Answer<Reminder.ManageWorldTimes>(d => { Get<ListBox>(d, "cities").SelectedItem = home; Call(d, "removeClick", d, EventArgs.Empty); d.Close(); });
-			Get<Button>(window, "kb").PerformClick();
+			Get<Button>(window, "citiesButton").PerformClick();
 			Assert.Null(global::Reminder.TimeZoneList.Manager.Find("Hometown"));
 
 			// the skin chosen in the settings paints every clock
 			Answer<Reminder.SettingsForm>(d => { Get<ComboBox>(d, "skin").SelectedIndex = 0; Get<CheckBox>(d, "autoRun").Checked = false; d.okClick(null, null); });
-			Get<MenuItem>(window, "hf").PerformClick();
-			Assert.Equal(Color.Black, Get<Reminder.ClockFace>(window, "ko").FaceColor);
+			Get<MenuItem>(window, "settingMenu").PerformClick();
+			Assert.Equal(Color.Black, Get<Reminder.ClockFace>(window, "city4Clock").FaceColor);
 			Clock.Productivity.dorvadex.language.manager.Manager.CurrentSkin = 2;
 
 			// transparency is for the world-time tab only, and the restricted copy cannot turn it on
-			Assert.False(Get<CheckBox>(window, "ms").Enabled);
-			Get<CheckBox>(window, "ms").Checked = true;
-			Get<TabControl>(window, "hv").SelectedTab = Get<TabPage>(window, "ip");
+			Assert.False(Get<CheckBox>(window, "transparentBox").Enabled);
+			Get<CheckBox>(window, "transparentBox").Checked = true;
+			Get<TabControl>(window, "tabControl").SelectedTab = Get<TabPage>(window, "myDatesTab");
 			Assert.Equal(1, window.Opacity);
-			Get<TabControl>(window, "hv").SelectedTab = Get<TabPage>(window, "kp");
+			Get<TabControl>(window, "tabControl").SelectedTab = Get<TabPage>(window, "worldTimeTab");
 			Assert.Equal(0.5, window.Opacity);
-			Get<CheckBox>(window, "ms").Checked = false;
+			Get<CheckBox>(window, "transparentBox").Checked = false;
 		}
 
 		[Fact]
 		public void PhonesAreAddedAtMostTwoKeptShownAndDeleted()
 		{
-			Reminder.MainForm window = StartOn("jw");
+			Reminder.MainForm window = StartOn("phonesTab");
 			Answer<Reminder.PhoneDialog>(d => { Get<TextBox>(d, "name").Text = "Ada"; Get<TextBox>(d, "lastName").Text = "Lovelace"; Get<TextBox>(d, "officePhone").Text = "555-0101"; d.okClick(null, null); });
-			Get<Button>(window, "ln").PerformClick();
-			Assert.Equal("Lovelace", ((Contact)Rows(window, "lo")[0]).LastName);
-			Assert.Equal("555-0101", Get<Label>(window, "lf").Text);
+			Get<Button>(window, "addPhoneButton").PerformClick();
+			Assert.Equal("Lovelace", ((Contact)Rows(window, "phonesGrid")[0]).LastName);
+			Assert.Equal("555-0101", Get<Label>(window, "phoneOfficePhoneValue").Text);
 			Answer<Reminder.PhoneDialog>(d => { Get<TextBox>(d, "name").Text = "Bob"; d.okClick(null, null); });
-			Get<Button>(window, "ln").PerformClick();
-			Assert.False(Get<Button>(window, "ln").Enabled || Get<MenuItem>(window, "mc").Enabled);
+			Get<Button>(window, "addPhoneButton").PerformClick();
+			Assert.False(Get<Button>(window, "addPhoneButton").Enabled || Get<MenuItem>(window, "phoneAddMenu").Enabled);
 			Assert.Equal(2, ((ContactList)XmlObjectIO.ReadObject(Phones.FileName, typeof(ContactList))).Contacts.Count);
-			Get<MenuItem>(window, "me").PerformClick();
-			Assert.True(Get<Button>(window, "ln").Enabled);
+			Get<MenuItem>(window, "phoneDeleteMenu").PerformClick();
+			Assert.True(Get<Button>(window, "addPhoneButton").Enabled);
 			Assert.Single(Phones.Manager.List);
 		}
 
@@ -183,28 +183,28 @@ namespace Reminder.Tests
 		{
 			Reminder.MainForm window = Start();
 			Answer<Reminder.SettingsForm>(d => { Get<Button>(d, "oddRow").BackColor = Color.Honeydew; Get<CheckBox>(d, "autoRun").Checked = false; d.okClick(null, null); });
-			Get<MenuItem>(window, "hf").PerformClick();
-			Assert.Equal(Color.Honeydew, Get<DataGrid>(window, "hx").TableStyles[0].BackColor);
+			Get<MenuItem>(window, "settingMenu").PerformClick();
+			Assert.Equal(Color.Honeydew, Get<DataGrid>(window, "holidaysGrid").TableStyles[0].BackColor);
 			Assert.Null(Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run").GetValue("Alarm"));
 
-			Get<MenuItem>(window, "hi").PerformClick();
-			Assert.Equal("Feiertage", Get<TabPage>(window, "gg").Text);
-			Assert.Equal("&Verwaltung", Get<MenuItem>(window, "hd").Text);
-			Assert.True(Get<MenuItem>(window, "hi").Checked);
-			Assert.Equal("Telefon Büro", Get<DataGridTextBoxColumn>(window, "lr").HeaderText);
-			Assert.Equal("Feiertage", Get<TabPage>(Start(), "gg").Text);
-			Get<MenuItem>(window, "hh").PerformClick();
-			Assert.Equal("Holidays", Get<TabPage>(window, "gg").Text);
+			Get<MenuItem>(window, "germanMenu").PerformClick();
+			Assert.Equal("Feiertage", Get<TabPage>(window, "holidaysTab").Text);
+			Assert.Equal("&Verwaltung", Get<MenuItem>(window, "managerMenu").Text);
+			Assert.True(Get<MenuItem>(window, "germanMenu").Checked);
+			Assert.Equal("Telefon Büro", Get<DataGridTextBoxColumn>(window, "phoneOfficePhoneColumn").HeaderText);
+			Assert.Equal("Feiertage", Get<TabPage>(Start(), "holidaysTab").Text);
+			Get<MenuItem>(window, "englishMenu").PerformClick();
+			Assert.Equal("Holidays", Get<TabPage>(window, "holidaysTab").Text);
 			Assert.Equal("", FolderSettings.CurrentLanguage);
 
-			Get<MenuItem>(window, "mt").PerformClick();
+			Get<MenuItem>(window, "stayOnTopMenu").PerformClick();
 			Assert.True(window.TopMost && FolderSettings.TopMostShow);
-			Get<MenuItem>(window, "mt").PerformClick();
+			Get<MenuItem>(window, "stayOnTopMenu").PerformClick();
 			Assert.False(window.TopMost);
 
 			bool about = false;
 			Answer<@as.AboutForm>(d => { about = true; d.Close(); });
-			Get<MenuItem>(window, "ho").PerformClick();
+			Get<MenuItem>(window, "aboutMenu").PerformClick();
 			Assert.True(about);
 		}
 
@@ -222,11 +222,11 @@ namespace Reminder.Tests
 				Assert.True(FolderSettings.FirstStartDate + FolderSettings.RegistrationRemindAfter > DateTime.Now.AddHours(23));
 
 				Answer<@as.@class>(d => { Get<TextBox>(d, "name").Text = "Test User"; Get<TextBox>(d, "serial").Text = "ABCD-1234-EFGH"; AnswerMessageBox(box => box.Close()); d.registerClick(null, null); d.Close(); });
-				Get<MenuItem>(window, "mi").PerformClick();
+				Get<MenuItem>(window, "registrationMenu").PerformClick();
 				Assert.Equal("ABCD-1234-EFGH", FolderSettings.SerialNumber);
 				Assert.False(global::@bool.@bool.@as());
 				Call(window, "tabChanged", window, EventArgs.Empty);
-				Assert.False(Get<CheckBox>(window, "gn").Enabled);
+				Assert.False(Get<CheckBox>(window, "mondayBox").Enabled);
 			}
 			finally
 			{

@@ -46,266 +46,266 @@ namespace Reminder {
 
 		/// <summary> InitializeComponent. </summary>
 		private void InitializeComponent() {
-			gd = new System.ComponentModel.Container();
-			ge = new MenuItem(); gf = new TabPage(); gg = new TabPage(); gh = new TabPage(); gi = new GroupBox();
-			gj = new Label(); gk = new Label(); gl = new Label(); gm = new Button(); gn = new CheckBox();
-			go = new RichTextBox(); gp = new DateTimePicker(); gq = new CheckBox(); gr = new CheckBox(); gs = new CheckBox();
-			gt = new CheckBox(); gu = new CheckBox(); gv = new RadioButton(); gw = new RadioButton(); gx = new Button();
-			gy = new Button(); gz = new Button(); ha = new NotifyIcon(gd); hb = new ContextMenu(); hc = new MainMenu(gd);
-			hd = new MenuItem(); he = new MenuItem(); hf = new MenuItem(); hg = new MenuItem(); hh = new MenuItem();
-			hi = new MenuItem(); hj = new MenuItem(); hk = new MenuItem(); hl = new MenuItem(); hm = new MenuItem();
-			hn = new MenuItem(); ho = new MenuItem(); hp = new RadioButton(); hq = new ComboBox(); hr = new TextBox();
-			hs = new Button(); ht = new CheckBox(); hu = new OpenFileDialog(); hv = new TabControl(); hw = new GroupBox();
-			hx = new DataGrid(); hy = new GroupBox(); hz = new RadioButton(); ia = new RadioButton(); ib = new DataGridTableStyle();
-			ic = new RadioButton(); id = new RadioButton(); ie = new RadioButton(); ig = new ComboBox(); ih = new TextBox();
-			ii = new Button(); ij = new Timer(gd); ik = new Timer(gd); ip = new TabPage(); iq = new GroupBox();
-			ir = new GroupBox(); it = new Label(); iu = new Button(); iv = new Button(); iw = new Button();
-			ix = new DataGrid(); iy = new ComboBox(); iz = new ComboBox(); ja = new ComboBox(); jb = new ComboBox();
-			jc = new ClockFace(); jd = new ClockFace(); je = new Label(); jf = new ClockFace();
-			jg = new DataGridTableStyle(); jl = new GroupBox(); jm = new MenuItem(); jn = new MenuItem();
-			jo = new TrayMenuItem(); jp = new TrayMenuItem(); jq = new TrayMenuItem(); jr = new TrayMenuItem();
-			js = new TrayMenuItem(); jt = new TrayMenuItem(); ju = new TrayMenuItem(); jv = new TrayMenuItem();
-			jw = new TabPage(); jx = new ListBox(); jy = new Button(); jz = new Button(); ka = new Button(); kb = new Button();
-			kc = new Button(); kd = new WebLink(); ke = new WebLink(); kf = new WebLink();
-			kg = new GroupBox(); kh = new Label(); ki = new Label(); kj = new Label(); kk = new Label(); kl = new ImageList(gd);
-			km = new WebLink(); kn = new Button(); ko = new ClockFace(); kp = new TabPage();
-			kq = new ContextMenu(); kr = new MenuItem(); ks = new MenuItem(); kt = new MenuItem(); kv = new ContextMenu();
-			kw = new MenuItem(); kx = new MenuItem(); ky = new MenuItem(); kz = new GroupBox(); la = new Label(); lb = new Label();
-			lc = new Label(); ld = new Label(); le = new Label(); lf = new Label(); lg = new Label(); lh = new Label();
-			li = new Label(); lj = new Label(); lk = new Label(); ll = new Label(); lm = new Button(); ln = new Button();
-			lo = new DataGrid(); lp = new DataGridTableStyle(); lt = new DateTimePicker(); lu = new DateTimePicker();
-			lw = new Label(); lx = new Label(); ly = new Label(); lz = new Label(); ma = new TrayMenuItem();
-			mb = new ContextMenu(); mc = new MenuItem(); md = new MenuItem(); me = new MenuItem(); mf = new MenuItem();
-			mg = new MenuItem(); mh = new MenuItem(); mi = new MenuItem(); mj = new MenuItem(); mk = new MenuItem();
-			ml = new MenuItem(); mm = new Label(); mn = new Label(); mo = new MenuItem(); mp = new FolderBrowserDialog();
-			mq = new MenuItem(); mr = new CheckBox(); ms = new CheckBox(); mt = new MenuItem(); mu = new TrayMenuItem();
+			components = new System.ComponentModel.Container();
+			helpMenu = new MenuItem(); reminderTab = new TabPage(); holidaysTab = new TabPage(); hiddenFilesTab = new TabPage(); repeatGroup = new GroupBox();
+			messageLabel = new Label(); dateLabel = new Label(); timeLabel = new Label(); helpButton = new Button(); mondayBox = new CheckBox();
+			messageText = new RichTextBox(); nowPicker = new DateTimePicker(); tuesdayBox = new CheckBox(); wednesdayBox = new CheckBox(); thursdayBox = new CheckBox();
+			fridayBox = new CheckBox(); sundayBox = new CheckBox(); standardSoundRadio = new RadioButton(); silentRadio = new RadioButton(); addButton = new Button();
+			closeButton = new Button(); remindersButton = new Button(); notifyIcon = new NotifyIcon(components); trayMenu = new ContextMenu(); mainMenu = new MainMenu(components);
+			managerMenu = new MenuItem(); toolsMenu = new MenuItem(); settingMenu = new MenuItem(); languageMenu = new MenuItem(); englishMenu = new MenuItem();
+			germanMenu = new MenuItem(); frenchMenu = new MenuItem(); spanishMenu = new MenuItem(); russianMenu = new MenuItem(); helpMenuMain = new MenuItem();
+			homePageMenu = new MenuItem(); aboutMenu = new MenuItem(); fileSoundRadio = new RadioButton(); standardSoundBox = new ComboBox(); soundFileText = new TextBox();
+			browseButton = new Button(); saturdayBox = new CheckBox(); soundFileDialog = new OpenFileDialog(); tabControl = new TabControl(); holidayAlertGroup = new GroupBox();
+			holidaysGrid = new DataGrid(); holidaysGroup = new GroupBox(); holidayAlertOff = new RadioButton(); holidayAlertOn = new RadioButton(); holidaysTableStyle = new DataGridTableStyle();
+			holidayStandardRadio = new RadioButton(); holidayFileRadio = new RadioButton(); holidaySilentRadio = new RadioButton(); holidaySoundBox = new ComboBox(); holidaySoundFileText = new TextBox();
+			holidayBrowseButton = new Button(); loadTimer = new Timer(components); clockTimer = new Timer(components); myDatesTab = new TabPage(); myDateButtonsGroup = new GroupBox();
+			soundGroup = new GroupBox(); myDatesNoteLabel = new Label(); editDateButton = new Button(); deleteDateButton = new Button(); addDateButton = new Button();
+			myDatesGrid = new DataGrid(); city4Box = new ComboBox(); city3Box = new ComboBox(); city2Box = new ComboBox(); city1Box = new ComboBox();
+			city2Clock = new ClockFace(); city1Clock = new ClockFace(); utcTimeLabel = new Label(); city3Clock = new ClockFace();
+			myDatesTableStyle = new DataGridTableStyle(); myDatesGroup = new GroupBox(); remindersMenu = new MenuItem(); exitMenu = new MenuItem();
+			exitMenuTray = new TrayMenuItem(); reminderMenuTray = new TrayMenuItem(); managerMenuTray = new TrayMenuItem(); holidayMenuTray = new TrayMenuItem();
+			myDateMenuTray = new TrayMenuItem(); worldTimeMenuTray = new TrayMenuItem(); hideFileMenuTray = new TrayMenuItem(); traySeparator = new TrayMenuItem();
+			phonesTab = new TabPage(); hiddenFilesList = new ListBox(); jy = new Button(); jz = new Button(); ka = new Button(); citiesButton = new Button();
+			worldTimeHelpButton = new Button(); todayLink = new WebLink(); thisMonthLink = new WebLink(); allHolidaysLink = new WebLink();
+			citiesGroup = new GroupBox(); city1Label = new Label(); city2Label = new Label(); city3Label = new Label(); city4Label = new Label(); tabImages = new ImageList(components);
+			holidaysHelpLink = new WebLink(); datesHelpButton = new Button(); city4Clock = new ClockFace(); worldTimeTab = new TabPage();
+			holidayGridMenu = new ContextMenu(); holidayAddMenu = new MenuItem(); holidayEditMenu = new MenuItem(); holidayDeleteMenu = new MenuItem(); myDateGridMenu = new ContextMenu();
+			myDateAddMenu = new MenuItem(); myDateEditMenu = new MenuItem(); myDateDeleteMenu = new MenuItem(); phoneDetailsGroup = new GroupBox(); phoneNameLabel = new Label(); phoneNameValue = new Label();
+			phoneLastNameLabel = new Label(); phoneLastNameValue = new Label(); phoneOfficePhoneLabel = new Label(); phoneOfficePhoneValue = new Label(); lg = new Label(); lh = new Label();
+			li = new Label(); lj = new Label(); lk = new Label(); ll = new Label(); deletePhoneButton = new Button(); addPhoneButton = new Button();
+			phonesGrid = new DataGrid(); phonesTableStyle = new DataGridTableStyle(); timePicker = new DateTimePicker(); datePicker = new DateTimePicker();
+			nowLabel = new Label(); utcLabel = new Label(); hiddenFilesLabel = new Label(); hiddenFilesNoteLabel = new Label(); phoneMenuTray = new TrayMenuItem();
+			phoneGridMenu = new ContextMenu(); phoneAddMenu = new MenuItem(); phoneEditMenu = new MenuItem(); phoneDeleteMenu = new MenuItem(); sendIdeaMenu = new MenuItem();
+			reportBugMenu = new MenuItem(); galvadorHomeMenu = new MenuItem(); registrationMenu = new MenuItem(); managerSeparator = new MenuItem(); toolsSeparator = new MenuItem();
+			calculatorMenu = new MenuItem(); calculatorErrorCaption = new Label(); calculatorErrorText = new Label(); dateTimePropertiesMenu = new MenuItem(); hiddenFolderDialog = new FolderBrowserDialog();
+			myDatesWindowMenu = new MenuItem(); allDaysBox = new CheckBox(); transparentBox = new CheckBox(); stayOnTopMenu = new MenuItem(); topMostMenuTray = new TrayMenuItem();
 			SuspendLayout();
 
 			// main menu
-			hc.MenuItems.AddRange(new MenuItem[] {hd, he, hf, hg, hm});
-			Item(hd, "&Manager", null).MenuItems.AddRange(new MenuItem[] {jm, mq, mj, jn});
-			Item(jm, "&Reminders...", new EventHandler(addTask));
-			Item(mq, "My &dates window", new EventHandler(showSecondaryClick));
-			Item(mj, "-", null);
-			Item(jn, "E&xit", new EventHandler(exitClick));
-			Item(he, "&Tools", null).MenuItems.AddRange(new MenuItem[] {ml, mo, mk, mt});
-			Item(ml, "&Calculator", new EventHandler(calculatorClick));
-			Item(mo, "&Date and time properties", new EventHandler(openDateTime_Click));
-			Item(mk, "-", null);
-			Item(mt, "Stay on &top", new EventHandler(toggleTopMost));
-			Item(hf, "&Settings", new EventHandler(settingsClick));
-			Item(hg, "&Language", null).MenuItems.AddRange(new MenuItem[] {hh, hi, hj, hk, hl});
-			Item(hh, "English", new EventHandler(home_Click));
-			Item(hi, "German", new EventHandler(german_Click));
-			Item(hj, "French", new EventHandler(french_Click));
-			Item(hk, "Spanish", new EventHandler(spanish_Click));
-			Item(hl, "Russian", new EventHandler(russian_Click));
-			Item(hm, "&Help", null).MenuItems.AddRange(new MenuItem[] {ge, hn, mf, mg, mh, mi, ho});
-			Item(ge, "&Contents", new EventHandler(content_Click));
-			Item(hn, "&Home page", new EventHandler(linkLabel1_LinkClicked));
-			Item(mf, "Send an &idea", new EventHandler(linkLabel5_Click));
-			Item(mg, "&Report a bug", new EventHandler(linkLabel6_Click));
-			Item(mh, "&Maker's home page", new EventHandler(linkLabel3_LinkClicked));
-			Item(mi, "Re&gistration...", new EventHandler(registrationClick));
-			Item(ho, "&About...", new EventHandler(aboutClick));
+			mainMenu.MenuItems.AddRange(new MenuItem[] {managerMenu, toolsMenu, settingMenu, languageMenu, helpMenuMain});
+			Item(managerMenu, "&Manager", null).MenuItems.AddRange(new MenuItem[] {remindersMenu, myDatesWindowMenu, managerSeparator, exitMenu});
+			Item(remindersMenu, "&Reminders...", new EventHandler(addTask));
+			Item(myDatesWindowMenu, "My &dates window", new EventHandler(showSecondaryClick));
+			Item(managerSeparator, "-", null);
+			Item(exitMenu, "E&xit", new EventHandler(exitClick));
+			Item(toolsMenu, "&Tools", null).MenuItems.AddRange(new MenuItem[] {calculatorMenu, dateTimePropertiesMenu, toolsSeparator, stayOnTopMenu});
+			Item(calculatorMenu, "&Calculator", new EventHandler(calculatorClick));
+			Item(dateTimePropertiesMenu, "&Date and time properties", new EventHandler(openDateTime_Click));
+			Item(toolsSeparator, "-", null);
+			Item(stayOnTopMenu, "Stay on &top", new EventHandler(toggleTopMost));
+			Item(settingMenu, "&Settings", new EventHandler(settingsClick));
+			Item(languageMenu, "&Language", null).MenuItems.AddRange(new MenuItem[] {englishMenu, germanMenu, frenchMenu, spanishMenu, russianMenu});
+			Item(englishMenu, "English", new EventHandler(home_Click));
+			Item(germanMenu, "German", new EventHandler(german_Click));
+			Item(frenchMenu, "French", new EventHandler(french_Click));
+			Item(spanishMenu, "Spanish", new EventHandler(spanish_Click));
+			Item(russianMenu, "Russian", new EventHandler(russian_Click));
+			Item(helpMenuMain, "&Help", null).MenuItems.AddRange(new MenuItem[] {helpMenu, homePageMenu, sendIdeaMenu, reportBugMenu, galvadorHomeMenu, registrationMenu, aboutMenu});
+			Item(helpMenu, "&Contents", new EventHandler(content_Click));
+			Item(homePageMenu, "&Home page", new EventHandler(linkLabel1_LinkClicked));
+			Item(sendIdeaMenu, "Send an &idea", new EventHandler(linkLabel5_Click));
+			Item(reportBugMenu, "&Report a bug", new EventHandler(linkLabel6_Click));
+			Item(galvadorHomeMenu, "&Maker's home page", new EventHandler(linkLabel3_LinkClicked));
+			Item(registrationMenu, "Re&gistration...", new EventHandler(registrationClick));
+			Item(aboutMenu, "&About...", new EventHandler(aboutClick));
 
-			// tray icon and its menu; Mono's NotifyIcon(container) leaves the icon out of gd, and a
+			// tray icon and its menu; Mono's NotifyIcon(container) leaves the icon out of components, and a
 			// finalizer removing it from the tray at the exit can spin for ever
-			gd.Add(ha);
-			ha.Icon = SystemIcons.Application;
-			ha.Text = "Reminder";
-			ha.Click += new EventHandler(notifyIcon_Click);
-			ha.DoubleClick += new EventHandler(doubleClickIcon);
-			ha.MouseDown += new MouseEventHandler(mouseDown);
-			hb.MenuItems.AddRange(new MenuItem[] {mu, jv, jq, jp, jr, js, ma, jt, ju, jo});
-			Item(mu, "Stay on top", new EventHandler(toggleTopMost));
-			Item(jv, "-", null);
-			Item(jq, "Reminders...", new EventHandler(addTask));
-			Item(jp, "New reminder", new EventHandler(showReminder));
-			Item(jr, "Holidays", new EventHandler(holidayClick));
-			Item(js, "My dates", new EventHandler(datesClick));
-			Item(ma, "Phones", new EventHandler(phonesClick));
-			Item(jt, "World time", new EventHandler(worldTimeClick));
-			Item(ju, "Hidden files", new EventHandler(hideFileClick));
-			Item(jo, "Exit", new EventHandler(exitClick));
+			components.Add(notifyIcon);
+			notifyIcon.Icon = SystemIcons.Application;
+			notifyIcon.Text = "Reminder";
+			notifyIcon.Click += new EventHandler(notifyIcon_Click);
+			notifyIcon.DoubleClick += new EventHandler(doubleClickIcon);
+			notifyIcon.MouseDown += new MouseEventHandler(mouseDown);
+			trayMenu.MenuItems.AddRange(new MenuItem[] {topMostMenuTray, traySeparator, managerMenuTray, reminderMenuTray, holidayMenuTray, myDateMenuTray, phoneMenuTray, worldTimeMenuTray, hideFileMenuTray, exitMenuTray});
+			Item(topMostMenuTray, "Stay on top", new EventHandler(toggleTopMost));
+			Item(traySeparator, "-", null);
+			Item(managerMenuTray, "Reminders...", new EventHandler(addTask));
+			Item(reminderMenuTray, "New reminder", new EventHandler(showReminder));
+			Item(holidayMenuTray, "Holidays", new EventHandler(holidayClick));
+			Item(myDateMenuTray, "My dates", new EventHandler(datesClick));
+			Item(phoneMenuTray, "Phones", new EventHandler(phonesClick));
+			Item(worldTimeMenuTray, "World time", new EventHandler(worldTimeClick));
+			Item(hideFileMenuTray, "Hidden files", new EventHandler(hideFileClick));
+			Item(exitMenuTray, "Exit", new EventHandler(exitClick));
 
-			// timers: ik drives the clocks and the tasks, ij runs once after loading
-			ik.Interval = 1000;
-			ik.Tick += new EventHandler(timer_Tick);
-			ij.Interval = 100;
-			ij.Tick += new EventHandler(form_Load);
-			hu.Filter = "Sound files (*.wav)|*.wav|All files (*.*)|*.*";
+			// timers: clockTimer drives the clocks and the tasks, loadTimer runs once after loading
+			clockTimer.Interval = 1000;
+			clockTimer.Tick += new EventHandler(timer_Tick);
+			loadTimer.Interval = 100;
+			loadTimer.Tick += new EventHandler(form_Load);
+			soundFileDialog.Filter = "Sound files (*.wav)|*.wav|All files (*.*)|*.*";
 
 			// tabs
-			hv.Dock = DockStyle.Fill;
-			hv.ImageList = kl;
-			hv.Controls.AddRange(new Control[] {gf, gg, ip, jw, kp, gh});
-			hv.SelectedIndexChanged += new EventHandler(tabChanged);
-			gf.Text = "Reminder"; gg.Text = "Holidays"; ip.Text = "My dates"; jw.Text = "Phones"; kp.Text = "World time"; gh.Text = "Hidden files";
+			tabControl.Dock = DockStyle.Fill;
+			tabControl.ImageList = tabImages;
+			tabControl.Controls.AddRange(new Control[] {reminderTab, holidaysTab, myDatesTab, phonesTab, worldTimeTab, hiddenFilesTab});
+			tabControl.SelectedIndexChanged += new EventHandler(tabChanged);
+			reminderTab.Text = "Reminder"; holidaysTab.Text = "Holidays"; myDatesTab.Text = "My dates"; phonesTab.Text = "Phones"; worldTimeTab.Text = "World time"; hiddenFilesTab.Text = "Hidden files";
 
 			// reminder
-			Place(gf, gj, "Message:", 8, 10, 80, 18);
-			Place(gf, lw, "Now:", 250, 10, 118, 18);
-			lw.TextAlign = ContentAlignment.TopRight;
-			Place(gf, gp, "", 372, 6, 170, 20);
-			gp.Format = DateTimePickerFormat.Custom;
-			gp.CustomFormat = "dd MMM yyyy  HH:mm:ss";
-			gp.Enabled = false;
-			Place(gf, go, "", 8, 30, 534, 70);
-			Place(gf, gk, "Date:", 8, 111, 45, 18);
-			Place(gf, lu, "", 55, 108, 130, 20);
-			lu.Format = DateTimePickerFormat.Short;
-			Place(gf, gl, "Time:", 200, 111, 45, 18);
-			Place(gf, lt, "", 247, 108, 100, 20);
-			lt.Format = DateTimePickerFormat.Time;
-			lt.ShowUpDown = true;
-			Place(gf, gi, "Repeat on", 8, 136, 534, 48);
-			CheckBox[] days = new CheckBox[] {gn, gq, gr, gs, gt, ht, gu, mr};
+			Place(reminderTab, messageLabel, "Message:", 8, 10, 80, 18);
+			Place(reminderTab, nowLabel, "Now:", 250, 10, 118, 18);
+			nowLabel.TextAlign = ContentAlignment.TopRight;
+			Place(reminderTab, nowPicker, "", 372, 6, 170, 20);
+			nowPicker.Format = DateTimePickerFormat.Custom;
+			nowPicker.CustomFormat = "dd MMM yyyy  HH:mm:ss";
+			nowPicker.Enabled = false;
+			Place(reminderTab, messageText, "", 8, 30, 534, 70);
+			Place(reminderTab, dateLabel, "Date:", 8, 111, 45, 18);
+			Place(reminderTab, datePicker, "", 55, 108, 130, 20);
+			datePicker.Format = DateTimePickerFormat.Short;
+			Place(reminderTab, timeLabel, "Time:", 200, 111, 45, 18);
+			Place(reminderTab, timePicker, "", 247, 108, 100, 20);
+			timePicker.Format = DateTimePickerFormat.Time;
+			timePicker.ShowUpDown = true;
+			Place(reminderTab, repeatGroup, "Repeat on", 8, 136, 534, 48);
+			CheckBox[] days = new CheckBox[] {mondayBox, tuesdayBox, wednesdayBox, thursdayBox, fridayBox, saturdayBox, sundayBox, allDaysBox};
 			string[] dayNames = new string[] {"Mon", "Tue", "Wed", "Thu", "Fri", "Sat", "Sun", "All"};
 			for (int day = 0; day < days.Length; day++) {
-				Place(gi, days[day], dayNames[day], 10 + day * 64, 18, 60, 22);
+				Place(repeatGroup, days[day], dayNames[day], 10 + day * 64, 18, 60, 22);
 			}
-			mr.CheckedChanged += new EventHandler(selectAllClick);
-			Place(gf, ir, "Sound", 8, 190, 534, 80);
-			Place(ir, gw, "Silent", 10, 18, 90, 22);
-			Place(ir, gv, "Standard:", 10, 46, 110, 22);
-			Place(ir, hq, "", 122, 46, 95, 21);
-			hq.DropDownStyle = ComboBoxStyle.DropDownList;
-			hq.Items.AddRange(new object[] {"Ring", "Beep", "Tango"});
-			Place(ir, hp, "File:", 225, 46, 70, 22);
-			Place(ir, hr, "", 297, 46, 190, 20);
-			Place(ir, hs, "...", 492, 45, 32, 23);
-			hs.Click += new EventHandler(browseClick);
-			gv.CheckedChanged += new EventHandler(radioCheckedChanged);
-			hp.CheckedChanged += new EventHandler(radioCheckedChanged);
-			gw.CheckedChanged += new EventHandler(radioCheckedChanged);
-			Place(gf, gx, "Add", 8, 280, 80, 25);
-			gx.Click += new EventHandler(addClick);
-			Place(gf, gz, "Reminders...", 94, 280, 100, 25);
-			gz.Click += new EventHandler(addTask);
-			Place(gf, gy, "Close", 376, 280, 80, 25);
-			gy.Click += new EventHandler(closeClick);
-			Place(gf, gm, "Help", 462, 280, 80, 25);
-			gm.Click += new EventHandler(help_Click);
-			Place(gf, mm, "Reminder", 8, 310, 10, 10);
-			Place(gf, mn, "The calculator could not be started.", 20, 310, 10, 10);
-			mm.Visible = mn.Visible = false;
+			allDaysBox.CheckedChanged += new EventHandler(selectAllClick);
+			Place(reminderTab, soundGroup, "Sound", 8, 190, 534, 80);
+			Place(soundGroup, silentRadio, "Silent", 10, 18, 90, 22);
+			Place(soundGroup, standardSoundRadio, "Standard:", 10, 46, 110, 22);
+			Place(soundGroup, standardSoundBox, "", 122, 46, 95, 21);
+			standardSoundBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			standardSoundBox.Items.AddRange(new object[] {"Ring", "Beep", "Tango"});
+			Place(soundGroup, fileSoundRadio, "File:", 225, 46, 70, 22);
+			Place(soundGroup, soundFileText, "", 297, 46, 190, 20);
+			Place(soundGroup, browseButton, "...", 492, 45, 32, 23);
+			browseButton.Click += new EventHandler(browseClick);
+			standardSoundRadio.CheckedChanged += new EventHandler(radioCheckedChanged);
+			fileSoundRadio.CheckedChanged += new EventHandler(radioCheckedChanged);
+			silentRadio.CheckedChanged += new EventHandler(radioCheckedChanged);
+			Place(reminderTab, addButton, "Add", 8, 280, 80, 25);
+			addButton.Click += new EventHandler(addClick);
+			Place(reminderTab, remindersButton, "Reminders...", 94, 280, 100, 25);
+			remindersButton.Click += new EventHandler(addTask);
+			Place(reminderTab, closeButton, "Close", 376, 280, 80, 25);
+			closeButton.Click += new EventHandler(closeClick);
+			Place(reminderTab, helpButton, "Help", 462, 280, 80, 25);
+			helpButton.Click += new EventHandler(help_Click);
+			Place(reminderTab, calculatorErrorCaption, "Reminder", 8, 310, 10, 10);
+			Place(reminderTab, calculatorErrorText, "The calculator could not be started.", 20, 310, 10, 10);
+			calculatorErrorCaption.Visible = calculatorErrorText.Visible = false;
 
 			// holidays
-			Place(gg, hy, "", 8, 6, 400, 240);
-			Place(hy, hx, "", 8, 18, 384, 214);
-			ib.GridColumnStyles.AddRange(new DataGridColumnStyle[] {
-				il = Column("Month", "Month"), im = Column("Day", "Day"), io = Column("Event", "Message")});
-			Grid(hx, ib, kq, kr, ks, kt);
-			Item(kr, "Add", new EventHandler(holidayAdd_Click));
-			Item(ks, "Edit", new EventHandler(holidayEdit_Click));
-			Item(kt, "Delete", new EventHandler(holidayDelete_Click));
-			Place(gg, kd, "Today", 420, 14, 120, 18);
-			Place(gg, ke, "This month", 420, 36, 120, 18);
-			Place(gg, kf, "All", 420, 58, 120, 18);
-			Place(gg, km, "Help", 420, 80, 120, 18);
-			kd.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayToday_Click);
-			ke.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayClick2);
-			kf.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayClickAll);
-			km.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayRefresh_Click);
-			// holidays are added, edited and deleted from the grid's menu (kr, ks, kt) and by a
+			Place(holidaysTab, holidaysGroup, "", 8, 6, 400, 240);
+			Place(holidaysGroup, holidaysGrid, "", 8, 18, 384, 214);
+			holidaysTableStyle.GridColumnStyles.AddRange(new DataGridColumnStyle[] {
+				holidayMonthColumn = Column("Month", "Month"), holidayDayColumn = Column("Day", "Day"), holidayEventColumn = Column("Event", "Message")});
+			Grid(holidaysGrid, holidaysTableStyle, holidayGridMenu, holidayAddMenu, holidayEditMenu, holidayDeleteMenu);
+			Item(holidayAddMenu, "Add", new EventHandler(holidayAdd_Click));
+			Item(holidayEditMenu, "Edit", new EventHandler(holidayEdit_Click));
+			Item(holidayDeleteMenu, "Delete", new EventHandler(holidayDelete_Click));
+			Place(holidaysTab, todayLink, "Today", 420, 14, 120, 18);
+			Place(holidaysTab, thisMonthLink, "This month", 420, 36, 120, 18);
+			Place(holidaysTab, allHolidaysLink, "All", 420, 58, 120, 18);
+			Place(holidaysTab, holidaysHelpLink, "Help", 420, 80, 120, 18);
+			todayLink.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayToday_Click);
+			thisMonthLink.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayClick2);
+			allHolidaysLink.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayClickAll);
+			holidaysHelpLink.LinkClicked += new LinkLabelLinkClickedEventHandler(holidayRefresh_Click);
+			// holidays are added, edited and deleted from the grid's menu (holidayAddMenu, holidayEditMenu, holidayDeleteMenu) and by a
 			// double-click, which the registration state turns on and off
-			Place(gg, hw, "Holiday alert", 8, 250, 534, 80);
-			Place(hw, ia, "On", 10, 18, 50, 22);
-			Place(hw, hz, "Off", 62, 18, 56, 22);
-			ia.CheckedChanged += new EventHandler(hideTaskStartUp_CheckedChanged);
+			Place(holidaysTab, holidayAlertGroup, "Holiday alert", 8, 250, 534, 80);
+			Place(holidayAlertGroup, holidayAlertOn, "On", 10, 18, 50, 22);
+			Place(holidayAlertGroup, holidayAlertOff, "Off", 62, 18, 56, 22);
+			holidayAlertOn.CheckedChanged += new EventHandler(hideTaskStartUp_CheckedChanged);
 			Panel sound = new Panel();
-			Place(hw, sound, "", 120, 12, 410, 64);
-			Place(sound, ie, "Silent", 0, 6, 100, 22);
-			Place(sound, ic, "Standard:", 0, 34, 110, 22);
-			Place(sound, ig, "", 112, 34, 80, 21);
-			ig.DropDownStyle = ComboBoxStyle.DropDownList;
-			ig.Items.AddRange(new object[] {"Ring", "Beep", "Tango"});
-			Place(sound, id, "File:", 196, 34, 70, 22);
-			Place(sound, ih, "", 268, 34, 100, 20);
-			Place(sound, ii, "...", 372, 33, 32, 23);
-			ii.Click += new EventHandler(hideTaskBrowse_Click);
-			ic.CheckedChanged += new EventHandler(hideTask_CheckedChanged);
-			id.CheckedChanged += new EventHandler(hideTask_CheckedChanged);
-			ie.CheckedChanged += new EventHandler(hideTask_CheckedChanged);
-			ig.SelectedIndexChanged += new EventHandler(hideTask_CheckedChanged);
+			Place(holidayAlertGroup, sound, "", 120, 12, 410, 64);
+			Place(sound, holidaySilentRadio, "Silent", 0, 6, 100, 22);
+			Place(sound, holidayStandardRadio, "Standard:", 0, 34, 110, 22);
+			Place(sound, holidaySoundBox, "", 112, 34, 80, 21);
+			holidaySoundBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			holidaySoundBox.Items.AddRange(new object[] {"Ring", "Beep", "Tango"});
+			Place(sound, holidayFileRadio, "File:", 196, 34, 70, 22);
+			Place(sound, holidaySoundFileText, "", 268, 34, 100, 20);
+			Place(sound, holidayBrowseButton, "...", 372, 33, 32, 23);
+			holidayBrowseButton.Click += new EventHandler(hideTaskBrowse_Click);
+			holidayStandardRadio.CheckedChanged += new EventHandler(hideTask_CheckedChanged);
+			holidayFileRadio.CheckedChanged += new EventHandler(hideTask_CheckedChanged);
+			holidaySilentRadio.CheckedChanged += new EventHandler(hideTask_CheckedChanged);
+			holidaySoundBox.SelectedIndexChanged += new EventHandler(hideTask_CheckedChanged);
 
 			// my dates
-			Place(ip, jl, "", 8, 6, 400, 280);
-			Place(jl, ix, "", 8, 18, 384, 254);
-			jg.GridColumnStyles.AddRange(new DataGridColumnStyle[] {
-				jh = Column("No", "Number"), ji = Column("Date", "Date"), jk = Column("Days", "Notify"), jj = Column("Event", "Event")});
-			Grid(ix, jg, kv, kw, kx, ky);
-			ix.DoubleClick += new EventHandler(editDate_Click);
-			Item(kw, "Add", new EventHandler(addDate_Click));
-			Item(kx, "Edit", new EventHandler(editDate_Click));
-			Item(ky, "Delete", new EventHandler(deleteDate_Click));
-			Place(ip, iq, "", 416, 6, 126, 160);
-			Place(iq, iw, "Add", 18, 20, 90, 25);
-			Place(iq, iu, "Edit", 18, 52, 90, 25);
-			Place(iq, iv, "Delete", 18, 84, 90, 25);
-			Place(iq, kn, "Help", 18, 124, 90, 25);
-			iw.Click += new EventHandler(addDateButton_Click);
-			iu.Click += new EventHandler(editDate_Click);
-			iv.Click += new EventHandler(deleteDate_Click);
-			kn.Click += new EventHandler(datesHelp_Click);
-			Place(ip, it, "A date is told the set number of days before it comes.", 8, 294, 534, 18);
+			Place(myDatesTab, myDatesGroup, "", 8, 6, 400, 280);
+			Place(myDatesGroup, myDatesGrid, "", 8, 18, 384, 254);
+			myDatesTableStyle.GridColumnStyles.AddRange(new DataGridColumnStyle[] {
+				myDateNumberColumn = Column("No", "Number"), myDateDateColumn = Column("Date", "Date"), myDateNotifyColumn = Column("Days", "Notify"), myDateEventColumn = Column("Event", "Event")});
+			Grid(myDatesGrid, myDatesTableStyle, myDateGridMenu, myDateAddMenu, myDateEditMenu, myDateDeleteMenu);
+			myDatesGrid.DoubleClick += new EventHandler(editDate_Click);
+			Item(myDateAddMenu, "Add", new EventHandler(addDate_Click));
+			Item(myDateEditMenu, "Edit", new EventHandler(editDate_Click));
+			Item(myDateDeleteMenu, "Delete", new EventHandler(deleteDate_Click));
+			Place(myDatesTab, myDateButtonsGroup, "", 416, 6, 126, 160);
+			Place(myDateButtonsGroup, addDateButton, "Add", 18, 20, 90, 25);
+			Place(myDateButtonsGroup, editDateButton, "Edit", 18, 52, 90, 25);
+			Place(myDateButtonsGroup, deleteDateButton, "Delete", 18, 84, 90, 25);
+			Place(myDateButtonsGroup, datesHelpButton, "Help", 18, 124, 90, 25);
+			addDateButton.Click += new EventHandler(addDateButton_Click);
+			editDateButton.Click += new EventHandler(editDate_Click);
+			deleteDateButton.Click += new EventHandler(deleteDate_Click);
+			datesHelpButton.Click += new EventHandler(datesHelp_Click);
+			Place(myDatesTab, myDatesNoteLabel, "A date is told the set number of days before it comes.", 8, 294, 534, 18);
 
 			// phones
-			Place(jw, lo, "", 8, 8, 400, 220);
-			lp.GridColumnStyles.AddRange(new DataGridColumnStyle[] {
-				ls = Column("Name", "Name"), lq = Column("Last name", "LastName"), lr = Column("Office phone", "OfficePhone")});
-			Grid(lo, lp, mb, mc, md, me);
-			Item(mc, "Add", new EventHandler(phoneAdd_Click));
-			Item(md, "Edit", new EventHandler(phoneEdit_Click));
-			Item(me, "Delete", new EventHandler(phoneDelete_Click));
-			lo.DoubleClick += new EventHandler(phoneEdit_Click);
-			lo.CurrentCellChanged += new EventHandler(phoneSelected);
-			Place(jw, ln, "Add", 420, 8, 90, 25);
-			Place(jw, lm, "Delete", 420, 40, 90, 25);
-			ln.Click += new EventHandler(phoneAdd_Click);
-			lm.Click += new EventHandler(phoneDelete_Click);
-			Place(jw, kz, "Details", 8, 234, 534, 80);
-			Label[] details = new Label[] {la, lb, lc, ld, le, lf};
+			Place(phonesTab, phonesGrid, "", 8, 8, 400, 220);
+			phonesTableStyle.GridColumnStyles.AddRange(new DataGridColumnStyle[] {
+				phoneNameColumn = Column("Name", "Name"), phoneLastNameColumn = Column("Last name", "LastName"), phoneOfficePhoneColumn = Column("Office phone", "OfficePhone")});
+			Grid(phonesGrid, phonesTableStyle, phoneGridMenu, phoneAddMenu, phoneEditMenu, phoneDeleteMenu);
+			Item(phoneAddMenu, "Add", new EventHandler(phoneAdd_Click));
+			Item(phoneEditMenu, "Edit", new EventHandler(phoneEdit_Click));
+			Item(phoneDeleteMenu, "Delete", new EventHandler(phoneDelete_Click));
+			phonesGrid.DoubleClick += new EventHandler(phoneEdit_Click);
+			phonesGrid.CurrentCellChanged += new EventHandler(phoneSelected);
+			Place(phonesTab, addPhoneButton, "Add", 420, 8, 90, 25);
+			Place(phonesTab, deletePhoneButton, "Delete", 420, 40, 90, 25);
+			addPhoneButton.Click += new EventHandler(phoneAdd_Click);
+			deletePhoneButton.Click += new EventHandler(phoneDelete_Click);
+			Place(phonesTab, phoneDetailsGroup, "Details", 8, 234, 534, 80);
+			Label[] details = new Label[] {phoneNameLabel, phoneNameValue, phoneLastNameLabel, phoneLastNameValue, phoneOfficePhoneLabel, phoneOfficePhoneValue};
 			string[] captions = new string[] {"Name:", "Last name:", "Office phone:"};
 			for (int line = 0; line < details.Length; line += 2) {
-				Place(kz, details[line], captions[line / 2], 10, 18 + line * 10, 85, 18);
-				Place(kz, details[line + 1], "", 97, 18 + line * 10, 430, 18);
+				Place(phoneDetailsGroup, details[line], captions[line / 2], 10, 18 + line * 10, 85, 18);
+				Place(phoneDetailsGroup, details[line + 1], "", 97, 18 + line * 10, 430, 18);
 			}
 
 			// world time
-			Place(kp, kg, "Cities", 8, 6, 534, 250);
-			Label[] cities = new Label[] {kh, ki, kj, kk};
-			ComboBox[] boxes = new ComboBox[] {jb, ja, iz, iy};
-			ClockFace[] clocks = new ClockFace[] {jd, jc, jf, ko};
+			Place(worldTimeTab, citiesGroup, "Cities", 8, 6, 534, 250);
+			Label[] cities = new Label[] {city1Label, city2Label, city3Label, city4Label};
+			ComboBox[] boxes = new ComboBox[] {city1Box, city2Box, city3Box, city4Box};
+			ClockFace[] clocks = new ClockFace[] {city1Clock, city2Clock, city3Clock, city4Clock};
 			for (int city = 0; city < 4; city++) {
-				Place(kg, cities[city], "City " + (city + 1), 10 + city * 130, 20, 120, 18);
-				Place(kg, boxes[city], "", 10 + city * 130, 40, 120, 21);
+				Place(citiesGroup, cities[city], "City " + (city + 1), 10 + city * 130, 20, 120, 18);
+				Place(citiesGroup, boxes[city], "", 10 + city * 130, 40, 120, 21);
 				boxes[city].DropDownStyle = ComboBoxStyle.DropDownList;
 				// each box keeps its own place in the shared city list
 				boxes[city].BindingContext = new BindingContext();
 				boxes[city].SelectedIndexChanged += new EventHandler(wtCity1_SelectedIndexChanged);
-				Place(kg, clocks[city], "", 10 + city * 130, 70, 120, 120);
+				Place(citiesGroup, clocks[city], "", 10 + city * 130, 70, 120, 120);
 			}
-			Place(kg, lx, "UTC:", 10, 205, 40, 18);
-			Place(kg, je, "", 52, 205, 120, 18);
-			Place(kp, ms, "Transparent", 8, 264, 140, 22);
-			ms.CheckedChanged += new EventHandler(wtBack_CheckedChanged);
-			Place(kp, kb, "Cities...", 376, 264, 80, 25);
-			Place(kp, kc, "Help", 462, 264, 80, 25);
-			kb.Click += new EventHandler(wtAdd_Click);
-			kc.Click += new EventHandler(wtRefresh_Click);
+			Place(citiesGroup, utcLabel, "UTC:", 10, 205, 40, 18);
+			Place(citiesGroup, utcTimeLabel, "", 52, 205, 120, 18);
+			Place(worldTimeTab, transparentBox, "Transparent", 8, 264, 140, 22);
+			transparentBox.CheckedChanged += new EventHandler(wtBack_CheckedChanged);
+			Place(worldTimeTab, citiesButton, "Cities...", 376, 264, 80, 25);
+			Place(worldTimeTab, worldTimeHelpButton, "Help", 462, 264, 80, 25);
+			citiesButton.Click += new EventHandler(wtAdd_Click);
+			worldTimeHelpButton.Click += new EventHandler(wtRefresh_Click);
 
 			// hidden files
-			Place(gh, ly, "Hidden files:", 8, 8, 200, 18);
-			Place(gh, jx, "", 8, 28, 534, 250);
-			Place(gh, lz, "These files and folders are kept hidden.", 8, 284, 534, 18);
-			mp.Description = "Folder to hide";
+			Place(hiddenFilesTab, hiddenFilesLabel, "Hidden files:", 8, 8, 200, 18);
+			Place(hiddenFilesTab, hiddenFilesList, "", 8, 28, 534, 250);
+			Place(hiddenFilesTab, hiddenFilesNoteLabel, "These files and folders are kept hidden.", 8, 284, 534, 18);
+			hiddenFolderDialog.Description = "Folder to hide";
 
 			// form
 			ClientSize = new Size(560, 392);
-			Controls.Add(hv);
-			Menu = hc;
+			Controls.Add(tabControl);
+			Menu = mainMenu;
 			Icon = SystemIcons.Application;
 			MaximizeBox = false;
 			FormBorderStyle = FormBorderStyle.FixedSingle;
@@ -322,7 +322,7 @@ namespace Reminder {
 		/// <summary> Fills the reminder editor and applies the colour and top-most settings. </summary>
 		private void initializeState() {
 			// Mono's DataGrid takes a current row only once its window exists, also on a tab not shown.
-			foreach (DataGrid grid in new DataGrid[] {hx, ix, lo}) {
+			foreach (DataGrid grid in new DataGrid[] {holidaysGrid, myDatesGrid, phonesGrid}) {
 				grid.CreateControl();
 				IntPtr window = grid.Handle;
 			}
@@ -332,7 +332,7 @@ namespace Reminder {
 
 		// ---------------------------------------------------------------------
 		private void loadPhonesList() {
-			Lists.Initialize(lo, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.Initialize(phonesGrid, Properties.ColorOddRow, Properties.ColorEvenRow);
 			refreshPhones(Phones.Manager, null);
 			Phones.Manager.ChangedEvent += new WindowHelper.Handler(refreshPhones);
 		}
@@ -343,15 +343,15 @@ namespace Reminder {
 			if (emptyPhone == null) {
 				emptyPhone = Lists.CreateEmptyType(typeof(Contact));
 			}
-			Lists.SetDataSource(lo, Phones.Manager.List, Activator.CreateInstance(emptyPhone));
-			phoneSelected(lo, EventArgs.Empty);
+			Lists.SetDataSource(phonesGrid, Phones.Manager.List, Activator.CreateInstance(emptyPhone));
+			phoneSelected(phonesGrid, EventArgs.Empty);
 		}
 
 		private void phoneSelected(object by, EventArgs on) {
-			Contact phone = Lists.GetCurrent(lo, null) as Contact;
-			lb.Text = phone == null ? "" : phone.Name;
-			ld.Text = phone == null ? "" : phone.LastName;
-			lf.Text = phone == null ? "" : phone.OfficePhone;
+			Contact phone = Lists.GetCurrent(phonesGrid, null) as Contact;
+			phoneNameValue.Text = phone == null ? "" : phone.Name;
+			phoneLastNameValue.Text = phone == null ? "" : phone.LastName;
+			phoneOfficePhoneValue.Text = phone == null ? "" : phone.OfficePhone;
 		}
 
 		private void phoneAdd_Click(object by, EventArgs on) {
@@ -359,14 +359,14 @@ namespace Reminder {
 		}
 
 		private void phoneEdit_Click(object by, EventArgs on) {
-			Contact phone = Lists.GetCurrent(lo, null) as Contact;
+			Contact phone = Lists.GetCurrent(phonesGrid, null) as Contact;
 			if (phone != null) {
 				new PhoneDialog(this, phone).ShowDialog(this);
 			}
 		}
 
 		private void phoneDelete_Click(object by, EventArgs on) {
-			Contact phone = Lists.GetCurrent(lo, null) as Contact;
+			Contact phone = Lists.GetCurrent(phonesGrid, null) as Contact;
 			if (phone != null) {
 				Phones.Manager.List.Remove(phone);
 				Phones.Manager.Save();
@@ -376,9 +376,9 @@ namespace Reminder {
 		private void loadHiddenFiles() {
 			global::Clock.Productivity.TaskLists hidden = (global::Clock.Productivity.TaskLists)global::Clock.Productivity.XmlObjectIO.ReadObject(
 				System.IO.Path.Combine(System.IO.Path.GetDirectoryName(global::Manager.Program.SettingsPath), "hiddenfiles.xml"), typeof(global::Clock.Productivity.TaskLists));
-			jx.Items.Clear();
+			hiddenFilesList.Items.Clear();
 			if (hidden != null && hidden.Filenames != null) {
-				jx.Items.AddRange(hidden.Filenames.ToArray());
+				hiddenFilesList.Items.AddRange(hidden.Filenames.ToArray());
 			}
 		}
 	}

@@ -46,74 +46,74 @@ namespace Reminder {
 			// A new DateTimeFormatInfo() is culture-invariant, so month names come out in English
 			// whatever interface language is chosen. Month - 1 maps 1..12 to the 0-based array,
 			// e.g. March (3) gives MonthNames[2].
-			hy.Text = new DateTimeFormatInfo().MonthNames[DateTime.Now.Month - 1];
-			jl.Text = new DateTimeFormatInfo().MonthNames[DateTime.Now.Month - 1];
+			holidaysGroup.Text = new DateTimeFormatInfo().MonthNames[DateTime.Now.Month - 1];
+			myDatesGroup.Text = new DateTimeFormatInfo().MonthNames[DateTime.Now.Month - 1];
 			//
-			im.HeaderText = LanguageManager.Manager.@base(this, "holidayDayColumn",   im.HeaderText);
-			il.HeaderText = LanguageManager.Manager.@base(this, "holidayMonthColumn", il.HeaderText);
-			io.HeaderText = LanguageManager.Manager.@base(this, "holidayEventColumn", io.HeaderText);
+			holidayDayColumn.HeaderText = LanguageManager.Manager.GetColumnText(this, "holidayDayColumn",   holidayDayColumn.HeaderText);
+			holidayMonthColumn.HeaderText = LanguageManager.Manager.GetColumnText(this, "holidayMonthColumn", holidayMonthColumn.HeaderText);
+			holidayEventColumn.HeaderText = LanguageManager.Manager.GetColumnText(this, "holidayEventColumn", holidayEventColumn.HeaderText);
 			//
-			ji.HeaderText = LanguageManager.Manager.@base(this, "myDateDateColumn",     ji.HeaderText);
-			jj.HeaderText = LanguageManager.Manager.@base(this, "myDateEventColumn",    jj.HeaderText);
-			jh.HeaderText = LanguageManager.Manager.@base(this, "myDateNumberColumn",   jh.HeaderText);
-			jk.HeaderText = LanguageManager.Manager.@base(this, "myDateNotifyColumn",   jk.HeaderText);
+			myDateDateColumn.HeaderText = LanguageManager.Manager.GetColumnText(this, "myDateDateColumn",     myDateDateColumn.HeaderText);
+			myDateEventColumn.HeaderText = LanguageManager.Manager.GetColumnText(this, "myDateEventColumn",    myDateEventColumn.HeaderText);
+			myDateNumberColumn.HeaderText = LanguageManager.Manager.GetColumnText(this, "myDateNumberColumn",   myDateNumberColumn.HeaderText);
+			myDateNotifyColumn.HeaderText = LanguageManager.Manager.GetColumnText(this, "myDateNotifyColumn",   myDateNotifyColumn.HeaderText);
 			// Mono's DataGrid repaints a changed header text only with the whole list.
-			ix.Invalidate();
+			myDatesGrid.Invalidate();
 			//
-			ls.HeaderText = LanguageManager.Manager.@base(this, "phoneNameColumn",          ls.HeaderText);
-			lq.HeaderText = LanguageManager.Manager.@base(this, "phoneLastNameColumn",      lq.HeaderText);
-			lr.HeaderText = LanguageManager.Manager.@base(this, "phoneOfficePhoneColumn",   lr.HeaderText);
+			phoneNameColumn.HeaderText = LanguageManager.Manager.GetColumnText(this, "phoneNameColumn",          phoneNameColumn.HeaderText);
+			phoneLastNameColumn.HeaderText = LanguageManager.Manager.GetColumnText(this, "phoneLastNameColumn",      phoneLastNameColumn.HeaderText);
+			phoneOfficePhoneColumn.HeaderText = LanguageManager.Manager.GetColumnText(this, "phoneOfficePhoneColumn",   phoneOfficePhoneColumn.HeaderText);
 			// ============================================
-			hd.Text = LanguageManager.Manager.@as(this, "managerMenu", hd.Text);
-			he.Text = LanguageManager.Manager.@as(this, "toolsMenu", he.Text);
-			ml.Text = LanguageManager.Manager.@as(this, "calculatorMenu", ml.Text);
-			mo.Text = LanguageManager.Manager.@as(this, "dateTimePropertiesMenu", mo.Text);
-			hm.Text = LanguageManager.Manager.@as(this, "helpMenuMain", hm.Text);
-			hf.Text = LanguageManager.Manager.@as(this, "settingMenu", hf.Text);
-			hg.Text = LanguageManager.Manager.@as(this, "languageMenu", hg.Text);
-			hh.Text = LanguageManager.Manager.@as(this, "englishMenu", hh.Text);
-			hi.Text = LanguageManager.Manager.@as(this, "germanMenu", hi.Text);
-			hj.Text = LanguageManager.Manager.@as(this, "frenchMenu", hj.Text);
-			hk.Text = LanguageManager.Manager.@as(this, "spanishMenu", hk.Text);
-			hl.Text = LanguageManager.Manager.@as(this, "russianMenu", hl.Text);
-			ge.Text = LanguageManager.Manager.@as(this, "helpMenu", ge.Text);
-			hn.Text = LanguageManager.Manager.@as(this, "homePageMenu", hn.Text);
-			mf.Text = LanguageManager.Manager.@as(this, "sendIdeaMenu", mf.Text);
-			mg.Text = LanguageManager.Manager.@as(this, "reportBugMenu", mg.Text);
-			mh.Text = LanguageManager.Manager.@as(this, "galvadorHomeMenu", mh.Text);
-			mi.Text = LanguageManager.Manager.@as(this, "registrationMenu", mi.Text);
-			ho.Text = LanguageManager.Manager.@as(this, "aboutMenu", ho.Text);
+			managerMenu.Text = LanguageManager.Manager.GetText(this, "managerMenu", managerMenu.Text);
+			toolsMenu.Text = LanguageManager.Manager.GetText(this, "toolsMenu", toolsMenu.Text);
+			calculatorMenu.Text = LanguageManager.Manager.GetText(this, "calculatorMenu", calculatorMenu.Text);
+			dateTimePropertiesMenu.Text = LanguageManager.Manager.GetText(this, "dateTimePropertiesMenu", dateTimePropertiesMenu.Text);
+			helpMenuMain.Text = LanguageManager.Manager.GetText(this, "helpMenuMain", helpMenuMain.Text);
+			settingMenu.Text = LanguageManager.Manager.GetText(this, "settingMenu", settingMenu.Text);
+			languageMenu.Text = LanguageManager.Manager.GetText(this, "languageMenu", languageMenu.Text);
+			englishMenu.Text = LanguageManager.Manager.GetText(this, "englishMenu", englishMenu.Text);
+			germanMenu.Text = LanguageManager.Manager.GetText(this, "germanMenu", germanMenu.Text);
+			frenchMenu.Text = LanguageManager.Manager.GetText(this, "frenchMenu", frenchMenu.Text);
+			spanishMenu.Text = LanguageManager.Manager.GetText(this, "spanishMenu", spanishMenu.Text);
+			russianMenu.Text = LanguageManager.Manager.GetText(this, "russianMenu", russianMenu.Text);
+			helpMenu.Text = LanguageManager.Manager.GetText(this, "helpMenu", helpMenu.Text);
+			homePageMenu.Text = LanguageManager.Manager.GetText(this, "homePageMenu", homePageMenu.Text);
+			sendIdeaMenu.Text = LanguageManager.Manager.GetText(this, "sendIdeaMenu", sendIdeaMenu.Text);
+			reportBugMenu.Text = LanguageManager.Manager.GetText(this, "reportBugMenu", reportBugMenu.Text);
+			galvadorHomeMenu.Text = LanguageManager.Manager.GetText(this, "galvadorHomeMenu", galvadorHomeMenu.Text);
+			registrationMenu.Text = LanguageManager.Manager.GetText(this, "registrationMenu", registrationMenu.Text);
+			aboutMenu.Text = LanguageManager.Manager.GetText(this, "aboutMenu", aboutMenu.Text);
 
 			// =======================
-			mu.Text = LanguageManager.Manager.@as(this, "topMostMenuTray", mu.Text);
-			jq.Text = LanguageManager.Manager.@as(this, "managerMenuTray", jq.Text);
-			jp.Text = LanguageManager.Manager.@as(this, "reminderMenuTray", jp.Text);
-			jr.Text = LanguageManager.Manager.@as(this, "holidayMenuTray", jr.Text);
-			js.Text = LanguageManager.Manager.@as(this, "myDateMenuTray", js.Text);
-			ma.Text = LanguageManager.Manager.@as(this, "phoneMenuTray", ma.Text);
-			jt.Text = LanguageManager.Manager.@as(this, "worldTimeMenuTray", jt.Text);
-			ju.Text = LanguageManager.Manager.@as(this, "hideFileMenuTray", ju.Text);
-			jo.Text = LanguageManager.Manager.@as(this, "exitMenuTray", jo.Text);
+			topMostMenuTray.Text = LanguageManager.Manager.GetText(this, "topMostMenuTray", topMostMenuTray.Text);
+			managerMenuTray.Text = LanguageManager.Manager.GetText(this, "managerMenuTray", managerMenuTray.Text);
+			reminderMenuTray.Text = LanguageManager.Manager.GetText(this, "reminderMenuTray", reminderMenuTray.Text);
+			holidayMenuTray.Text = LanguageManager.Manager.GetText(this, "holidayMenuTray", holidayMenuTray.Text);
+			myDateMenuTray.Text = LanguageManager.Manager.GetText(this, "myDateMenuTray", myDateMenuTray.Text);
+			phoneMenuTray.Text = LanguageManager.Manager.GetText(this, "phoneMenuTray", phoneMenuTray.Text);
+			worldTimeMenuTray.Text = LanguageManager.Manager.GetText(this, "worldTimeMenuTray", worldTimeMenuTray.Text);
+			hideFileMenuTray.Text = LanguageManager.Manager.GetText(this, "hideFileMenuTray", hideFileMenuTray.Text);
+			exitMenuTray.Text = LanguageManager.Manager.GetText(this, "exitMenuTray", exitMenuTray.Text);
 			//
-			kr.Text = LanguageManager.Manager.@as(this, "holidayAddMenu", kr.Text);
-			ks.Text = LanguageManager.Manager.@as(this, "holidayEditMenu", ks.Text);
-			kt.Text = LanguageManager.Manager.@as(this, "holidayDeleteMenu", kt.Text);
+			holidayAddMenu.Text = LanguageManager.Manager.GetText(this, "holidayAddMenu", holidayAddMenu.Text);
+			holidayEditMenu.Text = LanguageManager.Manager.GetText(this, "holidayEditMenu", holidayEditMenu.Text);
+			holidayDeleteMenu.Text = LanguageManager.Manager.GetText(this, "holidayDeleteMenu", holidayDeleteMenu.Text);
 			//
-			kw.Text = LanguageManager.Manager.@as(this, "myDateAddMenu", kw.Text);
-			kx.Text = LanguageManager.Manager.@as(this, "myDateEditMenu", kx.Text);
-			ky.Text = LanguageManager.Manager.@as(this, "myDateDeleteMenu", ky.Text);
+			myDateAddMenu.Text = LanguageManager.Manager.GetText(this, "myDateAddMenu", myDateAddMenu.Text);
+			myDateEditMenu.Text = LanguageManager.Manager.GetText(this, "myDateEditMenu", myDateEditMenu.Text);
+			myDateDeleteMenu.Text = LanguageManager.Manager.GetText(this, "myDateDeleteMenu", myDateDeleteMenu.Text);
 			//
-			mc.Text = LanguageManager.Manager.@as(this, "phoneAddMenu", mc.Text);
-			md.Text = LanguageManager.Manager.@as(this, "phoneEditMenu", md.Text);
-			me.Text = LanguageManager.Manager.@as(this, "phoneDeleteMenu", me.Text);
+			phoneAddMenu.Text = LanguageManager.Manager.GetText(this, "phoneAddMenu", phoneAddMenu.Text);
+			phoneEditMenu.Text = LanguageManager.Manager.GetText(this, "phoneEditMenu", phoneEditMenu.Text);
+			phoneDeleteMenu.Text = LanguageManager.Manager.GetText(this, "phoneDeleteMenu", phoneDeleteMenu.Text);
 		}
 
 		private void refreshLanguageMenu() {
-			hh.Checked = LanguageManager.Manager.CurrentLanguage == "" || LanguageManager.Manager.CurrentLanguage == "";
-			hk.Checked = LanguageManager.Manager.CurrentLanguage == "es" ;
-			hl.Checked = LanguageManager.Manager.CurrentLanguage == "ru" ;
-			hi.Checked = LanguageManager.Manager.CurrentLanguage == "de" ;
-			hj.Checked = LanguageManager.Manager.CurrentLanguage == "fr" ;
+			englishMenu.Checked = LanguageManager.Manager.CurrentLanguage == "" || LanguageManager.Manager.CurrentLanguage == "";
+			spanishMenu.Checked = LanguageManager.Manager.CurrentLanguage == "es" ;
+			russianMenu.Checked = LanguageManager.Manager.CurrentLanguage == "ru" ;
+			germanMenu.Checked = LanguageManager.Manager.CurrentLanguage == "de" ;
+			frenchMenu.Checked = LanguageManager.Manager.CurrentLanguage == "fr" ;
 		}
 
 		// ---------------------------------------------------------------------
@@ -122,39 +122,39 @@ namespace Reminder {
 			// Active and a postponed one is closed.
 			editeReminter(false);
 
-			go.Text                  = "";
-			lt.Value = DateTime.Now.AddMilliseconds(1);
-			lu.Value = lt.Value;
+			messageText.Text                  = "";
+			timePicker.Value = DateTime.Now.AddMilliseconds(1);
+			datePicker.Value = timePicker.Value;
 			clearReminder();
 			clearDaysOfWeak();
 		}
 
 		private void clearDaysOfWeak() {
-			gn.Checked = false;
-			gq.Checked = false;
-			gr.Checked = false;
-			gs.Checked = false;
-			gt.Checked = false;
-			ht.Checked = false;
-			gu.Checked = false;
+			mondayBox.Checked = false;
+			tuesdayBox.Checked = false;
+			wednesdayBox.Checked = false;
+			thursdayBox.Checked = false;
+			fridayBox.Checked = false;
+			saturdayBox.Checked = false;
+			sundayBox.Checked = false;
 
-			mr.Checked = false;
+			allDaysBox.Checked = false;
 		}
 
 		private void clearReminder() {
-			gv.Checked      = false;
-			hp.Checked      = false;
-			gw.Checked      = true;
-			hq.SelectedIndex = 0;
-			hr.Text         = "";
+			standardSoundRadio.Checked      = false;
+			fileSoundRadio.Checked      = false;
+			silentRadio.Checked      = true;
+			standardSoundBox.SelectedIndex = 0;
+			soundFileText.Text         = "";
 		}
 
 		private void show(Task task) {
-			// clearTask releases any previously shown task before ku is set to the new one.
+			// clearTask releases any previously shown task before currentTask is set to the new one.
 			clearTask();
-			ku = task;
+			currentTask = task;
 
-			go.Text = task.Message;
+			messageText.Text = task.Message;
 			show(task.Sound);
 			show(task.Date);
 		}
@@ -163,45 +163,45 @@ namespace Reminder {
 			clearReminder();
 
 			if(sound is SoundReminder) {
-				gv.Checked   = true;
+				standardSoundRadio.Checked   = true;
 				// The combo index is the sound type minus one, and line 214 adds the one back.
 				// Type 1 shows as index 0, and index 0 saves as type 1.
-				hq.SelectedIndex = (int)((SoundReminder)sound).Type - 1;
+				standardSoundBox.SelectedIndex = (int)((SoundReminder)sound).Type - 1;
 			}
 			if(sound is MessageSoundReminder) {
-				hp.Checked = true;
-				hr.Text   = ((MessageSoundReminder)sound).FileName;
+				fileSoundRadio.Checked = true;
+				soundFileText.Text   = ((MessageSoundReminder)sound).FileName;
 			}
 			if(sound is SilentReminder) {
-				gw.Checked = true;
+				silentRadio.Checked = true;
 			}
 		}
 
 		private void show(IReminderDate date) {
 			clearDaysOfWeak();
-			lt.Value = date.Date;
-			lu.Value = date.Date;
+			timePicker.Value = date.Date;
+			datePicker.Value = date.Date;
 
 			if(date is MoreReminderDate) {
-				// Bit layout must stay in step with showDaysOfWeek: gu is bit 1, and gn, gq, gr,
-				// gs, gt, ht are bits 2, 4, 8, 16, 32, 64. For example, a mask of 34 (2 | 32)
-				// checks gn and gt only.
-				gn.Checked = (2  & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
-				gq.Checked = (4  & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
-				gr.Checked = (8  & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
-				gs.Checked = (16 & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
-				gt.Checked = (32 & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
-				ht.Checked = (64 & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
-				gu.Checked = (1  & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
+				// Bit layout must stay in step with showDaysOfWeek: sundayBox is bit 1, and mondayBox, tuesdayBox, wednesdayBox,
+				// thursdayBox, fridayBox, saturdayBox are bits 2, 4, 8, 16, 32, 64. For example, a mask of 34 (2 | 32)
+				// checks mondayBox and fridayBox only.
+				mondayBox.Checked = (2  & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
+				tuesdayBox.Checked = (4  & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
+				wednesdayBox.Checked = (8  & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
+				thursdayBox.Checked = (16 & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
+				fridayBox.Checked = (32 & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
+				saturdayBox.Checked = (64 & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
+				sundayBox.Checked = (1  & (int)((MoreReminderDate) date).DaysOfWeek) != 0 ;
 			}
 		}
 
 		// ---------------------------------------------------------------------
 		private Task showFromForm(Task task) {
 			if(task == null) {
-				task = new ReminderTask(go.Text, showDtate(), showSound());
+				task = new ReminderTask(messageText.Text, showDtate(), showSound());
 			} else {
-				task.Message = go.Text;
+				task.Message = messageText.Text;
 				task.Date    = showDtate();
 				task.Sound   = showSound();
 			}
@@ -211,19 +211,19 @@ namespace Reminder {
 		// ---------------------------------------------------------------------
 		private Reminder showSound() {
 			Reminder result = null;
-			if(gv.Checked) {
+			if(standardSoundRadio.Checked) {
 				// The index + 1 is turned into its number text and parsed into the enum, so the
 				// combo order must match the enum's numeric order.
-				result = new SoundReminder((SoundReminder.SoundType)Enum.Parse(typeof(SoundReminder.SoundType),((int)(hq.SelectedIndex+1)).ToString()));
+				result = new SoundReminder((SoundReminder.SoundType)Enum.Parse(typeof(SoundReminder.SoundType),((int)(standardSoundBox.SelectedIndex+1)).ToString()));
 			}
 
-			if(hp.Checked) {
-				result = new MessageSoundReminder(hr.Text);
+			if(fileSoundRadio.Checked) {
+				result = new MessageSoundReminder(soundFileText.Text);
 			}
 
 			// The checks run in order and a later checked option replaces an earlier one. If no
 			// option is checked, the result is null.
-			if(gw.Checked) {
+			if(silentRadio.Checked) {
 				result = new SilentReminder();
 			}
 
@@ -232,9 +232,9 @@ namespace Reminder {
 
 		// ---------------------------------------------------------------------
 		private ReminderDate showDtate() {
-			// The day comes from lu and the time of day from lt. For example, lu on the 7th with
-			// lt at 14:30 gives the 7th at 14:30.
-			DateTime date1   = lu.Value.Date + lt.Value.TimeOfDay;
+			// The day comes from datePicker and the time of day from timePicker. For example, datePicker on the 7th with
+			// timePicker at 14:30 gives the 7th at 14:30.
+			DateTime date1   = datePicker.Value.Date + timePicker.Value.TimeOfDay;
 			ReminderDate result;
 
 			// A non-zero mask gives a repeating MoreReminderDate; otherwise the reminder fires
@@ -254,69 +254,69 @@ namespace Reminder {
 			// show(IReminderDate) reads back. Zero means no weekday is checked, and showDtate then
 			// makes a one-off ReminderDate.
 			return (DayOfWeekEnum)(
-				(gn.Checked ?  2 : 0) | 
-				(gq.Checked ?  4 : 0) | 
-				(gr.Checked ?  8 : 0) | 
-				(gs.Checked ? 16 : 0) |
-				(gt.Checked ? 32 : 0) | 
-				(ht.Checked ? 64 : 0) |
-				(gu.Checked ?  1 : 0));
+				(mondayBox.Checked ?  2 : 0) | 
+				(tuesdayBox.Checked ?  4 : 0) | 
+				(wednesdayBox.Checked ?  8 : 0) | 
+				(thursdayBox.Checked ? 16 : 0) |
+				(fridayBox.Checked ? 32 : 0) | 
+				(saturdayBox.Checked ? 64 : 0) |
+				(sundayBox.Checked ?  1 : 0));
 		}
 
 
 		// ---------------------------------------------------------------------
 		private void selectAllClick(object by, EventArgs on ) {
-			gn.Checked = mr.Checked;
-			gq.Checked = mr.Checked;
-			gr.Checked = mr.Checked;
-			gs.Checked = mr.Checked;
-			gt.Checked = mr.Checked;
-			ht.Checked = mr.Checked;
-			gu.Checked = mr.Checked;
+			mondayBox.Checked = allDaysBox.Checked;
+			tuesdayBox.Checked = allDaysBox.Checked;
+			wednesdayBox.Checked = allDaysBox.Checked;
+			thursdayBox.Checked = allDaysBox.Checked;
+			fridayBox.Checked = allDaysBox.Checked;
+			saturdayBox.Checked = allDaysBox.Checked;
+			sundayBox.Checked = allDaysBox.Checked;
 		}
 
 		// ---------------------------------------------------------------------
 		private void editeReminter(bool save) {
-			// The form is bound to a task in ku, and that task's state decides what closing the
+			// The form is bound to a task in currentTask, and that task's state decides what closing the
 			// edit does.
-			if(ku != null) {
-				switch (ku.State) {
+			if(currentTask != null) {
+				switch (currentTask.State) {
 					// An edited task goes back to Active whether or not the form contents are
 					// saved.
 					case TaskState.Edit :
 						if(save) { 
-							ku = showFromForm(ku);
+							currentTask = showFromForm(currentTask);
 						}
-						ku.State = TaskState.Active;
+						currentTask.State = TaskState.Active;
 						break;
 					// A postponed task becomes Active again only when saved; dropping the edit
 					// closes it.
 					case TaskState.Putoff :
 						if(save) { 
-							ku = showFromForm(ku);
-							ku.State = TaskState.Active;
+							currentTask = showFromForm(currentTask);
+							currentTask.State = TaskState.Active;
 						} else {
-							ku.State = TaskState.Close;
+							currentTask.State = TaskState.Close;
 						}
 						break;
 					default :
-						System.Console.Out.WriteLine("Wrong task state : " + ku);
+						System.Console.Out.WriteLine("Wrong task state : " + currentTask);
 						break;
 				}
 			} else if(save) {
-				ku = showFromForm(null);
-				TaskManager.Manager.TaskList.Add(ku);
+				currentTask = showFromForm(null);
+				TaskManager.Manager.TaskList.Add(currentTask);
 			}
 
 			// The form is always unbound afterwards, so a later clear cannot touch this task
 			// again.
-			ku = null;
+			currentTask = null;
 		}
 
 		// ---------------------------------------------------------------------
 		public void EditTask(object by, object on) {
 			show((Task) on);
-			hv.SelectedIndex = 0;
+			tabControl.SelectedIndex = 0;
 			Show();
 			Focus();
 		}
@@ -343,7 +343,7 @@ namespace Reminder {
 		// ---------------------------------------------------------------------
 		private void addClick(object by, EventArgs on) {
 			// An empty message saves nothing; the form is only cleared.
-			if(go.Text.Length > 0) {
+			if(messageText.Text.Length > 0) {
 				if(!checkOver()) {
 					editeReminter(true);
 				} else {
@@ -365,11 +365,11 @@ namespace Reminder {
 		private void notifyIcon_Click(object by, EventArgs on) {
 			// The tray click saves pending input the same way as the add button, then opens a
 			// blank reminder tab.
-			if(go.Text.Length > 0 && !checkOver()) {
+			if(messageText.Text.Length > 0 && !checkOver()) {
 				editeReminter(true);
 			}
 			clearTask();
-			hv.SelectedTab = gf;
+			tabControl.SelectedTab = reminderTab;
 			Show();
 			Focus();
 		}
@@ -386,7 +386,7 @@ namespace Reminder {
 		private void mouseDown(object by, MouseEventArgs on) {
 			if(on.Button == MouseButtons.Right) {
 				Win32.SetForegroundWindow((uint)Handle.ToInt32());
-				Win32.TrackPopupMenu((uint)hb.Handle.ToInt32(), 64u, 
+				Win32.TrackPopupMenu((uint)trayMenu.Handle.ToInt32(), 64u, 
 					Cursor.Position.X, Cursor.Position.Y, (uint)Handle.ToInt32(), 0u);
 				Win32.PostMessage((uint)Handle.ToInt32(), 0u, 0, 0);
 			}
@@ -410,7 +410,7 @@ namespace Reminder {
 
 		// ---------------------------------------------------------------------
 		private void form_Load(object by, System.EventArgs on) {
-			ij.Enabled = false;
+			loadTimer.Enabled = false;
 
 			// The registration reminder shows only when the program is unlicensed and the reminder
 			// delay since the first start has passed.
@@ -419,9 +419,9 @@ namespace Reminder {
 			}
 			@as(this, null);
 			// A stored tab index past the last tab falls back to the first tab.
-			hv.SelectedIndex = Properties.StartUpTab >= hv.TabCount ? 0 : Properties.StartUpTab;
-			// The window opens at startup unless mv and the hide-at-startup setting are both true.
-			if(!mv || !Properties.StartUpHide) { 
+			tabControl.SelectedIndex = Properties.StartUpTab >= tabControl.TabCount ? 0 : Properties.StartUpTab;
+			// The window opens at startup unless autoStart and the hide-at-startup setting are both true.
+			if(!autoStart || !Properties.StartUpHide) { 
                 doubleClickIcon(this, System.EventArgs.Empty);
 			}
 		}
@@ -430,9 +430,9 @@ namespace Reminder {
 		private void timer_Tick(object by, System.EventArgs on) {
 			// Every tick drives the world clocks and lets the task manager check which tasks are
 			// due at this moment.
-			gp.Value = System.DateTime.Now;
-			wt_Change(gp.Value);
-			TaskManager.Manager.Tick(this, gp.Value);
+			nowPicker.Value = System.DateTime.Now;
+			wt_Change(nowPicker.Value);
+			TaskManager.Manager.Tick(this, nowPicker.Value);
 		}
 
 		// ---------------------------------------------------------------------
@@ -454,12 +454,12 @@ namespace Reminder {
 		private void refreshColor(object by, System.EventArgs on) {
 			// refreshColor also reapplies the top-most setting, and toggleTopMost relies on this.
 			TopMost = Properties.TopMostShow;
-			mu.Checked = TopMost;
+			topMostMenuTray.Checked = TopMost;
 			System.Console.Out.WriteLine("TopMost = " + TopMost);
 
-			Lists.SetColors(hx, Properties.ColorOddRow, Properties.ColorEvenRow);
-			Lists.SetColors(ix, Properties.ColorOddRow, Properties.ColorEvenRow);
-			Lists.SetColors(lo, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.SetColors(holidaysGrid, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.SetColors(myDatesGrid, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.SetColors(phonesGrid, Properties.ColorOddRow, Properties.ColorEvenRow);
 		}
 
 		// ---------------------------------------------------------------------
@@ -477,7 +477,7 @@ namespace Reminder {
 
 		// ---------------------------------------------------------------------		
 		private void settingsClick(object by, System.EventArgs on) {
-			new SettingsForm(hv.TabPages).ShowDialog(this);
+			new SettingsForm(tabControl.TabPages).ShowDialog(this);
 			refreshColor(this, EventArgs.Empty);
 		}
 
@@ -525,57 +525,57 @@ namespace Reminder {
 
 		// ---------------------------------------------------------------------		
 		private void browseClick(object by, System.EventArgs on) {
-			if(hu.ShowDialog() == DialogResult.OK) {
-				hr.Text  = hu.FileName;
+			if(soundFileDialog.ShowDialog() == DialogResult.OK) {
+				soundFileText.Text  = soundFileDialog.FileName;
 			}
 		}
 
 		// ---------------------------------------------------------------------		
 		private void radioCheckedChanged(object by, System.EventArgs on) {
-			hq.Enabled      = gv.Checked;
-			hr.Enabled       = hp.Checked;
-			hs.Enabled = hp.Checked;
+			standardSoundBox.Enabled      = standardSoundRadio.Checked;
+			soundFileText.Enabled       = fileSoundRadio.Checked;
+			browseButton.Enabled = fileSoundRadio.Checked;
 		}
 
 		public void showReminder(object by, System.EventArgs on) {
 			doubleClickIcon(by, on);
-			hv.SelectedTab = gf;
+			tabControl.SelectedTab = reminderTab;
 		}
 
 		// ---------------------------------------------------------------------		
 		private void holidayClick(object by, System.EventArgs on) {
 			doubleClickIcon(by, on);
-			hv.SelectedTab = gg;
+			tabControl.SelectedTab = holidaysTab;
 		}
 
 		// ---------------------------------------------------------------------		
 		public void showHolidays(object by, System.EventArgs on) {
 			doubleClickIcon(by, on);
-			hv.SelectedTab = gg;
+			tabControl.SelectedTab = holidaysTab;
 		}
 
 		// ---------------------------------------------------------------------		
 		private void datesClick(object by, System.EventArgs on) {
 			doubleClickIcon(by, on);
-			hv.SelectedTab = ip;
+			tabControl.SelectedTab = myDatesTab;
 		}
 
 		// ---------------------------------------------------------------------		
 		private void phonesClick(object by, System.EventArgs on) {
 			doubleClickIcon(by, on);
-			hv.SelectedTab = jw;
+			tabControl.SelectedTab = phonesTab;
 		}
 
 		// ---------------------------------------------------------------------		
 		private void worldTimeClick(object by, System.EventArgs on) {
 			doubleClickIcon(by, on);
-			hv.SelectedTab = kp;
+			tabControl.SelectedTab = worldTimeTab;
 		}
 
 		// ---------------------------------------------------------------------		
 		private void hideFileClick(object by, System.EventArgs on) {
 			doubleClickIcon(by, on);
-			hv.SelectedTab = gh;
+			tabControl.SelectedTab = hiddenFilesTab;
 		}
 
 		// ---------------------------------------------------------------------		
@@ -594,7 +594,7 @@ namespace Reminder {
 			} catch {
 				// If the calculator cannot be started, a localized error message is shown instead
 				// of an exception.
-				MessageBox.Show(mn.Text, mm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(calculatorErrorText.Text, calculatorErrorCaption.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -628,13 +628,13 @@ namespace Reminder {
 		}
 
 		/// <summary>
-		/// Opacity is set again on every tab change. Only the world-time tab kp uses the
+		/// Opacity is set again on every tab change. Only the world-time tab worldTimeTab uses the
 		/// half-transparent setting, and every other tab is fully opaque.
 		/// </summary>
 		private void tabChanged(object by, EventArgs on) {
 			@as(null, null);
-			if(hv.SelectedTab == kp) {
-				wtBack_CheckedChanged(kp, EventArgs.Empty);
+			if(tabControl.SelectedTab == worldTimeTab) {
+				wtBack_CheckedChanged(worldTimeTab, EventArgs.Empty);
 				return;
 			}
 			Opacity = 1;
@@ -642,25 +642,25 @@ namespace Reminder {
 
 		// ---------------------------------------------------------------------
 		private void hideTaskAdd() { 
-			ig.SelectedIndex = 0;
-			ih.Text            = "";
-			ic.Checked      = false;
-			id.Checked         = false;
-			ie.Checked          = true;
+			holidaySoundBox.SelectedIndex = 0;
+			holidaySoundFileText.Text            = "";
+			holidayStandardRadio.Checked      = false;
+			holidayFileRadio.Checked         = false;
+			holidaySilentRadio.Checked          = true;
 		}
 
 		private Reminder getHideTask() {
 			Reminder result = null;
 
-			if(ic.Checked) {
-				result = new SoundReminder((SoundReminder.SoundType)Enum.Parse(typeof(SoundReminder.SoundType),((int)(ig.SelectedIndex+1)).ToString()));
+			if(holidayStandardRadio.Checked) {
+				result = new SoundReminder((SoundReminder.SoundType)Enum.Parse(typeof(SoundReminder.SoundType),((int)(holidaySoundBox.SelectedIndex+1)).ToString()));
 			}
 
-			if(id.Checked) {
-				result = new MessageSoundReminder(ih.Text);
+			if(holidayFileRadio.Checked) {
+				result = new MessageSoundReminder(holidaySoundFileText.Text);
 			}
 
-			if(ie.Checked) {
+			if(holidaySilentRadio.Checked) {
 				result = new SilentReminder();
 			}
 
@@ -671,69 +671,69 @@ namespace Reminder {
 			hideTaskAdd();
 
 			if(sound is SoundReminder) {
-				ic.Checked  = true;
-				ig.SelectedIndex = (int)((SoundReminder)sound).Type - 1;
+				holidayStandardRadio.Checked  = true;
+				holidaySoundBox.SelectedIndex = (int)((SoundReminder)sound).Type - 1;
 			}
 			if(sound is MessageSoundReminder) {
-				id.Checked     = true;
-				ih.Text        = ((MessageSoundReminder)sound).FileName;
+				holidayFileRadio.Checked     = true;
+				holidaySoundFileText.Text        = ((MessageSoundReminder)sound).FileName;
 			}
 			if(sound is SilentReminder) {
-				ie.Checked      = true;
+				holidaySilentRadio.Checked      = true;
 			}
 		}
 
 		// -----
 		private void initHolidays() {
-			ia.Checked =   Properties.IsHolidayEnable;
-			hz.Checked = ! ia.Checked;
+			holidayAlertOn.Checked =   Properties.IsHolidayEnable;
+			holidayAlertOff.Checked = ! holidayAlertOn.Checked;
 			// A silent reminder is passed as the default, and the result fills the holiday alert
 			// controls.
 			Reminder hideTask = TaskManager.Manager.GetSound(new SilentReminder());
 			hideTaskAdd();
 			setHideTask(hideTask);
-			Lists.Initialize(hx, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.Initialize(holidaysGrid, Properties.ColorOddRow, Properties.ColorEvenRow);
 			holidayClear(HolidayInterval.Month);
 			// Holidays are rebuilt whenever the task list changes, keeping the interval last
 			// shown.
 			TaskManager.Manager.TaskList.ChangedEvent += new EventHandler(refreshHolidays);
-			Lists.SelectRow(hx, 0);
+			Lists.SelectRow(holidaysGrid, 0);
 		}
 
 		private void refreshHolidays(object by, object on) {
-			holidayClear(lv);
+			holidayClear(holidayInterval);
 		}
 
 		private void holidayClear(HolidayInterval splan) {
-			// The interval is remembered in lv so that refreshHolidays reloads the same view.
-			lv = splan;
+			// The interval is remembered in holidayInterval so that refreshHolidays reloads the same view.
+			holidayInterval = splan;
 			ArrayList list = new ArrayList();
 			foreach(Holiday hplan in TaskManager.Manager.GetItems(splan)) {
 				list.Add(new HolidayWrapper(hplan));
 			}
 			// The empty wrapper stands for "no selection"; edit and delete check its Task for
 			// null.
-			Lists.SetDataSource(hx, list, new HolidayWrapper(null));
-			Lists.SetColumnWidths(hx, ga);
+			Lists.SetDataSource(holidaysGrid, list, new HolidayWrapper(null));
+			Lists.SetColumnWidths(holidaysGrid, holidayColumnWidths);
 		}
 
 
 		private void hideTask_CheckedChanged(object by, EventArgs on) {
-			ig.Enabled = ic.Checked;
-			ih.Enabled  = id.Checked;
-			ii.Enabled = id.Checked;
+			holidaySoundBox.Enabled = holidayStandardRadio.Checked;
+			holidaySoundFileText.Enabled  = holidayFileRadio.Checked;
+			holidayBrowseButton.Enabled = holidayFileRadio.Checked;
 			// Every change to the holiday alert options is pushed to the task manager at once;
 			// there is no separate save step.
 			TaskManager.Manager.Sound(getHideTask());
 		}
 
 		private void hideTaskStartUp_CheckedChanged(object by, EventArgs on) {
-			Properties.IsHolidayEnable = ia.Checked;
+			Properties.IsHolidayEnable = holidayAlertOn.Checked;
 		}
 
 		private void hideTaskBrowse_Click(object by, EventArgs on) {
-			if(hu.ShowDialog() == DialogResult.OK) {
-				ih.Text  = hu.FileName;
+			if(soundFileDialog.ShowDialog() == DialogResult.OK) {
+				holidaySoundFileText.Text  = soundFileDialog.FileName;
 				TaskManager.Manager.Sound(getHideTask());
 			}
 		}
@@ -760,14 +760,14 @@ namespace Reminder {
 
 		private void holidayEdit_Click(object by, EventArgs on) {
 			// An empty or missing selection yields a wrapper whose Task is null, so nothing opens.
-			object sel0 = Lists.GetCurrent(hx, new HolidayWrapper(null));
+			object sel0 = Lists.GetCurrent(holidaysGrid, new HolidayWrapper(null));
 			if(((HolidayWrapper)sel0).Task != null) {
 				new HolidayForm(this, (Holiday)((HolidayWrapper)sel0).Task).ShowDialog(this);
 			}
 		}
 
 		private void holidayDelete_Click(object by, EventArgs on) {
-			object sel0 = Lists.GetCurrent(hx, new HolidayWrapper(null));
+			object sel0 = Lists.GetCurrent(holidaysGrid, new HolidayWrapper(null));
 			if(((HolidayWrapper)sel0).Task != null) {
 				TaskManager.Manager.TaskList.Remove(((HolidayWrapper)sel0).Task);
 			}
@@ -785,21 +785,21 @@ namespace Reminder {
 			changeWorldDateList(TimeZoneList.Manager, null);
 			TimeManager.Manager.ChangedEvent += new Win32.Handler(changeTime);
 			changeTime(TimeManager.Manager, null);
-			ms.Checked = Properties.TransparentWorldTime;
+			transparentBox.Checked = Properties.TransparentWorldTime;
 		}
 
 		private void changeWorldDateList(object by, object on) {
-			setItem(jb, 1);
-			setItem(ja, 2);
-			setItem(iz, 3);
-			setItem(iy, 4);
+			setItem(city1Box, 1);
+			setItem(city2Box, 2);
+			setItem(city3Box, 3);
+			setItem(city4Box, 4);
 		}
 
 		private void changeTime(object by, object on) {
-			TimeManager.Manager.Set(jd);
-			TimeManager.Manager.Set(jc);
-			TimeManager.Manager.Set(jf);
-			TimeManager.Manager.Set(ko);
+			TimeManager.Manager.Set(city1Clock);
+			TimeManager.Manager.Set(city2Clock);
+			TimeManager.Manager.Set(city3Clock);
+			TimeManager.Manager.Set(city4Clock);
 		}
 
 		private void setItem(ComboBox aBox, int anId) {
@@ -814,12 +814,12 @@ namespace Reminder {
 			// The clocks work from UTC. A box with no city selected shows UTC itself, not local
 			// time.
 			DateTime now  = aNow.ToUniversalTime();
-			je.Text = now.ToLongTimeString();
+			utcTimeLabel.Text = now.ToLongTimeString();
 
-			jd.Time = (jb.SelectedItem != null) ? ((TCWorldTime)jb.SelectedItem).TimeZone.ToLocalTime(now) : now;
-			jc.Time = (ja.SelectedItem != null) ? ((TCWorldTime)ja.SelectedItem).TimeZone.ToLocalTime(now) : now;
-			jf.Time = (iz.SelectedItem != null) ? ((TCWorldTime)iz.SelectedItem).TimeZone.ToLocalTime(now) : now;
-			ko.Time = (iy.SelectedItem != null) ? ((TCWorldTime)iy.SelectedItem).TimeZone.ToLocalTime(now) : now;
+			city1Clock.Time = (city1Box.SelectedItem != null) ? ((TCWorldTime)city1Box.SelectedItem).TimeZone.ToLocalTime(now) : now;
+			city2Clock.Time = (city2Box.SelectedItem != null) ? ((TCWorldTime)city2Box.SelectedItem).TimeZone.ToLocalTime(now) : now;
+			city3Clock.Time = (city3Box.SelectedItem != null) ? ((TCWorldTime)city3Box.SelectedItem).TimeZone.ToLocalTime(now) : now;
+			city4Clock.Time = (city4Box.SelectedItem != null) ? ((TCWorldTime)city4Box.SelectedItem).TimeZone.ToLocalTime(now) : now;
 		}
 
 		private void wt_CityChanged(ComboBox aBox, int anId) {
@@ -831,10 +831,10 @@ namespace Reminder {
 		}
 
 		private void wtCity1_SelectedIndexChanged(object by, System.EventArgs on) {
-			if(by == jb) { wt_CityChanged(jb, 1); }
-			if(by == ja) { wt_CityChanged(ja, 2); }
-			if(by == iz) { wt_CityChanged(iz, 3); }
-			if(by == iy) { wt_CityChanged(iy, 4); }
+			if(by == city1Box) { wt_CityChanged(city1Box, 1); }
+			if(by == city2Box) { wt_CityChanged(city2Box, 2); }
+			if(by == city3Box) { wt_CityChanged(city3Box, 3); }
+			if(by == city4Box) { wt_CityChanged(city4Box, 4); }
 		}
 
 		private void wtAdd_Click(object by, EventArgs on) {
@@ -846,19 +846,19 @@ namespace Reminder {
 		}
 
 		private void wtBack_CheckedChanged(object by, EventArgs on) {
-			Properties.TransparentWorldTime = ms.Checked;
+			Properties.TransparentWorldTime = transparentBox.Checked;
 			// 0.5 is half transparent and applies to the whole form.
-			Opacity = ms.Checked ? 0.5 : 1;
+			Opacity = transparentBox.Checked ? 0.5 : 1;
 		}
 
 //====================================================================================
 // myDates
 //====================================================================================
 		private void loadDatesList() {
-			Lists.Initialize(ix, Properties.ColorOddRow, Properties.ColorEvenRow);
+			Lists.Initialize(myDatesGrid, Properties.ColorOddRow, Properties.ColorEvenRow);
 			refresheMyDates(TaskManager.Manager.TaskList, TaskManager.Manager.TaskList.Tasks);
 			TaskManager.Manager.TaskList.ChangedEvent += new EventHandler(refresheMyDates);
-			Lists.SelectRow(ix, 0);
+			Lists.SelectRow(myDatesGrid, 0);
 		}
 
 		private void refresheMyDates(object by, object whath) {
@@ -867,8 +867,8 @@ namespace Reminder {
 				// Row numbers start at 1 and follow the list order.
 				aList.Add(new MyDatesWrapper(aList.Count + 1, myDate));
 			}
-			Lists.SetDataSource(ix, aList, new MyDatesWrapper(0, null));
-			Lists.SetColumnWidths(ix, gb);
+			Lists.SetDataSource(myDatesGrid, aList, new MyDatesWrapper(0, null));
+			Lists.SetColumnWidths(myDatesGrid, myDateColumnWidths);
 		}
 
 		private void showSecondaryClick(object by, EventArgs on) {
@@ -886,14 +886,14 @@ namespace Reminder {
 		private void editDate_Click(object by, EventArgs on) {
 			// The wrapper numbered 1 with no task is the value that comes back when nothing is
 			// selected.
-			object sel0 = Lists.GetCurrent(ix, new MyDatesWrapper(1, null));
+			object sel0 = Lists.GetCurrent(myDatesGrid, new MyDatesWrapper(1, null));
 			if(((MyDatesWrapper)sel0).Task != null) {
 				new MyDateForm(this, (MyDate)((MyDatesWrapper)sel0).Task).ShowDialog(this);
 			}
 		}
 
 		private void deleteDate_Click(object by, EventArgs on) {
-			object sel0 = Lists.GetCurrent(ix, new MyDatesWrapper(1, null));
+			object sel0 = Lists.GetCurrent(myDatesGrid, new MyDatesWrapper(1, null));
 			if(((MyDatesWrapper)sel0).Task != null) {
 				TaskManager.Manager.TaskList.Remove(((MyDatesWrapper)sel0).Task);
 			}

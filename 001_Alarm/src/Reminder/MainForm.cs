@@ -6,181 +6,181 @@ namespace Reminder
 
 	public partial class MainForm : Form, global::@bool.@as, global::@bool.ILanguageWindow, IReminderForm
 	{
-		private System.ComponentModel.IContainer gd;
-		private MenuItem ge;
-		private TabPage gf;
-		private TabPage gg;
-		private TabPage gh;
-		private GroupBox gi;
-		private Label gj;
-		private Label gk;
-		private Label gl;
-		private Button gm;
-		private CheckBox gn;
-		private RichTextBox go;
-		private DateTimePicker gp;
-		private CheckBox gq;
-		private CheckBox gr;
-		private CheckBox gs;
-		private CheckBox gt;
-		private CheckBox gu;
-		private RadioButton gv;
-		private RadioButton gw;
-		private Button gx;
-		private Button gy;
-		private Button gz;
-		private NotifyIcon ha;
-		private ContextMenu hb;
-		private MainMenu hc;
-		private MenuItem hd;
-		private MenuItem he;
-		private MenuItem hf;
-		private MenuItem hg;
-		private MenuItem hh;
-		private MenuItem hi;
-		private MenuItem hj;
-		private MenuItem hk;
-		private MenuItem hl;
-		private MenuItem hm;
-		private MenuItem hn;
-		private MenuItem ho;
-		private RadioButton hp;
-		private ComboBox hq;
-		private TextBox hr;
-		private Button hs;
-		private CheckBox ht;
-		private OpenFileDialog hu;
-		private TabControl hv;
-		private GroupBox hw;
-		private DataGrid hx;
-		private GroupBox hy;
-		private RadioButton hz;
-		private RadioButton ia;
-		private DataGridTableStyle ib;
-		private RadioButton ic;
-		private RadioButton id;
-		private RadioButton ie;
-		private ComboBox ig;
-		private TextBox ih;
-		private Button ii;
-		private Timer ij;
-		private Timer ik;
-		private DataGridTextBoxColumn il;
-		private DataGridTextBoxColumn im;
-		private DataGridTextBoxColumn io;
-		private TabPage ip;
-		private GroupBox iq;
-		private GroupBox ir;
-		private Label it;
-		private Button iu;
-		private Button iv;
-		private Button iw;
-		private DataGrid ix;
-		private ComboBox iy;
-		private ComboBox iz;
-		private ComboBox ja;
-		private ComboBox jb;
-		private ClockFace jc;
-		private ClockFace jd;
-		private Label je;
-		private ClockFace jf;
-		private DataGridTableStyle jg;
-		private DataGridTextBoxColumn jh;
-		private DataGridTextBoxColumn ji;
-		private DataGridTextBoxColumn jj;
-		private DataGridTextBoxColumn jk;
-		private GroupBox jl;
-		private MenuItem jm;
-		private MenuItem jn;
-		private TrayMenuItem jo;
-		private TrayMenuItem jp;
-		private TrayMenuItem jq;
-		private TrayMenuItem jr;
-		private TrayMenuItem js;
-		private TrayMenuItem jt;
-		private TrayMenuItem ju;
-		private TrayMenuItem jv;
-		private TabPage jw;
-		private ListBox jx;
+		private System.ComponentModel.IContainer components;
+		private MenuItem helpMenu;
+		private TabPage reminderTab;
+		private TabPage holidaysTab;
+		private TabPage hiddenFilesTab;
+		private GroupBox repeatGroup;
+		private Label messageLabel;
+		private Label dateLabel;
+		private Label timeLabel;
+		private Button helpButton;
+		private CheckBox mondayBox;
+		private RichTextBox messageText;
+		private DateTimePicker nowPicker;
+		private CheckBox tuesdayBox;
+		private CheckBox wednesdayBox;
+		private CheckBox thursdayBox;
+		private CheckBox fridayBox;
+		private CheckBox sundayBox;
+		private RadioButton standardSoundRadio;
+		private RadioButton silentRadio;
+		private Button addButton;
+		private Button closeButton;
+		private Button remindersButton;
+		private NotifyIcon notifyIcon;
+		private ContextMenu trayMenu;
+		private MainMenu mainMenu;
+		private MenuItem managerMenu;
+		private MenuItem toolsMenu;
+		private MenuItem settingMenu;
+		private MenuItem languageMenu;
+		private MenuItem englishMenu;
+		private MenuItem germanMenu;
+		private MenuItem frenchMenu;
+		private MenuItem spanishMenu;
+		private MenuItem russianMenu;
+		private MenuItem helpMenuMain;
+		private MenuItem homePageMenu;
+		private MenuItem aboutMenu;
+		private RadioButton fileSoundRadio;
+		private ComboBox standardSoundBox;
+		private TextBox soundFileText;
+		private Button browseButton;
+		private CheckBox saturdayBox;
+		private OpenFileDialog soundFileDialog;
+		private TabControl tabControl;
+		private GroupBox holidayAlertGroup;
+		private DataGrid holidaysGrid;
+		private GroupBox holidaysGroup;
+		private RadioButton holidayAlertOff;
+		private RadioButton holidayAlertOn;
+		private DataGridTableStyle holidaysTableStyle;
+		private RadioButton holidayStandardRadio;
+		private RadioButton holidayFileRadio;
+		private RadioButton holidaySilentRadio;
+		private ComboBox holidaySoundBox;
+		private TextBox holidaySoundFileText;
+		private Button holidayBrowseButton;
+		private Timer loadTimer;
+		private Timer clockTimer;
+		private DataGridTextBoxColumn holidayMonthColumn;
+		private DataGridTextBoxColumn holidayDayColumn;
+		private DataGridTextBoxColumn holidayEventColumn;
+		private TabPage myDatesTab;
+		private GroupBox myDateButtonsGroup;
+		private GroupBox soundGroup;
+		private Label myDatesNoteLabel;
+		private Button editDateButton;
+		private Button deleteDateButton;
+		private Button addDateButton;
+		private DataGrid myDatesGrid;
+		private ComboBox city4Box;
+		private ComboBox city3Box;
+		private ComboBox city2Box;
+		private ComboBox city1Box;
+		private ClockFace city2Clock;
+		private ClockFace city1Clock;
+		private Label utcTimeLabel;
+		private ClockFace city3Clock;
+		private DataGridTableStyle myDatesTableStyle;
+		private DataGridTextBoxColumn myDateNumberColumn;
+		private DataGridTextBoxColumn myDateDateColumn;
+		private DataGridTextBoxColumn myDateEventColumn;
+		private DataGridTextBoxColumn myDateNotifyColumn;
+		private GroupBox myDatesGroup;
+		private MenuItem remindersMenu;
+		private MenuItem exitMenu;
+		private TrayMenuItem exitMenuTray;
+		private TrayMenuItem reminderMenuTray;
+		private TrayMenuItem managerMenuTray;
+		private TrayMenuItem holidayMenuTray;
+		private TrayMenuItem myDateMenuTray;
+		private TrayMenuItem worldTimeMenuTray;
+		private TrayMenuItem hideFileMenuTray;
+		private TrayMenuItem traySeparator;
+		private TabPage phonesTab;
+		private ListBox hiddenFilesList;
 		private Button jy;
 		private Button jz;
 		private Button ka;
-		private Button kb;
-		private Button kc;
-		private WebLink kd;
-		private WebLink ke;
-		private WebLink kf;
-		private GroupBox kg;
-		private Label kh;
-		private Label ki;
-		private Label kj;
-		private Label kk;
-		private ImageList kl;
-		private WebLink km;
-		private Button kn;
-		private ClockFace ko;
-		private TabPage kp;
-		private ContextMenu kq;
-		private MenuItem kr;
-		private MenuItem ks;
-		private MenuItem kt;
-		private global::Manager.Abstract.Task.Base ku;
-		private ContextMenu kv;
-		private MenuItem kw;
-		private MenuItem kx;
-		private MenuItem ky;
-		private GroupBox kz;
-		private Label la;
-		private Label lb;
-		private Label lc;
-		private Label ld;
-		private Label le;
-		private Label lf;
+		private Button citiesButton;
+		private Button worldTimeHelpButton;
+		private WebLink todayLink;
+		private WebLink thisMonthLink;
+		private WebLink allHolidaysLink;
+		private GroupBox citiesGroup;
+		private Label city1Label;
+		private Label city2Label;
+		private Label city3Label;
+		private Label city4Label;
+		private ImageList tabImages;
+		private WebLink holidaysHelpLink;
+		private Button datesHelpButton;
+		private ClockFace city4Clock;
+		private TabPage worldTimeTab;
+		private ContextMenu holidayGridMenu;
+		private MenuItem holidayAddMenu;
+		private MenuItem holidayEditMenu;
+		private MenuItem holidayDeleteMenu;
+		private global::Manager.Abstract.Task.Base currentTask;
+		private ContextMenu myDateGridMenu;
+		private MenuItem myDateAddMenu;
+		private MenuItem myDateEditMenu;
+		private MenuItem myDateDeleteMenu;
+		private GroupBox phoneDetailsGroup;
+		private Label phoneNameLabel;
+		private Label phoneNameValue;
+		private Label phoneLastNameLabel;
+		private Label phoneLastNameValue;
+		private Label phoneOfficePhoneLabel;
+		private Label phoneOfficePhoneValue;
 		private Label lg;
 		private Label lh;
 		private Label li;
 		private Label lj;
 		private Label lk;
 		private Label ll;
-		private Button lm;
-		private Button ln;
-		private DataGrid lo;
-		private DataGridTableStyle lp;
-		private DataGridTextBoxColumn lq;
-		private DataGridTextBoxColumn lr;
-		private DataGridTextBoxColumn ls;
-		private DateTimePicker lt;
-		private DateTimePicker lu;
-		private global::Manager.Abstract.HolidayList lv;
-		private Label lw;
-		private Label lx;
-		private Label ly;
-		private Label lz;
-		private TrayMenuItem ma;
-		private ContextMenu mb;
-		private MenuItem mc;
-		private MenuItem md;
-		private MenuItem me;
-		private MenuItem mf;
-		private MenuItem mg;
-		private MenuItem mh;
-		private MenuItem mi;
-		private MenuItem mj;
-		private MenuItem mk;
-		private MenuItem ml;
-		private Label mm;
-		private Label mn;
-		private MenuItem mo;
-		private FolderBrowserDialog mp;
-		private MenuItem mq;
-		private CheckBox mr;
-		private CheckBox ms;
-		private MenuItem mt;
-		private readonly int[] ga = new int[] {65, 25};
-		private readonly int[] gb = new int[] {18, 77, 35};
+		private Button deletePhoneButton;
+		private Button addPhoneButton;
+		private DataGrid phonesGrid;
+		private DataGridTableStyle phonesTableStyle;
+		private DataGridTextBoxColumn phoneLastNameColumn;
+		private DataGridTextBoxColumn phoneOfficePhoneColumn;
+		private DataGridTextBoxColumn phoneNameColumn;
+		private DateTimePicker timePicker;
+		private DateTimePicker datePicker;
+		private global::Manager.Abstract.HolidayList holidayInterval;
+		private Label nowLabel;
+		private Label utcLabel;
+		private Label hiddenFilesLabel;
+		private Label hiddenFilesNoteLabel;
+		private TrayMenuItem phoneMenuTray;
+		private ContextMenu phoneGridMenu;
+		private MenuItem phoneAddMenu;
+		private MenuItem phoneEditMenu;
+		private MenuItem phoneDeleteMenu;
+		private MenuItem sendIdeaMenu;
+		private MenuItem reportBugMenu;
+		private MenuItem galvadorHomeMenu;
+		private MenuItem registrationMenu;
+		private MenuItem managerSeparator;
+		private MenuItem toolsSeparator;
+		private MenuItem calculatorMenu;
+		private Label calculatorErrorCaption;
+		private Label calculatorErrorText;
+		private MenuItem dateTimePropertiesMenu;
+		private FolderBrowserDialog hiddenFolderDialog;
+		private MenuItem myDatesWindowMenu;
+		private CheckBox allDaysBox;
+		private CheckBox transparentBox;
+		private MenuItem stayOnTopMenu;
+		private readonly int[] holidayColumnWidths = new int[] {65, 25};
+		private readonly int[] myDateColumnWidths = new int[] {18, 77, 35};
 		private readonly int[] gc = new int[] {106, 106};
-		private bool mv = false;
-		private TrayMenuItem mu;
+		private bool autoStart = false;
+		private TrayMenuItem topMostMenuTray;
 
 		public MainForm()
 		{
@@ -200,51 +200,51 @@ namespace Reminder
 				this.@base(this, null);
 				return;
 			}
-			gn.Enabled = true;
-			gq.Enabled = true;
-			gr.Enabled = true;
-			gs.Enabled = true;
-			gt.Enabled = true;
-			ht.Enabled = true;
-			gu.Enabled = true;
-			iw.Enabled = true;
-			// The kw menu item always copies iw, so button and menu never disagree.
-			kw.Enabled = iw.Enabled;
-			kr.Enabled = true;
-			ks.Enabled = true;
-			kt.Enabled = true;
+			mondayBox.Enabled = true;
+			tuesdayBox.Enabled = true;
+			wednesdayBox.Enabled = true;
+			thursdayBox.Enabled = true;
+			fridayBox.Enabled = true;
+			saturdayBox.Enabled = true;
+			sundayBox.Enabled = true;
+			addDateButton.Enabled = true;
+			// The myDateAddMenu menu item always copies addDateButton, so button and menu never disagree.
+			myDateAddMenu.Enabled = addDateButton.Enabled;
+			holidayAddMenu.Enabled = true;
+			holidayEditMenu.Enabled = true;
+			holidayDeleteMenu.Enabled = true;
 			// Removing before adding keeps exactly one double-click handler on the grid, even
 			// though this method runs again on every change event.
-			hx.DoubleClick -= new EventHandler(holidayEdit_Click);
-			hx.DoubleClick += new EventHandler(holidayEdit_Click);
-			mc.Enabled = true;
-			ln.Enabled = mc.Enabled;
-			ms.Enabled = true;
+			holidaysGrid.DoubleClick -= new EventHandler(holidayEdit_Click);
+			holidaysGrid.DoubleClick += new EventHandler(holidayEdit_Click);
+			phoneAddMenu.Enabled = true;
+			addPhoneButton.Enabled = phoneAddMenu.Enabled;
+			transparentBox.Enabled = true;
 		}
 		public void @base(object by, object on)
 		{
-			gn.Enabled = false;
-			gq.Enabled = false;
-			gr.Enabled = false;
-			gs.Enabled = false;
-			gt.Enabled = false;
-			ht.Enabled = false;
-			gu.Enabled = false;
+			mondayBox.Enabled = false;
+			tuesdayBox.Enabled = false;
+			wednesdayBox.Enabled = false;
+			thursdayBox.Enabled = false;
+			fridayBox.Enabled = false;
+			saturdayBox.Enabled = false;
+			sundayBox.Enabled = false;
 			// The add controls stay on only while fewer than two date tasks exist: with 0 or 1
 			// they are enabled, and at 2 they turn off.
-			iw.Enabled = global::Manager.TaskManager.Manager.TaskList.MyDateTasks.Count < 2;
-			kw.Enabled = iw.Enabled;
-			kr.Enabled = false;
-			ks.Enabled = false;
-			kt.Enabled = false;
+			addDateButton.Enabled = global::Manager.TaskManager.Manager.TaskList.MyDateTasks.Count < 2;
+			myDateAddMenu.Enabled = addDateButton.Enabled;
+			holidayAddMenu.Enabled = false;
+			holidayEditMenu.Enabled = false;
+			holidayDeleteMenu.Enabled = false;
 			// Double-click editing of the grid is taken away in this state, and removing it here
 			// is harmless when it was never attached.
-			hx.DoubleClick -= new EventHandler(holidayEdit_Click);
-			// The same limit of fewer than two items holds for the second list, and ln always
-			// mirrors mc.
-			mc.Enabled = PhoneList.Manager.List.Count < 2;
-			ln.Enabled = mc.Enabled;
-			ms.Enabled = false;
+			holidaysGrid.DoubleClick -= new EventHandler(holidayEdit_Click);
+			// The same limit of fewer than two items holds for the second list, and addPhoneButton always
+			// mirrors phoneAddMenu.
+			phoneAddMenu.Enabled = PhoneList.Manager.List.Count < 2;
+			addPhoneButton.Enabled = phoneAddMenu.Enabled;
+			transparentBox.Enabled = false;
 		}
 
 		private void form_Shown(object by, EventArgs on)
@@ -263,27 +263,27 @@ namespace Reminder
 				PhoneList.Manager.ChangedEvent += new WindowHelper.Handler(this.@as);
 				// The timers and the tray icon start only after loading and subscription, so no
 				// tick or tray action runs against lists that are not loaded yet.
-				ik.Enabled = true;
-				ha.Visible = true;
-				ij.Enabled = true;
+				clockTimer.Enabled = true;
+				notifyIcon.Visible = true;
+				loadTimer.Enabled = true;
 			} else {
 				Application.Exit();
 			}
 		}
 
 		/// <summary>
-		/// Write-only; the value is stored in mv and only kept here.
+		/// Write-only; the value is stored in autoStart and only kept here.
 		/// </summary>
 		public bool AutoStart {
-			set { mv = value; }
+			set { autoStart = value; }
 		}
 
 		protected override void Dispose(bool by)
 		{
-			// Components in gd are disposed only on an explicit Dispose call, not from a
+			// Components in components are disposed only on an explicit Dispose call, not from a
 			// finalizer.
-			if (by && gd != null) {
-				gd.Dispose();
+			if (by && components != null) {
+				components.Dispose();
 			}
 			base.Dispose(by);
 		}

@@ -195,13 +195,13 @@ namespace Reminder {
 		}
 
 		/// <summary> The text of a grid column in the current language, or the given text. </summary>
-		public string @base(Form form, string key, string text) {
-			return @as(form, key, text);
+		public string GetColumnText(Form form, string key, string text) {
+			return GetText(form, key, text);
 		}
 
 		/// <summary> The text of a menu item or control in the current language, or the given
 		/// text where the form has none. </summary>
-		public string @as(Form form, string key, string text) {
+		public string GetText(Form form, string key, string text) {
 			ResourceManager texts = (ResourceManager)resources[form.GetType()];
 			if (texts == null) {
 				resources[form.GetType()] = texts = new ResourceManager(form.GetType());
@@ -219,10 +219,10 @@ namespace Reminder {
 	/// or menu item's is the name of its field and ".Text". </summary>
 	public class Globalization {
 		public static void Relabel(Form form) {
-			form.Text = LanguageManager.Manager.@as(form, "$this.Text", form.Text);
+			form.Text = LanguageManager.Manager.GetText(form, "$this.Text", form.Text);
 			foreach (FieldInfo field in form.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
 				object part = field.GetValue(form);
-				string text = part is Control || part is MenuItem ? LanguageManager.Manager.@as(form, field.Name + ".Text", null) : null;
+				string text = part is Control || part is MenuItem ? LanguageManager.Manager.GetText(form, field.Name + ".Text", null) : null;
 				if (part is Control && text != null) {
 					((Control)part).Text = text;
 				} else if (text != null) {
