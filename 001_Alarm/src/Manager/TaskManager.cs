@@ -206,13 +206,13 @@ namespace Manager
 				// first reminder's sound plays.
 				if ( reminderTasks.Count == 1 )
 				{
-					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAl = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.Handler( pWidget.NewTask ), new global::Reminder.WindowHelper.Handler( pWidget.EditTask ) );
-					wAl.Show();
+					Ixnotec.AlarmAssembly.ShowManyMessagesForm messagesForm = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.Handler( pWidget.NewTask ), new global::Reminder.WindowHelper.Handler( pWidget.EditTask ) );
+					messagesForm.Show();
 				}
 				else
 				{
-					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAk = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.Handler( pWidget.NewTask ), new global::Reminder.WindowHelper.Handler( pWidget.EditTask ) );
-					wAk.Show();
+					Ixnotec.AlarmAssembly.ShowManyMessagesForm messagesForm = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.Handler( pWidget.NewTask ), new global::Reminder.WindowHelper.Handler( pWidget.EditTask ) );
+					messagesForm.Show();
 				}
 			}
 		}
@@ -227,8 +227,8 @@ namespace Manager
 			{
 				// Unlike reminders, each due holiday plays its own sound and opens its own window.
 				holiday.Sound.Start();
-				global::Reminder.ShowHolidayForm wl = new global::Reminder.ShowHolidayForm( pWidget, holiday );
-				wl.Show();
+				global::Reminder.ShowHolidayForm holidayForm = new global::Reminder.ShowHolidayForm( pWidget, holiday );
+				holidayForm.Show();
 			}
 		}
 
@@ -241,8 +241,8 @@ namespace Manager
             foreach (Abstract.Task.MyDateTime myDateTask in myDateTasks)
 			{
 				myDateTask.Sound.Start();
-				global::Alarm.ShowMyDateForm wm = new global::Alarm.ShowMyDateForm( pWidget, myDateTask );
-				wm.Show();
+				global::Alarm.ShowMyDateForm myDateForm = new global::Alarm.ShowMyDateForm( pWidget, myDateTask );
+				myDateForm.Show();
 			}
 		}
 	}
