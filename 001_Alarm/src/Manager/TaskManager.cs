@@ -185,7 +185,7 @@ namespace Manager
 
 		/// <summary> Tick، تیک زمان
 		/// </summary>
-		public void Tick ( global::@as.@break pWidget, DateTime now )
+		public void Tick ( global::Reminder.MainForm pWidget, DateTime now )
 		{
 			// Order matters only for which windows appear first; each kind is checked on its own.
 			ReminderTasksTick( pWidget, now );
@@ -195,7 +195,7 @@ namespace Manager
 
 		/// <summary> ReminderTasksTick
 		/// </summary>
-		protected void ReminderTasksTick( global::@as.@break pWidget, DateTime now )
+		protected void ReminderTasksTick( global::Reminder.MainForm pWidget, DateTime now )
 		{
 			IList reminderTasks = TaskManager.Manager.GetItems( taskList.ReminderTasks, now );
 
@@ -206,20 +206,20 @@ namespace Manager
 				// first reminder's sound plays.
 				if ( reminderTasks.Count == 1 )
 				{
-					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAl = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::@class.@byte.h( pWidget.mw ), new global::@class.@byte.h( pWidget.@bool ) );
-					wAl.Show();
+					Ixnotec.AlarmAssembly.ShowManyMessagesForm messagesForm = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.Handler( pWidget.NewTask ), new global::Reminder.WindowHelper.Handler( pWidget.EditTask ) );
+					messagesForm.Show();
 				}
 				else
 				{
-					Ixnotec.AlarmAssembly.ShowManyMessagesForm wAk = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::@class.@byte.h( pWidget.mw ), new global::@class.@byte.h( pWidget.@bool ) );
-					wAk.Show();
+					Ixnotec.AlarmAssembly.ShowManyMessagesForm messagesForm = new Ixnotec.AlarmAssembly.ShowManyMessagesForm( pWidget, reminderTasks, new global::Reminder.WindowHelper.Handler( pWidget.NewTask ), new global::Reminder.WindowHelper.Handler( pWidget.EditTask ) );
+					messagesForm.Show();
 				}
 			}
 		}
 		
 		/// <summary> HolidayTasksTick تنظیمات تنبه وظایف تعطیلات
 		/// </summary>
-		protected void HolidayTasksTick ( global::@as.@break pWidget, DateTime now )
+		protected void HolidayTasksTick ( global::Reminder.MainForm pWidget, DateTime now )
 		{
 			IList holidayTasks = TaskManager.Manager.GetItems( taskList.HolidayTasks, now );
 
@@ -227,22 +227,22 @@ namespace Manager
 			{
 				// Unlike reminders, each due holiday plays its own sound and opens its own window.
 				holiday.Sound.Start();
-				global::@as.@continue wl = new global::@as.@continue( pWidget, holiday );
-				wl.Show();
+				global::Reminder.ShowHolidayForm holidayForm = new global::Reminder.ShowHolidayForm( pWidget, holiday );
+				holidayForm.Show();
 			}
 		}
 
 		/// <summary> MyDateTimeTasks تنظیمات تنبه وظایف تاریخ من
 		/// </summary>
-		protected void MyDateTimeTasks ( global::@as.@break pWidget, DateTime now )
+		protected void MyDateTimeTasks ( global::Reminder.MainForm pWidget, DateTime now )
 		{
 			IList myDateTasks = TaskManager.Manager.GetItems( taskList.MyDateTasks, now );
 
             foreach (Abstract.Task.MyDateTime myDateTask in myDateTasks)
 			{
 				myDateTask.Sound.Start();
-				global::Alarm.ShowMyDateForm wm = new global::Alarm.ShowMyDateForm( pWidget, myDateTask );
-				wm.Show();
+				global::Alarm.ShowMyDateForm myDateForm = new global::Alarm.ShowMyDateForm( pWidget, myDateTask );
+				myDateForm.Show();
 			}
 		}
 	}

@@ -1,4 +1,4 @@
-namespace @class {
+namespace Reminder {
 	using System;
 	using System.Drawing;
 	using System.IO;
@@ -10,16 +10,16 @@ namespace @class {
 
 	/// <summary> Window and help helper: prepares forms, shows help topics, and does in Windows
 	/// Forms what the tray menu asked of user32. </summary>
-	public class @byte {
-		public delegate void h(object by, object on);
+	public class WindowHelper {
+		public delegate void Handler(object by, object on);
 
 		/// <summary> Puts a new form in the current language, and lets F1 on its controls reach
 		/// the form's help, as Windows passes it on (Mono does not). </summary>
-		public static void @abstract(Form form) {
-			if (form is global::@bool.@abstract) {
-				((global::@bool.@abstract)form).@abstract(form, null);
+		public static void PrepareForm(Form form) {
+			if (form is global::@bool.ILanguageWindow) {
+				((global::@bool.ILanguageWindow)form).ChangeLanguage(form, null);
 			} else {
-				global::@char.@as.@abstract(form);
+				Globalization.Relabel(form);
 			}
 			passHelp(form, form);
 		}
@@ -37,7 +37,7 @@ namespace @class {
 		public static string HelpFile = Path.Combine(Application.StartupPath, "Reminder.chm");
 
 		/// <summary> Shows a topic of the help file; without the file it says which topic was asked. </summary>
-		public static void @abstract(Form form, string topic) {
+		public static void ShowHelp(Form form, string topic) {
 			if (File.Exists(HelpFile)) {
 				Help.ShowHelp(form, HelpFile, HelpNavigator.Topic, topic + ".htm");
 			} else {
@@ -46,7 +46,7 @@ namespace @class {
 		}
 
 		/// <summary> SetForegroundWindow: activates the window. </summary>
-		public static void @abstract(uint window) {
+		public static void SetForegroundWindow(uint window) {
 			Form form = Control.FromHandle(new IntPtr(window)) as Form;
 			if (form != null) {
 				form.Activate();
@@ -56,7 +56,7 @@ namespace @class {
 		/// <summary> TrackPopupMenu: shows the window's context menu with that handle at a screen point,
 		/// once (under Mono every menu's handle is 0: the first the window declares, its tray menu), from
 		/// the message loop after the caller's next lines, as Windows runs the chosen item after the call. </summary>
-		public static void @abstract(uint menu, uint flags, int x, int y, uint window, uint rect) {
+		public static void TrackPopupMenu(uint menu, uint flags, int x, int y, uint window, uint rect) {
 			Control owner = Control.FromHandle(new IntPtr(window));
 			foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)) {
 				ContextMenu contextMenu = field.GetValue(owner) as ContextMenu;
@@ -69,20 +69,20 @@ namespace @class {
 
 		/// <summary> PostMessage: only WM_NULL is posted, to wake the window after its menu; a
 		/// Windows Forms menu needs no such wake. </summary>
-		public static void @abstract(uint window, uint message, int wParam, int lParam) {
+		public static void PostMessage(uint window, uint message, int wParam, int lParam) {
 		}
 	}
 
 	/// <summary> The cities of the world clocks, kept in cities.xml beside the settings file.
 	/// Until a list is kept, every time zone of the system is a city, named by the last part of
 	/// the zone's name. </summary>
-	public class p {
-		private static p manager;
+	public class TimeZoneList {
+		private static TimeZoneList manager;
 		private System.Collections.ArrayList list;
 
-		public event @byte.h ChangedEvent;
+		public event WindowHelper.Handler ChangedEvent;
 
-		protected p() {
+		protected TimeZoneList() {
 			City[] cities = (City[])
 				global::Clock.Productivity.XmlObjectIO.ReadObject(FileName, typeof(City[]));
 			if (cities == null) {
@@ -108,10 +108,10 @@ namespace @class {
 			return cities;
 		}
 
-		public static p Manager {
+		public static TimeZoneList Manager {
 			get {
 				if (manager == null) {
-					manager = new p();
+					manager = new TimeZoneList();
 				}
 				return manager;
 			}
@@ -127,7 +127,7 @@ namespace @class {
 		}
 
 		/// <summary> The city of that name, or null. </summary>
-		public object @as(string city) {
+		public object Find(string city) {
 			foreach (City item in list) {
 				if (item.CityName == city) {
 					return item;
@@ -157,7 +157,7 @@ namespace @class {
 	}
 }
 
-namespace @char {
+namespace Reminder {
 	using System;
 	using System.Collections;
 	using System.Globalization;
@@ -167,15 +167,15 @@ namespace @char {
 
 	/// <summary> The interface language: "" is English, "de", "fr", "es", "ru". A form's texts in
 	/// each language are its resources in that culture. </summary>
-	public class @case {
-		private static @case manager;
+	public class LanguageManager {
+		private static LanguageManager manager;
 		private string currentLanguage = "";
 		private Hashtable resources = new Hashtable();
 
-		public static @case Manager {
+		public static LanguageManager Manager {
 			get {
 				if (manager == null) {
-					manager = new @case();
+					manager = new LanguageManager();
 				}
 				return manager;
 			}
@@ -187,21 +187,21 @@ namespace @char {
 			set {
 				currentLanguage = value;
 				foreach (Form form in new ArrayList(Application.OpenForms)) {
-					if (form is global::@bool.@abstract) {
-						((global::@bool.@abstract)form).@abstract(this, null);
+					if (form is global::@bool.ILanguageWindow) {
+						((global::@bool.ILanguageWindow)form).ChangeLanguage(this, null);
 					}
 				}
 			}
 		}
 
 		/// <summary> The text of a grid column in the current language, or the given text. </summary>
-		public string @base(Form form, string key, string text) {
-			return @as(form, key, text);
+		public string GetColumnText(Form form, string key, string text) {
+			return GetText(form, key, text);
 		}
 
 		/// <summary> The text of a menu item or control in the current language, or the given
 		/// text where the form has none. </summary>
-		public string @as(Form form, string key, string text) {
+		public string GetText(Form form, string key, string text) {
 			ResourceManager texts = (ResourceManager)resources[form.GetType()];
 			if (texts == null) {
 				resources[form.GetType()] = texts = new ResourceManager(form.GetType());
@@ -217,12 +217,12 @@ namespace @char {
 
 	/// <summary> Relabels a form in the current language: its text is "$this.Text", a control's
 	/// or menu item's is the name of its field and ".Text". </summary>
-	public class @as {
-		public static void @abstract(Form form) {
-			form.Text = @case.Manager.@as(form, "$this.Text", form.Text);
+	public class Globalization {
+		public static void Relabel(Form form) {
+			form.Text = LanguageManager.Manager.GetText(form, "$this.Text", form.Text);
 			foreach (FieldInfo field in form.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
 				object part = field.GetValue(form);
-				string text = part is Control || part is MenuItem ? @case.Manager.@as(form, field.Name + ".Text", null) : null;
+				string text = part is Control || part is MenuItem ? LanguageManager.Manager.GetText(form, field.Name + ".Text", null) : null;
 				if (part is Control && text != null) {
 					((Control)part).Text = text;
 				} else if (text != null) {
@@ -233,14 +233,14 @@ namespace @char {
 	}
 }
 
-namespace @const {
+namespace Reminder {
 	using System;
 	using System.Diagnostics;
 	using System.Windows.Forms;
 
 	/// <summary> Opens web pages, mail and control panel items in the system's programs. </summary>
-	public class @case {
-		public static void @abstract(string url) {
+	public class CommonGUIToolSet {
+		public static void OpenUrl(string url) {
 			try {
 				Process.Start(url);
 			} catch (Exception exception) {
@@ -248,8 +248,8 @@ namespace @const {
 			}
 		}
 
-		public static void @as(string mail) {
-			@abstract("mailto:" + mail);
+		public static void SendMail(string mail) {
+			OpenUrl("mailto:" + mail);
 		}
 	}
 }
@@ -262,8 +262,8 @@ namespace @bool {
 	}
 
 	/// <summary> A window that takes the interface language. </summary>
-	public interface @abstract {
-		void @abstract(object by, object on);
+	public interface ILanguageWindow {
+		void ChangeLanguage(object by, object on);
 	}
 
 	/// <summary> The licence check. </summary>
@@ -287,8 +287,8 @@ namespace @bool {
 	}
 }
 
-namespace @continue {
+namespace Reminder {
 	/// <summary> A window of the reminder that an alert may lead back to. </summary>
-	public interface @byte {
+	public interface IReminderForm {
 	}
 }
