@@ -85,12 +85,12 @@ namespace EewAlarm.Tests
 		[Fact]
 		public void NewUpdate_ConvertsTheColourToChromaticity_AndKelvinToMireds()
 		{
-			ad.LightStateUpdate red = BridgeClient.NewUpdate(Color.Red, -1, false, 4000, true);
+			Alerts.Lights.LightStateUpdate red = BridgeClient.NewUpdate(Color.Red, -1, false, 4000, true);
 			Assert.Equal(new[] { 0.64, 0.33, 21.26 }, new[] { Math.Round(red.X, 2), Math.Round(red.Y, 2), Math.Round(red.Brightness, 2) });
-			ad.LightStateUpdate white = BridgeClient.NewUpdate(Color.White, 40, true, 2000, true);
+			Alerts.Lights.LightStateUpdate white = BridgeClient.NewUpdate(Color.White, 40, true, 2000, true);
 			Assert.Equal(new[] { 0.3127, 0.329, 40 }, new[] { Math.Round(white.X, 4), Math.Round(white.Y, 3), white.Brightness });
 			Assert.Equal(500, white.Temperature);
-			ad.LightStateUpdate black = BridgeClient.NewUpdate(Color.Black, -1, true, 10000, true);
+			Alerts.Lights.LightStateUpdate black = BridgeClient.NewUpdate(Color.Black, -1, true, 10000, true);
 			Assert.Equal(new[] { 153d, 1d }, new[] { black.Temperature, black.Brightness });
 		}
 

@@ -1,4 +1,4 @@
-using ad;
+using Alerts.Lights;
 using BridgeClient = Alerts.AppStartup.Services.BridgeClient;
 
 namespace Alerts

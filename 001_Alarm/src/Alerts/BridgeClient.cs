@@ -6,7 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
-using ad;
+using Alerts.Lights;
 using ColorMine.ColorSpaces;
 using Newtonsoft.Json.Linq;
 
@@ -55,7 +55,7 @@ namespace Alerts
 							SaveUser(address, user);
 							groups = Call("GET", address, "/" + user + "/groups", null);
 						}
-						entries = ((JObject)groups).Properties().Select(group => new BridgeInfo { akw = group.Name, akx = (string)group.Value["name"] ?? "" }).ToList();
+						entries = ((JObject)groups).Properties().Select(group => new BridgeInfo { id = group.Name, name = (string)group.Value["name"] ?? "" }).ToList();
 					}
 					catch (Exception)
 					{
@@ -76,7 +76,7 @@ namespace Alerts
 					try
 					{
 						string name = (string)Call("GET", address, "/config", null)["name"];
-						entries = new List<BridgeInfo> { new BridgeInfo { akw = "0", akx = name, aky = name + " (すべてのライト)" } };
+						entries = new List<BridgeInfo> { new BridgeInfo { id = "0", name = name, label = name + " (すべてのライト)" } };
 					}
 					catch (Exception) { }
 				}

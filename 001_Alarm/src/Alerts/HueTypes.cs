@@ -7,13 +7,13 @@ namespace Alerts
 	/// </summary>
 	public class BridgeInfo
 	{
-		public string akw = "", akx = "", aky = "";
-		public string Id { get { return akw; } }
-		public string Name { get { return akx; } }
+		public string id = "", name = "", label = "";
+		public string Id { get { return id; } }
+		public string Name { get { return name; } }
 	}
 }
 
-namespace ad
+namespace Alerts.Lights
 {
 	/// <summary>
 	/// The state to set on a light; only the parts whose Has flag is set are sent. Brightness is

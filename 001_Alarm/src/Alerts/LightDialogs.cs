@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
-using ad;
+using Alerts.Lights;
 using BridgeClient = Alerts.AppStartup.Services.BridgeClient;
 
 namespace Alerts

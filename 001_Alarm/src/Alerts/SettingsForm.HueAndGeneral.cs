@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using ad;
+using Alerts.Lights;
 using ColorMine.ColorSpaces;
 using BridgeClient = Alerts.AppStartup.Services.BridgeClient;
 #endregion

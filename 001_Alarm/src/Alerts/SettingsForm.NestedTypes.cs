@@ -279,13 +279,13 @@ namespace Alerts
 				// is also the combo index.
 				for (int index = 0; index < Entries.Count; index++)
 				{
-					if (Entries[index].aky != "")
+					if (Entries[index].label != "")
 					{
-						Owner.dxc.Items.Add(Entries[index].aky);
+						Owner.dxc.Items.Add(Entries[index].label);
 					}
 					else
 					{
-						Owner.dxc.Items.Add(Entries[index].akx);
+						Owner.dxc.Items.Add(Entries[index].name);
 					}
 				}
 				// With no bridges the combo stays empty and no selection is made.
@@ -299,7 +299,7 @@ namespace Alerts
 					for (int index = 0; index < Entries.Count; index++)
 					{
 						// An empty id never matches, even when the saved value is also empty.
-						if (Entries[index].akw != "" && Entries[index].akw == Owner.CurrentSettings.Hue.BridgeId)
+						if (Entries[index].id != "" && Entries[index].id == Owner.CurrentSettings.Hue.BridgeId)
 						{
 							selected = index;
 							break;
@@ -307,7 +307,7 @@ namespace Alerts
 						// A new Regex is built on every pass. Only the first run of digits in the
 						// name is compared, so "Bridge 12 (3)" yields "12".
 						Regex regex = new Regex("[0-9]+");
-						Match match = regex.Match(Entries[index].akx);
+						Match match = regex.Match(Entries[index].name);
 						if (match.Success)
 						{
 							if (match.Value == Owner.CurrentSettings.Hue.BridgeNumber)
@@ -318,7 +318,7 @@ namespace Alerts
 							}
 						}
 						// An empty name never matches, even when the saved name is also empty.
-						if (Entries[index].akx != "" && Entries[index].akx == Owner.CurrentSettings.Hue.BridgeName)
+						if (Entries[index].name != "" && Entries[index].name == Owner.CurrentSettings.Hue.BridgeName)
 						{
 							selected = index;
 							break;
