@@ -70,7 +70,7 @@ namespace EewAlarm.Tests
 			Assert.Equal(folder, AppEnvironment.LogDirectory);
 			AppStartup.Settings = SettingsLoader.Load();
 			Assert.Equal(9100, AppStartup.Settings.wl.bap);
-			Assert.Equal(25, AppStartup.Settings.xb.bwv);
+			Assert.Equal(25, AppStartup.Settings.Mail.bwv);
 			Assert.Contains("<Sound>", File.ReadAllText(AppEnvironment.SettingsPath));
 			AppStartup.History = DataStore.LoadHistory();
 			Assert.Equal(1, AppStartup.History.Count);
@@ -140,12 +140,12 @@ namespace EewAlarm.Tests
 		public void Settings_RoundTripEverySection()
 		{
 			AppModel settings = new AppModel();
-			settings.wi.cec = 2.5; settings.wj.bcg = NotifyFlags.Second | NotifyFlags.Sixth; settings.wk.SetPath(1, 10, "b.wav");
-			settings.wk.VsVoices[2] = "voice"; settings.wl.bao = 7; settings.wm.ctg = true; settings.wn.cal = true; settings.wo.cug = "/log";
+			settings.wi.cec = 2.5; settings.wj.bcg = NotifyFlags.Second | NotifyFlags.Sixth; settings.Sound.SetPath(1, 10, "b.wav");
+			settings.Sound.VsVoices[2] = "voice"; settings.wl.bao = 7; settings.wm.ctg = true; settings.wn.cal = true; settings.wo.cug = "/log";
 			settings.wp.bux = 135; settings.wq.chx = 90; settings.wr.civ = 75; settings.ws.cca = 3; settings.wt.exe = AlertFlags.Third;
 			settings.wu.cci = "/out"; settings.Remote.User = "me"; settings.wx.cow = IPAddress.Parse("127.0.0.1"); settings.wy.eua = 7000;
 			settings.wz.wd = "x"; settings.Hue.BridgeAddress = IPAddress.Parse("10.0.0.2"); settings.Hue.Lights[32].Color = Color.FromArgb(255, 1, 2, 3);
-			settings.Hue.Ambience.Brightness = 42; settings.xb.bxc[10] = "件名"; settings.xb.bwm = "cGFzcw=="; settings.General.PollInterval = 5;
+			settings.Hue.Ambience.Brightness = 42; settings.Mail.bxc[10] = "件名"; settings.Mail.bwm = "cGFzcw=="; settings.General.PollInterval = 5;
 			SettingsLoader.Save(settings);
 			string saved = File.ReadAllText(AppEnvironment.SettingsPath);
 			Assert.Contains("<POP_Password>cGFzcw==</POP_Password>", saved);
@@ -153,7 +153,7 @@ namespace EewAlarm.Tests
 			AppModel loaded = SettingsLoader.Load();
 			Assert.Equal(2.5, loaded.wi.cec);
 			Assert.Equal(NotifyFlags.Second | NotifyFlags.Sixth, loaded.wj.bcg);
-			Assert.Equal("b.wav", loaded.wk.GetPath(1, 10));
+			Assert.Equal("b.wav", loaded.Sound.GetPath(1, 10));
 			Assert.Equal(7, loaded.wl.bao);
 			Assert.True(loaded.wm.ctg && loaded.wn.cal);
 			Assert.Equal("/log", loaded.wo.cug);
@@ -168,7 +168,7 @@ namespace EewAlarm.Tests
 			Assert.Equal("10.0.0.2", loaded.Hue.BridgeAddressText);
 			Assert.Equal(Color.FromArgb(255, 1, 2, 3).ToArgb(), loaded.Hue.Lights[32].Color.ToArgb());
 			Assert.Equal(42, loaded.Hue.Ambience.Brightness);
-			Assert.Equal("件名", loaded.xb.bxc[10]);
+			Assert.Equal("件名", loaded.Mail.bxc[10]);
 			Assert.Equal(5, loaded.General.PollInterval);
 		}
 
@@ -178,8 +178,8 @@ namespace EewAlarm.Tests
 			File.WriteAllText(AppEnvironment.SettingsPath, "<Settings><wl><bap>port</bap><bao>2</bao>");
 			AppModel settings = SettingsLoader.Load();
 			Assert.Equal(0, settings.wl.bap);
-			Assert.Equal(110, settings.xb.bwo);
-			Assert.Equal("", settings.xb.bwm);
+			Assert.Equal(110, settings.Mail.bwo);
+			Assert.Equal("", settings.Mail.bwm);
 		}
 
 		[Fact]

@@ -151,12 +151,12 @@ namespace EewAlarm.Tests
 			File.WriteAllBytes(wav, new byte[32000]);
 			Environment.SetEnvironmentVariable("WINMM_STUB_LOG", winmm);
 			AppModel settings = Settings(0, 0);
-			settings.wk.SetEnabled(1, 5, true);
-			settings.wk.SetPath(1, 5, wav);
-			settings.wk.SoundVolumesToIs[5] = -20;
-			settings.wk.BeepEnabled = true;
-			settings.wk.SoundInterval = 100;
-			settings.wk.SoundStopsAfter = 1;
+			settings.Sound.SetEnabled(1, 5, true);
+			settings.Sound.SetPath(1, 5, wav);
+			settings.Sound.SoundVolumesToIs[5] = -20;
+			settings.Sound.BeepEnabled = true;
+			settings.Sound.SoundInterval = 100;
+			settings.Sound.SoundStopsAfter = 1;
 			controller = new AlarmController(settings, new HistoryStore());
 
 			controller.HandleEew(AlarmProcess.NewReport());
@@ -187,8 +187,8 @@ namespace EewAlarm.Tests
 			using (SmtpSink sink = new SmtpSink(mails))
 			{
 				AppModel settings = Settings(0, 0);
-				settings.wk.VsEnabled[1] = true;
-				settings.xb = MailTests.MailSettings(sink.Port);
+				settings.Sound.VsEnabled[1] = true;
+				settings.Mail = MailTests.MailSettings(sink.Port);
 				controller = new AlarmController(settings, new HistoryStore());
 				controller.HandleEew(AlarmProcess.NewReport());
 				// Mail on, but not for intensity 5-: nothing is sent.
@@ -196,7 +196,7 @@ namespace EewAlarm.Tests
 				Assert.Contains("type waveaudio alias eew_voice -> 0", File.ReadAllText(winmm));
 				Assert.Empty(Directory.GetFiles(mails));
 
-				settings.xb.bxa[5] = true;
+				settings.Mail.bxa[5] = true;
 				controller.HandleEew(AlarmProcess.NewReport());
 				WaitFor(() => Directory.GetFiles(mails).Length == 1);
 				Assert.Contains("第3報 5弱", MailTests.Decode(File.ReadAllText(Directory.GetFiles(mails)[0])));

@@ -17,9 +17,9 @@ namespace EewAlarm.Tests
 			try { Directory.Delete(folder, true); } catch (IOException) { }
 		}
 
-		public static dv MailSettings(int port)
+		public static MailSection MailSettings(int port)
 		{
-			dv mail = new dv { bwf = true, bwg = "alarm@example.com", bwh = "a@example.com, b@example.com", bwi = "c@example.com", bwu = "127.0.0.1", bwv = port };
+			MailSection mail = new MailSection { bwf = true, bwg = "alarm@example.com", bwh = "a@example.com, b@example.com", bwi = "c@example.com", bwu = "127.0.0.1", bwv = port };
 			mail.bwj = "<訓練>緊急地震速報 第<報>報 <推定震度>";
 			mail.bwk = "震央 <震央> M<マグニチュード>\r\n<L10S>各地:<各地の震度></L10S><SNP>SNP</SNP>";
 			return mail;
@@ -44,7 +44,7 @@ namespace EewAlarm.Tests
 			AlarmController controller = new AlarmController(new AppModel(), new HistoryStore());
 			using (SmtpSink sink = new SmtpSink(folder))
 			{
-				dv mail = MailSettings(sink.Port);
+				MailSection mail = MailSettings(sink.Port);
 				mail.bwx = true; mail.bws = "user"; mail.bwt = Convert.ToBase64String(Encoding.UTF8.GetBytes("pass"));
 				Assert.True(controller.SendMail(mail, AlarmProcess.NewReport()));
 			}

@@ -113,8 +113,8 @@ namespace EewAlarm.Tests
 		public void SettingsItem_OpensTheScreenOnACopyFilledFromTheSettings()
 		{
 			AppModel settings = new AppModel();
-			settings.wk.SetPath(2, 10, "c.wav"); settings.wk.SoundVolumesToIs[10] = 55; settings.wx.cox = 9100; settings.xb.bwh = "to@example.com";
-			settings.xb.bwp = 5; settings.General.LogEnabled = true; settings.General.PollInterval = 3; settings.Hue.Secure = true;
+			settings.Sound.SetPath(2, 10, "c.wav"); settings.Sound.SoundVolumesToIs[10] = 55; settings.wx.cox = 9100; settings.Mail.bwh = "to@example.com";
+			settings.Mail.bwp = 5; settings.General.LogEnabled = true; settings.General.PollInterval = 3; settings.Hue.Secure = true;
 			settings.wt.exe = AlertFlags.First; settings.wj.bcg = NotifyFlags.Sixth; settings.wl.bao = 6; settings.wp.buv = 135; settings.wu.cch = true;
 			settings.wu.cci = "/out"; settings.Hue.Lights[4].Defined = false; settings.wi.cec = 2.7;
 			SettingsForm form = OpenFromTray(settings);
@@ -126,7 +126,7 @@ namespace EewAlarm.Tests
 			Assert.Equal("9100", form.optionControl52.Text);
 			Assert.Equal("to@example.com", form.optionControl126.Text);
 			Assert.Equal(0, form.mailComboBox1.SelectedIndex);
-			Assert.Equal(0, form.CurrentSettings.xb.bwp);
+			Assert.Equal(0, form.CurrentSettings.Mail.bwp);
 			Assert.True(form.logEnabledCheckBox.Checked && form.secureCheckBox.Checked);
 			Assert.Equal(2, form.pollIntervalComboBox.SelectedIndex);
 			Assert.True(((CheckBox)form.optionControl78).Checked && ((CheckBox)form.optionControl98).Checked);
@@ -153,9 +153,9 @@ namespace EewAlarm.Tests
 				((CheckBox)form.extraCheckBoxes[i]).Checked = true;
 				((TrackBar)form.extraTrackBars[i]).Value = i + 1;
 				((CheckBox)form.lightCheckBoxes[i]).CheckState = CheckState.Checked;
-				Assert.True(s.wk.SoundEnabled[i] && s.wk.VsEnabledToIs[i] && s.Hue.Lights[i].Enabled && s.Hue.Lights[i].Defined);
-				Assert.Equal("s" + i, s.wk.SoundPaths[i]);
-				Assert.Equal(i + 1, s.wk.VsVolumeToIs[i]);
+				Assert.True(s.Sound.SoundEnabled[i] && s.Sound.VsEnabledToIs[i] && s.Hue.Lights[i].Enabled && s.Hue.Lights[i].Defined);
+				Assert.Equal("s" + i, s.Sound.SoundPaths[i]);
+				Assert.Equal(i + 1, s.Sound.VsVolumeToIs[i]);
 			}
 			Assert.Equal(new[] { "1", "33" }, new[] { form.dpb.Text, form.dfj.Text });
 			for (int i = 0; i < 11; i++)
@@ -163,29 +163,29 @@ namespace EewAlarm.Tests
 				((TrackBar)form.volumeTrackBars[i]).Value = i + 1;
 				((CheckBox)form.mailCheckBoxes[i]).Checked = true;
 				((TextBox)form.mailTextBoxes[i]).Text = "m" + i;
-				Assert.True(s.xb.bxa[i]);
-				Assert.Equal("m" + i, s.xb.bxc[i]);
+				Assert.True(s.Mail.bxa[i]);
+				Assert.Equal("m" + i, s.Mail.bxc[i]);
 			}
-			Assert.Equal(Enumerable.Range(1, 11), s.wk.SoundVolumesToIs);
+			Assert.Equal(Enumerable.Range(1, 11), s.Sound.SoundVolumesToIs);
 			for (int i = 0; i < 3; i++) ((TrackBar)form.levelTrackBars[i]).Value = 10 * i + 5;
-			Assert.Equal(new[] { 5, 15, 25 }, s.wk.SoundVolumesToStage);
+			Assert.Equal(new[] { 5, 15, 25 }, s.Sound.SoundVolumesToStage);
 			// A dropped file lands in the box it is dropped on.
 			DataObject data = new DataObject(DataFormats.FileDrop, new[] { "/snd/drop.wav", "/snd/other.wav" });
 			typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.soundFileTextBox32, new object[] { new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.Copy) });
-			Assert.Equal("/snd/drop.wav", s.wk.GetPath(1, 10));
+			Assert.Equal("/snd/drop.wav", s.Sound.GetPath(1, 10));
 			form.minutesUpDown9.Value = 2; form.secondsUpDown9.Value = 5;
 			Assert.Equal(125, s.wr.civ);
 			form.minutesUpDown9.Value = 0; form.secondsUpDown9.Value = 0;
 			Assert.Equal(1, s.wr.civ);
 			((NumericUpDown)form.optionControl62).Value = 22; ((NumericUpDown)form.optionControl63).Value = 30;
 			((NumericUpDown)form.optionControl64).Value = 6; ((NumericUpDown)form.optionControl65).Value = 15;
-			Assert.Equal(new[] { 22, 30, 6, 15 }, s.wk.SleepmodeDurations);
+			Assert.Equal(new[] { 22, 30, 6, 15 }, s.Sound.SleepmodeDurations);
 			form.valueComboBox1.SelectedItem = "7"; form.valueComboBox2.SelectedItem = "3";
-			Assert.Equal(new[] { 7, 3 }, s.wk.VsCdIntervals);
+			Assert.Equal(new[] { 7, 3 }, s.Sound.VsCdIntervals);
 			((NumericUpDown)form.optionControl25).Value = 9;
-			Assert.Equal(new[] { 2, 9 }, s.wk.VsAddIsToCdIntervals);
+			Assert.Equal(new[] { 2, 9 }, s.Sound.VsAddIsToCdIntervals);
 			((CheckBox)form.optionControl10).Checked = true;
-			Assert.Equal(new[] { false, false, true }, s.wk.VsEnabled);
+			Assert.Equal(new[] { false, false, true }, s.Sound.VsEnabled);
 			ShowPageOf(form.choiceRadioButton4);
 			form.choiceRadioButton4.PerformClick();
 			Assert.Equal(3, s.wl.bao);
@@ -210,7 +210,7 @@ namespace EewAlarm.Tests
 				edited[i] = Shown(form.optionControls[i]);
 			}
 			FindButton(form, "OK").PerformClick();
-			Pump(() => AppStartup.Settings.wk.SoundVolumeToAll == 37);
+			Pump(() => AppStartup.Settings.Sound.SoundVolumeToAll == 37);
 			lock (AppStartup.Settings) { }
 			Assert.False(form.Visible);
 			Assert.Same(AppStartup.Settings, AppStartup.Controller.Settings);
@@ -286,7 +286,7 @@ namespace EewAlarm.Tests
 			using (SmtpSink sink = new SmtpSink(mails))
 			{
 				AppModel settings = new AppModel();
-				settings.xb = MailTests.MailSettings(sink.Port);
+				settings.Mail = MailTests.MailSettings(sink.Port);
 				form = OpenFromTray(settings);
 				ShowPageOf(form.doa);
 				Thread answers = Answer(new[] { MessageService.DefaultTitle }, new string[] { null }, seen);

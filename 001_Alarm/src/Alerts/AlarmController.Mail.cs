@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 namespace Alerts
 {
 	/// <summary>
-	/// Mail on a report, from the mail settings (dv): bwf send mail, bwg from, bwh to, bwi bcc
+	/// Mail on a report, from the mail settings (MailSection): bwf send mail, bwg from, bwh to, bwi bcc
 	/// (addresses separated by commas), bwj subject, bwk body; POP3 bwl user, bwm password (Base64),
 	/// bwn server, bwo port; SMTP bws user, bwt password (Base64), bwu server, bwv port, bww
 	/// security (0 none, 1 SSL/TLS), bwx SMTP authentication; bxa[intensity] mail on that estimated
@@ -20,7 +20,7 @@ namespace Alerts
 		/// Sends one mail about the report; true when the SMTP server took it. A failure is written
 		/// through the error writer.
 		/// </summary>
-		public bool SendMail(dv mail, EewInfo info)
+		public bool SendMail(MailSection mail, EewInfo info)
 		{
 			try
 			{

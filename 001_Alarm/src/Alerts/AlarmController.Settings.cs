@@ -57,7 +57,7 @@ namespace Alerts
 		/// The settings screen's test button (on the screen's thread): one mail with the mail
 		/// settings being edited, through the alarm's sender; a box says whether it went.
 		/// </summary>
-		public void SendTestMail(dv mail, EewInfo info)
+		public void SendTestMail(MailSection mail, EewInfo info)
 		{
 			if (SendMail(mail, info)) AppStartup.ShowMessage("テストメールを送信しました。", MessageService.DefaultTitle);
 			else AppStartup.ShowMessage("テストメールを送信できませんでした。理由はログに書かれています。", MessageService.DefaultTitle, MessageService.MessageKind.Error);

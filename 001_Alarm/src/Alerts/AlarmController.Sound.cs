@@ -9,7 +9,7 @@ namespace Alerts
 {
 	/// <summary>
 	/// What a report sets off, by its stage (0 first report, 1 a later one, 2 the final report) and
-	/// its estimated intensity (level 0-9, 10 unknown), from the sound settings (wk): the slot's
+	/// its estimated intensity (level 0-9, 10 unknown), from the sound settings (Sound): the slot's
 	/// sound file, played over and over for SoundStopsAfter seconds at SoundVolumeToAll plus the
 	/// intensity's and the stage's adjustment (or else the beep, every SoundInterval ms); the
 	/// stage's voice announcement; and mail where the mail settings take that intensity. A
@@ -50,7 +50,7 @@ namespace Alerts
 		private void Alert(EewInfo info)
 		{
 			int stage = Stage(info), intensity = IntensityIndex(info);
-			SoundSettings sound = Settings.wk;
+			SoundSettings sound = Settings.Sound;
 			if (IsCancel(info)) StopSound();
 			else if (sound.DsEnabled && sound.DsAlternativeDevice == 1 && !SlimDX.DirectSound.DirectSound.GetDevices().Exists(d => d.DriverGuid.ToString() == sound.DsDevice))
 				WriteError("出力デバイスがないため、音を鳴らしません。");
@@ -60,13 +60,13 @@ namespace Alerts
 				StartBeep();
 			if (!IsCancel(info)) SetLights(stage, intensity);
 			bool speak = !IsCancel(info) && sound.VsEnabled[stage] && (!sound.VsEnabledToIsEnabled || sound.GetEnabledToIs(stage, intensity));
-			bool mail = Settings.xb.bwf && Settings.xb.bxa[intensity];
+			bool mail = Settings.Mail.bwf && Settings.Mail.bxa[intensity];
 			if (!speak && !mail) return;
 			// Speech and mail take seconds; the feed goes on receiving meanwhile.
 			ThreadPool.QueueUserWorkItem(state =>
 			{
 				if (speak) Speak(info, stage, sound.VsVolumeToIsEnabled ? sound.GetVolumeToIs(stage, intensity) : sound.VsVolumeToIsAll);
-				if (mail) SendMail(Settings.xb, info);
+				if (mail) SendMail(Settings.Mail, info);
 			});
 		}
 
@@ -85,7 +85,7 @@ namespace Alerts
 				if (Mci("open \"" + path + "\" type mpegvideo alias eew_sound") != 0) return;
 				Mci("setaudio eew_sound volume to " + AppEnvironment.Clamp(volume, 0, 100) * 10);
 				Mci("play eew_sound repeat");
-				soundTimer = new Timer(state => StopSound(), null, Settings.wk.SoundStopsAfter * 1000, Timeout.Infinite);
+				soundTimer = new Timer(state => StopSound(), null, Settings.Sound.SoundStopsAfter * 1000, Timeout.Infinite);
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace Alerts
 			lock (soundLock)
 			{
 				StopSound();
-				DateTime end = DateTime.Now.AddSeconds(Settings.wk.SoundStopsAfter);
+				DateTime end = DateTime.Now.AddSeconds(Settings.Sound.SoundStopsAfter);
 				Timer timer = null;
 				timer = beepTimer = new Timer(state =>
 				{
@@ -105,7 +105,7 @@ namespace Alerts
 						if (DateTime.Now < end) PlaySound(".Default", IntPtr.Zero, SND_ALIAS | SND_ASYNC);
 						else StopSound();
 					}
-				}, null, 0, Math.Max(Settings.wk.SoundInterval, 100));
+				}, null, 0, Math.Max(Settings.Sound.SoundInterval, 100));
 			}
 		}
 
@@ -140,16 +140,16 @@ namespace Alerts
 		private void Speak(EewInfo info, int stage, int volume)
 		{
 			var fields = ReportFields(info);
-			string text = (fields["訓練"] != "" && Settings.wk.VsAddTrainingEnabled ? "訓練です。" : "") + "緊急地震速報。" + fields["震央"] + "で地震。推定震度" + fields["推定震度"] + "。";
+			string text = (fields["訓練"] != "" && Settings.Sound.VsAddTrainingEnabled ? "訓練です。" : "") + "緊急地震速報。" + fields["震央"] + "で地震。推定震度" + fields["推定震度"] + "。";
 			try
 			{
 				using (SpeechSynthesizer synthesizer = new SpeechSynthesizer())
 				{
 					// The stage's voice, else the first Japanese one.
 					foreach (VoiceInformation voice in SpeechSynthesizer.AllVoices)
-						if (voice.DisplayName == Settings.wk.VsVoices[stage] || (synthesizer.Voice == null && voice.Language == "ja-JP")) synthesizer.Voice = voice;
+						if (voice.DisplayName == Settings.Sound.VsVoices[stage] || (synthesizer.Voice == null && voice.Language == "ja-JP")) synthesizer.Voice = voice;
 					StringBuilder repeated = new StringBuilder();
-					for (int i = 0; i < Math.Max(Settings.wk.VsAnn1Repeats, 1); i++) repeated.Append(text);
+					for (int i = 0; i < Math.Max(Settings.Sound.VsAnn1Repeats, 1); i++) repeated.Append(text);
 					using (SpeechSynthesisStream stream = synthesizer.SynthesizeTextToStreamAsync(repeated.ToString()).Result)
 					using (FileStream file = File.Create(VoiceFile)) stream.CopyTo(file);
 				}

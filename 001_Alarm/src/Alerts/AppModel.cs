@@ -24,7 +24,7 @@ namespace Alerts
 	{
 		public WiSection wi = new WiSection();
 		public WjSection wj = new WjSection();
-		[XmlElement("Sound")] public SoundSettings wk = new SoundSettings();
+		public SoundSettings Sound = new SoundSettings();
 		public WlSection wl = new WlSection();
 		public WmSection wm = new WmSection();
 		public WnSection wn = new WnSection();
@@ -40,7 +40,7 @@ namespace Alerts
 		public FeedConnection2 wy = new FeedConnection2();
 		public WzSection wz = new WzSection();
 		public HueSection Hue = new HueSection();
-		[XmlElement("Mail")] public dv xb = new dv();
+		public MailSection Mail = new MailSection();
 		public GeneralSection General = new GeneralSection();
 	}
 
@@ -88,7 +88,7 @@ namespace Alerts
 	/// Mail sent on a report. The two passwords are kept as Base64 of their UTF-8 text.
 	/// </summary>
 	[Serializable]
-	public class dv
+	public class MailSection
 	{
 		public bool bwf;
 		[XmlElement("Mail_From")] public string bwg = "";

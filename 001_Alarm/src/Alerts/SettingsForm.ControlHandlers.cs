@@ -15,52 +15,52 @@ namespace Alerts
 
         private void OnEywCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsAddIsToCdEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsAddIsToCdEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEygCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsAddTrainingEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsAddTrainingEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEyhCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsCdSokujiEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsCdSokujiEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEyiCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsNotifyAreaEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsNotifyAreaEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEyjIndexChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsNotifyAreaEsi = ((ComboBox)sender).SelectedIndex;
+            CurrentSettings.Sound.VsNotifyAreaEsi = ((ComboBox)sender).SelectedIndex;
         }
 
         private void OnEykCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsModRenotifyEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsModRenotifyEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEylIndexChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsModRenotifyEsi = ((ComboBox)sender).SelectedIndex;
+            CurrentSettings.Sound.VsModRenotifyEsi = ((ComboBox)sender).SelectedIndex;
         }
 
         private void OnEymCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsModRenotifyChangedOnlyEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsModRenotifyChangedOnlyEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEynValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsAnn1Repeats = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.Sound.VsAnn1Repeats = (int)((NumericUpDown)sender).Value;
         }
 
         private void OnEyoValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsAnn2Required = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.Sound.VsAnn2Required = (int)((NumericUpDown)sender).Value;
         }
 
         private void OnEypTagIndexChanged(object sender, EventArgs e)
@@ -71,23 +71,23 @@ namespace Alerts
             switch ((string)((ComboBox)sender).Tag)
             {
                 case "1":
-                    CurrentSettings.wk.VsCdIntervals[1] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
+                    CurrentSettings.Sound.VsCdIntervals[1] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
                     break;
 
                 case "2":
-                    CurrentSettings.wk.VsCdIntervals[0] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
+                    CurrentSettings.Sound.VsCdIntervals[0] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
                     break;
             }
         }
 
         private void OnEyqCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsEnabledToIsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsEnabledToIsEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEyrCheckChanged(object sender, EventArgs e)              // CB
         {
-            CurrentSettings.wk.VsVolumeToIsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsVolumeToIsEnabled = ((CheckBox)sender).Checked;
         }
 
         #endregion
@@ -101,7 +101,7 @@ namespace Alerts
             // or one that is not numeric, throws here.
             int group = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(0, 1));
             int index = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(1, 2));
-            CurrentSettings.wk.SetEnabledToIs(group, index, ((CheckBox)sender).Checked);
+            CurrentSettings.Sound.SetEnabledToIs(group, index, ((CheckBox)sender).Checked);
         }
 
         private void ApplyTrackBarTag(TrackBar trackBar)
@@ -109,7 +109,7 @@ namespace Alerts
             // The same tag layout as the checkboxes: "215" gives group 2 and index 15.
             int group = Convert.ToInt32(((string)trackBar.Tag).Substring(0, 1));
             int index = Convert.ToInt32(((string)trackBar.Tag).Substring(1, 2));
-            CurrentSettings.wk.SetVolumeToIs(group, index, trackBar.Value);
+            CurrentSettings.Sound.SetVolumeToIs(group, index, trackBar.Value);
         }
 
         #endregion
@@ -320,7 +320,7 @@ namespace Alerts
         {
             dff.Text = dfg.Value.ToString();
             // Volume is stored directly from the sender, not through the tag path.
-            CurrentSettings.wk.VsVolumeToIsAll = ((TrackBar)sender).Value;
+            CurrentSettings.Sound.VsVolumeToIsAll = ((TrackBar)sender).Value;
         }
 
         #endregion
@@ -329,7 +329,7 @@ namespace Alerts
 
         private void OnEgcCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.StartFromBeginningWesiChangesEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.StartFromBeginningWesiChangesEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnPreviewPaint(object sender, PaintEventArgs e)
@@ -582,7 +582,7 @@ namespace Alerts
         /// <param name="e"></param>
         private void OnEhkCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.SleepmodeEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.SleepmodeEnabled = ((CheckBox)sender).Checked;
         }
 
         /// <summary>
@@ -593,7 +593,7 @@ namespace Alerts
         private void OnEhlIndexChanged(object sender, EventArgs e)
         {
             // Offset by one: the first entry stores -1, and no selection stores -2.
-            CurrentSettings.wk.SleepmodeBorderIs = ((ComboBox)sender).SelectedIndex - 1;
+            CurrentSettings.Sound.SleepmodeBorderIs = ((ComboBox)sender).SelectedIndex - 1;
         }
 
         private void OnEhmTaggedValueChanged(object sender, EventArgs e)
@@ -603,19 +603,19 @@ namespace Alerts
             switch ((string)((NumericUpDown)sender).Tag)
             {
                 case "sh":
-                    CurrentSettings.wk.SleepmodeDurations[0] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.Sound.SleepmodeDurations[0] = (int)((NumericUpDown)sender).Value;
                     break;
 
                 case "sm":
-                    CurrentSettings.wk.SleepmodeDurations[1] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.Sound.SleepmodeDurations[1] = (int)((NumericUpDown)sender).Value;
                     break;
 
                 case "eh":
-                    CurrentSettings.wk.SleepmodeDurations[2] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.Sound.SleepmodeDurations[2] = (int)((NumericUpDown)sender).Value;
                     break;
 
                 case "em":
-                    CurrentSettings.wk.SleepmodeDurations[3] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.Sound.SleepmodeDurations[3] = (int)((NumericUpDown)sender).Value;
                     break;
             }
         }
@@ -713,48 +713,48 @@ namespace Alerts
 
         private void OnEhwCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwf = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwf = ((CheckBox)sender).Checked;
         }
 
         private void OnEhxTextChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwg = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwg = ((TextBox)sender).Text;
         }
 
         private void OnEhyTextChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwh = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwh = ((TextBox)sender).Text;
         }
 
         private void OnEhzTextChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwi = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwi = ((TextBox)sender).Text;
         }
 
         private void OnEiaTextChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwj = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwj = ((TextBox)sender).Text;
         }
 
         private void OnEibTextChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwk = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwk = ((TextBox)sender).Text;
         }
 
         private void OnEicTextChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwl = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwl = ((TextBox)sender).Text;
         }
 
         private void OnEidEncodedTextChanged(object sender, EventArgs e)
         {
             // The value is kept in Base64 form, not as the plain text from the box.
-            CurrentSettings.xb.bwm = EncodeBase64Utf8(((TextBox)sender).Text);
+            CurrentSettings.Mail.bwm = EncodeBase64Utf8(((TextBox)sender).Text);
         }
 
         private void OnEieTextChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwn = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwn = ((TextBox)sender).Text;
         }
 
         /// <summary>
@@ -766,7 +766,7 @@ namespace Alerts
         {
             // Start from the stored port so that text that fails to parse (empty, letters,
             // overflow) leaves the previous value in place.
-            int port = CurrentSettings.xb.bwo;
+            int port = CurrentSettings.Mail.bwo;
 
             try
             {
@@ -783,38 +783,38 @@ namespace Alerts
                 port = 110;
             }
 
-            CurrentSettings.xb.bwo = port;
+            CurrentSettings.Mail.bwo = port;
         }
 
         private void OnEigIndexChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwp = ((ComboBox)sender).SelectedIndex;
+            CurrentSettings.Mail.bwp = ((ComboBox)sender).SelectedIndex;
         }
 
         private void OnEihCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwq = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwq = ((CheckBox)sender).Checked;
         }
 
         private void OnEiiCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwr = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwr = ((CheckBox)sender).Checked;
         }
 
         private void OnEijTextChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bws = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bws = ((TextBox)sender).Text;
         }
 
         private void OnEikEncodedTextChanged(object sender, EventArgs e)
         {
             // The value is kept in Base64 form, not as the plain text from the box.
-            CurrentSettings.xb.bwt = EncodeBase64Utf8(((TextBox)sender).Text);
+            CurrentSettings.Mail.bwt = EncodeBase64Utf8(((TextBox)sender).Text);
         }
 
         private void OnEilTextChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwu = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwu = ((TextBox)sender).Text;
         }
 
         /// <summary>
@@ -826,7 +826,7 @@ namespace Alerts
         {
             // Start from the stored port so that text that fails to parse leaves the previous
             // value in place.
-            int port = CurrentSettings.xb.bwv;
+            int port = CurrentSettings.Mail.bwv;
 
             try
             {
@@ -843,32 +843,32 @@ namespace Alerts
                 port = 25;
             }
 
-            CurrentSettings.xb.bwv = port;
+            CurrentSettings.Mail.bwv = port;
         }
 
         private void OnEinIndexChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bww = ((ComboBox)sender).SelectedIndex;
+            CurrentSettings.Mail.bww = ((ComboBox)sender).SelectedIndex;
         }
 
         private void OnEioCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwx = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwx = ((CheckBox)sender).Checked;
         }
 
         private void OnEipCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwy = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwy = ((CheckBox)sender).Checked;
         }
 
         private void OnEiqCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwz = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwz = ((CheckBox)sender).Checked;
         }
 
         private void OnEirCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bxb = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bxb = ((CheckBox)sender).Checked;
         }
 
         private void OnEisTaggedCheckChanged(object sender, EventArgs e)
@@ -876,14 +876,14 @@ namespace Alerts
             // The tag is used directly as the array index. It must parse as an integer inside the
             // bounds of bxa.
             int index = Convert.ToInt32((string)((CheckBox)sender).Tag);
-            CurrentSettings.xb.bxa[index] = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bxa[index] = ((CheckBox)sender).Checked;
         }
 
         private void OnEitTaggedTextChanged(object sender, EventArgs e)
         {
             // The tag is used directly as the index into bxc, with the same bounds requirement.
             int index = Convert.ToInt32((string)((TextBox)sender).Tag);
-            CurrentSettings.xb.bxc[index] = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bxc[index] = ((TextBox)sender).Text;
         }
 
         /// <summary>
@@ -897,7 +897,7 @@ namespace Alerts
             // thread, so the button comes back only after it returns. If Invoke throws, the button
             // stays disabled.
             doa.Enabled = false;
-            hueGroupCache.Invoke(CurrentSettings.xb, new EewInfo(1, new EarthquakeReport()));
+            hueGroupCache.Invoke(CurrentSettings.Mail, new EewInfo(1, new EarthquakeReport()));
             doa.Enabled = true;
         }
 
@@ -1063,58 +1063,58 @@ namespace Alerts
 
         private void OnEjtCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotificationAfterSoundStoppedEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotificationAfterSoundStoppedEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEjuCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.IgnoreAnn2RequirementEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.IgnoreAnn2RequirementEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnNotNotifyMagnitude1CheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotNotifyMagnitude1Enabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotNotifyMagnitude1Enabled = ((CheckBox)sender).Checked;
         }
 
         private void OnBeepOnlyFirstTimeCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.BeepOnlyFirstTimeEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.BeepOnlyFirstTimeEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnNotificationWaitsCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotificationWaitsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotificationWaitsEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnNotificationBeforeSoundStoppedWaitsCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotificationBeforeSoundStoppedWaitsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotificationBeforeSoundStoppedWaitsEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnNotificationAfterSoundStoppedWaitsCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotificationAfterSoundStoppedWaitsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotificationAfterSoundStoppedWaitsEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnCancelNotificationWaitsCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.CancelNotificationWaitsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.CancelNotificationWaitsEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnReNotifyFinalReportCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ReNotifyFinalReportEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.ReNotifyFinalReportEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnAnn2AreaNotificationModeIndexChanged(object sender, EventArgs e)
         {
             // Shown as the stored value minus one.
-            CurrentSettings.wk.Ann2AreaNotificationMode = ((ComboBox)sender).SelectedIndex + 1;
+            CurrentSettings.Sound.Ann2AreaNotificationMode = ((ComboBox)sender).SelectedIndex + 1;
         }
 
         private void OnCdNotificationAfterSoundStoppedSendCmdToHueCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.CdNotificationAfterSoundStoppedSendCmdToHue = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.CdNotificationAfterSoundStoppedSendCmdToHue = ((CheckBox)sender).Checked;
         }
 
         private void OnEjvCheckChanged(object sender, EventArgs e)
@@ -1172,17 +1172,17 @@ namespace Alerts
 
         private void OnEkeCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.TurnOffDisplayEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.TurnOffDisplayEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEkfCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotifyAtLeastOneTimeEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotifyAtLeastOneTimeEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEkgCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.StartFromBeginningWesiGoesUpEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.StartFromBeginningWesiGoesUpEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEkhCheckChanged(object sender, EventArgs e)
@@ -1192,12 +1192,12 @@ namespace Alerts
 
         private void OnEkiCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bxg = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bxg = ((CheckBox)sender).Checked;
         }
 
         private void OnEkjValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bxh = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.Mail.bxh = (int)((NumericUpDown)sender).Value;
         }
 
         private void OnEkkCheckChanged(object sender, EventArgs e)
@@ -1251,7 +1251,7 @@ namespace Alerts
 
         private void OnEkpValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VolumeAfterSoundStopped = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.Sound.VolumeAfterSoundStopped = (int)((NumericUpDown)sender).Value;
         }
 
         private void OnEkqCheckChanged(object sender, EventArgs e)

@@ -12,7 +12,7 @@ namespace Alerts
 	{
 		public delegate void HueLightCache(AppModel settings);
 
-		public delegate void HueGroupCache(dv settings, EewInfo eewi);
+		public delegate void HueGroupCache(MailSection settings, EewInfo eewi);
 
 		private delegate void PostHandler(AppModel settings);
 
@@ -106,7 +106,7 @@ namespace Alerts
 			{
 			}
 
-			internal void HandlePairSettings(dv am, EewInfo eewi)
+			internal void HandlePairSettings(MailSection am, EewInfo eewi)
 			{
 			}
 		}

@@ -179,9 +179,9 @@ namespace Alerts
 
 			// If the saved voice is not installed, the first Japanese voice is selected instead.
 			// If no voices are installed, the selection is left untouched.
-			if (voiceNames.Contains(settings.wk.VsVoices[0]))
+			if (voiceNames.Contains(settings.Sound.VsVoices[0]))
 			{
-				voiceComboBox1.SelectedIndex = voiceNames.IndexOf(settings.wk.VsVoices[0]);
+				voiceComboBox1.SelectedIndex = voiceNames.IndexOf(settings.Sound.VsVoices[0]);
 			}
 			else
 			{
@@ -190,9 +190,9 @@ namespace Alerts
 					voiceComboBox1.SelectedIndex = 0;
 				}
 			}
-			if (voiceNames.Contains(settings.wk.VsVoices[1]))
+			if (voiceNames.Contains(settings.Sound.VsVoices[1]))
 			{
-				voiceComboBox2.SelectedIndex = voiceNames.IndexOf(settings.wk.VsVoices[1]);
+				voiceComboBox2.SelectedIndex = voiceNames.IndexOf(settings.Sound.VsVoices[1]);
 			}
 			else
 			{
@@ -201,9 +201,9 @@ namespace Alerts
 					voiceComboBox2.SelectedIndex = 0;
 				}
 			}
-			if (voiceNames.Contains(settings.wk.VsVoices[2]))
+			if (voiceNames.Contains(settings.Sound.VsVoices[2]))
 			{
-				voiceComboBox3.SelectedIndex = voiceNames.IndexOf(settings.wk.VsVoices[2]);
+				voiceComboBox3.SelectedIndex = voiceNames.IndexOf(settings.Sound.VsVoices[2]);
 			}
 			else
 			{
@@ -214,25 +214,25 @@ namespace Alerts
 			}
 			// The sound arrays are read with the control arrays' lengths, so each settings array
 			// must be at least that long.
-			for (int i = 0; i < soundCheckBoxes.Length; i++) ((CheckBox)soundCheckBoxes[i]).Checked = settings.wk.SoundEnabled[i];
-			for (int i = 0; i < soundFileTextBoxes.Length; i++) ((TextBox)soundFileTextBoxes[i]).Text = settings.wk.SoundPaths[i];
-			for (int i = 0; i < volumeTrackBars.Length; i++) ((TrackBar)volumeTrackBars[i]).Value = settings.wk.SoundVolumesToIs[i];
-			for (int i = 0; i < 3; i++) ((TrackBar)levelTrackBars[i]).Value = settings.wk.SoundVolumesToStage[i];
-			for (int i = 0; i < extraCheckBoxes.Length; i++) ((CheckBox)extraCheckBoxes[i]).Checked = settings.wk.VsEnabledToIs[i];
-			for (int i = 0; i < extraTrackBars.Length; i++) ((TrackBar)extraTrackBars[i]).Value = settings.wk.VsVolumeToIs[i];
-			for (int i = 0; i < mailCheckBoxes.Length; i++) ((CheckBox)mailCheckBoxes[i]).Checked = settings.xb.bxa[i];
-			for (int i = 0; i < mailTextBoxes.Length; i++) ((TextBox)mailTextBoxes[i]).Text = settings.xb.bxc[i];
+			for (int i = 0; i < soundCheckBoxes.Length; i++) ((CheckBox)soundCheckBoxes[i]).Checked = settings.Sound.SoundEnabled[i];
+			for (int i = 0; i < soundFileTextBoxes.Length; i++) ((TextBox)soundFileTextBoxes[i]).Text = settings.Sound.SoundPaths[i];
+			for (int i = 0; i < volumeTrackBars.Length; i++) ((TrackBar)volumeTrackBars[i]).Value = settings.Sound.SoundVolumesToIs[i];
+			for (int i = 0; i < 3; i++) ((TrackBar)levelTrackBars[i]).Value = settings.Sound.SoundVolumesToStage[i];
+			for (int i = 0; i < extraCheckBoxes.Length; i++) ((CheckBox)extraCheckBoxes[i]).Checked = settings.Sound.VsEnabledToIs[i];
+			for (int i = 0; i < extraTrackBars.Length; i++) ((TrackBar)extraTrackBars[i]).Value = settings.Sound.VsVolumeToIs[i];
+			for (int i = 0; i < mailCheckBoxes.Length; i++) ((CheckBox)mailCheckBoxes[i]).Checked = settings.Mail.bxa[i];
+			for (int i = 0; i < mailTextBoxes.Length; i++) ((TextBox)mailTextBoxes[i]).Text = settings.Mail.bxc[i];
             int index;
             // The combo items are strings, so the stored number is matched by its text. An unknown
             // value falls back to the first item.
-            if ((index = valueComboBox2.Items.IndexOf(settings.wk.VsCdIntervals[1].ToString())) != -1) valueComboBox2.SelectedIndex = index; else valueComboBox2.SelectedIndex = 0;
-			if ((index = valueComboBox1.Items.IndexOf(settings.wk.VsCdIntervals[0].ToString())) != -1) valueComboBox1.SelectedIndex = index; else valueComboBox1.SelectedIndex = 0;
+            if ((index = valueComboBox2.Items.IndexOf(settings.Sound.VsCdIntervals[1].ToString())) != -1) valueComboBox2.SelectedIndex = index; else valueComboBox2.SelectedIndex = 0;
+			if ((index = valueComboBox1.Items.IndexOf(settings.Sound.VsCdIntervals[0].ToString())) != -1) valueComboBox1.SelectedIndex = index; else valueComboBox1.SelectedIndex = 0;
 			index = 0;
 			// The saved device is matched by its DriverGuid text. If no device matches, index
 			// stays 0 and the first listed device is selected.
 			for (int i = 0; i < outputDevices.Count; i++)
 			{
-				if (((SlimDX.DirectSound.DeviceInformation)outputDevices[i]).DriverGuid.ToString() == settings.wk.DsDevice)
+				if (((SlimDX.DirectSound.DeviceInformation)outputDevices[i]).DriverGuid.ToString() == settings.Sound.DsDevice)
 				{
 					index = i;
 					break;
@@ -380,8 +380,8 @@ namespace Alerts
 			AutoApplyCheckBox.Checked = false;
 			// A stored mail option outside the combo's range resets the box and the value to the
 			// first item. An in-range value is applied later through the values array.
-			if (settings.xb.bwp < 0 || !(settings.xb.bwp < mailComboBox1.Items.Count)) { mailComboBox1.SelectedIndex = 0; settings.xb.bwp = 0; }
-			if (settings.xb.bww < 0 || !(settings.xb.bww < mailComboBox2.Items.Count)) { mailComboBox2.SelectedIndex = 0; settings.xb.bww = 0; }
+			if (settings.Mail.bwp < 0 || !(settings.Mail.bwp < mailComboBox1.Items.Count)) { mailComboBox1.SelectedIndex = 0; settings.Mail.bwp = 0; }
+			if (settings.Mail.bww < 0 || !(settings.Mail.bww < mailComboBox2.Items.Count)) { mailComboBox2.SelectedIndex = 0; settings.Mail.bww = 0; }
 			// General and Hue.Secure have no slot in ControlKinds.
 			logEnabledCheckBox.Checked = settings.General.LogEnabled;
 			optionCheckBox1.Checked = settings.General.OptionOne;
@@ -398,27 +398,27 @@ namespace Alerts
 			// clamped at 0, so a stored 0 or 1 both select index 0. Two fields are decoded from
 			// Base64 UTF-8 before display, and the flag enums are spread into one bool per
 			// checkbox.
-			object[] values = { settings.wk.SoundVolumeToAll, settings.wk.DsEnabled, settings.wk.DsAlternativeDevice, settings.wk.PreloadEnabled, settings.wk.BeepEnabled, settings.wk.SoundInterval, settings.wk.SoundStopsAfter, settings.wk.VsEnabled[0], settings.wk.VsEnabled[1], settings.wk.VsEnabled[2], settings.wk.VsAnn1Repeats, settings.wk.VsAnn2Required, settings.wk.VsAddIsToCdEnabled, settings.wk.VsAddTrainingEnabled, settings.wk.VsCdSokujiEnabled, settings.wk.VsNotifyAreaEnabled, settings.wk.VsNotifyAreaEsi, settings.wk.VsModRenotifyEnabled, settings.wk.VsModRenotifyEsi, settings.wk.VsModRenotifyChangedOnlyEnabled, settings.wk.VsAnnWordIntervals[0], settings.wk.VsAnnWordIntervals[1], settings.wk.VsAnnVelocities[0], settings.wk.VsAnnVelocities[1], settings.wk.VsAddIsToCdIntervals[1], settings.wk.VsAddIsToCdIntervals[0], settings.wk.VsEnabledToIsEnabled, settings.wk.VsVolumeToIsEnabled, settings.wk.VsVolumeToIsAll,
+			object[] values = { settings.Sound.SoundVolumeToAll, settings.Sound.DsEnabled, settings.Sound.DsAlternativeDevice, settings.Sound.PreloadEnabled, settings.Sound.BeepEnabled, settings.Sound.SoundInterval, settings.Sound.SoundStopsAfter, settings.Sound.VsEnabled[0], settings.Sound.VsEnabled[1], settings.Sound.VsEnabled[2], settings.Sound.VsAnn1Repeats, settings.Sound.VsAnn2Required, settings.Sound.VsAddIsToCdEnabled, settings.Sound.VsAddTrainingEnabled, settings.Sound.VsCdSokujiEnabled, settings.Sound.VsNotifyAreaEnabled, settings.Sound.VsNotifyAreaEsi, settings.Sound.VsModRenotifyEnabled, settings.Sound.VsModRenotifyEsi, settings.Sound.VsModRenotifyChangedOnlyEnabled, settings.Sound.VsAnnWordIntervals[0], settings.Sound.VsAnnWordIntervals[1], settings.Sound.VsAnnVelocities[0], settings.Sound.VsAnnVelocities[1], settings.Sound.VsAddIsToCdIntervals[1], settings.Sound.VsAddIsToCdIntervals[0], settings.Sound.VsEnabledToIsEnabled, settings.Sound.VsVolumeToIsEnabled, settings.Sound.VsVolumeToIsAll,
 				settings.wl.ban, settings.wl.bao, settings.wl.bap, settings.wl.baq, settings.wl.bar,
 				settings.wm.ctg, settings.wn.cal, settings.wo.cuf, settings.wo.cug, settings.wz.wc, settings.wz.wd, settings.wz.we,
 				settings.wp.but, settings.wp.buu, settings.wr.cim, settings.wp.buw, settings.wr.ciw, settings.wr.cix,
-				settings.wk.TurnOffDisplayEnabled,
+				settings.Sound.TurnOffDisplayEnabled,
 				settings.wx.cou, settings.wx.cov, settings.wx.cow == null ? "" : settings.wx.cow.ToString(), settings.wx.cox, settings.wx.coy, settings.wx.coz + 1, settings.wx.cpa,
 				settings.wr.cin, settings.wr.cip, settings.wr.cir, settings.wr.ciu,
-				settings.wk.SleepmodeEnabled, settings.wk.SleepmodeBorderIs + 1, settings.wk.SleepmodeDurations[0], settings.wk.SleepmodeDurations[1], settings.wk.SleepmodeDurations[2], settings.wk.SleepmodeDurations[3],
+				settings.Sound.SleepmodeEnabled, settings.Sound.SleepmodeBorderIs + 1, settings.Sound.SleepmodeDurations[0], settings.Sound.SleepmodeDurations[1], settings.Sound.SleepmodeDurations[2], settings.Sound.SleepmodeDurations[3],
 				settings.wy.etx, settings.wy.ety, settings.wy.etz == null ? "" : settings.wy.etz.ToString(), settings.wy.eua, settings.wy.eub, settings.wy.euc + 1, settings.wy.eud,
 				settings.ws.cbz, settings.ws.cca,
 				settings.wt.exb, settings.wt.exd, settings.wt.exg, (settings.wt.exe & AlertFlags.First) == AlertFlags.First, (settings.wt.exe & AlertFlags.Second) == AlertFlags.Second, (settings.wt.exe & AlertFlags.Third) == AlertFlags.Third, (settings.wt.exe & AlertFlags.Fourth) == AlertFlags.Fourth, (settings.wt.exe & AlertFlags.Fifth) == AlertFlags.Fifth, (settings.wt.exe & AlertFlags.Sixth) == AlertFlags.Sixth, settings.wt.exf,
-				settings.wk.StartFromBeginningWesiChangesEnabled, settings.wk.StartFromBeginningWesiGoesUpEnabled, settings.wk.NotificationAfterSoundStoppedEnabled, settings.wk.NotifyAtLeastOneTimeEnabled, settings.wk.IgnoreAnn2RequirementEnabled,
+				settings.Sound.StartFromBeginningWesiChangesEnabled, settings.Sound.StartFromBeginningWesiGoesUpEnabled, settings.Sound.NotificationAfterSoundStoppedEnabled, settings.Sound.NotifyAtLeastOneTimeEnabled, settings.Sound.IgnoreAnn2RequirementEnabled,
 				settings.wl.bas, settings.wl.bat,
 				settings.wj.bcf, (settings.wj.bcg & NotifyFlags.First) == NotifyFlags.First, (settings.wj.bcg & NotifyFlags.Second) == NotifyFlags.Second, (settings.wj.bcg & NotifyFlags.Third) == NotifyFlags.Third, (settings.wj.bcg & NotifyFlags.Fourth) == NotifyFlags.Fourth, (settings.wj.bcg & NotifyFlags.Fifth) == NotifyFlags.Fifth, (settings.wj.bcg & NotifyFlags.Sixth) == NotifyFlags.Sixth,
 				settings.wu.cch, settings.wu.cci, settings.wu.ccj + 1, settings.wu.cck,
 				settings.wi.cea, settings.wi.ceb + 1,
 				settings.wq.cht, settings.wq.chu, settings.wr.cit, settings.wq.chw, 
-				settings.wk.VolumeAfterSoundStopped, settings.wk.NotNotifyMagnitude1Enabled, settings.wk.BeepOnlyFirstTimeEnabled, settings.wk.NotificationWaitsEnabled, settings.wk.NotificationBeforeSoundStoppedWaitsEnabled, settings.wk.NotificationAfterSoundStoppedWaitsEnabled, settings.wk.CancelNotificationWaitsEnabled, settings.wk.ReNotifyFinalReportEnabled, settings.wk.Ann2AreaNotificationMode > 0 ? settings.wk.Ann2AreaNotificationMode - 1 : 0, settings.wk.CdNotificationAfterSoundStoppedSendCmdToHue,
+				settings.Sound.VolumeAfterSoundStopped, settings.Sound.NotNotifyMagnitude1Enabled, settings.Sound.BeepOnlyFirstTimeEnabled, settings.Sound.NotificationWaitsEnabled, settings.Sound.NotificationBeforeSoundStoppedWaitsEnabled, settings.Sound.NotificationAfterSoundStoppedWaitsEnabled, settings.Sound.CancelNotificationWaitsEnabled, settings.Sound.ReNotifyFinalReportEnabled, settings.Sound.Ann2AreaNotificationMode > 0 ? settings.Sound.Ann2AreaNotificationMode - 1 : 0, settings.Sound.CdNotificationAfterSoundStoppedSendCmdToHue,
 				settings.Remote.HostEnabled, settings.Remote.User, settings.Remote.Port,
 				settings.Hue.Enabled, settings.Hue.BridgeAddressText,
-				settings.xb.bwf, settings.xb.bwg, settings.xb.bwh, settings.xb.bwi, settings.xb.bwj, settings.xb.bwk, settings.xb.bwl, DecodeBase64Utf8(settings.xb.bwm), settings.xb.bwn, settings.xb.bwo.ToString(), settings.xb.bwp, settings.xb.bwq, settings.xb.bwr, settings.xb.bws, DecodeBase64Utf8(settings.xb.bwt), settings.xb.bwu, settings.xb.bwv.ToString(), settings.xb.bww, settings.xb.bwx, settings.xb.bwy, settings.xb.bxg, settings.xb.bxh, settings.xb.bwz, settings.xb.bxb, null };
+				settings.Mail.bwf, settings.Mail.bwg, settings.Mail.bwh, settings.Mail.bwi, settings.Mail.bwj, settings.Mail.bwk, settings.Mail.bwl, DecodeBase64Utf8(settings.Mail.bwm), settings.Mail.bwn, settings.Mail.bwo.ToString(), settings.Mail.bwp, settings.Mail.bwq, settings.Mail.bwr, settings.Mail.bws, DecodeBase64Utf8(settings.Mail.bwt), settings.Mail.bwu, settings.Mail.bwv.ToString(), settings.Mail.bww, settings.Mail.bwx, settings.Mail.bwy, settings.Mail.bxg, settings.Mail.bxh, settings.Mail.bwz, settings.Mail.bxb, null };
 			// The ControlKinds entry decides which cast and which property is used. A kind with no
 			// matching case leaves its control untouched, and the value's runtime type must match
 			// the cast exactly: an int for a track bar, a combo box or an up-down, and a bool for
@@ -494,14 +494,14 @@ namespace Alerts
 		{
 			int group = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(0, 1));
 			int item = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(1, 2));
-			CurrentSettings.wk.SetEnabled(group, item, ((CheckBox)sender).Checked);
+			CurrentSettings.Sound.SetEnabled(group, item, ((CheckBox)sender).Checked);
 		}
 
 		private void OnLightTextChanged(object sender, EventArgs e)
 		{
 			int group = Convert.ToInt32(((string)((TextBox)sender).Tag).Substring(0, 1));
 			int item = Convert.ToInt32(((string)((TextBox)sender).Tag).Substring(1, 2));
-			CurrentSettings.wk.SetPath(group, item, ((TextBox)sender).Text);
+			CurrentSettings.Sound.SetPath(group, item, ((TextBox)sender).Text);
 		}
 
 		/// <summary>
@@ -510,18 +510,18 @@ namespace Alerts
 		private void StoreFirstTrackValue(TrackBar trackBar)
 		{
 			int index = Convert.ToInt32((string)trackBar.Tag);
-			CurrentSettings.wk.SoundVolumesToIs[index] = trackBar.Value;
+			CurrentSettings.Sound.SoundVolumesToIs[index] = trackBar.Value;
 		}
 
 		private void StoreSecondTrackValue(TrackBar trackBar)
 		{
 			int index = Convert.ToInt32((string)trackBar.Tag);
-			CurrentSettings.wk.SoundVolumesToStage[index] = trackBar.Value;
+			CurrentSettings.Sound.SoundVolumesToStage[index] = trackBar.Value;
 		}
 
 		private void OnVoiceCheckChanged(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.DsEnabled = voiceCheckBox.Checked;
+			CurrentSettings.Sound.DsEnabled = voiceCheckBox.Checked;
 		}
 		
 		/// <summary>
@@ -530,32 +530,32 @@ namespace Alerts
 		/// </summary>
 		private void OnDeviceSelected(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.DsDevice = ((SlimDX.DirectSound.DeviceInformation)outputDevices[((ComboBox)sender).SelectedIndex]).DriverGuid.ToString();
+			CurrentSettings.Sound.DsDevice = ((SlimDX.DirectSound.DeviceInformation)outputDevices[((ComboBox)sender).SelectedIndex]).DriverGuid.ToString();
 		}
 		
 		private void OnModeSelected(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.DsAlternativeDevice = ((ComboBox)sender).SelectedIndex;
+			CurrentSettings.Sound.DsAlternativeDevice = ((ComboBox)sender).SelectedIndex;
 		}
 		
 		private void OnFlagKChanged(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.PreloadEnabled = ((CheckBox)sender).Checked;
+			CurrentSettings.Sound.PreloadEnabled = ((CheckBox)sender).Checked;
 		}
 		
 		private void OnFlagLChanged(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.BeepEnabled = ((CheckBox)sender).Checked;
+			CurrentSettings.Sound.BeepEnabled = ((CheckBox)sender).Checked;
 		}
 		
 		private void OnCountMChanged(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.SoundInterval = (int)((NumericUpDown)sender).Value;
+			CurrentSettings.Sound.SoundInterval = (int)((NumericUpDown)sender).Value;
 		}
 		
 		private void OnCountNChanged(object sender, EventArgs e)
 		{
-			CurrentSettings.wk.SoundStopsAfter = (int)((NumericUpDown)sender).Value;
+			CurrentSettings.Sound.SoundStopsAfter = (int)((NumericUpDown)sender).Value;
 		}
 		
 		/// <summary>
@@ -634,25 +634,25 @@ namespace Alerts
 		private void OnFirstLevelChanged(object sender, EventArgs e)
 		{
 			levelLabel1.Text = levelTrackBar1.Value.ToString();
-			CurrentSettings.wk.SoundVolumesToStage[0] = levelTrackBar1.Value;
+			CurrentSettings.Sound.SoundVolumesToStage[0] = levelTrackBar1.Value;
 		}
 		
 		private void OnSecondLevelChanged(object sender, EventArgs e)
 		{
 			levelLabel2.Text = levelTrackBar2.Value.ToString();
-			CurrentSettings.wk.SoundVolumesToStage[1] = levelTrackBar2.Value;
+			CurrentSettings.Sound.SoundVolumesToStage[1] = levelTrackBar2.Value;
 		}
 		
 		private void OnThirdLevelChanged(object sender, EventArgs e)
 		{
 			levelLabel3.Text = levelTrackBar3.Value.ToString();
-			CurrentSettings.wk.SoundVolumesToStage[2] = levelTrackBar3.Value;
+			CurrentSettings.Sound.SoundVolumesToStage[2] = levelTrackBar3.Value;
 		}
 		
 		private void OnBrightnessChanged(object sender, EventArgs e)
 		{
 			brightnessLabel.Text = brightnessTrackBar.Value.ToString();
-			CurrentSettings.wk.SoundVolumeToAll = brightnessTrackBar.Value;
+			CurrentSettings.Sound.SoundVolumeToAll = brightnessTrackBar.Value;
 		}
 		
 		/// <summary>
@@ -663,13 +663,13 @@ namespace Alerts
 			switch ((string)((CheckBox)sender).Tag)
 			{
 				case "1":
-					CurrentSettings.wk.VsEnabled[0] = ((CheckBox)sender).Checked;
+					CurrentSettings.Sound.VsEnabled[0] = ((CheckBox)sender).Checked;
 					break;
 				case "2":
-					CurrentSettings.wk.VsEnabled[1] = ((CheckBox)sender).Checked;
+					CurrentSettings.Sound.VsEnabled[1] = ((CheckBox)sender).Checked;
 					break;
 				case "3":
-					CurrentSettings.wk.VsEnabled[2] = ((CheckBox)sender).Checked;
+					CurrentSettings.Sound.VsEnabled[2] = ((CheckBox)sender).Checked;
 					break;
 			}
 		}
@@ -683,13 +683,13 @@ namespace Alerts
 			switch ((string)((ComboBox)sender).Tag)
 			{
 				case "1":
-					CurrentSettings.wk.VsVoices[0] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
+					CurrentSettings.Sound.VsVoices[0] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
 					break;
 				case "2":
-					CurrentSettings.wk.VsVoices[1] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
+					CurrentSettings.Sound.VsVoices[1] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
 					break;
 				case "3":
-					CurrentSettings.wk.VsVoices[2] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
+					CurrentSettings.Sound.VsVoices[2] = (string)voiceNames[((ComboBox)sender).SelectedIndex];
 					break;
 			}
 		}
@@ -702,10 +702,10 @@ namespace Alerts
 			switch ((string)((ComboBox)sender).Tag)
 			{
 				case "1":
-					CurrentSettings.wk.VsAnnWordIntervals[0] = ((ComboBox)sender).SelectedIndex;
+					CurrentSettings.Sound.VsAnnWordIntervals[0] = ((ComboBox)sender).SelectedIndex;
 					break;
 				case "2":
-					CurrentSettings.wk.VsAnnWordIntervals[1] = ((ComboBox)sender).SelectedIndex;
+					CurrentSettings.Sound.VsAnnWordIntervals[1] = ((ComboBox)sender).SelectedIndex;
 					break;
 			}
 		}
@@ -715,10 +715,10 @@ namespace Alerts
 			switch ((string)((NumericUpDown)sender).Tag)
 			{
 				case "1":
-					CurrentSettings.wk.VsAnnVelocities[0] = (int)((NumericUpDown)sender).Value;
+					CurrentSettings.Sound.VsAnnVelocities[0] = (int)((NumericUpDown)sender).Value;
 					break;
 				case "2":
-					CurrentSettings.wk.VsAnnVelocities[1] = (int)((NumericUpDown)sender).Value;
+					CurrentSettings.Sound.VsAnnVelocities[1] = (int)((NumericUpDown)sender).Value;
 					break;
 			}
 		}
@@ -732,10 +732,10 @@ namespace Alerts
 			switch ((string)((NumericUpDown)sender).Tag)
 			{
 				case "1":
-					CurrentSettings.wk.VsAddIsToCdIntervals[1] = (int)((NumericUpDown)sender).Value;
+					CurrentSettings.Sound.VsAddIsToCdIntervals[1] = (int)((NumericUpDown)sender).Value;
 					break;
 				case "2":
-					CurrentSettings.wk.VsAddIsToCdIntervals[0] = (int)((NumericUpDown)sender).Value;
+					CurrentSettings.Sound.VsAddIsToCdIntervals[0] = (int)((NumericUpDown)sender).Value;
 					break;
 			}
 		}
