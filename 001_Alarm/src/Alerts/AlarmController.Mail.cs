@@ -91,7 +91,7 @@ namespace Alerts
 				f["震央緯度"] = s.HasLatitude ? string.Format("{0:F1}{1}", s.Latitude, s.LatitudeHemisphere) : unknown;
 				f["震央経度"] = s.HasLongitude ? string.Format("{0:F1}{1}", s.Longitude, s.LongitudeHemisphere) : unknown;
 				drill = (s.HasJmaTraining && s.JmaTrainingCode != 0) || (s.HasTraining && s.Training != 0);
-				foreach (EarthquakeReport2.WarnAreaCode area in s.WarnAreas) areas.Add(AppEnvironment.oh.mt(area.AreaCode));
+				foreach (EarthquakeReport2.WarnAreaCode area in s.WarnAreas) areas.Add(AppEnvironment.WarningAreaNames.Name(area.AreaCode));
 				tsunami = false;
 				hasOccurred = s.HasOccTime; occurred = s.OccurrenceTime;
 				hasAnnounced = s.HasAnnTime; announced = s.AnnounceTime;
@@ -113,7 +113,7 @@ namespace Alerts
 				f["震央緯度"] = r.LatitudeValid ? string.Format("{0:F1}{1}", r.CenterLatitude, r.LatitudeHemisphere) : unknown;
 				f["震央経度"] = r.LongitudeValid ? string.Format("{0:F1}{1}", r.CenterLongitude, r.LongitudeHemisphere) : unknown;
 				drill = (r.JmaDrillSet && r.JmaDrillLevel != 0) || (r.WniDrillSet && r.WniDrillLevel != 0);
-				foreach (EarthquakeReport.AreaIntensity area in r.AreaIntensities) areas.Add(AppEnvironment.nq[area.AreaCode] + "(震度" + AppEnvironment.nd[area.IntensityLevel] + ")");
+				foreach (EarthquakeReport.AreaIntensity area in r.AreaIntensities) areas.Add(AppEnvironment.AreaNames[area.AreaCode] + "(震度" + AppEnvironment.IntensityNames[area.IntensityLevel] + ")");
 				tsunami = r.TsunamiPotentialSet && r.TsunamiPotential != 0;
 				hasOccurred = r.ObservationTimeSet; occurred = r.ObservationTime;
 				hasAnnounced = r.AnnouncedTimeSet; announced = r.AnnouncedTime;
@@ -125,12 +125,12 @@ namespace Alerts
 			f["各地の震度改行"] = areas.Count > 0 ? string.Join("\r\n", areas) + "\r\n" : "";
 			f["津波発生の可能性"] = tsunami ? "津波発生の可能性あり" : "";
 			f["津波発生の可能性改行"] = tsunami ? "津波発生の可能性あり\r\n" : "";
-			f["発生年月日"] = hasOccurred ? occurred.ToString("yyyy/M/d", AppEnvironment.mx) : unknown;
-			f["発生時刻"] = hasOccurred ? occurred.ToString("H:mm:ss", AppEnvironment.mx) : unknown;
-			f["発表年月日"] = hasAnnounced ? announced.ToString("yyyy/M/d", AppEnvironment.mx) : unknown;
-			f["発表時刻"] = hasAnnounced ? announced.ToString("H:mm:ss", AppEnvironment.mx) : unknown;
-			f["到達年月日"] = hasArrival ? arrival.ToString("yyyy/M/d", AppEnvironment.mx) : unknown;
-			f["到達時刻"] = hasArrival ? arrival.ToString("H:mm:ss", AppEnvironment.mx) : unknown;
+			f["発生年月日"] = hasOccurred ? occurred.ToString("yyyy/M/d", AppEnvironment.InvariantCulture) : unknown;
+			f["発生時刻"] = hasOccurred ? occurred.ToString("H:mm:ss", AppEnvironment.InvariantCulture) : unknown;
+			f["発表年月日"] = hasAnnounced ? announced.ToString("yyyy/M/d", AppEnvironment.InvariantCulture) : unknown;
+			f["発表時刻"] = hasAnnounced ? announced.ToString("H:mm:ss", AppEnvironment.InvariantCulture) : unknown;
+			f["到達年月日"] = hasArrival ? arrival.ToString("yyyy/M/d", AppEnvironment.InvariantCulture) : unknown;
+			f["到達時刻"] = hasArrival ? arrival.ToString("H:mm:ss", AppEnvironment.InvariantCulture) : unknown;
 			return f;
 		}
 	}

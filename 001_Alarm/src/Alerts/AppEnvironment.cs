@@ -22,39 +22,39 @@ namespace Alerts
 		public static string SettingsPath = Path.Combine(LogDirectory, "settings.xml");
 		public static string HistoryPath = Path.Combine(LogDirectory, "history.xml");
 
-		public static IFormatProvider mx = CultureInfo.InvariantCulture;
-		public static Encoding mv = Encoding.GetEncoding("shift_jis");
-		public static char[] ob = new char[] { ' ', '\n', '\r', '\t' };
+		public static IFormatProvider InvariantCulture = CultureInfo.InvariantCulture;
+		public static Encoding ShiftJis = Encoding.GetEncoding("shift_jis");
+		public static char[] WhitespaceChars = new char[] { ' ', '\n', '\r', '\t' };
 
 		// Title parts after the version in the log window's caption.
-		public static string ns = "MSP版";
-		public static string nt = "";
+		public static string TitleEdition = "MSP版";
+		public static string TitleSuffix = "";
 
 		// Seismic intensity: level 0-9 (0,1,2,3,4,5弱,5強,6弱,6強,7). A feed's intensity text maps to
-		// a level (nh, nj); a level maps to its class (nk), whose digit text is no, and to its
-		// weak/strong label (nn), sign (nm) and full name (nd).
-		public static Dictionary<string, int> nh = new Dictionary<string, int>
+		// a level; a level maps to its class, whose digit text is in IntensityClassTexts, and to its
+		// weak/strong label, sign and full name.
+		public static Dictionary<string, int> IntensityLevels = new Dictionary<string, int>
 		{
 			{ "0", 0 }, { "1", 1 }, { "2", 2 }, { "3", 3 }, { "4", 4 }, { "5-", 5 }, { "5+", 6 }, { "6-", 7 }, { "6+", 8 }, { "7", 9 }
 		};
-		public static Dictionary<string, int> nj = nh;
-		public static int[] nk = { 0, 1, 2, 3, 4, 5, 5, 6, 6, 7 };
-		public static string[] no = { "0", "1", "2", "3", "4", "5", "6", "7" };
-		public static string[] nn = { "", "", "", "", "", "弱", "強", "弱", "強", "" };
-		public static char[] nm = { ' ', ' ', ' ', ' ', ' ', '-', '+', '-', '+', ' ' };
-		public static string[] nd = { "0", "1", "2", "3", "4", "5弱", "5強", "6弱", "6強", "7" };
+		public static Dictionary<string, int> AreaIntensityLevels = IntensityLevels;
+		public static int[] IntensityClasses = { 0, 1, 2, 3, 4, 5, 5, 6, 6, 7 };
+		public static string[] IntensityClassTexts = { "0", "1", "2", "3", "4", "5", "6", "7" };
+		public static string[] IntensityLabels = { "", "", "", "", "", "弱", "強", "弱", "強", "" };
+		public static char[] IntensitySigns = { ' ', ' ', ' ', ' ', ' ', '-', '+', '-', '+', ' ' };
+		public static string[] IntensityNames = { "0", "1", "2", "3", "4", "5弱", "5強", "6弱", "6強", "7" };
 
 		// Announcing offices.
-		public static Dictionary<int, string> np = new Dictionary<int, string>
+		public static Dictionary<int, string> AnnouncingOffices = new Dictionary<int, string>
 		{
 			{ 1, "気象庁本庁" }, { 2, "大阪管区気象台" }, { 3, "札幌管区気象台" }, { 4, "仙台管区気象台" }, { 5, "福岡管区気象台" }, { 6, "沖縄気象台" }
 		};
 
-		// Region names by code, with readings: epicentres (og), coloured areas (nq) and warning areas
-		// (oh). A subset; an unknown code gives "".
-		public static RegionNames og = new RegionNames();
-		public static RegionNames nq = og;
-		public static RegionNames oh = og;
+		// Region names by code, with readings: epicentres, coloured areas and warning areas. A subset;
+		// an unknown code gives "".
+		public static RegionNames EpicentreNames = new RegionNames();
+		public static RegionNames AreaNames = EpicentreNames;
+		public static RegionNames WarningAreaNames = EpicentreNames;
 
 		public static void Initialize()
 		{
@@ -92,7 +92,7 @@ namespace Alerts
 		/// <summary>
 		/// Whether files can be written in the folder.
 		/// </summary>
-		public static bool ov(string folder)
+		public static bool CanWriteFolder(string folder)
 		{
 			return Directory.Exists(folder) && CanWrite(Path.Combine(folder, "~write_test_" + Guid.NewGuid().ToString("N") + ".tmp"));
 		}
@@ -139,14 +139,12 @@ namespace Alerts
 			{ 700, new[] { "福岡県福岡地方", "ふくおかけんふくおかちほう" } },
 		};
 
-		public string this[int code] { get { return cua(code); } }
+		public string this[int code] { get { return Name(code); } }
 
 		/// <summary>Name of the region, "" when the code is unknown.</summary>
-		public string cua(int code) { return names.ContainsKey(code) ? names[code][0] : ""; }
+		public string Name(int code) { return names.ContainsKey(code) ? names[code][0] : ""; }
 
 		/// <summary>Reading of the region's name, "" when the code is unknown.</summary>
-		public string cub(int code) { return names.ContainsKey(code) ? names[code][1] : ""; }
-
-		public string mt(int code) { return cua(code); }
+		public string Reading(int code) { return names.ContainsKey(code) ? names[code][1] : ""; }
 	}
 }

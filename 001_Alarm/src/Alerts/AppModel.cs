@@ -248,9 +248,9 @@ namespace Alerts
 		private static string ToText(object value)
 		{
 			if (value is bool) return (bool)value ? "true" : "false";
-			if (value is Color) return ((Color)value).ToArgb().ToString(AppEnvironment.mx);
-			if (value is Enum) return Convert.ToInt32(value).ToString(AppEnvironment.mx);
-			if (value is IFormattable) return ((IFormattable)value).ToString(null, AppEnvironment.mx);
+			if (value is Color) return ((Color)value).ToArgb().ToString(AppEnvironment.InvariantCulture);
+			if (value is Enum) return Convert.ToInt32(value).ToString(AppEnvironment.InvariantCulture);
+			if (value is IFormattable) return ((IFormattable)value).ToString(null, AppEnvironment.InvariantCulture);
 			if (value is string || value is IPAddress) return value.ToString();
 			return null;
 		}
@@ -302,9 +302,9 @@ namespace Alerts
 			if (type == typeof(string)) return text;
 			if (type == typeof(IPAddress)) return text == "" ? null : IPAddress.Parse(text);
 			if (type == typeof(bool)) return XmlConvert.ToBoolean(text);
-			if (type == typeof(Color)) return Color.FromArgb(int.Parse(text, AppEnvironment.mx));
-			if (type.IsEnum) return Enum.ToObject(type, int.Parse(text, AppEnvironment.mx));
-			return Convert.ChangeType(text, type, AppEnvironment.mx);
+			if (type == typeof(Color)) return Color.FromArgb(int.Parse(text, AppEnvironment.InvariantCulture));
+			if (type.IsEnum) return Enum.ToObject(type, int.Parse(text, AppEnvironment.InvariantCulture));
+			return Convert.ChangeType(text, type, AppEnvironment.InvariantCulture);
 		}
 	}
 }

@@ -224,9 +224,9 @@ public class EarthquakeReport : IComparable, ICloneable
 						break;
 						case "announced_office":
 							AnnouncedOfficeCode = xmlReader.ReadElementContentAsInt();
-							if (AppEnvironment.np.ContainsKey(AnnouncedOfficeCode))
+							if (AppEnvironment.AnnouncingOffices.ContainsKey(AnnouncedOfficeCode))
 							{
-								AnnouncedOffice = AppEnvironment.np[AnnouncedOfficeCode];
+								AnnouncedOffice = AppEnvironment.AnnouncingOffices[AnnouncedOfficeCode];
 								AnnouncedOfficeFound = true;
 							}
 							else
@@ -235,7 +235,7 @@ public class EarthquakeReport : IComparable, ICloneable
 							}
 							break;
 						case "announced_time":
-						this.AnnouncedTime = DateTime.ParseExact(xmlReader.ReadElementContentAsString(), "yyyyMMddHHmmss", AppEnvironment.mx);
+						this.AnnouncedTime = DateTime.ParseExact(xmlReader.ReadElementContentAsString(), "yyyyMMddHHmmss", AppEnvironment.InvariantCulture);
 						this.AnnouncedTimeSet = true;
 						break;
 						case "center_code":
@@ -243,7 +243,7 @@ public class EarthquakeReport : IComparable, ICloneable
 							CenterValid = true;
 							string name;
 
-							name = AppEnvironment.og.cua(CenterCode);
+							name = AppEnvironment.EpicentreNames.Name(CenterCode);
 							this.CenterName = name;
 							// A missing name or reading both clears CenterValid, while the
 							// fallback text is still stored.
@@ -253,7 +253,7 @@ public class EarthquakeReport : IComparable, ICloneable
 								CenterValid = false;
 							}
 
-							name = AppEnvironment.og.cub(CenterCode);
+							name = AppEnvironment.EpicentreNames.Reading(CenterCode);
 							this.CenterNameReading = name;
 							if (name == String.Empty)
 							{
@@ -344,7 +344,7 @@ public class EarthquakeReport : IComparable, ICloneable
 						case "area_count":
 						break;
 						case "arrive_time":
-						this.ArrivalTime = DateTime.ParseExact(xmlReader.ReadElementContentAsString(), "yyyyMMddHHmmss", AppEnvironment.mx);
+						this.ArrivalTime = DateTime.ParseExact(xmlReader.ReadElementContentAsString(), "yyyyMMddHHmmss", AppEnvironment.InvariantCulture);
 						// The countdown is judged against the caller's now, not the revised clock;
 						// only an arrival 9999 seconds or more in the past is marked invalid.
 						var seconds = (int)(this.ArrivalTime - now).TotalSeconds;
@@ -370,16 +370,16 @@ public class EarthquakeReport : IComparable, ICloneable
 							// Values of length 6 to 8 keep the text after the first five
 							// characters as the lookup key; the inner ContainsKey repeats the
 							// outer test on the same substring.
-							if (text.Length > 5 && text.Length < 9 && AppEnvironment.nh.ContainsKey(text = text.Substring(5, text.Length - 5)))
+							if (text.Length > 5 && text.Length < 9 && AppEnvironment.IntensityLevels.ContainsKey(text = text.Substring(5, text.Length - 5)))
 							{
-								if (AppEnvironment.nh.ContainsKey(text))
+								if (AppEnvironment.IntensityLevels.ContainsKey(text))
 								{
 									this.MaxQuakeFound = true;
-									this.MaxQuakeIndex = AppEnvironment.nh[text];
-									this.MaxQuakeAreaIndex = AppEnvironment.nk[MaxQuakeIndex];
-									this.MaxQuakeRegion = AppEnvironment.no[MaxQuakeAreaIndex];
-									this.MaxQuakeSymbol = AppEnvironment.nm[MaxQuakeIndex];
-									this.MaxQuakeIntensity = AppEnvironment.nn[MaxQuakeIndex];
+									this.MaxQuakeIndex = AppEnvironment.IntensityLevels[text];
+									this.MaxQuakeAreaIndex = AppEnvironment.IntensityClasses[MaxQuakeIndex];
+									this.MaxQuakeRegion = AppEnvironment.IntensityClassTexts[MaxQuakeAreaIndex];
+									this.MaxQuakeSymbol = AppEnvironment.IntensitySigns[MaxQuakeIndex];
+									this.MaxQuakeIntensity = AppEnvironment.IntensityLabels[MaxQuakeIndex];
 								}
 							}
 							else
@@ -389,16 +389,16 @@ public class EarthquakeReport : IComparable, ICloneable
 							break;
 						case "guess_quake":
 							text = xmlReader.ReadElementContentAsString();
-							if (text.Length > 5 && text.Length < 9 && AppEnvironment.nh.ContainsKey(text = text.Substring(5, text.Length - 5)))
+							if (text.Length > 5 && text.Length < 9 && AppEnvironment.IntensityLevels.ContainsKey(text = text.Substring(5, text.Length - 5)))
 							{
-								if (AppEnvironment.nh.ContainsKey(text))
+								if (AppEnvironment.IntensityLevels.ContainsKey(text))
 								{
 									this.GuessQuakeFound = true;
-									this.GuessQuakeIndex = AppEnvironment.nh[text];
-									this.GuessQuakeAreaIndex = AppEnvironment.nk[GuessQuakeIndex];
-									this.GuessQuakeRegion = AppEnvironment.no[GuessQuakeAreaIndex];
-									this.GuessQuakeSymbol = AppEnvironment.nm[GuessQuakeIndex];
-									this.GuessQuakeIntensity = AppEnvironment.nn[GuessQuakeIndex];
+									this.GuessQuakeIndex = AppEnvironment.IntensityLevels[text];
+									this.GuessQuakeAreaIndex = AppEnvironment.IntensityClasses[GuessQuakeIndex];
+									this.GuessQuakeRegion = AppEnvironment.IntensityClassTexts[GuessQuakeAreaIndex];
+									this.GuessQuakeSymbol = AppEnvironment.IntensitySigns[GuessQuakeIndex];
+									this.GuessQuakeIntensity = AppEnvironment.IntensityLabels[GuessQuakeIndex];
 								}
 							}
 							else
@@ -407,7 +407,7 @@ public class EarthquakeReport : IComparable, ICloneable
 							}
 							break;
 						case "obs_time":
-						this.ObservationTime = DateTime.ParseExact(xmlReader.ReadElementContentAsString(), "yyyyMMddHHmmss", AppEnvironment.mx);
+						this.ObservationTime = DateTime.ParseExact(xmlReader.ReadElementContentAsString(), "yyyyMMddHHmmss", AppEnvironment.InvariantCulture);
 						this.ObservationTimeSet = true;
 						break;
 						case "area_code":
@@ -423,9 +423,9 @@ public class EarthquakeReport : IComparable, ICloneable
 							// at level 0; longer texts add nothing.
 							if (text.Length <= 3)
 							{
-								if (AppEnvironment.nj.ContainsKey(text))
+								if (AppEnvironment.AreaIntensityLevels.ContainsKey(text))
 								{
-									area.IntensityLevel = AppEnvironment.nj[text];
+									area.IntensityLevel = AppEnvironment.AreaIntensityLevels[text];
 								}
 								else
 								{
@@ -471,10 +471,10 @@ public class EarthquakeReport : IComparable, ICloneable
 			{
 				this.GuessQuakeFound = false;
 				this.GuessQuakeIndex = 0;
-				this.GuessQuakeAreaIndex = AppEnvironment.nk[this.GuessQuakeIndex];
-				this.GuessQuakeRegion = AppEnvironment.no[this.GuessQuakeAreaIndex];
-				this.GuessQuakeSymbol = AppEnvironment.nm[this.GuessQuakeIndex];
-				this.GuessQuakeIntensity = AppEnvironment.nn[this.GuessQuakeIndex];
+				this.GuessQuakeAreaIndex = AppEnvironment.IntensityClasses[this.GuessQuakeIndex];
+				this.GuessQuakeRegion = AppEnvironment.IntensityClassTexts[this.GuessQuakeAreaIndex];
+				this.GuessQuakeSymbol = AppEnvironment.IntensitySigns[this.GuessQuakeIndex];
+				this.GuessQuakeIntensity = AppEnvironment.IntensityLabels[this.GuessQuakeIndex];
 			}
 		}
 		// The raw text is kept only after parsing finishes without an exception escaping the
@@ -603,7 +603,7 @@ public class EarthquakeReport : IComparable, ICloneable
 				if (((AreaIntensity)this.AreaIntensities[index]).IntensityLevel != lastLevel)
 				{
 					builder.Append("\r\n\r\n");
-					builder.Append("\u3000[震度" + AppEnvironment.nd[((AreaIntensity)this.AreaIntensities[index]).IntensityLevel] + "]\r\n");
+					builder.Append("\u3000[震度" + AppEnvironment.IntensityNames[((AreaIntensity)this.AreaIntensities[index]).IntensityLevel] + "]\r\n");
 					lastLevel = ((AreaIntensity)this.AreaIntensities[index]).IntensityLevel;
 					column = 0;
 				}
@@ -612,7 +612,7 @@ public class EarthquakeReport : IComparable, ICloneable
 					builder.Append("\r\n");
 					column = 0;
 				}
-				builder.Append("\u3000").Append(AppEnvironment.nq[((AreaIntensity)this.AreaIntensities[index]).AreaCode]).Append("");
+				builder.Append("\u3000").Append(AppEnvironment.AreaNames[((AreaIntensity)this.AreaIntensities[index]).AreaCode]).Append("");
 				column++;
 			}
 			builder.Append("\r\n\r\n");

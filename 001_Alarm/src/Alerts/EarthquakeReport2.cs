@@ -422,14 +422,14 @@ namespace Alerts {
                     // The data line carries only a two-digit year, so the century is taken from
                     // the local clock. For example, a local year of 2024 gives "20", and
                     // "240101123000" becomes "20240101123000".
-                    dtStr = System.DateTime.Now.ToString("yyyy", AppEnvironment.mx).Substring(0, 2);
+                    dtStr = System.DateTime.Now.ToString("yyyy", AppEnvironment.InvariantCulture).Substring(0, 2);
                     dtStr += bltStr.Substring(6, 12);
-                    if (System.DateTime.TryParseExact(dtStr, "yyyyMMddHHmmss", AppEnvironment.mx, System.Globalization.DateTimeStyles.None, out AnnounceTime)) {
+                    if (System.DateTime.TryParseExact(dtStr, "yyyyMMddHHmmss", AppEnvironment.InvariantCulture, System.Globalization.DateTimeStyles.None, out AnnounceTime)) {
                         HasAnnTime = true;
                     }
-                    dtStr = System.DateTime.Now.ToString("yyyy", AppEnvironment.mx).Substring(0, 2);
+                    dtStr = System.DateTime.Now.ToString("yyyy", AppEnvironment.InvariantCulture).Substring(0, 2);
                     dtStr += bltStr.Substring(18, 12);
-                    if (System.DateTime.TryParseExact(dtStr, "yyyyMMddHHmmss", AppEnvironment.mx, System.Globalization.DateTimeStyles.None, out OccurrenceTime)) {
+                    if (System.DateTime.TryParseExact(dtStr, "yyyyMMddHHmmss", AppEnvironment.InvariantCulture, System.Globalization.DateTimeStyles.None, out OccurrenceTime)) {
                         HasOccTime = true;
                     }
                     if ((dtStr = bltStr.Substring(30, 2)) == "ND") {
@@ -569,8 +569,8 @@ namespace Alerts {
                             // An item without '=' leaves index 1 missing. The trim error is caught
                             // here, and the item falls through the switch because its key matches
                             // no case.
-                            itemValue[0] = itemValue[0].Trim(AppEnvironment.ob);
-                            itemValue[1] = itemValue[1].Trim(AppEnvironment.ob);
+                            itemValue[0] = itemValue[0].Trim(AppEnvironment.WhitespaceChars);
+                            itemValue[1] = itemValue[1].Trim(AppEnvironment.WhitespaceChars);
                         }
                         catch (System.Exception) { ; }
                         switch (itemValue[0]) {
@@ -583,7 +583,7 @@ namespace Alerts {
                             case "電文発表時刻":
                                 // ParseExact throws on a bad value, and the item loop catches it,
                                 // so only this one item is skipped.
-                                AnnounceTime = System.DateTime.ParseExact(itemValue[1], "yyyy/MM/dd H:mm:ss", AppEnvironment.mx);
+                                AnnounceTime = System.DateTime.ParseExact(itemValue[1], "yyyy/MM/dd H:mm:ss", AppEnvironment.InvariantCulture);
                                 HasAnnTime = true;
                                 break;
                             case "地震ID":
@@ -598,7 +598,7 @@ namespace Alerts {
                                 HasReportNo = true;
                                 break;
                             case "地震発生時刻":
-                                OccurrenceTime = System.DateTime.ParseExact(itemValue[1], "yyyy/MM/dd H:mm:ss", AppEnvironment.mx);
+                                OccurrenceTime = System.DateTime.ParseExact(itemValue[1], "yyyy/MM/dd H:mm:ss", AppEnvironment.InvariantCulture);
                                 HasOccTime = true;
                                 break;
                             case "マグニチュード":
@@ -632,10 +632,10 @@ namespace Alerts {
                                 UpdateIntensityLevel();
                                 // The level indexes the lookup tables; the code from the first
                                 // table is then the index into the display text table.
-                                IntensityCode = AppEnvironment.nk[IntensityLevel];
-                                IntensityText = AppEnvironment.no[IntensityCode];
-                                IntensitySymbol = AppEnvironment.nm[IntensityLevel];
-                                IntensityLabel = AppEnvironment.nn[IntensityLevel];
+                                IntensityCode = AppEnvironment.IntensityClasses[IntensityLevel];
+                                IntensityText = AppEnvironment.IntensityClassTexts[IntensityCode];
+                                IntensitySymbol = AppEnvironment.IntensitySigns[IntensityLevel];
+                                IntensityLabel = AppEnvironment.IntensityLabels[IntensityLevel];
                                 HasIntensity = true;
                                 break;
                             case "P波到達秒数":
@@ -693,20 +693,20 @@ namespace Alerts {
                     try {
                         String[] its = item.Split(new char[] { '=' });
                         try {
-                            its[0] = its[0].Trim(AppEnvironment.ob);
-                            its[1] = its[1].Trim(AppEnvironment.ob);
+                            its[0] = its[0].Trim(AppEnvironment.WhitespaceChars);
+                            its[1] = its[1].Trim(AppEnvironment.WhitespaceChars);
                         }
                         catch (System.Exception) { ; }
                         // The intensity key is matched but deliberately ignored on notice lines;
                         // intensity comes only from the earthquake info line.
-                        switch (its[0].TrimStart(AppEnvironment.ob).TrimEnd(AppEnvironment.ob)) {
+                        switch (its[0].TrimStart(AppEnvironment.WhitespaceChars).TrimEnd(AppEnvironment.WhitespaceChars)) {
                             case "震度":
                                 break;
                             case "警報":
                                 String[] warnArr = its[1].Split(new char[] { ':' });
                                 // Only the part before ':' is read as the warning flag, and it
                                 // must be "true" or "false" after lower-casing.
-                                Warn = System.Convert.ToBoolean(warnArr[0].Trim(AppEnvironment.ob).ToLower());
+                                Warn = System.Convert.ToBoolean(warnArr[0].Trim(AppEnvironment.WhitespaceChars).ToLower());
                                 HasWarn = true;
                                 break;
                             case "猶予":
@@ -716,7 +716,7 @@ namespace Alerts {
                                 // An S-wave arrival already derived from the info line is never
                                 // overwritten by the notice deadline.
                                 if (!UseSArrival) {
-                                    ArrivalTime = System.DateTime.ParseExact(arrArr[1].TrimStart(AppEnvironment.ob).TrimEnd(AppEnvironment.ob), "yyyy/MM/dd H:mm:ss", AppEnvironment.mx);
+                                    ArrivalTime = System.DateTime.ParseExact(arrArr[1].TrimStart(AppEnvironment.WhitespaceChars).TrimEnd(AppEnvironment.WhitespaceChars), "yyyy/MM/dd H:mm:ss", AppEnvironment.InvariantCulture);
                                     if (ArrivalTime != System.DateTime.MinValue) HasArrivalTime = true;
                                 }
                                 break;
@@ -832,10 +832,10 @@ namespace Alerts {
             // CalcResult is always written first and without a leading comma, so every later item
             // can be prefixed with ",".
             sb.Append(FormatItem("CalcResult", CalcSucceeded.ToString()));
-            if (HasAnnTime) sb.Append("," + FormatItem("AnnTime", AnnounceTime.ToString("yyyy/MM/dd HH:mm:ss", AppEnvironment.mx)));
+            if (HasAnnTime) sb.Append("," + FormatItem("AnnTime", AnnounceTime.ToString("yyyy/MM/dd HH:mm:ss", AppEnvironment.InvariantCulture)));
             if (HasEqId) sb.Append("," + FormatItem("EqID", EqId.ToString()));
             if (HasReportNo) sb.Append("," + FormatItem("ReportNo", ReportNo.ToString()));
-            if (HasOccTime) sb.Append("," + FormatItem("OccTime", OccurrenceTime.ToString("yyyy/MM/dd HH:mm:ss", AppEnvironment.mx)));
+            if (HasOccTime) sb.Append("," + FormatItem("OccTime", OccurrenceTime.ToString("yyyy/MM/dd HH:mm:ss", AppEnvironment.InvariantCulture)));
             // The hemisphere letter is written in front of each number; LoadFromSerialString
             // relies on that position to split it off.
             if (HasLatitude && HasLongitude) sb.Append("," + FormatItem("EpicenterLatLon", (LatitudeHemisphere != '\0' ? LatitudeHemisphere.ToString() : "") + Latitude.ToString() + "/" + (LongitudeHemisphere != '\0' ? LongitudeHemisphere.ToString() : "") + Longitude.ToString()));
@@ -849,7 +849,7 @@ namespace Alerts {
             if (HasPSeconds) sb.Append("," + FormatItem("PSeconds", PSeconds.ToString()));
             if (HasSSeconds) sb.Append("," + FormatItem("SSeconds", SSeconds.ToString()));
             if (HasWarn) sb.Append("," + FormatItem("Warn", Warn.ToString()));
-            if (HasArrivalTime) sb.Append("," + FormatItem("ArrTime", ArrivalTime.ToString("yyyy/MM/dd HH:mm:ss", AppEnvironment.mx)));
+            if (HasArrivalTime) sb.Append("," + FormatItem("ArrTime", ArrivalTime.ToString("yyyy/MM/dd HH:mm:ss", AppEnvironment.InvariantCulture)));
             if (HasSTime) sb.Append("," + FormatItem("STime", STime.ToString()));
             if (HasReviseTime) sb.Append("," + FormatItem("ReviseTime", ReviseTime.ToString()));
             if (HasTraining) sb.Append("," + FormatItem("Training", Training.ToString()));
@@ -905,7 +905,7 @@ namespace Alerts {
                         CalcSucceeded = System.Convert.ToBoolean(attr[1]);
                         break;
                     case "AnnTime":
-                        AnnounceTime = System.DateTime.ParseExact(attr[1], "yyyy/MM/dd HH:mm:ss", AppEnvironment.mx);
+                        AnnounceTime = System.DateTime.ParseExact(attr[1], "yyyy/MM/dd HH:mm:ss", AppEnvironment.InvariantCulture);
                         HasAnnTime = true;
                         break;
                     case "EqID":
@@ -917,7 +917,7 @@ namespace Alerts {
                         HasReportNo = true;
                         break;
                     case "OccTime":
-                        OccurrenceTime = System.DateTime.ParseExact(attr[1], "yyyy/MM/dd HH:mm:ss", AppEnvironment.mx);
+                        OccurrenceTime = System.DateTime.ParseExact(attr[1], "yyyy/MM/dd HH:mm:ss", AppEnvironment.InvariantCulture);
                         HasOccTime = true;
                         break;
                     case "EpicenterLatLon":
@@ -972,10 +972,10 @@ namespace Alerts {
                     case "SeismicIntensity":
                         SeismicIntensity = System.Convert.ToDouble(attr[1]);
                         UpdateIntensityLevel();
-                        IntensityCode = AppEnvironment.nk[IntensityLevel];
-                        IntensityText = AppEnvironment.no[IntensityCode];
-                        IntensitySymbol = AppEnvironment.nm[IntensityLevel];
-                        IntensityLabel = AppEnvironment.nn[IntensityLevel];
+                        IntensityCode = AppEnvironment.IntensityClasses[IntensityLevel];
+                        IntensityText = AppEnvironment.IntensityClassTexts[IntensityCode];
+                        IntensitySymbol = AppEnvironment.IntensitySigns[IntensityLevel];
+                        IntensityLabel = AppEnvironment.IntensityLabels[IntensityLevel];
                         HasIntensity = true;
                         break;
                     case "PSeconds":
@@ -993,7 +993,7 @@ namespace Alerts {
                     case "Diff":
                         break;
                     case "ArrTime":
-                        ArrivalTime = System.DateTime.ParseExact(attr[1], "yyyy/MM/dd HH:mm:ss", AppEnvironment.mx);
+                        ArrivalTime = System.DateTime.ParseExact(attr[1], "yyyy/MM/dd HH:mm:ss", AppEnvironment.InvariantCulture);
                         HasArrivalTime = true;
                         break;
                     case "STime":
@@ -1258,19 +1258,19 @@ namespace Alerts {
                 StringBuilder line = new StringBuilder();
                 for (int i = 0; i < WarnAreas.Count; i++) {
                     try {
-                        line.Append("\u3000").Append(AppEnvironment.oh.mt(((WarnAreaCode)WarnAreas[i]).AreaCode));
+                        line.Append("\u3000").Append(AppEnvironment.WarningAreaNames.Name(((WarnAreaCode)WarnAreas[i]).AreaCode));
                         // The width check is done in encoded bytes rather than characters, so wide
                         // characters count more than ASCII. A line is wrapped once it would exceed
                         // 53 bytes.
-                        if (AppEnvironment.mv.GetByteCount(line.DeepClone().ToString()) > 53) {
+                        if (AppEnvironment.ShiftJis.GetByteCount(line.DeepClone().ToString()) > 53) {
                             // 一行が長くなったら改行する
                             line.Clear();
-                            line.Append("\u3000").Append(AppEnvironment.oh.mt(((WarnAreaCode)WarnAreas[i]).AreaCode));
+                            line.Append("\u3000").Append(AppEnvironment.WarningAreaNames.Name(((WarnAreaCode)WarnAreas[i]).AreaCode));
                             sb.Append("\r\n");
-                            sb.Append("\u3000").Append(AppEnvironment.oh.mt(((WarnAreaCode)WarnAreas[i]).AreaCode));
+                            sb.Append("\u3000").Append(AppEnvironment.WarningAreaNames.Name(((WarnAreaCode)WarnAreas[i]).AreaCode));
                         }
                         else {
-                            sb.Append("\u3000").Append(AppEnvironment.oh.mt(((WarnAreaCode)WarnAreas[i]).AreaCode));
+                            sb.Append("\u3000").Append(AppEnvironment.WarningAreaNames.Name(((WarnAreaCode)WarnAreas[i]).AreaCode));
                         }
                     }
                     catch (System.Exception) { ; } //無視

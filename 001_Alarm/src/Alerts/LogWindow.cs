@@ -97,7 +97,7 @@ namespace Alerts
 			// Reading Handle creates the window handle now, so InvokeRequired and BeginInvoke work
 			// from other threads even before the form is shown.
 			IntPtr handle = this.Handle;
-			this.Text = Application.ProductName + " v " + Application.ProductVersion + " " + AppEnvironment.ns + (AppEnvironment.nt != "" ? " " : "") + AppEnvironment.nt;
+			this.Text = Application.ProductName + " v " + Application.ProductVersion + " " + AppEnvironment.TitleEdition + (AppEnvironment.TitleSuffix != "" ? " " : "") + AppEnvironment.TitleSuffix;
 			pendingLines = new ConcurrentQueue<string>();
 			refreshAction = RefreshFirst;
 			syncRoot = new object();

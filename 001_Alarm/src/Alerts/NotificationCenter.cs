@@ -84,7 +84,7 @@ namespace Alerts
 
 		private void OnVersionClick(object sender, EventArgs e)
 		{
-			AppStartup.ShowMessage(Application.ProductName + " v " + Application.ProductVersion + " " + AppEnvironment.ns, "バージョン情報");
+			AppStartup.ShowMessage(Application.ProductName + " v " + Application.ProductVersion + " " + AppEnvironment.TitleEdition, "バージョン情報");
 		}
 
 		private void OnExitClick(object sender, EventArgs e)

@@ -410,7 +410,7 @@ namespace Alerts
         {
             dhk.SelectedPath = CurrentSettings.wo.cug;
 
-            // The dialog is re-shown until the user either picks a folder that AppEnvironment.ov
+            // The dialog is re-shown until the user either picks a folder that AppEnvironment.CanWriteFolder
             // accepts or cancels. Cancelling returns and leaves the text box and the setting
             // unchanged.
             while (true)
@@ -420,7 +420,7 @@ namespace Alerts
                     return;
                 }
 
-                if (!AppEnvironment.ov(dhk.SelectedPath))
+                if (!AppEnvironment.CanWriteFolder(dhk.SelectedPath))
                 {
                     MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + dhk.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     continue;
@@ -1234,7 +1234,7 @@ namespace Alerts
                     return;
                 }
 
-                if (!AppEnvironment.ov(dsa.SelectedPath))
+                if (!AppEnvironment.CanWriteFolder(dsa.SelectedPath))
                 {
                     MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + dsa.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     continue;
@@ -1313,9 +1313,9 @@ namespace Alerts
 
         private void OnElaDoubleChanged(object sender, EventArgs e)
         {
-            // The item text is parsed with the format provider AppEnvironment.mx, so the decimal
+            // The item text is parsed with the format provider AppEnvironment.InvariantCulture, so the decimal
             // separator does not depend on the user's locale. Text that does not parse throws.
-            CurrentSettings.wi.cec = Convert.ToDouble((string)((ComboBox)sender).SelectedItem, AppEnvironment.mx);
+            CurrentSettings.wi.cec = Convert.ToDouble((string)((ComboBox)sender).SelectedItem, AppEnvironment.InvariantCulture);
         }
 
         #endregion

@@ -624,7 +624,7 @@ namespace Alerts
 
 		private static string IntensityName(int intensity)
 		{
-			return intensity < 10 ? "震度" + AppEnvironment.nd[intensity] : "震度不明";
+			return intensity < 10 ? "震度" + AppEnvironment.IntensityNames[intensity] : "震度不明";
 		}
 
 		/// <summary>
@@ -651,7 +651,7 @@ namespace Alerts
 		private static string[] Scales()
 		{
 			string[] items = new string[17];
-			for (int i = 0; i < items.Length; i++) items[i] = (1 + i * 0.5).ToString("0.0", AppEnvironment.mx);
+			for (int i = 0; i < items.Length; i++) items[i] = (1 + i * 0.5).ToString("0.0", AppEnvironment.InvariantCulture);
 			return items;
 		}
 
