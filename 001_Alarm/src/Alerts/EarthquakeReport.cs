@@ -145,9 +145,7 @@ public class EarthquakeReport : IComparable, ICloneable
 
 	public Object Clone()
 	{
-		object copy = this.DeepClone<EarthquakeReport>();
-
-		return copy;
+		return this.DeepClone();
 	}
 
 	public void ParseReport(string xml, System.DateTime now)

@@ -1140,8 +1140,7 @@ namespace Alerts {
         /// </summary>
         /// <returns>補正済みの現在時刻</returns>
         public DateTime GetAdjustedNow() {
-            DateTime nokori = DateTime.Now.AddSeconds((HasReviseTime ? ReviseTime : 0));
-            return nokori;
+            return DateTime.Now.AddSeconds(HasReviseTime ? ReviseTime : 0);
         }
         /// <summary>
         /// 整数型の秒数を単純化したTimeSpanに変換して返します。
@@ -1149,10 +1148,9 @@ namespace Alerts {
         /// <param name="sec">秒数</param>
         /// <returns>単純化したTimeSpan</returns>
         public TimeSpan ToTimeSpan(int sec) {
-            DateTime dt = DateTime.MinValue;
             // The sign is dropped, so the result is always the absolute duration. For example, -75
             // gives 1 minute 15 seconds.
-            return dt.AddSeconds(sec < 0 ? -sec : sec) - DateTime.MinValue;
+            return DateTime.MinValue.AddSeconds(sec < 0 ? -sec : sec) - DateTime.MinValue;
         }
         /// <summary>
         /// 小数型の秒数を単純化したTimeSpanに変換して返します。
@@ -1160,8 +1158,7 @@ namespace Alerts {
         /// <param name="sec">秒数</param>
         /// <returns>単純化したTimeSpan</returns>
         public TimeSpan ToTimeSpan(double sec) {
-            DateTime dt = DateTime.MinValue;
-            return dt.AddSeconds(sec < 0 ? -sec : sec) - DateTime.MinValue;
+            return DateTime.MinValue.AddSeconds(sec < 0 ? -sec : sec) - DateTime.MinValue;
         }
         /// <summary>
         /// 緊急地震速報情報を表示用のテキストにして返します。

@@ -17,8 +17,8 @@ namespace Alerts
             Version = info.Version;
             // Volatile reads keep another thread's freshly published report from being read stale
             // or reordered.
-            Primary = (EarthquakeReport)System.Threading.Volatile.Read(ref info.PrimaryReport);
-            Secondary = (EarthquakeReport2)System.Threading.Volatile.Read(ref info.SecondaryReport);
+            Primary = System.Threading.Volatile.Read(ref info.PrimaryReport);
+            Secondary = System.Threading.Volatile.Read(ref info.SecondaryReport);
         }
 
         /// <summary>

@@ -1151,8 +1151,7 @@ namespace Alerts
         /// </summary>
         public Object Clone()
         {
-            object copy = this.DeepClone();
-            return copy;
+            return this.DeepClone();
         }
     }
 

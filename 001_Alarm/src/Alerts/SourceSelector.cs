@@ -63,9 +63,7 @@ public class SourceSelector
 
 	public SourceSelector DeepCopy()
 	{
-		object copy = DeepClonerExtensions.DeepClone(this);
-
-		return (SourceSelector)copy;
+		return this.DeepClone();
 	}
 }
 
