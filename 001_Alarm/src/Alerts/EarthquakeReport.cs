@@ -629,7 +629,7 @@ public class EarthquakeReport : IComparable, ICloneable
 			builder.Append("-----------------------------------------緊急地震速報--");
 		}
 
-		return builder.DeepClone().ToString();
+		return builder.ToString();
 	}
 
 

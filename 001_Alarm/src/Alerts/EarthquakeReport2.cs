@@ -524,7 +524,7 @@ namespace Alerts {
                                 // A code that fails to convert is skipped; the codes around it are
                                 // still added.
                                 try {
-                                    warnArea.AreaCode = System.Convert.ToInt32(regionCodeSb.DeepClone().ToString());
+                                    warnArea.AreaCode = System.Convert.ToInt32(regionCodeSb.ToString());
                                     // Areas are appended, never cleared, so parsing another data
                                     // line into the same instance adds to the existing list.
                                     WarnAreas.Add(warnArea);
@@ -868,12 +868,12 @@ namespace Alerts {
                 }
                 // Codes are joined with '&'. For example, areas 101 and 205 give
                 // "WarnArea=101&205".
-                sb.Append("," + FormatItem("WarnArea", warnArea.DeepClone().ToString().Trim(new char[] { '.' })));
+                sb.Append("," + FormatItem("WarnArea", warnArea.ToString().Trim(new char[] { '.' })));
             }
             if (HasDataLineOnly) sb.Append("," + FormatItem("DataLineOnly", DataLineOnly.ToString()));
             // Values go through the default ToString, so a double or bool saved here may not parse
             // back the same way under a different culture.
-            return sb.DeepClone().ToString();
+            return sb.ToString();
         }
         /// <summary>
         /// キーと値を "キー=値" の形に整形します。
@@ -1221,8 +1221,8 @@ namespace Alerts {
             else if (HasStatus && StatusCode != 0) {
                 statusSb.Append("最終報");
             }
-            string warnText = warnSb.DeepClone().ToString();
-            string statusText = statusSb.DeepClone().ToString();
+            string warnText = warnSb.ToString();
+            string statusText = statusSb.ToString();
             // Warning and status are combined inside one pair of parentheses, for example "(警報:
             // 最終報)".
             if (warnText != "" && statusText != "") sb.Append("(" + warnText + ": " + statusText + ")");
@@ -1259,7 +1259,7 @@ namespace Alerts {
                         // The width check is done in encoded bytes rather than characters, so wide
                         // characters count more than ASCII. A line is wrapped once it would exceed
                         // 53 bytes.
-                        if (AppEnvironment.ShiftJis.GetByteCount(line.DeepClone().ToString()) > 53) {
+                        if (AppEnvironment.ShiftJis.GetByteCount(line.ToString()) > 53) {
                             // 一行が長くなったら改行する
                             line.Clear();
                             line.Append("\u3000").Append(AppEnvironment.WarningAreaNames.Name(((WarnAreaCode)WarnAreas[i]).AreaCode));
@@ -1283,7 +1283,7 @@ namespace Alerts {
             else {
                 sb.Append("-----------------------------------------緊急地震速報--");
             }
-            return sb.DeepClone().ToString();
+            return sb.ToString();
         }
         /// <summary>
         /// このインスタンスの複製を返します。
