@@ -727,22 +727,6 @@ namespace Alerts
 		/// </summary>
 		internal AppModel CurrentSettings;
 
-		// The control groups, also reached under the names ArrayBinder fills.
-		internal object[] cuy { get { return soundCheckBoxes; } }
-		internal object[] cuz { get { return soundFileTextBoxes; } }
-		internal object[] cva { get { return volumeTrackBars; } }
-		internal object[] cvb { get { return levelTrackBars; } }
-		internal object[] cvc { get { return extraCheckBoxes; } }
-		internal object[] cvd { get { return extraTrackBars; } }
-		internal object[] cve { get { return choiceRadioButtons; } }
-		internal object[] cvf { get { return lightCheckBoxes; } }
-		internal object[] cvg { get { return lightColorLabels; } }
-		internal object[] cvh { get { return lightHexLabels; } }
-		internal object[] cvi { get { return lightTemperatureLabels; } }
-		internal object[] cvj { get { return mailCheckBoxes; } }
-		internal object[] cvk { get { return mailTextBoxes; } }
-		internal object[] cux { get { return optionControls; } }
-
 		internal object[] soundCheckBoxes;
 		internal object[] soundFileTextBoxes;
 		internal object[] volumeTrackBars;

@@ -38,12 +38,12 @@ namespace Alerts
 			"chBox", "chBox", "chBox", "NUD", "chBox", "chBox", ""
 		};
 
-		private void FinishApply(IAsyncResult am)
+		private void FinishApply(IAsyncResult result)
 		{
 			// EndInvoke must be paired with the earlier BeginInvoke to finish the asynchronous
 			// call and rethrow any exception it raised. It uses whichever callback is stored at
 			// completion time.
-			ActiveCallback.EndInvoke(am);
+			ActiveCallback.EndInvoke(result);
 		}
 
 		private void RefreshPrimaryLabels()
@@ -102,11 +102,11 @@ namespace Alerts
 			/// <summary>
 			/// This is an empty handler that serves as a do-nothing callback.
 			/// </summary>
-			internal void HandleSettings(AppModel am)
+			internal void HandleSettings(AppModel settings)
 			{
 			}
 
-			internal void HandlePairSettings(MailSection am, EewInfo eewi)
+			internal void HandlePairSettings(MailSection mail, EewInfo info)
 			{
 			}
 		}
@@ -144,76 +144,76 @@ namespace Alerts
 			public object[] CuxValues;
 
 			/// <summary>
-			/// Copies one slot. am must be within range of both this array and the owner's array.
+			/// Copies one slot. index must be within range of both this array and the owner's array.
 			/// </summary>
-			internal void CopyCuyEntry(int am)
+			internal void CopyCuyEntry(int index)
 			{
-				Owner.cuy[am] = CuyValues[am];
+				Owner.soundCheckBoxes[index] = CuyValues[index];
 			}
 
-			internal void CopyCuzEntry(int am)
+			internal void CopyCuzEntry(int index)
 			{
-				Owner.cuz[am] = CuzValues[am];
+				Owner.soundFileTextBoxes[index] = CuzValues[index];
 			}
 
-			internal void CopyCvaEntry(int am)
+			internal void CopyCvaEntry(int index)
 			{
-				Owner.cva[am] = CvaValues[am];
+				Owner.volumeTrackBars[index] = CvaValues[index];
 			}
 
-			internal void CopyCvbEntry(int am)
+			internal void CopyCvbEntry(int index)
 			{
-				Owner.cvb[am] = CvbValues[am];
+				Owner.levelTrackBars[index] = CvbValues[index];
 			}
 
-			internal void CopyCvcEntry(int am)
+			internal void CopyCvcEntry(int index)
 			{
-				Owner.cvc[am] = CvcValues[am];
+				Owner.extraCheckBoxes[index] = CvcValues[index];
 			}
 
-			internal void CopyCvdEntry(int am)
+			internal void CopyCvdEntry(int index)
 			{
-				Owner.cvd[am] = CvdValues[am];
+				Owner.extraTrackBars[index] = CvdValues[index];
 			}
 
-			internal void CopyCveEntry(int am)
+			internal void CopyCveEntry(int index)
 			{
-				Owner.cve[am] = CveValues[am];
+				Owner.choiceRadioButtons[index] = CveValues[index];
 			}
 
-			internal void CopyCvfEntry(int am)
+			internal void CopyCvfEntry(int index)
 			{
-				Owner.cvf[am] = CvfValues[am];
+				Owner.lightCheckBoxes[index] = CvfValues[index];
 			}
 
-			internal void CopyCvgEntry(int am)
+			internal void CopyCvgEntry(int index)
 			{
-				Owner.cvg[am] = CvgValues[am];
+				Owner.lightColorLabels[index] = CvgValues[index];
 			}
 
-			internal void CopyCvhEntry(int am)
+			internal void CopyCvhEntry(int index)
 			{
-				Owner.cvh[am] = CvhValues[am];
+				Owner.lightHexLabels[index] = CvhValues[index];
 			}
 
-			internal void CopyCviEntry(int am)
+			internal void CopyCviEntry(int index)
 			{
-				Owner.cvi[am] = CviValues[am];
+				Owner.lightTemperatureLabels[index] = CviValues[index];
 			}
 
-			internal void CopyCvjEntry(int am)
+			internal void CopyCvjEntry(int index)
 			{
-				Owner.cvj[am] = CvjValues[am];
+				Owner.mailCheckBoxes[index] = CvjValues[index];
 			}
 
-			internal void CopyCvkEntry(int am)
+			internal void CopyCvkEntry(int index)
 			{
-				Owner.cvk[am] = CvkValues[am];
+				Owner.mailTextBoxes[index] = CvkValues[index];
 			}
 
-			internal void CopyCuxEntry(int am)
+			internal void CopyCuxEntry(int index)
 			{
-				Owner.cux[am] = CuxValues[am];
+				Owner.optionControls[index] = CuxValues[index];
 			}
 		}
 
@@ -353,14 +353,14 @@ namespace Alerts
 				// When the flag is off, the cell shows "OFF" instead of a temperature.
 				if (Source.UseTemperature)
 				{
-					((Label)Owner.cvi[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Text = Source.Temperature + " K";
+					((Label)Owner.lightTemperatureLabels[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Text = Source.Temperature + " K";
 				}
 				else
 				{
-					((Label)Owner.cvi[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Text = "OFF";
+					((Label)Owner.lightTemperatureLabels[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Text = "OFF";
 				}
-				((Panel)Owner.cvg[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Invalidate();
-				((Panel)Owner.cvh[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Invalidate();
+				((Panel)Owner.lightColorLabels[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Invalidate();
+				((Panel)Owner.lightHexLabels[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Invalidate();
 			}
 		}
 	}
