@@ -450,7 +450,7 @@ namespace Alerts
         {
             // The total is the minutes box times 60 plus the seconds box. For example, 2 and 30
             // give 150, and (int) drops any fraction.
-            CurrentSettings.wp.buv = (int)(dia.Value * 60 + dhz.Value);
+            CurrentSettings.wp.buv = (int)(minutesUpDown1.Value * 60 + secondsUpDown1.Value);
             // A zero total is raised to 1, so the duration is never below one second. For example,
             // 0 and 0 give 1.
             if (CurrentSettings.wp.buv < 1) CurrentSettings.wp.buv = 1;
@@ -470,7 +470,7 @@ namespace Alerts
         {
             // The total is minutes × 60 + seconds, clamped to at least 1. For example, 1 and 5
             // give 65.
-            CurrentSettings.wp.bux = (int)(dhu.Value * 60 + dht.Value);
+            CurrentSettings.wp.bux = (int)(minutesUpDown2.Value * 60 + secondsUpDown2.Value);
             if (CurrentSettings.wp.bux < 1) CurrentSettings.wp.bux = 1;
         }
 
@@ -487,7 +487,7 @@ namespace Alerts
         private void OnEgxDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wr.ciy = (int)(djh.Value * 60 + djg.Value);
+            CurrentSettings.wr.ciy = (int)(minutesUpDown5.Value * 60 + secondsUpDown5.Value);
             if (CurrentSettings.wr.ciy < 1) CurrentSettings.wr.ciy = 1;
         }
         #endregion
@@ -547,7 +547,7 @@ namespace Alerts
         private void OnEhfDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wr.cio = (int)(djb.Value * 60 + dja.Value);
+            CurrentSettings.wr.cio = (int)(minutesUpDown6.Value * 60 + secondsUpDown6.Value);
             if (CurrentSettings.wr.cio < 1) CurrentSettings.wr.cio = 1;
         }
 
@@ -559,7 +559,7 @@ namespace Alerts
         private void OnEhhDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wr.ciq = (int)(dju.Value * 60 + djt.Value);
+            CurrentSettings.wr.ciq = (int)(minutesUpDown7.Value * 60 + secondsUpDown7.Value);
             if (CurrentSettings.wr.ciq < 1) CurrentSettings.wr.ciq = 1;
         }
 
@@ -571,7 +571,7 @@ namespace Alerts
         private void OnEhjDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wr.cis = (int)(djp.Value * 60 + djo.Value);
+            CurrentSettings.wr.cis = (int)(minutesUpDown8.Value * 60 + secondsUpDown8.Value);
             if (CurrentSettings.wr.cis < 1) CurrentSettings.wr.cis = 1;
         }
 
@@ -1267,7 +1267,7 @@ namespace Alerts
         private void OnEksDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wq.chv = (int)(dtu.Value * 60 + dtt.Value);
+            CurrentSettings.wq.chv = (int)(minutesUpDown3.Value * 60 + secondsUpDown3.Value);
             if (CurrentSettings.wq.chv < 1) CurrentSettings.wq.chv = 1;
         }
 
@@ -1284,7 +1284,7 @@ namespace Alerts
         private void OnEkvDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wq.chx = (int)(dto.Value * 60 + dtn.Value);
+            CurrentSettings.wq.chx = (int)(minutesUpDown4.Value * 60 + secondsUpDown4.Value);
             if (CurrentSettings.wq.chx < 1) CurrentSettings.wq.chx = 1;
         }
 
@@ -1296,7 +1296,7 @@ namespace Alerts
         private void OnEkxDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wr.civ = (int)(dst.Value * 60 + dss.Value);
+            CurrentSettings.wr.civ = (int)(minutesUpDown9.Value * 60 + secondsUpDown9.Value);
             if (CurrentSettings.wr.civ < 1) CurrentSettings.wr.civ = 1;
         }
 
