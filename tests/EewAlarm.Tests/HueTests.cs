@@ -100,22 +100,22 @@ namespace EewAlarm.Tests
 			using (HueBridge bridge = NewBridge(false))
 			{
 				SettingsForm form = OpenFromTray(new AppModel());
-				ShowPageOf(form.dxc);
-				Button refresh = FindButton(form.dxc.Parent, "更新");
+				ShowPageOf(form.bridgeComboBox);
+				Button refresh = FindButton(form.bridgeComboBox.Parent, "更新");
 				form.optionControl123.Text = "127.0.0.1";
 				refresh.PerformClick();
-				Pump(() => form.dxu.Visible);
-				Assert.Empty(form.dxc.Items);
+				Pump(() => form.linkButtonPanel.Visible);
+				Assert.Empty(form.bridgeComboBox.Items);
 				bridge.PressLinkButton();
 				refresh.PerformClick();
-				Pump(() => form.dxc.Items.Count == 2 && !form.dxu.Visible);
-				Assert.Equal(new object[] { "リビング", "寝室 3" }, form.dxc.Items.Cast<object>());
-				form.dxc.SelectedIndex = 1;
+				Pump(() => form.bridgeComboBox.Items.Count == 2 && !form.linkButtonPanel.Visible);
+				Assert.Equal(new object[] { "リビング", "寝室 3" }, form.bridgeComboBox.Items.Cast<object>());
+				form.bridgeComboBox.SelectedIndex = 1;
 				Assert.Equal(new[] { "2", "寝室 3", "3" }, new[] { form.CurrentSettings.Hue.BridgeId, form.CurrentSettings.Hue.BridgeName, form.CurrentSettings.Hue.BridgeNumber });
 				form.optionControl123.Text = "127.0.0.2";
 				refresh.PerformClick();
 				for (int i = 0; i < 10; i++) Application.DoEvents();
-				Assert.Equal(new[] { 2, 1 }, new[] { form.dxc.Items.Count, form.dxc.SelectedIndex });
+				Assert.Equal(new[] { 2, 1 }, new[] { form.bridgeComboBox.Items.Count, form.bridgeComboBox.SelectedIndex });
 				form.optionControl123.Text = "127.0.0.1";
 				FindButton(form, "OK").PerformClick();
 				Pump(() => !form.Visible && AppStartup.Settings.Hue.BridgeId == "2");
@@ -123,9 +123,9 @@ namespace EewAlarm.Tests
 				// Reopened, a refresh chooses the kept group again.
 				AppStartup.Notifications.SettingsItem.PerformClick();
 				Pump(() => form.Visible);
-				form.dxc.Items.Clear();
+				form.bridgeComboBox.Items.Clear();
 				refresh.PerformClick();
-				Pump(() => form.dxc.Items.Count == 2 && form.dxc.SelectedIndex == 1);
+				Pump(() => form.bridgeComboBox.Items.Count == 2 && form.bridgeComboBox.SelectedIndex == 1);
 				CloseAll(form);
 			}
 		}
@@ -134,9 +134,9 @@ namespace EewAlarm.Tests
 		public void HuePage_LightDialogs_OkKeepsAndShowsTheValues_CancelLeavesThem()
 		{
 			SettingsForm form = OpenFromTray(new AppModel());
-			ShowPageOf(form.dxc);
+			ShowPageOf(form.bridgeComboBox);
 			// Stage 2, intensity 5-: the 16th slot.
-			Button edit = form.dxc.Parent.Controls.OfType<Button>().First(b => b.Text == "..." && Equals(b.Tag, form.lightCheckBox16.Tag));
+			Button edit = form.bridgeComboBox.Parent.Controls.OfType<Button>().First(b => b.Text == "..." && Equals(b.Tag, form.lightCheckBox16.Tag));
 			Thread answer = AnswerDialog<LightColorDialog>(d => d.SetValues(new LightColorDialog.LightColorValues { Color = Color.Red, UseTemperature = true, Temperature = 2700 }), "OK");
 			edit.PerformClick();
 			answer.Join();
@@ -148,7 +148,7 @@ namespace EewAlarm.Tests
 			answer.Join();
 			Assert.Equal(new object[] { Color.Red.ToArgb(), true, 2700, false }, new object[] { slot.Color.ToArgb(), slot.UseTemperature, slot.Temperature, slot.On });
 			// The default white: brightness, temperature, on.
-			Button white = form.dxc.Parent.Controls.OfType<Button>().Where(b => b.Text == "編集").OrderBy(b => b.Top).First();
+			Button white = form.bridgeComboBox.Parent.Controls.OfType<Button>().Where(b => b.Text == "編集").OrderBy(b => b.Top).First();
 			answer = AnswerDialog<WhiteLightDialog>(d => d.SetValues(new WhiteLightDialog.WhiteLightValues { Brightness = 40, UseTemperature = true, Temperature = 3000 }), "OK");
 			white.PerformClick();
 			answer.Join();
@@ -167,7 +167,7 @@ namespace EewAlarm.Tests
 				settings.Hue.BridgeId = "1";
 				settings.Hue.Lights[0].Color = Color.Blue;
 				SettingsForm form = OpenFromTray(settings);
-				ShowPageOf(form.dxc);
+				ShowPageOf(form.bridgeComboBox);
 				MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
 				int requests = bridge.Log.Count;
 				click.Invoke(form.lightColorLabel1, new object[] { EventArgs.Empty });

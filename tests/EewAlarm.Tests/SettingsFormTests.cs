@@ -135,7 +135,7 @@ namespace EewAlarm.Tests
 			Assert.Equal(new decimal[] { 2, 15 }, new[] { form.minutesUpDown1.Value, form.secondsUpDown1.Value });
 			// From slot 98 on, each control holds its own value (ControlKinds had one "chBox" too few).
 			Assert.True(((CheckBox)form.optionControl99).Checked);
-			Assert.Equal("/out", form.drw.Text);
+			Assert.Equal("/out", form.outputFolderTextBox.Text);
 			Assert.Equal(CheckState.Indeterminate, form.lightCheckBox5.CheckState);
 			Assert.Equal("2.5", form.scaleComboBox.SelectedItem);
 			CloseAll(form);
@@ -255,7 +255,7 @@ namespace EewAlarm.Tests
 			AppModel settings = new AppModel();
 			settings.wo.cug = "/proc";
 			SettingsForm form = OpenFromTray(settings);
-			Button browse = form.dhi.Parent.Controls.OfType<Button>().First(b => b.Top == form.dhi.Top - 1);
+			Button browse = form.logFolderTextBox.Parent.Controls.OfType<Button>().First(b => b.Top == form.logFolderTextBox.Top - 1);
 			ShowPageOf(browse);
 			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
 			// OK on the unwritable folder: the error, then the dialog again, cancelled.
@@ -266,7 +266,7 @@ namespace EewAlarm.Tests
 			Assert.Contains("指定されたフォルダに書き込めません。", seen[1]);
 			Assert.Equal("/proc", form.CurrentSettings.wo.cug);
 			// A writable folder is taken at once.
-			form.dhi.Text = folder;
+			form.logFolderTextBox.Text = folder;
 			seen.Clear();
 			answers = Answer(new[] { "Browse For Folder" }, new[] { "OK" }, seen);
 			browse.PerformClick();
@@ -288,9 +288,9 @@ namespace EewAlarm.Tests
 				AppModel settings = new AppModel();
 				settings.Mail = MailTests.MailSettings(sink.Port);
 				form = OpenFromTray(settings);
-				ShowPageOf(form.doa);
+				ShowPageOf(form.testMailButton);
 				Thread answers = Answer(new[] { MessageService.DefaultTitle }, new string[] { null }, seen);
-				form.doa.PerformClick();
+				form.testMailButton.PerformClick();
 				answers.Join();
 			}
 			Assert.Single(Directory.GetFiles(mails));
@@ -298,10 +298,10 @@ namespace EewAlarm.Tests
 			Assert.Contains("テストメールを送信しました。", seen[0]);
 			// With the server gone, the box says so and the reason is in the log.
 			Thread again = Answer(new[] { MessageService.DefaultTitle }, new string[] { null }, seen);
-			form.doa.PerformClick();
+			form.testMailButton.PerformClick();
 			again.Join();
 			Assert.Contains("テストメールを送信できませんでした。", seen[1]);
-			Assert.True(form.doa.Enabled);
+			Assert.True(form.testMailButton.Enabled);
 			AppStartup.Controller.Log.RequestRefresh();
 			Assert.Contains("エラー: メールを送信できませんでした。", AppStartup.Controller.Log.Controls[0].Text);
 			Assert.Single(Directory.GetFiles(mails));

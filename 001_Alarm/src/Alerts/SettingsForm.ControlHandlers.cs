@@ -406,23 +406,23 @@ namespace Alerts
             CurrentSettings.wz.we = ((CheckBox)sender).Checked;
         }
 
-        private void OnBrowseFolderClicked(object sender, EventArgs e)
+        private void OnBrowseLogFolderClicked(object sender, EventArgs e)
         {
-            dhk.SelectedPath = CurrentSettings.wo.cug;
+            logFolderDialog.SelectedPath = CurrentSettings.wo.cug;
 
             // The dialog is re-shown until the user either picks a folder that AppEnvironment.CanWriteFolder
             // accepts or cancels. Cancelling returns and leaves the text box and the setting
             // unchanged.
             while (true)
             {
-                if (dhk.ShowDialog() != DialogResult.OK)
+                if (logFolderDialog.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
 
-                if (!AppEnvironment.CanWriteFolder(dhk.SelectedPath))
+                if (!AppEnvironment.CanWriteFolder(logFolderDialog.SelectedPath))
                 {
-                    MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + dhk.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + logFolderDialog.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     continue;
                 }
 
@@ -431,9 +431,9 @@ namespace Alerts
 
             // Only the text box is updated here. The setting itself is written by that box's
             // TextChanged handler.
-            dhi.Text = dhk.SelectedPath;
+            logFolderTextBox.Text = logFolderDialog.SelectedPath;
             // Move the caret to the end so that the tail of a long path stays visible.
-            dhi.Select(dhi.Text.Length, 0);
+            logFolderTextBox.Select(logFolderTextBox.Text.Length, 0);
         }
 
         private void OnEgpCheckChanged(object sender, EventArgs e)
@@ -896,9 +896,9 @@ namespace Alerts
             // The button is disabled while the call runs. Invoke runs synchronously on the UI
             // thread, so the button comes back only after it returns. If Invoke throws, the button
             // stays disabled.
-            doa.Enabled = false;
+            testMailButton.Enabled = false;
             hueGroupCache.Invoke(CurrentSettings.Mail, new EewInfo(1, new EarthquakeReport()));
-            doa.Enabled = true;
+            testMailButton.Enabled = true;
         }
 
         /// <summary>
@@ -1221,22 +1221,22 @@ namespace Alerts
             CurrentSettings.wu.cck = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEkoBrowseFolderClicked(object sender, EventArgs e)
+        private void OnBrowseOutputFolderClicked(object sender, EventArgs e)
         {
-            dsa.SelectedPath = CurrentSettings.wu.cci;
+            outputFolderDialog.SelectedPath = CurrentSettings.wu.cci;
 
             // The dialog repeats until the folder is accepted or the dialog is cancelled.
             // Cancelling changes nothing.
             while (true)
             {
-                if (dsa.ShowDialog() != DialogResult.OK)
+                if (outputFolderDialog.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
 
-                if (!AppEnvironment.CanWriteFolder(dsa.SelectedPath))
+                if (!AppEnvironment.CanWriteFolder(outputFolderDialog.SelectedPath))
                 {
-                    MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + dsa.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + outputFolderDialog.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     continue;
                 }
 
@@ -1244,9 +1244,9 @@ namespace Alerts
             }
 
             // Setting the text raises TextChanged, and that event stores the path in the settings.
-            drw.Text = dsa.SelectedPath;
+            outputFolderTextBox.Text = outputFolderDialog.SelectedPath;
             // Keep the caret at the end so that the end of the path shows.
-            drw.Select(drw.Text.Length, 0);
+            outputFolderTextBox.Select(outputFolderTextBox.Text.Length, 0);
         }
 
         private void OnEkpValueChanged(object sender, EventArgs e)

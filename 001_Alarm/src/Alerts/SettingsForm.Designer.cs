@@ -14,8 +14,8 @@ namespace Alerts
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.dhk = new FolderBrowserDialog();
-			this.dsa = new FolderBrowserDialog();
+			this.logFolderDialog = new FolderBrowserDialog();
+			this.outputFolderDialog = new FolderBrowserDialog();
 			this.soundFileDialog = new OpenFileDialog();
 			this.soundFileDialog.Filter = "音声ファイル (*.wav;*.mp3)|*.wav;*.mp3|すべてのファイル (*.*)|*.*";
 			TabControl tabs = new TabControl();
@@ -321,12 +321,12 @@ namespace Alerts
 			TabPage logPage = AddPage(tabs, "ログ・出力");
 			this.optionControl37 = Check(logPage, 6, 6, "ログを保存する", this.OnEgjCheckChanged);
 			Caption(logPage, 6, 34, "保存先");
-			this.optionControl38 = this.dhi = Edit(logPage, 80, 34, 500, this.OnEgkTextChanged);
-			Press(logPage, 590, 33, 80, "参照...", this.OnBrowseFolderClicked);
+			this.optionControl38 = this.logFolderTextBox = Edit(logPage, 80, 34, 500, this.OnEgkTextChanged);
+			Press(logPage, 590, 33, 80, "参照...", this.OnBrowseLogFolderClicked);
 			this.optionControl99 = Check(logPage, 6, 70, "ファイルに出力する", this.OnEkkCheckChanged);
 			Caption(logPage, 6, 98, "出力先");
-			this.optionControl100 = this.drw = Edit(logPage, 80, 98, 500, this.OnEklTextChanged);
-			Press(logPage, 590, 97, 80, "参照...", this.OnEkoBrowseFolderClicked);
+			this.optionControl100 = this.outputFolderTextBox = Edit(logPage, 80, 98, 500, this.OnEklTextChanged);
+			Press(logPage, 590, 97, 80, "参照...", this.OnBrowseOutputFolderClicked);
 			Caption(logPage, 6, 126, "形式");
 			this.optionControl101 = Choice(logPage, 80, 126, 80, Numbers(0, 9), this.OnEkmIndexChanged);
 			this.optionControl102 = Choice(logPage, 170, 126, 80, Numbers(1, 10), this.OnEknIndexChanged);
@@ -342,7 +342,7 @@ namespace Alerts
 			//
 			TabPage mailPage = AddPage(tabs, "メール");
 			this.optionControl124 = Check(mailPage, 6, 6, "メールを送信する", this.OnEhwCheckChanged);
-			this.doa = Press(mailPage, 260, 4, 160, "テストメールを送信", this.OnEiuInvokeClicked);
+			this.testMailButton = Press(mailPage, 260, 4, 160, "テストメールを送信", this.OnEiuInvokeClicked);
 			this.optionControl125 = Edit(mailPage, 90, 34, 330, this.OnEhxTextChanged);
 			this.optionControl126 = Edit(mailPage, 90, 60, 330, this.OnEhyTextChanged);
 			this.optionControl127 = Edit(mailPage, 90, 86, 330, this.OnEhzTextChanged);
@@ -393,13 +393,13 @@ namespace Alerts
 			Caption(huePage, 160, 6, "Hue bridgeのIPアドレス");
 			this.optionControl123 = Edit(huePage, 310, 6, 120, this.OnBridgeIpChanged);
 			Press(huePage, 440, 5, 60, "更新", this.OnRefreshBridgesClick);
-			this.dxc = Choice(huePage, 510, 6, 200, null, this.OnBridgeSelected);
+			this.bridgeComboBox = Choice(huePage, 510, 6, 200, null, this.OnBridgeSelected);
 			this.secureCheckBox = Check(huePage, 720, 6, "HTTPSで接続する", this.OnSecureChanged);
 			this.AutoApplyCheckBox = Check(huePage, 6, 34, "ライトのテスト", null);
 			this.optionControl118 = Check(huePage, 160, 34, "カウントダウンの到達と連動", this.OnCdNotificationAfterSoundStoppedSendCmdToHueCheckChanged);
-			this.dxu = Put(new Panel(), huePage, 6, 60, 640, 22);
-			this.dxu.Visible = false;
-			Caption(this.dxu, 0, 0, "Hue bridgeのリンクボタンを押してから、もう一度更新を押してください。");
+			this.linkButtonPanel = Put(new Panel(), huePage, 6, 60, 640, 22);
+			this.linkButtonPanel.Visible = false;
+			Caption(this.linkButtonPanel, 0, 0, "Hue bridgeのリンクボタンを押してから、もう一度更新を押してください。");
 			for (int stage = 0; stage < 3; stage++) Caption(huePage, 64 + stage * 200, 86, Stages[stage]);
 			for (int intensity = 0; intensity < 11; intensity++) Caption(huePage, 6, 110 + intensity * 26, IntensityName(intensity));
 			AddBulb(huePage, 0, 0, out this.lightCheckBox1, out this.lightColorLabel1, out this.lightHexLabel1, out this.lightTemperatureLabel1);
@@ -891,8 +891,8 @@ namespace Alerts
 		internal TextBox mailTextBox9;
 		internal TextBox mailTextBox10;
 		internal TextBox mailTextBox11;
-		internal TextBox dhi;
-		internal TextBox drw;
+		internal TextBox logFolderTextBox;
+		internal TextBox outputFolderTextBox;
 		internal TrackBar volumeTrackBar1;
 		internal TrackBar volumeTrackBar2;
 		internal TrackBar volumeTrackBar3;
@@ -1135,7 +1135,7 @@ namespace Alerts
 		internal Panel ChartPanel;
 		internal Panel SecondPanel;
 		internal Panel lightOptionPanel;
-		internal Panel dxu;
+		internal Panel linkButtonPanel;
 		internal ComboBox modeComboBox;
 		internal ComboBox deviceComboBox;
 		internal ComboBox voiceComboBox1;
@@ -1146,7 +1146,7 @@ namespace Alerts
 		internal ComboBox scaleComboBox;
 		internal ComboBox mailComboBox1;
 		internal ComboBox mailComboBox2;
-		internal ComboBox dxc;
+		internal ComboBox bridgeComboBox;
 		internal RadioButton choiceRadioButton1;
 		internal RadioButton choiceRadioButton2;
 		internal RadioButton choiceRadioButton3;
@@ -1175,9 +1175,9 @@ namespace Alerts
 		internal NumericUpDown secondsUpDown9;
 		internal NumericUpDown doe;
 		internal NumericUpDown dpp;
-		internal Button doa;
-		internal FolderBrowserDialog dhk;
-		internal FolderBrowserDialog dsa;
+		internal Button testMailButton;
+		internal FolderBrowserDialog logFolderDialog;
+		internal FolderBrowserDialog outputFolderDialog;
 		internal OpenFileDialog soundFileDialog;
 		internal Control optionControl4;
 		internal Control optionControl5;

@@ -264,32 +264,32 @@ namespace Alerts
 
 			internal void ShowPanel()
 			{
-				Owner.dxu.Visible = true;
+				Owner.linkButtonPanel.Visible = true;
 			}
 
 			internal void HidePanel()
 			{
-				Owner.dxu.Visible = false;
+				Owner.linkButtonPanel.Visible = false;
 			}
 
 			internal void PopulateCombo()
 			{
-				Owner.dxc.Items.Clear();
+				Owner.bridgeComboBox.Items.Clear();
 				// Items are added in the same order as Entries, so a match index found in Entries
 				// is also the combo index.
 				for (int index = 0; index < Entries.Count; index++)
 				{
 					if (Entries[index].label != "")
 					{
-						Owner.dxc.Items.Add(Entries[index].label);
+						Owner.bridgeComboBox.Items.Add(Entries[index].label);
 					}
 					else
 					{
-						Owner.dxc.Items.Add(Entries[index].name);
+						Owner.bridgeComboBox.Items.Add(Entries[index].name);
 					}
 				}
 				// With no bridges the combo stays empty and no selection is made.
-				if (Owner.dxc.Items.Count > 0)
+				if (Owner.bridgeComboBox.Items.Count > 0)
 				{
 					int selected = -1;
 					// Each entry is tested against three saved keys in order: saved id, then the
@@ -326,13 +326,13 @@ namespace Alerts
 					}
 					if (selected >= 0)
 					{
-						Owner.dxc.SelectedIndex = selected;
+						Owner.bridgeComboBox.SelectedIndex = selected;
 					}
 					else
 					{
 						// When nothing matches, the first bridge is selected rather than leaving
 						// the combo with no selection.
-						Owner.dxc.SelectedIndex = 0;
+						Owner.bridgeComboBox.SelectedIndex = 0;
 					}
 				}
 			}
