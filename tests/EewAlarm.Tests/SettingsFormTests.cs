@@ -157,7 +157,7 @@ namespace EewAlarm.Tests
 				Assert.Equal("s" + i, s.Sound.SoundPaths[i]);
 				Assert.Equal(i + 1, s.Sound.VsVolumeToIs[i]);
 			}
-			Assert.Equal(new[] { "1", "33" }, new[] { form.dpb.Text, form.dfj.Text });
+			Assert.Equal(new[] { "1", "33" }, new[] { form.extraValueLabel1.Text, form.extraValueLabel33.Text });
 			for (int i = 0; i < 11; i++)
 			{
 				((TrackBar)form.volumeTrackBars[i]).Value = i + 1;

@@ -120,205 +120,205 @@ namespace Alerts
         {
             // The label mirrors the value of a named track bar, while the setting is taken from
             // the sender. The two agree only when this handler is wired to that same track bar.
-            dpb.Text = dpc.Value.ToString();
+            extraValueLabel1.Text = extraTrackBar1.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnSecondTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dcs.Text = dct.Value.ToString();
+            extraValueLabel2.Text = extraTrackBar2.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirdTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dcm.Text = dcn.Value.ToString();
+            extraValueLabel3.Text = extraTrackBar3.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnFourthTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            ddq.Text = ddr.Value.ToString();
+            extraValueLabel4.Text = extraTrackBar4.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnFifthTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            ddn.Text = ddo.Value.ToString();
+            extraValueLabel5.Text = extraTrackBar5.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnSixthTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            ddk.Text = ddl.Value.ToString();
+            extraValueLabel6.Text = extraTrackBar6.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnSeventhTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            ddh.Text = ddi.Value.ToString();
+            extraValueLabel7.Text = extraTrackBar7.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnEighthTrackBarScrolled(object sender, EventArgs e)              // TB
         {
-            dde.Text = ddf.Value.ToString();
+            extraValueLabel8.Text = extraTrackBar8.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnNinthTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            ddb.Text = ddc.Value.ToString();
+            extraValueLabel9.Text = extraTrackBar9.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTenthTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dcy.Text = dcz.Value.ToString();
+            extraValueLabel10.Text = extraTrackBar10.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnEleventhTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            dcv.Text = dcw.Value.ToString();
+            extraValueLabel11.Text = extraTrackBar11.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwelfthTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            dov.Text = dow.Value.ToString();
+            extraValueLabel12.Text = extraTrackBar12.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirteenthTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dgb.Text = dgc.Value.ToString();
+            extraValueLabel13.Text = extraTrackBar13.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnFourteenthTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dgt.Text = dgu.Value.ToString();
+            extraValueLabel14.Text = extraTrackBar14.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnFifteenthTrackBarScrolled(object sender, EventArgs e)              // TB
         {
-            dgr.Text = dgs.Value.ToString();
+            extraValueLabel15.Text = extraTrackBar15.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnSixteenthTrackBarScrolled(object sender, EventArgs e)             // TB
         {
-            dgp.Text = dgq.Value.ToString();
+            extraValueLabel16.Text = extraTrackBar16.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnSeventeenthTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dgn.Text = dgo.Value.ToString();
+            extraValueLabel17.Text = extraTrackBar17.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnEighteenthTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dgl.Text = dgm.Value.ToString();
+            extraValueLabel18.Text = extraTrackBar18.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnNineteenthTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dgj.Text = dgk.Value.ToString();
+            extraValueLabel19.Text = extraTrackBar19.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentiethTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            dgh.Text = dgi.Value.ToString();
+            extraValueLabel20.Text = extraTrackBar20.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyFirstTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            dgf.Text = dgg.Value.ToString();
+            extraValueLabel21.Text = extraTrackBar21.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentySecondTrackBarScrolled(object sender, EventArgs e)             // TB
         {
-            dgd.Text = dge.Value.ToString();
+            extraValueLabel22.Text = extraTrackBar22.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyThirdTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dot.Text = dou.Value.ToString();
+            extraValueLabel23.Text = extraTrackBar23.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyFourthTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dfh.Text = dfi.Value.ToString();
+            extraValueLabel24.Text = extraTrackBar24.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyFifthTrackBarScrolled(object sender, EventArgs e)              // TB
         {
-            dfz.Text = dga.Value.ToString();
+            extraValueLabel25.Text = extraTrackBar25.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentySixthTrackBarScrolled(object sender, EventArgs e)             // TB
         {
-            dfx.Text = dfy.Value.ToString();
+            extraValueLabel26.Text = extraTrackBar26.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentySeventhTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dfv.Text = dfw.Value.ToString();
+            extraValueLabel27.Text = extraTrackBar27.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyEighthTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dft.Text = dfu.Value.ToString();
+            extraValueLabel28.Text = extraTrackBar28.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyNinthTrackBarScrolled(object sender, EventArgs e)              // TB
         {
-            dfr.Text = dfs.Value.ToString();
+            extraValueLabel29.Text = extraTrackBar29.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirtiethTrackBarScrolled(object sender, EventArgs e)             // TB
         {
-            dfp.Text = dfq.Value.ToString();
+            extraValueLabel30.Text = extraTrackBar30.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirtyFirstTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dfn.Text = dfo.Value.ToString();
+            extraValueLabel31.Text = extraTrackBar31.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirtySecondTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dfl.Text = dfm.Value.ToString();
+            extraValueLabel32.Text = extraTrackBar32.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirtyThirdTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dfj.Text = dfk.Value.ToString();
+            extraValueLabel33.Text = extraTrackBar33.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnVolumeTrackBarScrolled(object sender, EventArgs e)             // TB
         {
-            dff.Text = dfg.Value.ToString();
+            voiceVolumeLabel.Text = voiceVolumeTrackBar.Value.ToString();
             // Volume is stored directly from the sender, not through the tag path.
             CurrentSettings.Sound.VsVolumeToIsAll = ((TrackBar)sender).Value;
         }
