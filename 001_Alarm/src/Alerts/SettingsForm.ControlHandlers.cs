@@ -529,7 +529,7 @@ namespace Alerts
 
         private void OnEhcValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wx.coy = (int)doe.Value;
+            CurrentSettings.wx.coy = (int)feedAOptionUpDown.Value;
         }
 
         private void OnEhdIndexChanged(object sender, EventArgs e)
@@ -644,7 +644,7 @@ namespace Alerts
 
         private void OnEhrValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wy.eub = (int)dpp.Value;
+            CurrentSettings.wy.eub = (int)feedBOptionUpDown.Value;
         }
 
         private void OnEhsIndexChanged(object sender, EventArgs e)

@@ -277,7 +277,7 @@ namespace Alerts
 			Caption(feedPage, 340, 34, "ポート");
 			this.optionControl52 = Edit(feedPage, 390, 34, 60, this.OnEhbIntTextChanged);
 			Caption(feedPage, 470, 34, "オプション値");
-			this.optionControl53 = this.doe = Number(feedPage, 560, 34, 0, 3600, this.OnEhcValueChanged);
+			this.optionControl53 = this.feedAOptionUpDown = Number(feedPage, 560, 34, 0, 3600, this.OnEhcValueChanged);
 			Caption(feedPage, 640, 34, "震度");
 			this.optionControl54 = Choice(feedPage, 680, 34, 80, Intensities(true), this.OnEhdIndexChanged);
 			this.optionControl55 = Check(feedPage, 780, 34, "オプション", this.OnEjiCheckChanged);
@@ -290,7 +290,7 @@ namespace Alerts
 			Caption(feedPage, 340, 98, "ポート");
 			this.optionControl69 = Edit(feedPage, 390, 98, 60, this.OnEhqIntTextChanged);
 			Caption(feedPage, 470, 98, "オプション値");
-			this.optionControl70 = this.dpp = Number(feedPage, 560, 98, 0, 3600, this.OnEhrValueChanged);
+			this.optionControl70 = this.feedBOptionUpDown = Number(feedPage, 560, 98, 0, 3600, this.OnEhrValueChanged);
 			Caption(feedPage, 640, 98, "震度");
 			this.optionControl71 = Choice(feedPage, 680, 98, 80, Intensities(true), this.OnEhsIndexChanged);
 			this.optionControl72 = Check(feedPage, 780, 98, "オプション", this.OnEjjCheckChanged);
@@ -1140,8 +1140,8 @@ namespace Alerts
 		internal NumericUpDown secondsUpDown7;
 		internal NumericUpDown secondsUpDown8;
 		internal NumericUpDown secondsUpDown9;
-		internal NumericUpDown doe;
-		internal NumericUpDown dpp;
+		internal NumericUpDown feedAOptionUpDown;
+		internal NumericUpDown feedBOptionUpDown;
 		internal Button testMailButton;
 		internal FolderBrowserDialog logFolderDialog;
 		internal FolderBrowserDialog outputFolderDialog;
