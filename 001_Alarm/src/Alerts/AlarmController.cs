@@ -38,11 +38,11 @@ namespace Alerts
 			CallbackRegistry.SetAlertWriter(WriteAlert);
 			CallbackRegistry.SetNoticeWriter(WriteNotice);
 			CallbackRegistry.SetDebugWriter(WriteDebug);
-			SettingsBinder.SetAppliedHandler(HandleEew);
-			SettingsBinder.SetUpdatedHandler(WriteLog);
-			SettingsBinder.SetSavedHandler(WriteAlert);
-			SettingsBinder.SetResetHandler(WriteNotice);
-			SettingsWatcher.SetAppliedHandler(HandleEew);
+			SettingsBinder.SetEewReceivedHandler(HandleEew);
+			SettingsBinder.SetLogWriter(WriteLog);
+			SettingsBinder.SetAlertWriter(WriteAlert);
+			SettingsBinder.SetNoticeWriter(WriteNotice);
+			SettingsWatcher.SetEewReceivedHandler(HandleEew);
 			Display.ShowText("起動しました。");
 			StartFeeds();
 		}

@@ -7,10 +7,10 @@ namespace Alerts
         /// check; until a setter runs, warnings, log lines, alerts and notices are silently
         /// dropped.
         /// </summary>
-        protected static AlarmController.EewHandler AppliedHandler = info => { };
-        protected static AlarmController.LogWriter UpdatedHandler = text => { };
-        protected static AlarmController.AlertWriter SavedHandler = (text, first, second) => { };
-        protected static AlarmController.NoticeWriter ResetHandler = (text, first, second) => { };
+        protected static AlarmController.EewHandler EewReceivedHandler = info => { };
+        protected static AlarmController.LogWriter LogWriter = text => { };
+        protected static AlarmController.AlertWriter AlertWriter = (text, first, second) => { };
+        protected static AlarmController.NoticeWriter NoticeWriter = (text, first, second) => { };
 
         public abstract bool IsActive { get; }
 
@@ -20,24 +20,24 @@ namespace Alerts
         /// Replaces the callback for every subclass at once, since the field is static; passing
         /// null removes the no-op default and later invocations will throw.
         /// </summary>
-        public static void SetAppliedHandler(AlarmController.EewHandler handler)
+        public static void SetEewReceivedHandler(AlarmController.EewHandler handler)
         {
-            AppliedHandler = handler;
+            EewReceivedHandler = handler;
         }
 
-        public static void SetUpdatedHandler(AlarmController.LogWriter handler)
+        public static void SetLogWriter(AlarmController.LogWriter handler)
         {
-            UpdatedHandler = handler;
+            LogWriter = handler;
         }
 
-        public static void SetSavedHandler(AlarmController.AlertWriter handler)
+        public static void SetAlertWriter(AlarmController.AlertWriter handler)
         {
-            SavedHandler = handler;
+            AlertWriter = handler;
         }
 
-        public static void SetResetHandler(AlarmController.NoticeWriter handler)
+        public static void SetNoticeWriter(AlarmController.NoticeWriter handler)
         {
-            ResetHandler = handler;
+            NoticeWriter = handler;
         }
         public delegate void SettingChangedHandler(EewInfo eewi);
 
@@ -51,13 +51,13 @@ namespace Alerts
         /// Separate static field from SettingsBinder's, so setting one class's handler leaves the
         /// other unchanged.
         /// </summary>
-        protected static AlarmController.EewHandler AppliedHandler = info => { };
+        protected static AlarmController.EewHandler EewReceivedHandler = info => { };
 
         public delegate void SettingsUpdateHandler(object ApplySettings);
 
-        public static void SetAppliedHandler(AlarmController.EewHandler handler)
+        public static void SetEewReceivedHandler(AlarmController.EewHandler handler)
         {
-            AppliedHandler = handler;
+            EewReceivedHandler = handler;
         }
 
 
