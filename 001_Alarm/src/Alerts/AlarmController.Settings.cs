@@ -9,7 +9,7 @@ namespace Alerts
 	{
 		internal SettingsForm SettingsScreen;
 		// One instance: the screen ends an OK's apply with EndInvoke on the callback it holds then.
-		private SettingsForm.HueLightCache applySettings;
+		private SettingsForm.SettingsApplier applySettings;
 
 		/// <summary>
 		/// Opens the settings screen on a deep copy of the settings: the screen edits the object it

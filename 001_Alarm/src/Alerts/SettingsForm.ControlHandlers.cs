@@ -897,7 +897,7 @@ namespace Alerts
             // thread, so the button comes back only after it returns. If Invoke throws, the button
             // stays disabled.
             testMailButton.Enabled = false;
-            hueGroupCache.Invoke(CurrentSettings.Mail, new EewInfo(1, new EarthquakeReport()));
+            testMailSender.Invoke(CurrentSettings.Mail, new EewInfo(1, new EarthquakeReport()));
             testMailButton.Enabled = true;
         }
 

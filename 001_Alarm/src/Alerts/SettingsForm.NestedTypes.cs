@@ -10,9 +10,9 @@ namespace Alerts
 {
 	public partial class SettingsForm : Form
 	{
-		public delegate void HueLightCache(AppModel settings);
+		public delegate void SettingsApplier(AppModel settings);
 
-		public delegate void HueGroupCache(MailSection settings, EewInfo eewi);
+		public delegate void TestMailSender(MailSection mail, EewInfo info);
 
 		private delegate void PostHandler(AppModel settings);
 
@@ -93,9 +93,9 @@ namespace Alerts
 		[Serializable]
 		private sealed class CacheHost
 		{
-			public static HueLightCache CachedSettingsCallback;
+			public static SettingsApplier CachedSettingsCallback;
 
-			public static HueGroupCache CachedPairCallback;
+			public static TestMailSender CachedTestMailCallback;
 
 			public static readonly CacheHost Instance = new CacheHost();
 
@@ -106,7 +106,7 @@ namespace Alerts
 			{
 			}
 
-			internal void HandlePairSettings(MailSection mail, EewInfo info)
+			internal void HandleTestMail(MailSection mail, EewInfo info)
 			{
 			}
 		}
@@ -223,9 +223,9 @@ namespace Alerts
 
 			public AppModel Settings;
 
-			public HueLightCache SettingsCallbackValue;
+			public SettingsApplier SettingsCallbackValue;
 
-			public HueGroupCache PairCallbackValue;
+			public TestMailSender TestMailCallbackValue;
 
 			internal void Show()
 			{
@@ -247,7 +247,7 @@ namespace Alerts
 					// Settings are posted before the callbacks are swapped in.
 					Owner.PostSettings(Owner.CurrentSettings);
 					Owner.ActiveCallback = SettingsCallbackValue;
-					Owner.hueGroupCache = PairCallbackValue;
+					Owner.testMailSender = TestMailCallbackValue;
 					Owner.Visible = true;
 					Owner.WindowState = FormWindowState.Normal;
 					Owner.TopMost = true;

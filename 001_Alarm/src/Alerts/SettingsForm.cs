@@ -15,8 +15,8 @@ namespace Alerts
 		/// The delegate is created once and cached on CacheHost, so every settings window shares
 		/// the same callback instance instead of building a new one.
 		/// </summary>
-		private HueLightCache ActiveCallback = CacheHost.CachedSettingsCallback ?? (CacheHost.CachedSettingsCallback = new HueLightCache(CacheHost.Instance.HandleSettings));
-		private HueGroupCache hueGroupCache = CacheHost.CachedPairCallback ?? (CacheHost.CachedPairCallback = new HueGroupCache(CacheHost.Instance.HandlePairSettings));
+		private SettingsApplier ActiveCallback = CacheHost.CachedSettingsCallback ?? (CacheHost.CachedSettingsCallback = new SettingsApplier(CacheHost.Instance.HandleSettings));
+		private TestMailSender testMailSender = CacheHost.CachedTestMailCallback ?? (CacheHost.CachedTestMailCallback = new TestMailSender(CacheHost.Instance.HandleTestMail));
 
 		private ArrayList outputDevices = null;
 		private ArrayList voiceNames = new ArrayList();
@@ -129,13 +129,13 @@ namespace Alerts
 		/// Can be called from any thread. The context carries the settings and callbacks, and
 		/// BeginInvoke runs its Show on the UI thread without blocking the caller.
 		/// </summary>
-		public void ApplySettingsAsync(AppModel settings, HueLightCache lightCallback, HueGroupCache groupCallback)
+		public void ApplySettingsAsync(AppModel settings, SettingsApplier settingsCallback, TestMailSender testMailCallback)
 		{
 			InvokeContext context = new InvokeContext();
 			context.Owner = this;
 			context.Settings = settings;
-			context.SettingsCallbackValue = lightCallback;
-			context.PairCallbackValue = groupCallback;
+			context.SettingsCallbackValue = settingsCallback;
+			context.TestMailCallbackValue = testMailCallback;
 			this.BeginInvoke(new MethodInvoker(context.Show));
 		}
 
