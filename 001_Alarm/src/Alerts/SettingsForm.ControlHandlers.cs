@@ -13,57 +13,57 @@ namespace Alerts
     {
         #region 基本設定
 
-        private void OnEywCheckChanged(object sender, EventArgs e)
+        private void OnVsAddIsToCdChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsAddIsToCdEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEygCheckChanged(object sender, EventArgs e)
+        private void OnVsAddTrainingChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsAddTrainingEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEyhCheckChanged(object sender, EventArgs e)
+        private void OnVsCdSokujiChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsCdSokujiEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEyiCheckChanged(object sender, EventArgs e)
+        private void OnVsNotifyAreaChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsNotifyAreaEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEyjIndexChanged(object sender, EventArgs e)
+        private void OnVsNotifyAreaEsiChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsNotifyAreaEsi = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEykCheckChanged(object sender, EventArgs e)
+        private void OnVsModRenotifyChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsModRenotifyEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEylIndexChanged(object sender, EventArgs e)
+        private void OnVsModRenotifyEsiChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsModRenotifyEsi = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEymCheckChanged(object sender, EventArgs e)
+        private void OnVsModRenotifyChangedOnlyChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsModRenotifyChangedOnlyEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEynValueChanged(object sender, EventArgs e)
+        private void OnVsAnn1RepeatsChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsAnn1Repeats = (int)((NumericUpDown)sender).Value;
         }
 
-        private void OnEyoValueChanged(object sender, EventArgs e)
+        private void OnVsAnn2RequiredChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsAnn2Required = (int)((NumericUpDown)sender).Value;
         }
 
-        private void OnEypTagIndexChanged(object sender, EventArgs e)
+        private void OnVsCdIntervalChanged(object sender, EventArgs e)
         {
             // The tag order is the reverse of the array order: tag "1" fills element 1 and tag "2"
             // fills element 0. SelectedItem must hold an integer as text, otherwise Convert
@@ -80,12 +80,12 @@ namespace Alerts
             }
         }
 
-        private void OnEyqCheckChanged(object sender, EventArgs e)
+        private void OnVsEnabledToIsChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VsEnabledToIsEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEyrCheckChanged(object sender, EventArgs e)              // CB
+        private void OnVsVolumeToIsChanged(object sender, EventArgs e)              // CB
         {
             CurrentSettings.Sound.VsVolumeToIsEnabled = ((CheckBox)sender).Checked;
         }
@@ -94,7 +94,7 @@ namespace Alerts
 
         #region タグ付きコントロール
 
-        private void OnEysTaggedCheckChanged(object sender, EventArgs e)
+        private void OnVoiceSlotCheckChanged(object sender, EventArgs e)
         {
             // The tag is read as one digit for the group, followed by two digits for the index.
             // For example, "107" gives group 1 and index 7. A tag shorter than three characters,
@@ -327,7 +327,7 @@ namespace Alerts
 
         #region 各種設定
 
-        private void OnEgcCheckChanged(object sender, EventArgs e)
+        private void OnStartFromBeginningWesiChangesChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.StartFromBeginningWesiChangesEnabled = ((CheckBox)sender).Checked;
         }
@@ -497,7 +497,7 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEgyCheckChanged(object sender, EventArgs e)
+        private void OnFeedAEnabledChanged(object sender, EventArgs e)
         {
             CurrentSettings.wx.cou = ((CheckBox)sender).Checked;
         }
@@ -507,12 +507,12 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEgzIndexChanged(object sender, EventArgs e)
+        private void OnFeedAMethodChanged(object sender, EventArgs e)
         {
             CurrentSettings.wx.cov = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEhaAddressTextChanged(object sender, EventArgs e)
+        private void OnFeedAAddressChanged(object sender, EventArgs e)
         {
             // TryParse writes its out argument even on failure, so text that is not a valid
             // address, such as a half-typed "192.168.", sets the field to null rather than keeping
@@ -520,19 +520,19 @@ namespace Alerts
             IPAddress.TryParse(((TextBox)sender).Text, out CurrentSettings.wx.cow);
         }
 
-        private void OnEhbIntTextChanged(object sender, EventArgs e)
+        private void OnFeedAPortChanged(object sender, EventArgs e)
         {
             // On failure int.TryParse writes 0 to the field, so empty or non-numeric text stores
             // 0.
             int.TryParse(((TextBox)sender).Text, out CurrentSettings.wx.cox);
         }
 
-        private void OnEhcValueChanged(object sender, EventArgs e)
+        private void OnFeedAOptionValueChanged(object sender, EventArgs e)
         {
             CurrentSettings.wx.coy = (int)feedAOptionUpDown.Value;
         }
 
-        private void OnEhdIndexChanged(object sender, EventArgs e)
+        private void OnFeedAIntensityChanged(object sender, EventArgs e)
         {
             // Stored as the index minus one, so the first entry maps to -1 and the second to 0.
             // With no selection (SelectedIndex -1) the stored value is -2.
@@ -580,7 +580,7 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEhkCheckChanged(object sender, EventArgs e)
+        private void OnSleepmodeChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.SleepmodeEnabled = ((CheckBox)sender).Checked;
         }
@@ -590,13 +590,13 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEhlIndexChanged(object sender, EventArgs e)
+        private void OnSleepmodeBorderChanged(object sender, EventArgs e)
         {
             // Offset by one: the first entry stores -1, and no selection stores -2.
             CurrentSettings.Sound.SleepmodeBorderIs = ((ComboBox)sender).SelectedIndex - 1;
         }
 
-        private void OnEhmTaggedValueChanged(object sender, EventArgs e)
+        private void OnSleepmodeDurationChanged(object sender, EventArgs e)
         {
             // Each tag selects one slot in SleepmodeDurations: "sh" goes to 0, "sm" to 1, "eh" to 2 and "em" to
             // 3. An unknown tag writes nothing.
@@ -620,34 +620,34 @@ namespace Alerts
             }
         }
 
-        private void OnEhnCheckChanged(object sender, EventArgs e)
+        private void OnFeedBEnabledChanged(object sender, EventArgs e)
         {
             CurrentSettings.wy.etx = ((CheckBox)sender).Checked;
         }
 
-        private void OnEhoIndexChanged(object sender, EventArgs e)
+        private void OnFeedBMethodChanged(object sender, EventArgs e)
         {
             CurrentSettings.wy.ety = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEhpAddressTextChanged(object sender, EventArgs e)
+        private void OnFeedBAddressChanged(object sender, EventArgs e)
         {
             // On a failed parse the field becomes null, not the previous address.
             IPAddress.TryParse(((TextBox)sender).Text, out CurrentSettings.wy.etz);
         }
 
-        private void OnEhqIntTextChanged(object sender, EventArgs e)
+        private void OnFeedBPortChanged(object sender, EventArgs e)
         {
             // Empty or non-numeric text stores 0, since TryParse always assigns its out argument.
             int.TryParse(((TextBox)sender).Text, out CurrentSettings.wy.eua);
         }
 
-        private void OnEhrValueChanged(object sender, EventArgs e)
+        private void OnFeedBOptionValueChanged(object sender, EventArgs e)
         {
             CurrentSettings.wy.eub = (int)feedBOptionUpDown.Value;
         }
 
-        private void OnEhsIndexChanged(object sender, EventArgs e)
+        private void OnFeedBIntensityChanged(object sender, EventArgs e)
         {
             // Offset by one, in the same way as the other shifted dropdowns: the first item gives
             // -1.
@@ -661,7 +661,7 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEhtCloseRequested(object sender, EventArgs e)
+        private void OnCancelClicked(object sender, EventArgs e)
         {
             // Cancelling only hides and resets the form. ActiveCallback is not invoked, so nothing
             // is passed on for applying.
@@ -673,7 +673,7 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEhuHideAndClose(object sender, EventArgs e)
+        private void OnOkClicked(object sender, EventArgs e)
         {
             Visible = false;
             // Hide the window first so it disappears before the settings are applied. BeginInvoke
@@ -711,48 +711,48 @@ namespace Alerts
 
         #region 配信・接続設定
 
-        private void OnEhwCheckChanged(object sender, EventArgs e)
+        private void OnMailEnabledChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwf = ((CheckBox)sender).Checked;
         }
 
-        private void OnEhxTextChanged(object sender, EventArgs e)
+        private void OnMailFromChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwg = ((TextBox)sender).Text;
         }
 
-        private void OnEhyTextChanged(object sender, EventArgs e)
+        private void OnMailToChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwh = ((TextBox)sender).Text;
         }
 
-        private void OnEhzTextChanged(object sender, EventArgs e)
+        private void OnMailBccChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwi = ((TextBox)sender).Text;
         }
 
-        private void OnEiaTextChanged(object sender, EventArgs e)
+        private void OnMailSubjectChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwj = ((TextBox)sender).Text;
         }
 
-        private void OnEibTextChanged(object sender, EventArgs e)
+        private void OnMailBodyChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwk = ((TextBox)sender).Text;
         }
 
-        private void OnEicTextChanged(object sender, EventArgs e)
+        private void OnPopUserChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwl = ((TextBox)sender).Text;
         }
 
-        private void OnEidEncodedTextChanged(object sender, EventArgs e)
+        private void OnPopPasswordChanged(object sender, EventArgs e)
         {
             // The value is kept in Base64 form, not as the plain text from the box.
             CurrentSettings.Mail.bwm = EncodeBase64Utf8(((TextBox)sender).Text);
         }
 
-        private void OnEieTextChanged(object sender, EventArgs e)
+        private void OnPopServerChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwn = ((TextBox)sender).Text;
         }
@@ -762,7 +762,7 @@ namespace Alerts
         /// </summary>
         /// <param name="sender">呼び出し元。</param>
         /// <param name="e">イベントデータ。</param>
-        private void OnEifPortChanged(object sender, EventArgs e)
+        private void OnPopPortChanged(object sender, EventArgs e)
         {
             // Start from the stored port so that text that fails to parse (empty, letters,
             // overflow) leaves the previous value in place.
@@ -786,33 +786,33 @@ namespace Alerts
             CurrentSettings.Mail.bwo = port;
         }
 
-        private void OnEigIndexChanged(object sender, EventArgs e)
+        private void OnPopSecurityChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwp = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEihCheckChanged(object sender, EventArgs e)
+        private void OnPopBeforeSmtpChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwq = ((CheckBox)sender).Checked;
         }
 
-        private void OnEiiCheckChanged(object sender, EventArgs e)
+        private void OnUsePop3Changed(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwr = ((CheckBox)sender).Checked;
         }
 
-        private void OnEijTextChanged(object sender, EventArgs e)
+        private void OnSmtpUserChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bws = ((TextBox)sender).Text;
         }
 
-        private void OnEikEncodedTextChanged(object sender, EventArgs e)
+        private void OnSmtpPasswordChanged(object sender, EventArgs e)
         {
             // The value is kept in Base64 form, not as the plain text from the box.
             CurrentSettings.Mail.bwt = EncodeBase64Utf8(((TextBox)sender).Text);
         }
 
-        private void OnEilTextChanged(object sender, EventArgs e)
+        private void OnSmtpServerChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwu = ((TextBox)sender).Text;
         }
@@ -822,7 +822,7 @@ namespace Alerts
         /// </summary>
         /// <param name="sender">呼び出し元。</param>
         /// <param name="e">イベントデータ。</param>
-        private void OnEimPortChanged(object sender, EventArgs e)
+        private void OnSmtpPortChanged(object sender, EventArgs e)
         {
             // Start from the stored port so that text that fails to parse leaves the previous
             // value in place.
@@ -846,12 +846,12 @@ namespace Alerts
             CurrentSettings.Mail.bwv = port;
         }
 
-        private void OnEinIndexChanged(object sender, EventArgs e)
+        private void OnSmtpSecurityChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bww = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEioCheckChanged(object sender, EventArgs e)
+        private void OnSmtpAuthChanged(object sender, EventArgs e)
         {
             CurrentSettings.Mail.bwx = ((CheckBox)sender).Checked;
         }
@@ -871,7 +871,7 @@ namespace Alerts
             CurrentSettings.Mail.bxb = ((CheckBox)sender).Checked;
         }
 
-        private void OnEisTaggedCheckChanged(object sender, EventArgs e)
+        private void OnMailIntensityCheckChanged(object sender, EventArgs e)
         {
             // The tag is used directly as the array index. It must parse as an integer inside the
             // bounds of bxa.
@@ -879,7 +879,7 @@ namespace Alerts
             CurrentSettings.Mail.bxa[index] = ((CheckBox)sender).Checked;
         }
 
-        private void OnEitTaggedTextChanged(object sender, EventArgs e)
+        private void OnMailIntensityTextChanged(object sender, EventArgs e)
         {
             // The tag is used directly as the index into bxc, with the same bounds requirement.
             int index = Convert.ToInt32((string)((TextBox)sender).Tag);
@@ -891,7 +891,7 @@ namespace Alerts
         /// </summary>
         /// <param name="sender">呼び出し元。</param>
         /// <param name="e">イベントデータ。</param>
-        private void OnEiuInvokeClicked(object sender, EventArgs e)
+        private void OnTestMailClicked(object sender, EventArgs e)
         {
             // The button is disabled while the call runs. Invoke runs synchronously on the UI
             // thread, so the button comes back only after it returns. If Invoke throws, the button
@@ -934,43 +934,43 @@ namespace Alerts
             CurrentSettings.wl.ban = ((CheckBox)sender).Checked;
         }
 
-        private void OnEiySetModeZero(object sender, EventArgs e)
+        private void OnSetModeZero(object sender, EventArgs e)
         {
             // Each button assigns a fixed mode number from 0 to 7 to bao.
             CurrentSettings.wl.bao = 0;
         }
 
-        private void OnEizSetModeOne(object sender, EventArgs e)
+        private void OnSetModeOne(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 1;
         }
 
-        private void OnEjaSetModeTwo(object sender, EventArgs e)
+        private void OnSetModeTwo(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 2;
         }
 
-        private void OnEjbSetModeThree(object sender, EventArgs e)
+        private void OnSetModeThree(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 3;
         }
 
-        private void OnEjcSetModeFour(object sender, EventArgs e)
+        private void OnSetModeFour(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 4;
         }
 
-        private void OnEjdSetModeFive(object sender, EventArgs e)
+        private void OnSetModeFive(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 5;
         }
 
-        private void OnEjeSetModeSix(object sender, EventArgs e)
+        private void OnSetModeSix(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 6;
         }
 
-        private void OnEjfSetModeSeven(object sender, EventArgs e)
+        private void OnSetModeSeven(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 7;
         }
@@ -993,13 +993,13 @@ namespace Alerts
 
         #region 配信サーバ設定
 
-        private void OnEjiCheckChanged(object sender, EventArgs e)
+        private void OnFeedAOptionChanged(object sender, EventArgs e)
         {
             CurrentSettings.wx.cpa = ((CheckBox)sender).Checked;
 
         }
 
-        private void OnEjjCheckChanged(object sender, EventArgs e)
+        private void OnFeedBOptionChanged(object sender, EventArgs e)
         {
             CurrentSettings.wy.eud = ((CheckBox)sender).Checked;
         }
@@ -1061,12 +1061,12 @@ namespace Alerts
             CurrentSettings.wt.exb = ((CheckBox)sender).Checked;
         }
 
-        private void OnEjtCheckChanged(object sender, EventArgs e)
+        private void OnNotificationAfterSoundStoppedChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.NotificationAfterSoundStoppedEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEjuCheckChanged(object sender, EventArgs e)
+        private void OnIgnoreAnn2RequirementChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.IgnoreAnn2RequirementEnabled = ((CheckBox)sender).Checked;
         }
@@ -1170,17 +1170,17 @@ namespace Alerts
             else CurrentSettings.wj.bcg &= ~NotifyFlags.Sixth;
         }
 
-        private void OnEkeCheckChanged(object sender, EventArgs e)
+        private void OnTurnOffDisplayChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.TurnOffDisplayEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEkfCheckChanged(object sender, EventArgs e)
+        private void OnNotifyAtLeastOneTimeChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.NotifyAtLeastOneTimeEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEkgCheckChanged(object sender, EventArgs e)
+        private void OnStartFromBeginningWesiGoesUpChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.StartFromBeginningWesiGoesUpEnabled = ((CheckBox)sender).Checked;
         }
@@ -1249,7 +1249,7 @@ namespace Alerts
             outputFolderTextBox.Select(outputFolderTextBox.Text.Length, 0);
         }
 
-        private void OnEkpValueChanged(object sender, EventArgs e)
+        private void OnVolumeAfterSoundStoppedChanged(object sender, EventArgs e)
         {
             CurrentSettings.Sound.VolumeAfterSoundStopped = (int)((NumericUpDown)sender).Value;
         }

@@ -97,7 +97,7 @@ namespace Alerts
 			Caption(soundPage, 660, 386, "停止までの回数");
 			this.optionControl7 = Number(soundPage, 780, 386, 0, 1000, this.OnCountNChanged);
 			Caption(soundPage, 6, 416, "停止後の音量");
-			this.optionControl109 = Number(soundPage, 110, 416, 0, 100, this.OnEkpValueChanged);
+			this.optionControl109 = Number(soundPage, 110, 416, 0, 100, this.OnVolumeAfterSoundStoppedChanged);
 			//
 			// 読み上げ
 			//
@@ -109,22 +109,22 @@ namespace Alerts
 			this.voiceComboBox2 = Choice(voicePage, 306, 30, 260, null, this.OnSoundChannelSelected, "2");
 			this.voiceComboBox3 = Choice(voicePage, 606, 30, 260, null, this.OnSoundChannelSelected, "3");
 			Caption(voicePage, 6, 62, "カウントダウンの間隔 (秒)");
-			this.valueComboBox1 = Choice(voicePage, 170, 62, 50, Numbers(1, 10), this.OnEypTagIndexChanged, "2");
-			this.valueComboBox2 = Choice(voicePage, 226, 62, 50, Numbers(1, 10), this.OnEypTagIndexChanged, "1");
+			this.valueComboBox1 = Choice(voicePage, 170, 62, 50, Numbers(1, 10), this.OnVsCdIntervalChanged, "2");
+			this.valueComboBox2 = Choice(voicePage, 226, 62, 50, Numbers(1, 10), this.OnVsCdIntervalChanged, "1");
 			Caption(voicePage, 306, 62, "第1報の繰り返し回数");
-			this.optionControl11 = Number(voicePage, 436, 62, 0, 100, this.OnEynValueChanged);
+			this.optionControl11 = Number(voicePage, 436, 62, 0, 100, this.OnVsAnn1RepeatsChanged);
 			Caption(voicePage, 530, 62, "第2報に必要な秒数");
-			this.optionControl12 = Number(voicePage, 660, 62, 0, 999, this.OnEyoValueChanged);
-			this.optionControl13 = Check(voicePage, 6, 90, "カウントダウンに震度を加える", this.OnEywCheckChanged);
-			this.optionControl14 = Check(voicePage, 306, 90, "訓練であることを読み上げる", this.OnEygCheckChanged);
-			this.optionControl15 = Check(voicePage, 606, 90, "即時にカウントダウンする", this.OnEyhCheckChanged);
-			this.optionControl16 = Check(voicePage, 6, 116, "地域を読み上げる", this.OnEyiCheckChanged);
-			this.optionControl17 = Choice(voicePage, 170, 116, 80, Intensities(false), this.OnEyjIndexChanged);
+			this.optionControl12 = Number(voicePage, 660, 62, 0, 999, this.OnVsAnn2RequiredChanged);
+			this.optionControl13 = Check(voicePage, 6, 90, "カウントダウンに震度を加える", this.OnVsAddIsToCdChanged);
+			this.optionControl14 = Check(voicePage, 306, 90, "訓練であることを読み上げる", this.OnVsAddTrainingChanged);
+			this.optionControl15 = Check(voicePage, 606, 90, "即時にカウントダウンする", this.OnVsCdSokujiChanged);
+			this.optionControl16 = Check(voicePage, 6, 116, "地域を読み上げる", this.OnVsNotifyAreaChanged);
+			this.optionControl17 = Choice(voicePage, 170, 116, 80, Intensities(false), this.OnVsNotifyAreaEsiChanged);
 			Caption(voicePage, 254, 116, "以上");
-			this.optionControl18 = Check(voicePage, 306, 116, "震度が変わったら再通知", this.OnEykCheckChanged);
-			this.optionControl19 = Choice(voicePage, 480, 116, 80, Intensities(false), this.OnEylIndexChanged);
+			this.optionControl18 = Check(voicePage, 306, 116, "震度が変わったら再通知", this.OnVsModRenotifyChanged);
+			this.optionControl19 = Choice(voicePage, 480, 116, 80, Intensities(false), this.OnVsModRenotifyEsiChanged);
 			Caption(voicePage, 564, 116, "以上");
-			this.optionControl20 = Check(voicePage, 606, 116, "変化がある時だけ再通知", this.OnEymCheckChanged);
+			this.optionControl20 = Check(voicePage, 606, 116, "変化がある時だけ再通知", this.OnVsModRenotifyChangedOnlyChanged);
 			Caption(voicePage, 6, 144, "単語の間隔");
 			this.optionControl21 = Choice(voicePage, 90, 144, 70, new string[] { "なし", "短い", "長い" }, this.OnTimeSlotSelected, "1");
 			this.optionControl22 = Choice(voicePage, 166, 144, 70, new string[] { "なし", "短い", "長い" }, this.OnTimeSlotSelected, "2");
@@ -134,8 +134,8 @@ namespace Alerts
 			Caption(voicePage, 530, 144, "震度を加える間隔 (秒)");
 			this.optionControl25 = Number(voicePage, 680, 144, 0, 60, this.OnSwappedNumberChanged, "1");
 			this.optionControl26 = Number(voicePage, 746, 144, 0, 60, this.OnSwappedNumberChanged, "2");
-			this.optionControl27 = Check(voicePage, 6, 172, "震度ごとに読み上げを選ぶ", this.OnEyqCheckChanged);
-			this.optionControl28 = Check(voicePage, 306, 172, "震度ごとに音量を変える", this.OnEyrCheckChanged);
+			this.optionControl27 = Check(voicePage, 6, 172, "震度ごとに読み上げを選ぶ", this.OnVsEnabledToIsChanged);
+			this.optionControl28 = Check(voicePage, 306, 172, "震度ごとに音量を変える", this.OnVsVolumeToIsChanged);
 			Caption(voicePage, 530, 172, "全体の音量");
 			this.optionControl29 = this.voiceVolumeTrackBar = Slider(voicePage, 610, 172, 200, this.OnVolumeTrackBarScrolled);
 			this.voiceVolumeLabel = Caption(voicePage, 812, 172, "100");
@@ -197,12 +197,12 @@ namespace Alerts
 			this.optionControl96 = Check(notifyPage, 420, 62, "種類4", this.OnEkbFlagChanged);
 			this.optionControl97 = Check(notifyPage, 520, 62, "種類5", this.OnEkcFlagChanged);
 			this.optionControl98 = Check(notifyPage, 620, 62, "種類6", this.OnEkdFlagChanged);
-			this.optionControl85 = Check(notifyPage, 6, 90, "推定震度が変わったら最初から再生する", this.OnEgcCheckChanged);
-			this.optionControl86 = Check(notifyPage, 420, 90, "推定震度が上がったら最初から再生する", this.OnEkgCheckChanged);
-			this.optionControl87 = Check(notifyPage, 6, 116, "音声の停止後に通知する", this.OnEjtCheckChanged);
-			this.optionControl88 = Check(notifyPage, 300, 116, "少なくとも一度は通知する", this.OnEkfCheckChanged);
-			this.optionControl89 = Check(notifyPage, 600, 116, "第2報の条件を無視する", this.OnEjuCheckChanged);
-			this.optionControl48 = Check(notifyPage, 6, 142, "画面をオフにする", this.OnEkeCheckChanged);
+			this.optionControl85 = Check(notifyPage, 6, 90, "推定震度が変わったら最初から再生する", this.OnStartFromBeginningWesiChangesChanged);
+			this.optionControl86 = Check(notifyPage, 420, 90, "推定震度が上がったら最初から再生する", this.OnStartFromBeginningWesiGoesUpChanged);
+			this.optionControl87 = Check(notifyPage, 6, 116, "音声の停止後に通知する", this.OnNotificationAfterSoundStoppedChanged);
+			this.optionControl88 = Check(notifyPage, 300, 116, "少なくとも一度は通知する", this.OnNotifyAtLeastOneTimeChanged);
+			this.optionControl89 = Check(notifyPage, 600, 116, "第2報の条件を無視する", this.OnIgnoreAnn2RequirementChanged);
+			this.optionControl48 = Check(notifyPage, 6, 142, "画面をオフにする", this.OnTurnOffDisplayChanged);
 			this.optionControl110 = Check(notifyPage, 300, 142, "M1未満は通知しない", this.OnNotNotifyMagnitude1CheckChanged);
 			this.optionControl111 = Check(notifyPage, 600, 142, "ビープ音は初回だけ", this.OnBeepOnlyFirstTimeCheckChanged);
 			this.optionControl112 = Check(notifyPage, 6, 168, "通知を待つ", this.OnNotificationWaitsCheckChanged);
@@ -214,17 +214,17 @@ namespace Alerts
 			this.optionControl117 = Choice(notifyPage, 730, 194, 60, Numbers(1, 3), this.OnAnn2AreaNotificationModeIndexChanged);
 			this.optionControl90 = Check(notifyPage, 6, 220, "通知オプション1", this.OnEjvCheckChanged);
 			this.optionControl91 = Check(notifyPage, 300, 220, "通知オプション2", this.OnEjwCheckChanged);
-			this.optionControl60 = Check(notifyPage, 6, 254, "時間制限を使う", this.OnEhkCheckChanged);
+			this.optionControl60 = Check(notifyPage, 6, 254, "時間制限を使う", this.OnSleepmodeChanged);
 			Caption(notifyPage, 160, 254, "震度");
-			this.optionControl61 = Choice(notifyPage, 200, 254, 80, Intensities(true), this.OnEhlIndexChanged);
+			this.optionControl61 = Choice(notifyPage, 200, 254, 80, Intensities(true), this.OnSleepmodeBorderChanged);
 			Caption(notifyPage, 300, 254, "開始");
-			this.optionControl62 = Number(notifyPage, 340, 254, 0, 23, this.OnEhmTaggedValueChanged, "sh");
+			this.optionControl62 = Number(notifyPage, 340, 254, 0, 23, this.OnSleepmodeDurationChanged, "sh");
 			Caption(notifyPage, 404, 254, "時");
-			this.optionControl63 = Number(notifyPage, 424, 254, 0, 59, this.OnEhmTaggedValueChanged, "sm");
+			this.optionControl63 = Number(notifyPage, 424, 254, 0, 59, this.OnSleepmodeDurationChanged, "sm");
 			Caption(notifyPage, 488, 254, "分　終了");
-			this.optionControl64 = Number(notifyPage, 550, 254, 0, 23, this.OnEhmTaggedValueChanged, "eh");
+			this.optionControl64 = Number(notifyPage, 550, 254, 0, 23, this.OnSleepmodeDurationChanged, "eh");
 			Caption(notifyPage, 614, 254, "時");
-			this.optionControl65 = Number(notifyPage, 634, 254, 0, 59, this.OnEhmTaggedValueChanged, "em");
+			this.optionControl65 = Number(notifyPage, 634, 254, 0, 59, this.OnSleepmodeDurationChanged, "em");
 			Caption(notifyPage, 698, 254, "分");
 			this.optionControl103 = Check(notifyPage, 6, 288, "条件に合う時だけ通知する", this.OnEkyCheckChanged);
 			Caption(notifyPage, 300, 288, "震度");
@@ -269,31 +269,31 @@ namespace Alerts
 			//
 			TabPage feedPage = AddPage(tabs, "配信サーバ");
 			Caption(feedPage, 6, 6, "L10S 配信サーバ");
-			this.optionControl49 = Check(feedPage, 120, 6, "使用する", this.OnEgyCheckChanged);
+			this.optionControl49 = Check(feedPage, 120, 6, "使用する", this.OnFeedAEnabledChanged);
 			Caption(feedPage, 240, 6, "方式");
-			this.optionControl50 = Choice(feedPage, 320, 6, 100, Numbers(1, 2), this.OnEgzIndexChanged);
+			this.optionControl50 = Choice(feedPage, 320, 6, 100, Numbers(1, 2), this.OnFeedAMethodChanged);
 			Caption(feedPage, 120, 34, "IPアドレス");
-			this.optionControl51 = Edit(feedPage, 200, 34, 120, this.OnEhaAddressTextChanged);
+			this.optionControl51 = Edit(feedPage, 200, 34, 120, this.OnFeedAAddressChanged);
 			Caption(feedPage, 340, 34, "ポート");
-			this.optionControl52 = Edit(feedPage, 390, 34, 60, this.OnEhbIntTextChanged);
+			this.optionControl52 = Edit(feedPage, 390, 34, 60, this.OnFeedAPortChanged);
 			Caption(feedPage, 470, 34, "オプション値");
-			this.optionControl53 = this.feedAOptionUpDown = Number(feedPage, 560, 34, 0, 3600, this.OnEhcValueChanged);
+			this.optionControl53 = this.feedAOptionUpDown = Number(feedPage, 560, 34, 0, 3600, this.OnFeedAOptionValueChanged);
 			Caption(feedPage, 640, 34, "震度");
-			this.optionControl54 = Choice(feedPage, 680, 34, 80, Intensities(true), this.OnEhdIndexChanged);
-			this.optionControl55 = Check(feedPage, 780, 34, "オプション", this.OnEjiCheckChanged);
+			this.optionControl54 = Choice(feedPage, 680, 34, 80, Intensities(true), this.OnFeedAIntensityChanged);
+			this.optionControl55 = Check(feedPage, 780, 34, "オプション", this.OnFeedAOptionChanged);
 			Caption(feedPage, 6, 70, "SNP 配信サーバ");
-			this.optionControl66 = Check(feedPage, 120, 70, "使用する", this.OnEhnCheckChanged);
+			this.optionControl66 = Check(feedPage, 120, 70, "使用する", this.OnFeedBEnabledChanged);
 			Caption(feedPage, 240, 70, "方式");
-			this.optionControl67 = Choice(feedPage, 320, 70, 100, Numbers(1, 2), this.OnEhoIndexChanged);
+			this.optionControl67 = Choice(feedPage, 320, 70, 100, Numbers(1, 2), this.OnFeedBMethodChanged);
 			Caption(feedPage, 120, 98, "IPアドレス");
-			this.optionControl68 = Edit(feedPage, 200, 98, 120, this.OnEhpAddressTextChanged);
+			this.optionControl68 = Edit(feedPage, 200, 98, 120, this.OnFeedBAddressChanged);
 			Caption(feedPage, 340, 98, "ポート");
-			this.optionControl69 = Edit(feedPage, 390, 98, 60, this.OnEhqIntTextChanged);
+			this.optionControl69 = Edit(feedPage, 390, 98, 60, this.OnFeedBPortChanged);
 			Caption(feedPage, 470, 98, "オプション値");
-			this.optionControl70 = this.feedBOptionUpDown = Number(feedPage, 560, 98, 0, 3600, this.OnEhrValueChanged);
+			this.optionControl70 = this.feedBOptionUpDown = Number(feedPage, 560, 98, 0, 3600, this.OnFeedBOptionValueChanged);
 			Caption(feedPage, 640, 98, "震度");
-			this.optionControl71 = Choice(feedPage, 680, 98, 80, Intensities(true), this.OnEhsIndexChanged);
-			this.optionControl72 = Check(feedPage, 780, 98, "オプション", this.OnEjjCheckChanged);
+			this.optionControl71 = Choice(feedPage, 680, 98, 80, Intensities(true), this.OnFeedBIntensityChanged);
+			this.optionControl72 = Check(feedPage, 780, 98, "オプション", this.OnFeedBOptionChanged);
 			Caption(feedPage, 6, 134, "受信ポート1");
 			this.optionControl32 = Edit(feedPage, 120, 134, 60, this.OnFirstPortTextChanged);
 			Caption(feedPage, 200, 134, "受信ポート2");
@@ -302,14 +302,14 @@ namespace Alerts
 			this.optionControl30 = Check(feedPage, 6, 168, "再生する", this.OnEixCheckChanged);
 			GroupBox modeGroup = new GroupBox();
 			Put(modeGroup, feedPage, 6, 194, 600, 80).Text = "再生モード";
-			this.choiceRadioButton1 = Radio(modeGroup, 0, "モード1", this.OnEiySetModeZero);
-			this.choiceRadioButton2 = Radio(modeGroup, 1, "モード2", this.OnEizSetModeOne);
-			this.choiceRadioButton3 = Radio(modeGroup, 2, "モード3", this.OnEjaSetModeTwo);
-			this.choiceRadioButton4 = Radio(modeGroup, 3, "モード4", this.OnEjbSetModeThree);
-			this.choiceRadioButton5 = Radio(modeGroup, 4, "モード5", this.OnEjcSetModeFour);
-			this.choiceRadioButton6 = Radio(modeGroup, 5, "モード6", this.OnEjdSetModeFive);
-			this.choiceRadioButton7 = Radio(modeGroup, 6, "モード7", this.OnEjeSetModeSix);
-			this.choiceRadioButton8 = Radio(modeGroup, 7, "モード8", this.OnEjfSetModeSeven);
+			this.choiceRadioButton1 = Radio(modeGroup, 0, "モード1", this.OnSetModeZero);
+			this.choiceRadioButton2 = Radio(modeGroup, 1, "モード2", this.OnSetModeOne);
+			this.choiceRadioButton3 = Radio(modeGroup, 2, "モード3", this.OnSetModeTwo);
+			this.choiceRadioButton4 = Radio(modeGroup, 3, "モード4", this.OnSetModeThree);
+			this.choiceRadioButton5 = Radio(modeGroup, 4, "モード5", this.OnSetModeFour);
+			this.choiceRadioButton6 = Radio(modeGroup, 5, "モード6", this.OnSetModeFive);
+			this.choiceRadioButton7 = Radio(modeGroup, 6, "モード7", this.OnSetModeSix);
+			this.choiceRadioButton8 = Radio(modeGroup, 7, "モード8", this.OnSetModeSeven);
 			this.optionControl119 = Check(feedPage, 6, 290, "リモートホストを使う", this.OnHostChanged);
 			Caption(feedPage, 200, 290, "ユーザー名");
 			this.optionControl120 = Edit(feedPage, 280, 290, 160, this.OnUserChanged);
@@ -341,26 +341,26 @@ namespace Alerts
 			// メール
 			//
 			TabPage mailPage = AddPage(tabs, "メール");
-			this.optionControl124 = Check(mailPage, 6, 6, "メールを送信する", this.OnEhwCheckChanged);
-			this.testMailButton = Press(mailPage, 260, 4, 160, "テストメールを送信", this.OnEiuInvokeClicked);
-			this.optionControl125 = Edit(mailPage, 90, 34, 330, this.OnEhxTextChanged);
-			this.optionControl126 = Edit(mailPage, 90, 60, 330, this.OnEhyTextChanged);
-			this.optionControl127 = Edit(mailPage, 90, 86, 330, this.OnEhzTextChanged);
-			this.optionControl128 = Edit(mailPage, 90, 112, 330, this.OnEiaTextChanged);
-			this.optionControl129 = Edit(mailPage, 90, 138, 330, this.OnEibTextChanged);
-			this.optionControl130 = Edit(mailPage, 90, 190, 330, this.OnEicTextChanged);
-			this.optionControl131 = Edit(mailPage, 90, 216, 330, this.OnEidEncodedTextChanged);
-			this.optionControl132 = Edit(mailPage, 90, 242, 330, this.OnEieTextChanged);
-			this.optionControl133 = Edit(mailPage, 90, 268, 60, this.OnEifPortChanged);
-			this.mailComboBox1 = Choice(mailPage, 160, 268, 100, Security(), this.OnEigIndexChanged);
-			this.optionControl135 = Check(mailPage, 270, 268, "POP before SMTP", this.OnEihCheckChanged);
-			this.optionControl136 = Check(mailPage, 90, 294, "POP3を使う", this.OnEiiCheckChanged);
-			this.optionControl137 = Edit(mailPage, 90, 346, 330, this.OnEijTextChanged);
-			this.optionControl138 = Edit(mailPage, 90, 372, 330, this.OnEikEncodedTextChanged);
-			this.optionControl139 = Edit(mailPage, 90, 398, 330, this.OnEilTextChanged);
-			this.optionControl140 = Edit(mailPage, 90, 424, 60, this.OnEimPortChanged);
-			this.mailComboBox2 = Choice(mailPage, 160, 424, 100, Security(), this.OnEinIndexChanged);
-			this.optionControl142 = Check(mailPage, 270, 424, "SMTP認証", this.OnEioCheckChanged);
+			this.optionControl124 = Check(mailPage, 6, 6, "メールを送信する", this.OnMailEnabledChanged);
+			this.testMailButton = Press(mailPage, 260, 4, 160, "テストメールを送信", this.OnTestMailClicked);
+			this.optionControl125 = Edit(mailPage, 90, 34, 330, this.OnMailFromChanged);
+			this.optionControl126 = Edit(mailPage, 90, 60, 330, this.OnMailToChanged);
+			this.optionControl127 = Edit(mailPage, 90, 86, 330, this.OnMailBccChanged);
+			this.optionControl128 = Edit(mailPage, 90, 112, 330, this.OnMailSubjectChanged);
+			this.optionControl129 = Edit(mailPage, 90, 138, 330, this.OnMailBodyChanged);
+			this.optionControl130 = Edit(mailPage, 90, 190, 330, this.OnPopUserChanged);
+			this.optionControl131 = Edit(mailPage, 90, 216, 330, this.OnPopPasswordChanged);
+			this.optionControl132 = Edit(mailPage, 90, 242, 330, this.OnPopServerChanged);
+			this.optionControl133 = Edit(mailPage, 90, 268, 60, this.OnPopPortChanged);
+			this.mailComboBox1 = Choice(mailPage, 160, 268, 100, Security(), this.OnPopSecurityChanged);
+			this.optionControl135 = Check(mailPage, 270, 268, "POP before SMTP", this.OnPopBeforeSmtpChanged);
+			this.optionControl136 = Check(mailPage, 90, 294, "POP3を使う", this.OnUsePop3Changed);
+			this.optionControl137 = Edit(mailPage, 90, 346, 330, this.OnSmtpUserChanged);
+			this.optionControl138 = Edit(mailPage, 90, 372, 330, this.OnSmtpPasswordChanged);
+			this.optionControl139 = Edit(mailPage, 90, 398, 330, this.OnSmtpServerChanged);
+			this.optionControl140 = Edit(mailPage, 90, 424, 60, this.OnSmtpPortChanged);
+			this.mailComboBox2 = Choice(mailPage, 160, 424, 100, Security(), this.OnSmtpSecurityChanged);
+			this.optionControl142 = Check(mailPage, 270, 424, "SMTP認証", this.OnSmtpAuthChanged);
 			this.optionControl143 = Check(mailPage, 90, 450, "オプション1", this.OnEipCheckChanged);
 			this.optionControl144 = Check(mailPage, 6, 484, "送信を遅らせる (秒)", this.OnEkiCheckChanged);
 			this.optionControl145 = Number(mailPage, 170, 484, 0, 3600, this.OnEkjValueChanged);
@@ -479,8 +479,8 @@ namespace Alerts
 			//
 			// SettingsForm
 			//
-			Press(this, 760, 614, 90, "OK", this.OnEhuHideAndClose);
-			Press(this, 858, 614, 90, "キャンセル", this.OnEhtCloseRequested);
+			Press(this, 760, 614, 90, "OK", this.OnOkClicked);
+			Press(this, 858, 614, 90, "キャンセル", this.OnCancelClicked);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.FormBorderStyle = FormBorderStyle.FixedSingle;
 			this.ClientSize = new Size(960, 646);
@@ -671,7 +671,7 @@ namespace Alerts
 		private TrackBar AddVoiceSlot(Control page, int stage, int intensity, out CheckBox check, out TrackBar bar, out Label value, EventHandler changed)
 		{
 			int x = 64 + stage * 280, y = 228 + intensity * 26;
-			check = Check(page, x, y, "", this.OnEysTaggedCheckChanged, SlotTag(stage, intensity));
+			check = Check(page, x, y, "", this.OnVoiceSlotCheckChanged, SlotTag(stage, intensity));
 			value = Caption(page, x + 204, y, "0");
 			bar = Slider(page, x + 20, y, 180, changed, SlotTag(stage, intensity));
 			return bar;
@@ -690,8 +690,8 @@ namespace Alerts
 
 		private void AddMailSlot(Control page, int index, out CheckBox check, out TextBox subject)
 		{
-			check = Check(page, 450, 32 + index * 26, IntensityName(index), this.OnEisTaggedCheckChanged, index.ToString());
-			subject = Edit(page, 540, 32 + index * 26, 390, this.OnEitTaggedTextChanged, index.ToString());
+			check = Check(page, 450, 32 + index * 26, IntensityName(index), this.OnMailIntensityCheckChanged, index.ToString());
+			subject = Edit(page, 540, 32 + index * 26, 390, this.OnMailIntensityTextChanged, index.ToString());
 		}
 
 		private void AddDuration(Control page, int x, int y, out NumericUpDown minutes, out NumericUpDown seconds, EventHandler changed)
