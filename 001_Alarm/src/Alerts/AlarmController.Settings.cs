@@ -9,7 +9,7 @@ namespace Alerts
 	{
 		internal SettingsForm SettingsScreen;
 		// One instance: the screen ends an OK's apply with EndInvoke on the callback it holds then.
-		private SettingsForm.HueLightCache applySettings;
+		private SettingsForm.SettingsApplier applySettings;
 
 		/// <summary>
 		/// Opens the settings screen on a deep copy of the settings: the screen edits the object it
@@ -57,7 +57,7 @@ namespace Alerts
 		/// The settings screen's test button (on the screen's thread): one mail with the mail
 		/// settings being edited, through the alarm's sender; a box says whether it went.
 		/// </summary>
-		public void SendTestMail(dv mail, EewInfo info)
+		public void SendTestMail(MailSection mail, EewInfo info)
 		{
 			if (SendMail(mail, info)) AppStartup.ShowMessage("テストメールを送信しました。", MessageService.DefaultTitle);
 			else AppStartup.ShowMessage("テストメールを送信できませんでした。理由はログに書かれています。", MessageService.DefaultTitle, MessageService.MessageKind.Error);

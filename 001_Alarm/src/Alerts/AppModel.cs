@@ -24,7 +24,7 @@ namespace Alerts
 	{
 		public WiSection wi = new WiSection();
 		public WjSection wj = new WjSection();
-		[XmlElement("Sound")] public SoundSettings wk = new SoundSettings();
+		public SoundSettings Sound = new SoundSettings();
 		public WlSection wl = new WlSection();
 		public WmSection wm = new WmSection();
 		public WnSection wn = new WnSection();
@@ -40,7 +40,7 @@ namespace Alerts
 		public FeedConnection2 wy = new FeedConnection2();
 		public WzSection wz = new WzSection();
 		public HueSection Hue = new HueSection();
-		[XmlElement("Mail")] public dv xb = new dv();
+		public MailSection Mail = new MailSection();
 		public GeneralSection General = new GeneralSection();
 	}
 
@@ -88,7 +88,7 @@ namespace Alerts
 	/// Mail sent on a report. The two passwords are kept as Base64 of their UTF-8 text.
 	/// </summary>
 	[Serializable]
-	public class dv
+	public class MailSection
 	{
 		public bool bwf;
 		[XmlElement("Mail_From")] public string bwg = "";
@@ -248,9 +248,9 @@ namespace Alerts
 		private static string ToText(object value)
 		{
 			if (value is bool) return (bool)value ? "true" : "false";
-			if (value is Color) return ((Color)value).ToArgb().ToString(AppEnvironment.mx);
-			if (value is Enum) return Convert.ToInt32(value).ToString(AppEnvironment.mx);
-			if (value is IFormattable) return ((IFormattable)value).ToString(null, AppEnvironment.mx);
+			if (value is Color) return ((Color)value).ToArgb().ToString(AppEnvironment.InvariantCulture);
+			if (value is Enum) return Convert.ToInt32(value).ToString(AppEnvironment.InvariantCulture);
+			if (value is IFormattable) return ((IFormattable)value).ToString(null, AppEnvironment.InvariantCulture);
 			if (value is string || value is IPAddress) return value.ToString();
 			return null;
 		}
@@ -302,9 +302,9 @@ namespace Alerts
 			if (type == typeof(string)) return text;
 			if (type == typeof(IPAddress)) return text == "" ? null : IPAddress.Parse(text);
 			if (type == typeof(bool)) return XmlConvert.ToBoolean(text);
-			if (type == typeof(Color)) return Color.FromArgb(int.Parse(text, AppEnvironment.mx));
-			if (type.IsEnum) return Enum.ToObject(type, int.Parse(text, AppEnvironment.mx));
-			return Convert.ChangeType(text, type, AppEnvironment.mx);
+			if (type == typeof(Color)) return Color.FromArgb(int.Parse(text, AppEnvironment.InvariantCulture));
+			if (type.IsEnum) return Enum.ToObject(type, int.Parse(text, AppEnvironment.InvariantCulture));
+			return Convert.ChangeType(text, type, AppEnvironment.InvariantCulture);
 		}
 	}
 }

@@ -14,8 +14,8 @@ namespace Alerts
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.dhk = new FolderBrowserDialog();
-			this.dsa = new FolderBrowserDialog();
+			this.logFolderDialog = new FolderBrowserDialog();
+			this.outputFolderDialog = new FolderBrowserDialog();
 			this.soundFileDialog = new OpenFileDialog();
 			this.soundFileDialog.Filter = "音声ファイル (*.wav;*.mp3)|*.wav;*.mp3|すべてのファイル (*.*)|*.*";
 			TabControl tabs = new TabControl();
@@ -97,7 +97,7 @@ namespace Alerts
 			Caption(soundPage, 660, 386, "停止までの回数");
 			this.optionControl7 = Number(soundPage, 780, 386, 0, 1000, this.OnCountNChanged);
 			Caption(soundPage, 6, 416, "停止後の音量");
-			this.optionControl109 = Number(soundPage, 110, 416, 0, 100, this.OnEkpValueChanged);
+			this.optionControl109 = Number(soundPage, 110, 416, 0, 100, this.OnVolumeAfterSoundStoppedChanged);
 			//
 			// 読み上げ
 			//
@@ -109,22 +109,22 @@ namespace Alerts
 			this.voiceComboBox2 = Choice(voicePage, 306, 30, 260, null, this.OnSoundChannelSelected, "2");
 			this.voiceComboBox3 = Choice(voicePage, 606, 30, 260, null, this.OnSoundChannelSelected, "3");
 			Caption(voicePage, 6, 62, "カウントダウンの間隔 (秒)");
-			this.valueComboBox1 = Choice(voicePage, 170, 62, 50, Numbers(1, 10), this.OnEypTagIndexChanged, "2");
-			this.valueComboBox2 = Choice(voicePage, 226, 62, 50, Numbers(1, 10), this.OnEypTagIndexChanged, "1");
+			this.valueComboBox1 = Choice(voicePage, 170, 62, 50, Numbers(1, 10), this.OnVsCdIntervalChanged, "2");
+			this.valueComboBox2 = Choice(voicePage, 226, 62, 50, Numbers(1, 10), this.OnVsCdIntervalChanged, "1");
 			Caption(voicePage, 306, 62, "第1報の繰り返し回数");
-			this.optionControl11 = Number(voicePage, 436, 62, 0, 100, this.OnEynValueChanged);
+			this.optionControl11 = Number(voicePage, 436, 62, 0, 100, this.OnVsAnn1RepeatsChanged);
 			Caption(voicePage, 530, 62, "第2報に必要な秒数");
-			this.optionControl12 = Number(voicePage, 660, 62, 0, 999, this.OnEyoValueChanged);
-			this.optionControl13 = Check(voicePage, 6, 90, "カウントダウンに震度を加える", this.OnEywCheckChanged);
-			this.optionControl14 = Check(voicePage, 306, 90, "訓練であることを読み上げる", this.OnEygCheckChanged);
-			this.optionControl15 = Check(voicePage, 606, 90, "即時にカウントダウンする", this.OnEyhCheckChanged);
-			this.optionControl16 = Check(voicePage, 6, 116, "地域を読み上げる", this.OnEyiCheckChanged);
-			this.optionControl17 = Choice(voicePage, 170, 116, 80, Intensities(false), this.OnEyjIndexChanged);
+			this.optionControl12 = Number(voicePage, 660, 62, 0, 999, this.OnVsAnn2RequiredChanged);
+			this.optionControl13 = Check(voicePage, 6, 90, "カウントダウンに震度を加える", this.OnVsAddIsToCdChanged);
+			this.optionControl14 = Check(voicePage, 306, 90, "訓練であることを読み上げる", this.OnVsAddTrainingChanged);
+			this.optionControl15 = Check(voicePage, 606, 90, "即時にカウントダウンする", this.OnVsCdSokujiChanged);
+			this.optionControl16 = Check(voicePage, 6, 116, "地域を読み上げる", this.OnVsNotifyAreaChanged);
+			this.optionControl17 = Choice(voicePage, 170, 116, 80, Intensities(false), this.OnVsNotifyAreaEsiChanged);
 			Caption(voicePage, 254, 116, "以上");
-			this.optionControl18 = Check(voicePage, 306, 116, "震度が変わったら再通知", this.OnEykCheckChanged);
-			this.optionControl19 = Choice(voicePage, 480, 116, 80, Intensities(false), this.OnEylIndexChanged);
+			this.optionControl18 = Check(voicePage, 306, 116, "震度が変わったら再通知", this.OnVsModRenotifyChanged);
+			this.optionControl19 = Choice(voicePage, 480, 116, 80, Intensities(false), this.OnVsModRenotifyEsiChanged);
 			Caption(voicePage, 564, 116, "以上");
-			this.optionControl20 = Check(voicePage, 606, 116, "変化がある時だけ再通知", this.OnEymCheckChanged);
+			this.optionControl20 = Check(voicePage, 606, 116, "変化がある時だけ再通知", this.OnVsModRenotifyChangedOnlyChanged);
 			Caption(voicePage, 6, 144, "単語の間隔");
 			this.optionControl21 = Choice(voicePage, 90, 144, 70, new string[] { "なし", "短い", "長い" }, this.OnTimeSlotSelected, "1");
 			this.optionControl22 = Choice(voicePage, 166, 144, 70, new string[] { "なし", "短い", "長い" }, this.OnTimeSlotSelected, "2");
@@ -134,46 +134,46 @@ namespace Alerts
 			Caption(voicePage, 530, 144, "震度を加える間隔 (秒)");
 			this.optionControl25 = Number(voicePage, 680, 144, 0, 60, this.OnSwappedNumberChanged, "1");
 			this.optionControl26 = Number(voicePage, 746, 144, 0, 60, this.OnSwappedNumberChanged, "2");
-			this.optionControl27 = Check(voicePage, 6, 172, "震度ごとに読み上げを選ぶ", this.OnEyqCheckChanged);
-			this.optionControl28 = Check(voicePage, 306, 172, "震度ごとに音量を変える", this.OnEyrCheckChanged);
+			this.optionControl27 = Check(voicePage, 6, 172, "震度ごとに読み上げを選ぶ", this.OnVsEnabledToIsChanged);
+			this.optionControl28 = Check(voicePage, 306, 172, "震度ごとに音量を変える", this.OnVsVolumeToIsChanged);
 			Caption(voicePage, 530, 172, "全体の音量");
-			this.optionControl29 = this.dfg = Slider(voicePage, 610, 172, 200, this.OnVolumeTrackBarScrolled);
-			this.dff = Caption(voicePage, 812, 172, "100");
+			this.optionControl29 = this.voiceVolumeTrackBar = Slider(voicePage, 610, 172, 200, this.OnVolumeTrackBarScrolled);
+			this.voiceVolumeLabel = Caption(voicePage, 812, 172, "100");
 			for (int stage = 0; stage < 3; stage++) Caption(voicePage, 64 + stage * 280, 204, Stages[stage]);
 			for (int intensity = 0; intensity < 11; intensity++) Caption(voicePage, 6, 228 + intensity * 26, IntensityName(intensity));
-			this.dpc = AddVoiceSlot(voicePage, 0, 0, out this.extraCheckBox1, out this.extraTrackBar1, out this.dpb, this.OnFirstTrackBarScrolled);
-			this.dct = AddVoiceSlot(voicePage, 0, 1, out this.extraCheckBox2, out this.extraTrackBar2, out this.dcs, this.OnSecondTrackBarScrolled);
-			this.dcn = AddVoiceSlot(voicePage, 0, 2, out this.extraCheckBox3, out this.extraTrackBar3, out this.dcm, this.OnThirdTrackBarScrolled);
-			this.ddr = AddVoiceSlot(voicePage, 0, 3, out this.extraCheckBox4, out this.extraTrackBar4, out this.ddq, this.OnFourthTrackBarScrolled);
-			this.ddo = AddVoiceSlot(voicePage, 0, 4, out this.extraCheckBox5, out this.extraTrackBar5, out this.ddn, this.OnFifthTrackBarScrolled);
-			this.ddl = AddVoiceSlot(voicePage, 0, 5, out this.extraCheckBox6, out this.extraTrackBar6, out this.ddk, this.OnSixthTrackBarScrolled);
-			this.ddi = AddVoiceSlot(voicePage, 0, 6, out this.extraCheckBox7, out this.extraTrackBar7, out this.ddh, this.OnSeventhTrackBarScrolled);
-			this.ddf = AddVoiceSlot(voicePage, 0, 7, out this.extraCheckBox8, out this.extraTrackBar8, out this.dde, this.OnEighthTrackBarScrolled);
-			this.ddc = AddVoiceSlot(voicePage, 0, 8, out this.extraCheckBox9, out this.extraTrackBar9, out this.ddb, this.OnNinthTrackBarScrolled);
-			this.dcz = AddVoiceSlot(voicePage, 0, 9, out this.extraCheckBox10, out this.extraTrackBar10, out this.dcy, this.OnTenthTrackBarScrolled);
-			this.dcw = AddVoiceSlot(voicePage, 1, 0, out this.extraCheckBox11, out this.extraTrackBar11, out this.dcv, this.OnEleventhTrackBarScrolled);
-			this.dow = AddVoiceSlot(voicePage, 1, 1, out this.extraCheckBox12, out this.extraTrackBar12, out this.dov, this.OnTwelfthTrackBarScrolled);
-			this.dgc = AddVoiceSlot(voicePage, 1, 2, out this.extraCheckBox13, out this.extraTrackBar13, out this.dgb, this.OnThirteenthTrackBarScrolled);
-			this.dgu = AddVoiceSlot(voicePage, 1, 3, out this.extraCheckBox14, out this.extraTrackBar14, out this.dgt, this.OnFourteenthTrackBarScrolled);
-			this.dgs = AddVoiceSlot(voicePage, 1, 4, out this.extraCheckBox15, out this.extraTrackBar15, out this.dgr, this.OnFifteenthTrackBarScrolled);
-			this.dgq = AddVoiceSlot(voicePage, 1, 5, out this.extraCheckBox16, out this.extraTrackBar16, out this.dgp, this.OnSixteenthTrackBarScrolled);
-			this.dgo = AddVoiceSlot(voicePage, 1, 6, out this.extraCheckBox17, out this.extraTrackBar17, out this.dgn, this.OnSeventeenthTrackBarScrolled);
-			this.dgm = AddVoiceSlot(voicePage, 1, 7, out this.extraCheckBox18, out this.extraTrackBar18, out this.dgl, this.OnEighteenthTrackBarScrolled);
-			this.dgk = AddVoiceSlot(voicePage, 1, 8, out this.extraCheckBox19, out this.extraTrackBar19, out this.dgj, this.OnNineteenthTrackBarScrolled);
-			this.dgi = AddVoiceSlot(voicePage, 1, 9, out this.extraCheckBox20, out this.extraTrackBar20, out this.dgh, this.OnTwentiethTrackBarScrolled);
-			this.dgg = AddVoiceSlot(voicePage, 2, 0, out this.extraCheckBox21, out this.extraTrackBar21, out this.dgf, this.OnTwentyFirstTrackBarScrolled);
-			this.dge = AddVoiceSlot(voicePage, 2, 1, out this.extraCheckBox22, out this.extraTrackBar22, out this.dgd, this.OnTwentySecondTrackBarScrolled);
-			this.dou = AddVoiceSlot(voicePage, 2, 2, out this.extraCheckBox23, out this.extraTrackBar23, out this.dot, this.OnTwentyThirdTrackBarScrolled);
-			this.dfi = AddVoiceSlot(voicePage, 2, 3, out this.extraCheckBox24, out this.extraTrackBar24, out this.dfh, this.OnTwentyFourthTrackBarScrolled);
-			this.dga = AddVoiceSlot(voicePage, 2, 4, out this.extraCheckBox25, out this.extraTrackBar25, out this.dfz, this.OnTwentyFifthTrackBarScrolled);
-			this.dfy = AddVoiceSlot(voicePage, 2, 5, out this.extraCheckBox26, out this.extraTrackBar26, out this.dfx, this.OnTwentySixthTrackBarScrolled);
-			this.dfw = AddVoiceSlot(voicePage, 2, 6, out this.extraCheckBox27, out this.extraTrackBar27, out this.dfv, this.OnTwentySeventhTrackBarScrolled);
-			this.dfu = AddVoiceSlot(voicePage, 2, 7, out this.extraCheckBox28, out this.extraTrackBar28, out this.dft, this.OnTwentyEighthTrackBarScrolled);
-			this.dfs = AddVoiceSlot(voicePage, 2, 8, out this.extraCheckBox29, out this.extraTrackBar29, out this.dfr, this.OnTwentyNinthTrackBarScrolled);
-			this.dfq = AddVoiceSlot(voicePage, 2, 9, out this.extraCheckBox30, out this.extraTrackBar30, out this.dfp, this.OnThirtiethTrackBarScrolled);
-			this.dfo = AddVoiceSlot(voicePage, 0, 10, out this.extraCheckBox31, out this.extraTrackBar31, out this.dfn, this.OnThirtyFirstTrackBarScrolled);
-			this.dfm = AddVoiceSlot(voicePage, 1, 10, out this.extraCheckBox32, out this.extraTrackBar32, out this.dfl, this.OnThirtySecondTrackBarScrolled);
-			this.dfk = AddVoiceSlot(voicePage, 2, 10, out this.extraCheckBox33, out this.extraTrackBar33, out this.dfj, this.OnThirtyThirdTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 0, out this.extraCheckBox1, out this.extraTrackBar1, out this.extraValueLabel1, this.OnFirstTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 1, out this.extraCheckBox2, out this.extraTrackBar2, out this.extraValueLabel2, this.OnSecondTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 2, out this.extraCheckBox3, out this.extraTrackBar3, out this.extraValueLabel3, this.OnThirdTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 3, out this.extraCheckBox4, out this.extraTrackBar4, out this.extraValueLabel4, this.OnFourthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 4, out this.extraCheckBox5, out this.extraTrackBar5, out this.extraValueLabel5, this.OnFifthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 5, out this.extraCheckBox6, out this.extraTrackBar6, out this.extraValueLabel6, this.OnSixthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 6, out this.extraCheckBox7, out this.extraTrackBar7, out this.extraValueLabel7, this.OnSeventhTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 7, out this.extraCheckBox8, out this.extraTrackBar8, out this.extraValueLabel8, this.OnEighthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 8, out this.extraCheckBox9, out this.extraTrackBar9, out this.extraValueLabel9, this.OnNinthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 9, out this.extraCheckBox10, out this.extraTrackBar10, out this.extraValueLabel10, this.OnTenthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 0, out this.extraCheckBox11, out this.extraTrackBar11, out this.extraValueLabel11, this.OnEleventhTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 1, out this.extraCheckBox12, out this.extraTrackBar12, out this.extraValueLabel12, this.OnTwelfthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 2, out this.extraCheckBox13, out this.extraTrackBar13, out this.extraValueLabel13, this.OnThirteenthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 3, out this.extraCheckBox14, out this.extraTrackBar14, out this.extraValueLabel14, this.OnFourteenthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 4, out this.extraCheckBox15, out this.extraTrackBar15, out this.extraValueLabel15, this.OnFifteenthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 5, out this.extraCheckBox16, out this.extraTrackBar16, out this.extraValueLabel16, this.OnSixteenthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 6, out this.extraCheckBox17, out this.extraTrackBar17, out this.extraValueLabel17, this.OnSeventeenthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 7, out this.extraCheckBox18, out this.extraTrackBar18, out this.extraValueLabel18, this.OnEighteenthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 8, out this.extraCheckBox19, out this.extraTrackBar19, out this.extraValueLabel19, this.OnNineteenthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 9, out this.extraCheckBox20, out this.extraTrackBar20, out this.extraValueLabel20, this.OnTwentiethTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 0, out this.extraCheckBox21, out this.extraTrackBar21, out this.extraValueLabel21, this.OnTwentyFirstTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 1, out this.extraCheckBox22, out this.extraTrackBar22, out this.extraValueLabel22, this.OnTwentySecondTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 2, out this.extraCheckBox23, out this.extraTrackBar23, out this.extraValueLabel23, this.OnTwentyThirdTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 3, out this.extraCheckBox24, out this.extraTrackBar24, out this.extraValueLabel24, this.OnTwentyFourthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 4, out this.extraCheckBox25, out this.extraTrackBar25, out this.extraValueLabel25, this.OnTwentyFifthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 5, out this.extraCheckBox26, out this.extraTrackBar26, out this.extraValueLabel26, this.OnTwentySixthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 6, out this.extraCheckBox27, out this.extraTrackBar27, out this.extraValueLabel27, this.OnTwentySeventhTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 7, out this.extraCheckBox28, out this.extraTrackBar28, out this.extraValueLabel28, this.OnTwentyEighthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 8, out this.extraCheckBox29, out this.extraTrackBar29, out this.extraValueLabel29, this.OnTwentyNinthTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 9, out this.extraCheckBox30, out this.extraTrackBar30, out this.extraValueLabel30, this.OnThirtiethTrackBarScrolled);
+			AddVoiceSlot(voicePage, 0, 10, out this.extraCheckBox31, out this.extraTrackBar31, out this.extraValueLabel31, this.OnThirtyFirstTrackBarScrolled);
+			AddVoiceSlot(voicePage, 1, 10, out this.extraCheckBox32, out this.extraTrackBar32, out this.extraValueLabel32, this.OnThirtySecondTrackBarScrolled);
+			AddVoiceSlot(voicePage, 2, 10, out this.extraCheckBox33, out this.extraTrackBar33, out this.extraValueLabel33, this.OnThirtyThirdTrackBarScrolled);
 			//
 			// 通知
 			//
@@ -197,12 +197,12 @@ namespace Alerts
 			this.optionControl96 = Check(notifyPage, 420, 62, "種類4", this.OnEkbFlagChanged);
 			this.optionControl97 = Check(notifyPage, 520, 62, "種類5", this.OnEkcFlagChanged);
 			this.optionControl98 = Check(notifyPage, 620, 62, "種類6", this.OnEkdFlagChanged);
-			this.optionControl85 = Check(notifyPage, 6, 90, "推定震度が変わったら最初から再生する", this.OnEgcCheckChanged);
-			this.optionControl86 = Check(notifyPage, 420, 90, "推定震度が上がったら最初から再生する", this.OnEkgCheckChanged);
-			this.optionControl87 = Check(notifyPage, 6, 116, "音声の停止後に通知する", this.OnEjtCheckChanged);
-			this.optionControl88 = Check(notifyPage, 300, 116, "少なくとも一度は通知する", this.OnEkfCheckChanged);
-			this.optionControl89 = Check(notifyPage, 600, 116, "第2報の条件を無視する", this.OnEjuCheckChanged);
-			this.optionControl48 = Check(notifyPage, 6, 142, "画面をオフにする", this.OnEkeCheckChanged);
+			this.optionControl85 = Check(notifyPage, 6, 90, "推定震度が変わったら最初から再生する", this.OnStartFromBeginningWesiChangesChanged);
+			this.optionControl86 = Check(notifyPage, 420, 90, "推定震度が上がったら最初から再生する", this.OnStartFromBeginningWesiGoesUpChanged);
+			this.optionControl87 = Check(notifyPage, 6, 116, "音声の停止後に通知する", this.OnNotificationAfterSoundStoppedChanged);
+			this.optionControl88 = Check(notifyPage, 300, 116, "少なくとも一度は通知する", this.OnNotifyAtLeastOneTimeChanged);
+			this.optionControl89 = Check(notifyPage, 600, 116, "第2報の条件を無視する", this.OnIgnoreAnn2RequirementChanged);
+			this.optionControl48 = Check(notifyPage, 6, 142, "画面をオフにする", this.OnTurnOffDisplayChanged);
 			this.optionControl110 = Check(notifyPage, 300, 142, "M1未満は通知しない", this.OnNotNotifyMagnitude1CheckChanged);
 			this.optionControl111 = Check(notifyPage, 600, 142, "ビープ音は初回だけ", this.OnBeepOnlyFirstTimeCheckChanged);
 			this.optionControl112 = Check(notifyPage, 6, 168, "通知を待つ", this.OnNotificationWaitsCheckChanged);
@@ -214,17 +214,17 @@ namespace Alerts
 			this.optionControl117 = Choice(notifyPage, 730, 194, 60, Numbers(1, 3), this.OnAnn2AreaNotificationModeIndexChanged);
 			this.optionControl90 = Check(notifyPage, 6, 220, "通知オプション1", this.OnEjvCheckChanged);
 			this.optionControl91 = Check(notifyPage, 300, 220, "通知オプション2", this.OnEjwCheckChanged);
-			this.optionControl60 = Check(notifyPage, 6, 254, "時間制限を使う", this.OnEhkCheckChanged);
+			this.optionControl60 = Check(notifyPage, 6, 254, "時間制限を使う", this.OnSleepmodeChanged);
 			Caption(notifyPage, 160, 254, "震度");
-			this.optionControl61 = Choice(notifyPage, 200, 254, 80, Intensities(true), this.OnEhlIndexChanged);
+			this.optionControl61 = Choice(notifyPage, 200, 254, 80, Intensities(true), this.OnSleepmodeBorderChanged);
 			Caption(notifyPage, 300, 254, "開始");
-			this.optionControl62 = Number(notifyPage, 340, 254, 0, 23, this.OnEhmTaggedValueChanged, "sh");
+			this.optionControl62 = Number(notifyPage, 340, 254, 0, 23, this.OnSleepmodeDurationChanged, "sh");
 			Caption(notifyPage, 404, 254, "時");
-			this.optionControl63 = Number(notifyPage, 424, 254, 0, 59, this.OnEhmTaggedValueChanged, "sm");
+			this.optionControl63 = Number(notifyPage, 424, 254, 0, 59, this.OnSleepmodeDurationChanged, "sm");
 			Caption(notifyPage, 488, 254, "分　終了");
-			this.optionControl64 = Number(notifyPage, 550, 254, 0, 23, this.OnEhmTaggedValueChanged, "eh");
+			this.optionControl64 = Number(notifyPage, 550, 254, 0, 23, this.OnSleepmodeDurationChanged, "eh");
 			Caption(notifyPage, 614, 254, "時");
-			this.optionControl65 = Number(notifyPage, 634, 254, 0, 59, this.OnEhmTaggedValueChanged, "em");
+			this.optionControl65 = Number(notifyPage, 634, 254, 0, 59, this.OnSleepmodeDurationChanged, "em");
 			Caption(notifyPage, 698, 254, "分");
 			this.optionControl103 = Check(notifyPage, 6, 288, "条件に合う時だけ通知する", this.OnEkyCheckChanged);
 			Caption(notifyPage, 300, 288, "震度");
@@ -262,15 +262,6 @@ namespace Alerts
 			this.optionControl46 = Check(displayPage, 120, 338, "表示する (3)", this.OnEgvCheckChanged);
 			this.optionControl47 = Check(displayPage, 120, 364, "自動で閉じる (5)", this.OnEgwCheckChanged);
 			AddDuration(displayPage, 300, 364, out this.minutesUpDown5, out this.secondsUpDown5, this.OnEgxDurationChanged);
-			this.dia = this.minutesUpDown1; this.dhz = this.secondsUpDown1;
-			this.dhu = this.minutesUpDown2; this.dht = this.secondsUpDown2;
-			this.dtu = this.minutesUpDown3; this.dtt = this.secondsUpDown3;
-			this.dto = this.minutesUpDown4; this.dtn = this.secondsUpDown4;
-			this.djh = this.minutesUpDown5; this.djg = this.secondsUpDown5;
-			this.djb = this.minutesUpDown6; this.dja = this.secondsUpDown6;
-			this.dju = this.minutesUpDown7; this.djt = this.secondsUpDown7;
-			this.djp = this.minutesUpDown8; this.djo = this.secondsUpDown8;
-			this.dst = this.minutesUpDown9; this.dss = this.secondsUpDown9;
 			Caption(displayPage, 600, 6, "プレビュー");
 			Swatch(displayPage, 600, 32, 129, 73, this.OnPreviewPaint);
 			//
@@ -278,31 +269,31 @@ namespace Alerts
 			//
 			TabPage feedPage = AddPage(tabs, "配信サーバ");
 			Caption(feedPage, 6, 6, "L10S 配信サーバ");
-			this.optionControl49 = Check(feedPage, 120, 6, "使用する", this.OnEgyCheckChanged);
+			this.optionControl49 = Check(feedPage, 120, 6, "使用する", this.OnFeedAEnabledChanged);
 			Caption(feedPage, 240, 6, "方式");
-			this.optionControl50 = Choice(feedPage, 320, 6, 100, Numbers(1, 2), this.OnEgzIndexChanged);
+			this.optionControl50 = Choice(feedPage, 320, 6, 100, Numbers(1, 2), this.OnFeedAMethodChanged);
 			Caption(feedPage, 120, 34, "IPアドレス");
-			this.optionControl51 = Edit(feedPage, 200, 34, 120, this.OnEhaAddressTextChanged);
+			this.optionControl51 = Edit(feedPage, 200, 34, 120, this.OnFeedAAddressChanged);
 			Caption(feedPage, 340, 34, "ポート");
-			this.optionControl52 = Edit(feedPage, 390, 34, 60, this.OnEhbIntTextChanged);
+			this.optionControl52 = Edit(feedPage, 390, 34, 60, this.OnFeedAPortChanged);
 			Caption(feedPage, 470, 34, "オプション値");
-			this.optionControl53 = this.doe = Number(feedPage, 560, 34, 0, 3600, this.OnEhcValueChanged);
+			this.optionControl53 = this.feedAOptionUpDown = Number(feedPage, 560, 34, 0, 3600, this.OnFeedAOptionValueChanged);
 			Caption(feedPage, 640, 34, "震度");
-			this.optionControl54 = Choice(feedPage, 680, 34, 80, Intensities(true), this.OnEhdIndexChanged);
-			this.optionControl55 = Check(feedPage, 780, 34, "オプション", this.OnEjiCheckChanged);
+			this.optionControl54 = Choice(feedPage, 680, 34, 80, Intensities(true), this.OnFeedAIntensityChanged);
+			this.optionControl55 = Check(feedPage, 780, 34, "オプション", this.OnFeedAOptionChanged);
 			Caption(feedPage, 6, 70, "SNP 配信サーバ");
-			this.optionControl66 = Check(feedPage, 120, 70, "使用する", this.OnEhnCheckChanged);
+			this.optionControl66 = Check(feedPage, 120, 70, "使用する", this.OnFeedBEnabledChanged);
 			Caption(feedPage, 240, 70, "方式");
-			this.optionControl67 = Choice(feedPage, 320, 70, 100, Numbers(1, 2), this.OnEhoIndexChanged);
+			this.optionControl67 = Choice(feedPage, 320, 70, 100, Numbers(1, 2), this.OnFeedBMethodChanged);
 			Caption(feedPage, 120, 98, "IPアドレス");
-			this.optionControl68 = Edit(feedPage, 200, 98, 120, this.OnEhpAddressTextChanged);
+			this.optionControl68 = Edit(feedPage, 200, 98, 120, this.OnFeedBAddressChanged);
 			Caption(feedPage, 340, 98, "ポート");
-			this.optionControl69 = Edit(feedPage, 390, 98, 60, this.OnEhqIntTextChanged);
+			this.optionControl69 = Edit(feedPage, 390, 98, 60, this.OnFeedBPortChanged);
 			Caption(feedPage, 470, 98, "オプション値");
-			this.optionControl70 = this.dpp = Number(feedPage, 560, 98, 0, 3600, this.OnEhrValueChanged);
+			this.optionControl70 = this.feedBOptionUpDown = Number(feedPage, 560, 98, 0, 3600, this.OnFeedBOptionValueChanged);
 			Caption(feedPage, 640, 98, "震度");
-			this.optionControl71 = Choice(feedPage, 680, 98, 80, Intensities(true), this.OnEhsIndexChanged);
-			this.optionControl72 = Check(feedPage, 780, 98, "オプション", this.OnEjjCheckChanged);
+			this.optionControl71 = Choice(feedPage, 680, 98, 80, Intensities(true), this.OnFeedBIntensityChanged);
+			this.optionControl72 = Check(feedPage, 780, 98, "オプション", this.OnFeedBOptionChanged);
 			Caption(feedPage, 6, 134, "受信ポート1");
 			this.optionControl32 = Edit(feedPage, 120, 134, 60, this.OnFirstPortTextChanged);
 			Caption(feedPage, 200, 134, "受信ポート2");
@@ -311,14 +302,14 @@ namespace Alerts
 			this.optionControl30 = Check(feedPage, 6, 168, "再生する", this.OnEixCheckChanged);
 			GroupBox modeGroup = new GroupBox();
 			Put(modeGroup, feedPage, 6, 194, 600, 80).Text = "再生モード";
-			this.choiceRadioButton1 = Radio(modeGroup, 0, "モード1", this.OnEiySetModeZero);
-			this.choiceRadioButton2 = Radio(modeGroup, 1, "モード2", this.OnEizSetModeOne);
-			this.choiceRadioButton3 = Radio(modeGroup, 2, "モード3", this.OnEjaSetModeTwo);
-			this.choiceRadioButton4 = Radio(modeGroup, 3, "モード4", this.OnEjbSetModeThree);
-			this.choiceRadioButton5 = Radio(modeGroup, 4, "モード5", this.OnEjcSetModeFour);
-			this.choiceRadioButton6 = Radio(modeGroup, 5, "モード6", this.OnEjdSetModeFive);
-			this.choiceRadioButton7 = Radio(modeGroup, 6, "モード7", this.OnEjeSetModeSix);
-			this.choiceRadioButton8 = Radio(modeGroup, 7, "モード8", this.OnEjfSetModeSeven);
+			this.choiceRadioButton1 = Radio(modeGroup, 0, "モード1", this.OnSetModeZero);
+			this.choiceRadioButton2 = Radio(modeGroup, 1, "モード2", this.OnSetModeOne);
+			this.choiceRadioButton3 = Radio(modeGroup, 2, "モード3", this.OnSetModeTwo);
+			this.choiceRadioButton4 = Radio(modeGroup, 3, "モード4", this.OnSetModeThree);
+			this.choiceRadioButton5 = Radio(modeGroup, 4, "モード5", this.OnSetModeFour);
+			this.choiceRadioButton6 = Radio(modeGroup, 5, "モード6", this.OnSetModeFive);
+			this.choiceRadioButton7 = Radio(modeGroup, 6, "モード7", this.OnSetModeSix);
+			this.choiceRadioButton8 = Radio(modeGroup, 7, "モード8", this.OnSetModeSeven);
 			this.optionControl119 = Check(feedPage, 6, 290, "リモートホストを使う", this.OnHostChanged);
 			Caption(feedPage, 200, 290, "ユーザー名");
 			this.optionControl120 = Edit(feedPage, 280, 290, 160, this.OnUserChanged);
@@ -330,12 +321,12 @@ namespace Alerts
 			TabPage logPage = AddPage(tabs, "ログ・出力");
 			this.optionControl37 = Check(logPage, 6, 6, "ログを保存する", this.OnEgjCheckChanged);
 			Caption(logPage, 6, 34, "保存先");
-			this.optionControl38 = this.dhi = Edit(logPage, 80, 34, 500, this.OnEgkTextChanged);
-			Press(logPage, 590, 33, 80, "参照...", this.OnBrowseFolderClicked);
+			this.optionControl38 = this.logFolderTextBox = Edit(logPage, 80, 34, 500, this.OnEgkTextChanged);
+			Press(logPage, 590, 33, 80, "参照...", this.OnBrowseLogFolderClicked);
 			this.optionControl99 = Check(logPage, 6, 70, "ファイルに出力する", this.OnEkkCheckChanged);
 			Caption(logPage, 6, 98, "出力先");
-			this.optionControl100 = this.drw = Edit(logPage, 80, 98, 500, this.OnEklTextChanged);
-			Press(logPage, 590, 97, 80, "参照...", this.OnEkoBrowseFolderClicked);
+			this.optionControl100 = this.outputFolderTextBox = Edit(logPage, 80, 98, 500, this.OnEklTextChanged);
+			Press(logPage, 590, 97, 80, "参照...", this.OnBrowseOutputFolderClicked);
 			Caption(logPage, 6, 126, "形式");
 			this.optionControl101 = Choice(logPage, 80, 126, 80, Numbers(0, 9), this.OnEkmIndexChanged);
 			this.optionControl102 = Choice(logPage, 170, 126, 80, Numbers(1, 10), this.OnEknIndexChanged);
@@ -350,26 +341,26 @@ namespace Alerts
 			// メール
 			//
 			TabPage mailPage = AddPage(tabs, "メール");
-			this.optionControl124 = Check(mailPage, 6, 6, "メールを送信する", this.OnEhwCheckChanged);
-			this.doa = Press(mailPage, 260, 4, 160, "テストメールを送信", this.OnEiuInvokeClicked);
-			this.optionControl125 = Edit(mailPage, 90, 34, 330, this.OnEhxTextChanged);
-			this.optionControl126 = Edit(mailPage, 90, 60, 330, this.OnEhyTextChanged);
-			this.optionControl127 = Edit(mailPage, 90, 86, 330, this.OnEhzTextChanged);
-			this.optionControl128 = Edit(mailPage, 90, 112, 330, this.OnEiaTextChanged);
-			this.optionControl129 = Edit(mailPage, 90, 138, 330, this.OnEibTextChanged);
-			this.optionControl130 = Edit(mailPage, 90, 190, 330, this.OnEicTextChanged);
-			this.optionControl131 = Edit(mailPage, 90, 216, 330, this.OnEidEncodedTextChanged);
-			this.optionControl132 = Edit(mailPage, 90, 242, 330, this.OnEieTextChanged);
-			this.optionControl133 = Edit(mailPage, 90, 268, 60, this.OnEifPortChanged);
-			this.mailComboBox1 = Choice(mailPage, 160, 268, 100, Security(), this.OnEigIndexChanged);
-			this.optionControl135 = Check(mailPage, 270, 268, "POP before SMTP", this.OnEihCheckChanged);
-			this.optionControl136 = Check(mailPage, 90, 294, "POP3を使う", this.OnEiiCheckChanged);
-			this.optionControl137 = Edit(mailPage, 90, 346, 330, this.OnEijTextChanged);
-			this.optionControl138 = Edit(mailPage, 90, 372, 330, this.OnEikEncodedTextChanged);
-			this.optionControl139 = Edit(mailPage, 90, 398, 330, this.OnEilTextChanged);
-			this.optionControl140 = Edit(mailPage, 90, 424, 60, this.OnEimPortChanged);
-			this.mailComboBox2 = Choice(mailPage, 160, 424, 100, Security(), this.OnEinIndexChanged);
-			this.optionControl142 = Check(mailPage, 270, 424, "SMTP認証", this.OnEioCheckChanged);
+			this.optionControl124 = Check(mailPage, 6, 6, "メールを送信する", this.OnMailEnabledChanged);
+			this.testMailButton = Press(mailPage, 260, 4, 160, "テストメールを送信", this.OnTestMailClicked);
+			this.optionControl125 = Edit(mailPage, 90, 34, 330, this.OnMailFromChanged);
+			this.optionControl126 = Edit(mailPage, 90, 60, 330, this.OnMailToChanged);
+			this.optionControl127 = Edit(mailPage, 90, 86, 330, this.OnMailBccChanged);
+			this.optionControl128 = Edit(mailPage, 90, 112, 330, this.OnMailSubjectChanged);
+			this.optionControl129 = Edit(mailPage, 90, 138, 330, this.OnMailBodyChanged);
+			this.optionControl130 = Edit(mailPage, 90, 190, 330, this.OnPopUserChanged);
+			this.optionControl131 = Edit(mailPage, 90, 216, 330, this.OnPopPasswordChanged);
+			this.optionControl132 = Edit(mailPage, 90, 242, 330, this.OnPopServerChanged);
+			this.optionControl133 = Edit(mailPage, 90, 268, 60, this.OnPopPortChanged);
+			this.mailComboBox1 = Choice(mailPage, 160, 268, 100, Security(), this.OnPopSecurityChanged);
+			this.optionControl135 = Check(mailPage, 270, 268, "POP before SMTP", this.OnPopBeforeSmtpChanged);
+			this.optionControl136 = Check(mailPage, 90, 294, "POP3を使う", this.OnUsePop3Changed);
+			this.optionControl137 = Edit(mailPage, 90, 346, 330, this.OnSmtpUserChanged);
+			this.optionControl138 = Edit(mailPage, 90, 372, 330, this.OnSmtpPasswordChanged);
+			this.optionControl139 = Edit(mailPage, 90, 398, 330, this.OnSmtpServerChanged);
+			this.optionControl140 = Edit(mailPage, 90, 424, 60, this.OnSmtpPortChanged);
+			this.mailComboBox2 = Choice(mailPage, 160, 424, 100, Security(), this.OnSmtpSecurityChanged);
+			this.optionControl142 = Check(mailPage, 270, 424, "SMTP認証", this.OnSmtpAuthChanged);
 			this.optionControl143 = Check(mailPage, 90, 450, "オプション1", this.OnEipCheckChanged);
 			this.optionControl144 = Check(mailPage, 6, 484, "送信を遅らせる (秒)", this.OnEkiCheckChanged);
 			this.optionControl145 = Number(mailPage, 170, 484, 0, 3600, this.OnEkjValueChanged);
@@ -402,13 +393,13 @@ namespace Alerts
 			Caption(huePage, 160, 6, "Hue bridgeのIPアドレス");
 			this.optionControl123 = Edit(huePage, 310, 6, 120, this.OnBridgeIpChanged);
 			Press(huePage, 440, 5, 60, "更新", this.OnRefreshBridgesClick);
-			this.dxc = Choice(huePage, 510, 6, 200, null, this.OnBridgeSelected);
+			this.bridgeComboBox = Choice(huePage, 510, 6, 200, null, this.OnBridgeSelected);
 			this.secureCheckBox = Check(huePage, 720, 6, "HTTPSで接続する", this.OnSecureChanged);
 			this.AutoApplyCheckBox = Check(huePage, 6, 34, "ライトのテスト", null);
 			this.optionControl118 = Check(huePage, 160, 34, "カウントダウンの到達と連動", this.OnCdNotificationAfterSoundStoppedSendCmdToHueCheckChanged);
-			this.dxu = Put(new Panel(), huePage, 6, 60, 640, 22);
-			this.dxu.Visible = false;
-			Caption(this.dxu, 0, 0, "Hue bridgeのリンクボタンを押してから、もう一度更新を押してください。");
+			this.linkButtonPanel = Put(new Panel(), huePage, 6, 60, 640, 22);
+			this.linkButtonPanel.Visible = false;
+			Caption(this.linkButtonPanel, 0, 0, "Hue bridgeのリンクボタンを押してから、もう一度更新を押してください。");
 			for (int stage = 0; stage < 3; stage++) Caption(huePage, 64 + stage * 200, 86, Stages[stage]);
 			for (int intensity = 0; intensity < 11; intensity++) Caption(huePage, 6, 110 + intensity * 26, IntensityName(intensity));
 			AddBulb(huePage, 0, 0, out this.lightCheckBox1, out this.lightColorLabel1, out this.lightHexLabel1, out this.lightTemperatureLabel1);
@@ -488,8 +479,8 @@ namespace Alerts
 			//
 			// SettingsForm
 			//
-			Press(this, 760, 614, 90, "OK", this.OnEhuHideAndClose);
-			Press(this, 858, 614, 90, "キャンセル", this.OnEhtCloseRequested);
+			Press(this, 760, 614, 90, "OK", this.OnOkClicked);
+			Press(this, 858, 614, 90, "キャンセル", this.OnCancelClicked);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.FormBorderStyle = FormBorderStyle.FixedSingle;
 			this.ClientSize = new Size(960, 646);
@@ -624,7 +615,7 @@ namespace Alerts
 
 		private static string IntensityName(int intensity)
 		{
-			return intensity < 10 ? "震度" + AppEnvironment.nd[intensity] : "震度不明";
+			return intensity < 10 ? "震度" + AppEnvironment.IntensityNames[intensity] : "震度不明";
 		}
 
 		/// <summary>
@@ -651,7 +642,7 @@ namespace Alerts
 		private static string[] Scales()
 		{
 			string[] items = new string[17];
-			for (int i = 0; i < items.Length; i++) items[i] = (1 + i * 0.5).ToString("0.0", AppEnvironment.mx);
+			for (int i = 0; i < items.Length; i++) items[i] = (1 + i * 0.5).ToString("0.0", AppEnvironment.InvariantCulture);
 			return items;
 		}
 
@@ -680,7 +671,7 @@ namespace Alerts
 		private TrackBar AddVoiceSlot(Control page, int stage, int intensity, out CheckBox check, out TrackBar bar, out Label value, EventHandler changed)
 		{
 			int x = 64 + stage * 280, y = 228 + intensity * 26;
-			check = Check(page, x, y, "", this.OnEysTaggedCheckChanged, SlotTag(stage, intensity));
+			check = Check(page, x, y, "", this.OnVoiceSlotCheckChanged, SlotTag(stage, intensity));
 			value = Caption(page, x + 204, y, "0");
 			bar = Slider(page, x + 20, y, 180, changed, SlotTag(stage, intensity));
 			return bar;
@@ -699,8 +690,8 @@ namespace Alerts
 
 		private void AddMailSlot(Control page, int index, out CheckBox check, out TextBox subject)
 		{
-			check = Check(page, 450, 32 + index * 26, IntensityName(index), this.OnEisTaggedCheckChanged, index.ToString());
-			subject = Edit(page, 540, 32 + index * 26, 390, this.OnEitTaggedTextChanged, index.ToString());
+			check = Check(page, 450, 32 + index * 26, IntensityName(index), this.OnMailIntensityCheckChanged, index.ToString());
+			subject = Edit(page, 540, 32 + index * 26, 390, this.OnMailIntensityTextChanged, index.ToString());
 		}
 
 		private void AddDuration(Control page, int x, int y, out NumericUpDown minutes, out NumericUpDown seconds, EventHandler changed)
@@ -726,22 +717,6 @@ namespace Alerts
 		/// The settings being edited; null while the form is hidden.
 		/// </summary>
 		internal AppModel CurrentSettings;
-
-		// The control groups, also reached under the names ArrayBinder fills.
-		internal object[] cuy { get { return soundCheckBoxes; } }
-		internal object[] cuz { get { return soundFileTextBoxes; } }
-		internal object[] cva { get { return volumeTrackBars; } }
-		internal object[] cvb { get { return levelTrackBars; } }
-		internal object[] cvc { get { return extraCheckBoxes; } }
-		internal object[] cvd { get { return extraTrackBars; } }
-		internal object[] cve { get { return choiceRadioButtons; } }
-		internal object[] cvf { get { return lightCheckBoxes; } }
-		internal object[] cvg { get { return lightColorLabels; } }
-		internal object[] cvh { get { return lightHexLabels; } }
-		internal object[] cvi { get { return lightTemperatureLabels; } }
-		internal object[] cvj { get { return mailCheckBoxes; } }
-		internal object[] cvk { get { return mailTextBoxes; } }
-		internal object[] cux { get { return optionControls; } }
 
 		internal object[] soundCheckBoxes;
 		internal object[] soundFileTextBoxes;
@@ -916,8 +891,8 @@ namespace Alerts
 		internal TextBox mailTextBox9;
 		internal TextBox mailTextBox10;
 		internal TextBox mailTextBox11;
-		internal TextBox dhi;
-		internal TextBox drw;
+		internal TextBox logFolderTextBox;
+		internal TextBox outputFolderTextBox;
 		internal TrackBar volumeTrackBar1;
 		internal TrackBar volumeTrackBar2;
 		internal TrackBar volumeTrackBar3;
@@ -966,40 +941,7 @@ namespace Alerts
 		internal TrackBar extraTrackBar32;
 		internal TrackBar extraTrackBar33;
 		internal TrackBar brightnessTrackBar;
-		internal TrackBar dpc;
-		internal TrackBar dct;
-		internal TrackBar dcn;
-		internal TrackBar ddr;
-		internal TrackBar ddo;
-		internal TrackBar ddl;
-		internal TrackBar ddi;
-		internal TrackBar ddf;
-		internal TrackBar ddc;
-		internal TrackBar dcz;
-		internal TrackBar dcw;
-		internal TrackBar dow;
-		internal TrackBar dgc;
-		internal TrackBar dgu;
-		internal TrackBar dgs;
-		internal TrackBar dgq;
-		internal TrackBar dgo;
-		internal TrackBar dgm;
-		internal TrackBar dgk;
-		internal TrackBar dgi;
-		internal TrackBar dgg;
-		internal TrackBar dge;
-		internal TrackBar dou;
-		internal TrackBar dfi;
-		internal TrackBar dga;
-		internal TrackBar dfy;
-		internal TrackBar dfw;
-		internal TrackBar dfu;
-		internal TrackBar dfs;
-		internal TrackBar dfq;
-		internal TrackBar dfo;
-		internal TrackBar dfm;
-		internal TrackBar dfk;
-		internal TrackBar dfg;
+		internal TrackBar voiceVolumeTrackBar;
 		internal Label volumeLabel1;
 		internal Label volumeLabel2;
 		internal Label volumeLabel3;
@@ -1055,40 +997,40 @@ namespace Alerts
 		internal Label SecondValueLabel;
 		internal Label mailHelpLabel;
 		internal Label hueHelpLabel;
-		internal Label dpb;
-		internal Label dcs;
-		internal Label dcm;
-		internal Label ddq;
-		internal Label ddn;
-		internal Label ddk;
-		internal Label ddh;
-		internal Label dde;
-		internal Label ddb;
-		internal Label dcy;
-		internal Label dcv;
-		internal Label dov;
-		internal Label dgb;
-		internal Label dgt;
-		internal Label dgr;
-		internal Label dgp;
-		internal Label dgn;
-		internal Label dgl;
-		internal Label dgj;
-		internal Label dgh;
-		internal Label dgf;
-		internal Label dgd;
-		internal Label dot;
-		internal Label dfh;
-		internal Label dfz;
-		internal Label dfx;
-		internal Label dfv;
-		internal Label dft;
-		internal Label dfr;
-		internal Label dfp;
-		internal Label dfn;
-		internal Label dfl;
-		internal Label dfj;
-		internal Label dff;
+		internal Label extraValueLabel1;
+		internal Label extraValueLabel2;
+		internal Label extraValueLabel3;
+		internal Label extraValueLabel4;
+		internal Label extraValueLabel5;
+		internal Label extraValueLabel6;
+		internal Label extraValueLabel7;
+		internal Label extraValueLabel8;
+		internal Label extraValueLabel9;
+		internal Label extraValueLabel10;
+		internal Label extraValueLabel11;
+		internal Label extraValueLabel12;
+		internal Label extraValueLabel13;
+		internal Label extraValueLabel14;
+		internal Label extraValueLabel15;
+		internal Label extraValueLabel16;
+		internal Label extraValueLabel17;
+		internal Label extraValueLabel18;
+		internal Label extraValueLabel19;
+		internal Label extraValueLabel20;
+		internal Label extraValueLabel21;
+		internal Label extraValueLabel22;
+		internal Label extraValueLabel23;
+		internal Label extraValueLabel24;
+		internal Label extraValueLabel25;
+		internal Label extraValueLabel26;
+		internal Label extraValueLabel27;
+		internal Label extraValueLabel28;
+		internal Label extraValueLabel29;
+		internal Label extraValueLabel30;
+		internal Label extraValueLabel31;
+		internal Label extraValueLabel32;
+		internal Label extraValueLabel33;
+		internal Label voiceVolumeLabel;
 		internal Panel lightColorLabel1;
 		internal Panel lightColorLabel2;
 		internal Panel lightColorLabel3;
@@ -1160,7 +1102,7 @@ namespace Alerts
 		internal Panel ChartPanel;
 		internal Panel SecondPanel;
 		internal Panel lightOptionPanel;
-		internal Panel dxu;
+		internal Panel linkButtonPanel;
 		internal ComboBox modeComboBox;
 		internal ComboBox deviceComboBox;
 		internal ComboBox voiceComboBox1;
@@ -1171,7 +1113,7 @@ namespace Alerts
 		internal ComboBox scaleComboBox;
 		internal ComboBox mailComboBox1;
 		internal ComboBox mailComboBox2;
-		internal ComboBox dxc;
+		internal ComboBox bridgeComboBox;
 		internal RadioButton choiceRadioButton1;
 		internal RadioButton choiceRadioButton2;
 		internal RadioButton choiceRadioButton3;
@@ -1198,29 +1140,11 @@ namespace Alerts
 		internal NumericUpDown secondsUpDown7;
 		internal NumericUpDown secondsUpDown8;
 		internal NumericUpDown secondsUpDown9;
-		internal NumericUpDown dia;
-		internal NumericUpDown dhz;
-		internal NumericUpDown dhu;
-		internal NumericUpDown dht;
-		internal NumericUpDown dtu;
-		internal NumericUpDown dtt;
-		internal NumericUpDown dto;
-		internal NumericUpDown dtn;
-		internal NumericUpDown djh;
-		internal NumericUpDown djg;
-		internal NumericUpDown djb;
-		internal NumericUpDown dja;
-		internal NumericUpDown dju;
-		internal NumericUpDown djt;
-		internal NumericUpDown djp;
-		internal NumericUpDown djo;
-		internal NumericUpDown dst;
-		internal NumericUpDown dss;
-		internal NumericUpDown doe;
-		internal NumericUpDown dpp;
-		internal Button doa;
-		internal FolderBrowserDialog dhk;
-		internal FolderBrowserDialog dsa;
+		internal NumericUpDown feedAOptionUpDown;
+		internal NumericUpDown feedBOptionUpDown;
+		internal Button testMailButton;
+		internal FolderBrowserDialog logFolderDialog;
+		internal FolderBrowserDialog outputFolderDialog;
 		internal OpenFileDialog soundFileDialog;
 		internal Control optionControl4;
 		internal Control optionControl5;

@@ -10,9 +10,9 @@ namespace Alerts
 {
 	public partial class SettingsForm : Form
 	{
-		public delegate void HueLightCache(AppModel settings);
+		public delegate void SettingsApplier(AppModel settings);
 
-		public delegate void HueGroupCache(dv settings, EewInfo eewi);
+		public delegate void TestMailSender(MailSection mail, EewInfo info);
 
 		private delegate void PostHandler(AppModel settings);
 
@@ -38,12 +38,12 @@ namespace Alerts
 			"chBox", "chBox", "chBox", "NUD", "chBox", "chBox", ""
 		};
 
-		private void FinishApply(IAsyncResult am)
+		private void FinishApply(IAsyncResult result)
 		{
 			// EndInvoke must be paired with the earlier BeginInvoke to finish the asynchronous
 			// call and rethrow any exception it raised. It uses whichever callback is stored at
 			// completion time.
-			ActiveCallback.EndInvoke(am);
+			ActiveCallback.EndInvoke(result);
 		}
 
 		private void RefreshPrimaryLabels()
@@ -93,20 +93,20 @@ namespace Alerts
 		[Serializable]
 		private sealed class CacheHost
 		{
-			public static HueLightCache CachedSettingsCallback;
+			public static SettingsApplier CachedSettingsCallback;
 
-			public static HueGroupCache CachedPairCallback;
+			public static TestMailSender CachedTestMailCallback;
 
 			public static readonly CacheHost Instance = new CacheHost();
 
 			/// <summary>
 			/// This is an empty handler that serves as a do-nothing callback.
 			/// </summary>
-			internal void HandleSettings(AppModel am)
+			internal void HandleSettings(AppModel settings)
 			{
 			}
 
-			internal void HandlePairSettings(dv am, EewInfo eewi)
+			internal void HandleTestMail(MailSection mail, EewInfo info)
 			{
 			}
 		}
@@ -144,76 +144,76 @@ namespace Alerts
 			public object[] CuxValues;
 
 			/// <summary>
-			/// Copies one slot. am must be within range of both this array and the owner's array.
+			/// Copies one slot. index must be within range of both this array and the owner's array.
 			/// </summary>
-			internal void CopyCuyEntry(int am)
+			internal void CopyCuyEntry(int index)
 			{
-				Owner.cuy[am] = CuyValues[am];
+				Owner.soundCheckBoxes[index] = CuyValues[index];
 			}
 
-			internal void CopyCuzEntry(int am)
+			internal void CopyCuzEntry(int index)
 			{
-				Owner.cuz[am] = CuzValues[am];
+				Owner.soundFileTextBoxes[index] = CuzValues[index];
 			}
 
-			internal void CopyCvaEntry(int am)
+			internal void CopyCvaEntry(int index)
 			{
-				Owner.cva[am] = CvaValues[am];
+				Owner.volumeTrackBars[index] = CvaValues[index];
 			}
 
-			internal void CopyCvbEntry(int am)
+			internal void CopyCvbEntry(int index)
 			{
-				Owner.cvb[am] = CvbValues[am];
+				Owner.levelTrackBars[index] = CvbValues[index];
 			}
 
-			internal void CopyCvcEntry(int am)
+			internal void CopyCvcEntry(int index)
 			{
-				Owner.cvc[am] = CvcValues[am];
+				Owner.extraCheckBoxes[index] = CvcValues[index];
 			}
 
-			internal void CopyCvdEntry(int am)
+			internal void CopyCvdEntry(int index)
 			{
-				Owner.cvd[am] = CvdValues[am];
+				Owner.extraTrackBars[index] = CvdValues[index];
 			}
 
-			internal void CopyCveEntry(int am)
+			internal void CopyCveEntry(int index)
 			{
-				Owner.cve[am] = CveValues[am];
+				Owner.choiceRadioButtons[index] = CveValues[index];
 			}
 
-			internal void CopyCvfEntry(int am)
+			internal void CopyCvfEntry(int index)
 			{
-				Owner.cvf[am] = CvfValues[am];
+				Owner.lightCheckBoxes[index] = CvfValues[index];
 			}
 
-			internal void CopyCvgEntry(int am)
+			internal void CopyCvgEntry(int index)
 			{
-				Owner.cvg[am] = CvgValues[am];
+				Owner.lightColorLabels[index] = CvgValues[index];
 			}
 
-			internal void CopyCvhEntry(int am)
+			internal void CopyCvhEntry(int index)
 			{
-				Owner.cvh[am] = CvhValues[am];
+				Owner.lightHexLabels[index] = CvhValues[index];
 			}
 
-			internal void CopyCviEntry(int am)
+			internal void CopyCviEntry(int index)
 			{
-				Owner.cvi[am] = CviValues[am];
+				Owner.lightTemperatureLabels[index] = CviValues[index];
 			}
 
-			internal void CopyCvjEntry(int am)
+			internal void CopyCvjEntry(int index)
 			{
-				Owner.cvj[am] = CvjValues[am];
+				Owner.mailCheckBoxes[index] = CvjValues[index];
 			}
 
-			internal void CopyCvkEntry(int am)
+			internal void CopyCvkEntry(int index)
 			{
-				Owner.cvk[am] = CvkValues[am];
+				Owner.mailTextBoxes[index] = CvkValues[index];
 			}
 
-			internal void CopyCuxEntry(int am)
+			internal void CopyCuxEntry(int index)
 			{
-				Owner.cux[am] = CuxValues[am];
+				Owner.optionControls[index] = CuxValues[index];
 			}
 		}
 
@@ -223,9 +223,9 @@ namespace Alerts
 
 			public AppModel Settings;
 
-			public HueLightCache SettingsCallbackValue;
+			public SettingsApplier SettingsCallbackValue;
 
-			public HueGroupCache PairCallbackValue;
+			public TestMailSender TestMailCallbackValue;
 
 			internal void Show()
 			{
@@ -247,7 +247,7 @@ namespace Alerts
 					// Settings are posted before the callbacks are swapped in.
 					Owner.PostSettings(Owner.CurrentSettings);
 					Owner.ActiveCallback = SettingsCallbackValue;
-					Owner.hueGroupCache = PairCallbackValue;
+					Owner.testMailSender = TestMailCallbackValue;
 					Owner.Visible = true;
 					Owner.WindowState = FormWindowState.Normal;
 					Owner.TopMost = true;
@@ -264,32 +264,32 @@ namespace Alerts
 
 			internal void ShowPanel()
 			{
-				Owner.dxu.Visible = true;
+				Owner.linkButtonPanel.Visible = true;
 			}
 
 			internal void HidePanel()
 			{
-				Owner.dxu.Visible = false;
+				Owner.linkButtonPanel.Visible = false;
 			}
 
 			internal void PopulateCombo()
 			{
-				Owner.dxc.Items.Clear();
+				Owner.bridgeComboBox.Items.Clear();
 				// Items are added in the same order as Entries, so a match index found in Entries
 				// is also the combo index.
 				for (int index = 0; index < Entries.Count; index++)
 				{
-					if (Entries[index].aky != "")
+					if (Entries[index].label != "")
 					{
-						Owner.dxc.Items.Add(Entries[index].aky);
+						Owner.bridgeComboBox.Items.Add(Entries[index].label);
 					}
 					else
 					{
-						Owner.dxc.Items.Add(Entries[index].akx);
+						Owner.bridgeComboBox.Items.Add(Entries[index].name);
 					}
 				}
 				// With no bridges the combo stays empty and no selection is made.
-				if (Owner.dxc.Items.Count > 0)
+				if (Owner.bridgeComboBox.Items.Count > 0)
 				{
 					int selected = -1;
 					// Each entry is tested against three saved keys in order: saved id, then the
@@ -299,7 +299,7 @@ namespace Alerts
 					for (int index = 0; index < Entries.Count; index++)
 					{
 						// An empty id never matches, even when the saved value is also empty.
-						if (Entries[index].akw != "" && Entries[index].akw == Owner.CurrentSettings.Hue.BridgeId)
+						if (Entries[index].id != "" && Entries[index].id == Owner.CurrentSettings.Hue.BridgeId)
 						{
 							selected = index;
 							break;
@@ -307,7 +307,7 @@ namespace Alerts
 						// A new Regex is built on every pass. Only the first run of digits in the
 						// name is compared, so "Bridge 12 (3)" yields "12".
 						Regex regex = new Regex("[0-9]+");
-						Match match = regex.Match(Entries[index].akx);
+						Match match = regex.Match(Entries[index].name);
 						if (match.Success)
 						{
 							if (match.Value == Owner.CurrentSettings.Hue.BridgeNumber)
@@ -318,7 +318,7 @@ namespace Alerts
 							}
 						}
 						// An empty name never matches, even when the saved name is also empty.
-						if (Entries[index].akx != "" && Entries[index].akx == Owner.CurrentSettings.Hue.BridgeName)
+						if (Entries[index].name != "" && Entries[index].name == Owner.CurrentSettings.Hue.BridgeName)
 						{
 							selected = index;
 							break;
@@ -326,13 +326,13 @@ namespace Alerts
 					}
 					if (selected >= 0)
 					{
-						Owner.dxc.SelectedIndex = selected;
+						Owner.bridgeComboBox.SelectedIndex = selected;
 					}
 					else
 					{
 						// When nothing matches, the first bridge is selected rather than leaving
 						// the combo with no selection.
-						Owner.dxc.SelectedIndex = 0;
+						Owner.bridgeComboBox.SelectedIndex = 0;
 					}
 				}
 			}
@@ -353,14 +353,14 @@ namespace Alerts
 				// When the flag is off, the cell shows "OFF" instead of a temperature.
 				if (Source.UseTemperature)
 				{
-					((Label)Owner.cvi[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Text = Source.Temperature + " K";
+					((Label)Owner.lightTemperatureLabels[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Text = Source.Temperature + " K";
 				}
 				else
 				{
-					((Label)Owner.cvi[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Text = "OFF";
+					((Label)Owner.lightTemperatureLabels[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Text = "OFF";
 				}
-				((Panel)Owner.cvg[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Invalidate();
-				((Panel)Owner.cvh[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Invalidate();
+				((Panel)Owner.lightColorLabels[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Invalidate();
+				((Panel)Owner.lightHexLabels[Owner.CurrentSettings.Hue.LightIndex(Row, Column)]).Invalidate();
 			}
 		}
 	}

@@ -13,57 +13,57 @@ namespace Alerts
     {
         #region 基本設定
 
-        private void OnEywCheckChanged(object sender, EventArgs e)
+        private void OnVsAddIsToCdChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsAddIsToCdEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsAddIsToCdEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEygCheckChanged(object sender, EventArgs e)
+        private void OnVsAddTrainingChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsAddTrainingEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsAddTrainingEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEyhCheckChanged(object sender, EventArgs e)
+        private void OnVsCdSokujiChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsCdSokujiEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsCdSokujiEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEyiCheckChanged(object sender, EventArgs e)
+        private void OnVsNotifyAreaChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsNotifyAreaEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsNotifyAreaEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEyjIndexChanged(object sender, EventArgs e)
+        private void OnVsNotifyAreaEsiChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsNotifyAreaEsi = ((ComboBox)sender).SelectedIndex;
+            CurrentSettings.Sound.VsNotifyAreaEsi = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEykCheckChanged(object sender, EventArgs e)
+        private void OnVsModRenotifyChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsModRenotifyEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsModRenotifyEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEylIndexChanged(object sender, EventArgs e)
+        private void OnVsModRenotifyEsiChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsModRenotifyEsi = ((ComboBox)sender).SelectedIndex;
+            CurrentSettings.Sound.VsModRenotifyEsi = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEymCheckChanged(object sender, EventArgs e)
+        private void OnVsModRenotifyChangedOnlyChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsModRenotifyChangedOnlyEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsModRenotifyChangedOnlyEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEynValueChanged(object sender, EventArgs e)
+        private void OnVsAnn1RepeatsChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsAnn1Repeats = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.Sound.VsAnn1Repeats = (int)((NumericUpDown)sender).Value;
         }
 
-        private void OnEyoValueChanged(object sender, EventArgs e)
+        private void OnVsAnn2RequiredChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsAnn2Required = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.Sound.VsAnn2Required = (int)((NumericUpDown)sender).Value;
         }
 
-        private void OnEypTagIndexChanged(object sender, EventArgs e)
+        private void OnVsCdIntervalChanged(object sender, EventArgs e)
         {
             // The tag order is the reverse of the array order: tag "1" fills element 1 and tag "2"
             // fills element 0. SelectedItem must hold an integer as text, otherwise Convert
@@ -71,37 +71,37 @@ namespace Alerts
             switch ((string)((ComboBox)sender).Tag)
             {
                 case "1":
-                    CurrentSettings.wk.VsCdIntervals[1] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
+                    CurrentSettings.Sound.VsCdIntervals[1] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
                     break;
 
                 case "2":
-                    CurrentSettings.wk.VsCdIntervals[0] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
+                    CurrentSettings.Sound.VsCdIntervals[0] = Convert.ToInt32(((ComboBox)sender).SelectedItem.ToString());
                     break;
             }
         }
 
-        private void OnEyqCheckChanged(object sender, EventArgs e)
+        private void OnVsEnabledToIsChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VsEnabledToIsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsEnabledToIsEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEyrCheckChanged(object sender, EventArgs e)              // CB
+        private void OnVsVolumeToIsChanged(object sender, EventArgs e)              // CB
         {
-            CurrentSettings.wk.VsVolumeToIsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.VsVolumeToIsEnabled = ((CheckBox)sender).Checked;
         }
 
         #endregion
 
         #region タグ付きコントロール
 
-        private void OnEysTaggedCheckChanged(object sender, EventArgs e)
+        private void OnVoiceSlotCheckChanged(object sender, EventArgs e)
         {
             // The tag is read as one digit for the group, followed by two digits for the index.
             // For example, "107" gives group 1 and index 7. A tag shorter than three characters,
             // or one that is not numeric, throws here.
             int group = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(0, 1));
             int index = Convert.ToInt32(((string)((CheckBox)sender).Tag).Substring(1, 2));
-            CurrentSettings.wk.SetEnabledToIs(group, index, ((CheckBox)sender).Checked);
+            CurrentSettings.Sound.SetEnabledToIs(group, index, ((CheckBox)sender).Checked);
         }
 
         private void ApplyTrackBarTag(TrackBar trackBar)
@@ -109,7 +109,7 @@ namespace Alerts
             // The same tag layout as the checkboxes: "215" gives group 2 and index 15.
             int group = Convert.ToInt32(((string)trackBar.Tag).Substring(0, 1));
             int index = Convert.ToInt32(((string)trackBar.Tag).Substring(1, 2));
-            CurrentSettings.wk.SetVolumeToIs(group, index, trackBar.Value);
+            CurrentSettings.Sound.SetVolumeToIs(group, index, trackBar.Value);
         }
 
         #endregion
@@ -120,216 +120,216 @@ namespace Alerts
         {
             // The label mirrors the value of a named track bar, while the setting is taken from
             // the sender. The two agree only when this handler is wired to that same track bar.
-            dpb.Text = dpc.Value.ToString();
+            extraValueLabel1.Text = extraTrackBar1.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnSecondTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dcs.Text = dct.Value.ToString();
+            extraValueLabel2.Text = extraTrackBar2.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirdTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dcm.Text = dcn.Value.ToString();
+            extraValueLabel3.Text = extraTrackBar3.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnFourthTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            ddq.Text = ddr.Value.ToString();
+            extraValueLabel4.Text = extraTrackBar4.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnFifthTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            ddn.Text = ddo.Value.ToString();
+            extraValueLabel5.Text = extraTrackBar5.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnSixthTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            ddk.Text = ddl.Value.ToString();
+            extraValueLabel6.Text = extraTrackBar6.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnSeventhTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            ddh.Text = ddi.Value.ToString();
+            extraValueLabel7.Text = extraTrackBar7.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnEighthTrackBarScrolled(object sender, EventArgs e)              // TB
         {
-            dde.Text = ddf.Value.ToString();
+            extraValueLabel8.Text = extraTrackBar8.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnNinthTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            ddb.Text = ddc.Value.ToString();
+            extraValueLabel9.Text = extraTrackBar9.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTenthTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dcy.Text = dcz.Value.ToString();
+            extraValueLabel10.Text = extraTrackBar10.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnEleventhTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            dcv.Text = dcw.Value.ToString();
+            extraValueLabel11.Text = extraTrackBar11.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwelfthTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            dov.Text = dow.Value.ToString();
+            extraValueLabel12.Text = extraTrackBar12.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirteenthTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dgb.Text = dgc.Value.ToString();
+            extraValueLabel13.Text = extraTrackBar13.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnFourteenthTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dgt.Text = dgu.Value.ToString();
+            extraValueLabel14.Text = extraTrackBar14.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnFifteenthTrackBarScrolled(object sender, EventArgs e)              // TB
         {
-            dgr.Text = dgs.Value.ToString();
+            extraValueLabel15.Text = extraTrackBar15.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnSixteenthTrackBarScrolled(object sender, EventArgs e)             // TB
         {
-            dgp.Text = dgq.Value.ToString();
+            extraValueLabel16.Text = extraTrackBar16.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnSeventeenthTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dgn.Text = dgo.Value.ToString();
+            extraValueLabel17.Text = extraTrackBar17.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnEighteenthTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dgl.Text = dgm.Value.ToString();
+            extraValueLabel18.Text = extraTrackBar18.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnNineteenthTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dgj.Text = dgk.Value.ToString();
+            extraValueLabel19.Text = extraTrackBar19.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentiethTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            dgh.Text = dgi.Value.ToString();
+            extraValueLabel20.Text = extraTrackBar20.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyFirstTrackBarScrolled(object sender, EventArgs e)               // TB
         {
-            dgf.Text = dgg.Value.ToString();
+            extraValueLabel21.Text = extraTrackBar21.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentySecondTrackBarScrolled(object sender, EventArgs e)             // TB
         {
-            dgd.Text = dge.Value.ToString();
+            extraValueLabel22.Text = extraTrackBar22.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyThirdTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dot.Text = dou.Value.ToString();
+            extraValueLabel23.Text = extraTrackBar23.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyFourthTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dfh.Text = dfi.Value.ToString();
+            extraValueLabel24.Text = extraTrackBar24.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyFifthTrackBarScrolled(object sender, EventArgs e)              // TB
         {
-            dfz.Text = dga.Value.ToString();
+            extraValueLabel25.Text = extraTrackBar25.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentySixthTrackBarScrolled(object sender, EventArgs e)             // TB
         {
-            dfx.Text = dfy.Value.ToString();
+            extraValueLabel26.Text = extraTrackBar26.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentySeventhTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dfv.Text = dfw.Value.ToString();
+            extraValueLabel27.Text = extraTrackBar27.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyEighthTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dft.Text = dfu.Value.ToString();
+            extraValueLabel28.Text = extraTrackBar28.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnTwentyNinthTrackBarScrolled(object sender, EventArgs e)              // TB
         {
-            dfr.Text = dfs.Value.ToString();
+            extraValueLabel29.Text = extraTrackBar29.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirtiethTrackBarScrolled(object sender, EventArgs e)             // TB
         {
-            dfp.Text = dfq.Value.ToString();
+            extraValueLabel30.Text = extraTrackBar30.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirtyFirstTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dfn.Text = dfo.Value.ToString();
+            extraValueLabel31.Text = extraTrackBar31.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirtySecondTrackBarScrolled(object sender, EventArgs e)                          // TB
         {
-            dfl.Text = dfm.Value.ToString();
+            extraValueLabel32.Text = extraTrackBar32.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnThirtyThirdTrackBarScrolled(object sender, EventArgs e)                // TB
         {
-            dfj.Text = dfk.Value.ToString();
+            extraValueLabel33.Text = extraTrackBar33.Value.ToString();
             ApplyTrackBarTag((TrackBar)sender);
         }
 
         private void OnVolumeTrackBarScrolled(object sender, EventArgs e)             // TB
         {
-            dff.Text = dfg.Value.ToString();
+            voiceVolumeLabel.Text = voiceVolumeTrackBar.Value.ToString();
             // Volume is stored directly from the sender, not through the tag path.
-            CurrentSettings.wk.VsVolumeToIsAll = ((TrackBar)sender).Value;
+            CurrentSettings.Sound.VsVolumeToIsAll = ((TrackBar)sender).Value;
         }
 
         #endregion
 
         #region 各種設定
 
-        private void OnEgcCheckChanged(object sender, EventArgs e)
+        private void OnStartFromBeginningWesiChangesChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.StartFromBeginningWesiChangesEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.StartFromBeginningWesiChangesEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnPreviewPaint(object sender, PaintEventArgs e)
@@ -406,23 +406,23 @@ namespace Alerts
             CurrentSettings.wz.we = ((CheckBox)sender).Checked;
         }
 
-        private void OnBrowseFolderClicked(object sender, EventArgs e)
+        private void OnBrowseLogFolderClicked(object sender, EventArgs e)
         {
-            dhk.SelectedPath = CurrentSettings.wo.cug;
+            logFolderDialog.SelectedPath = CurrentSettings.wo.cug;
 
-            // The dialog is re-shown until the user either picks a folder that AppEnvironment.ov
+            // The dialog is re-shown until the user either picks a folder that AppEnvironment.CanWriteFolder
             // accepts or cancels. Cancelling returns and leaves the text box and the setting
             // unchanged.
             while (true)
             {
-                if (dhk.ShowDialog() != DialogResult.OK)
+                if (logFolderDialog.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
 
-                if (!AppEnvironment.ov(dhk.SelectedPath))
+                if (!AppEnvironment.CanWriteFolder(logFolderDialog.SelectedPath))
                 {
-                    MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + dhk.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + logFolderDialog.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     continue;
                 }
 
@@ -431,9 +431,9 @@ namespace Alerts
 
             // Only the text box is updated here. The setting itself is written by that box's
             // TextChanged handler.
-            dhi.Text = dhk.SelectedPath;
+            logFolderTextBox.Text = logFolderDialog.SelectedPath;
             // Move the caret to the end so that the tail of a long path stays visible.
-            dhi.Select(dhi.Text.Length, 0);
+            logFolderTextBox.Select(logFolderTextBox.Text.Length, 0);
         }
 
         private void OnEgpCheckChanged(object sender, EventArgs e)
@@ -450,7 +450,7 @@ namespace Alerts
         {
             // The total is the minutes box times 60 plus the seconds box. For example, 2 and 30
             // give 150, and (int) drops any fraction.
-            CurrentSettings.wp.buv = (int)(dia.Value * 60 + dhz.Value);
+            CurrentSettings.wp.buv = (int)(minutesUpDown1.Value * 60 + secondsUpDown1.Value);
             // A zero total is raised to 1, so the duration is never below one second. For example,
             // 0 and 0 give 1.
             if (CurrentSettings.wp.buv < 1) CurrentSettings.wp.buv = 1;
@@ -470,7 +470,7 @@ namespace Alerts
         {
             // The total is minutes × 60 + seconds, clamped to at least 1. For example, 1 and 5
             // give 65.
-            CurrentSettings.wp.bux = (int)(dhu.Value * 60 + dht.Value);
+            CurrentSettings.wp.bux = (int)(minutesUpDown2.Value * 60 + secondsUpDown2.Value);
             if (CurrentSettings.wp.bux < 1) CurrentSettings.wp.bux = 1;
         }
 
@@ -487,7 +487,7 @@ namespace Alerts
         private void OnEgxDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wr.ciy = (int)(djh.Value * 60 + djg.Value);
+            CurrentSettings.wr.ciy = (int)(minutesUpDown5.Value * 60 + secondsUpDown5.Value);
             if (CurrentSettings.wr.ciy < 1) CurrentSettings.wr.ciy = 1;
         }
         #endregion
@@ -497,7 +497,7 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEgyCheckChanged(object sender, EventArgs e)
+        private void OnFeedAEnabledChanged(object sender, EventArgs e)
         {
             CurrentSettings.wx.cou = ((CheckBox)sender).Checked;
         }
@@ -507,12 +507,12 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEgzIndexChanged(object sender, EventArgs e)
+        private void OnFeedAMethodChanged(object sender, EventArgs e)
         {
             CurrentSettings.wx.cov = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEhaAddressTextChanged(object sender, EventArgs e)
+        private void OnFeedAAddressChanged(object sender, EventArgs e)
         {
             // TryParse writes its out argument even on failure, so text that is not a valid
             // address, such as a half-typed "192.168.", sets the field to null rather than keeping
@@ -520,19 +520,19 @@ namespace Alerts
             IPAddress.TryParse(((TextBox)sender).Text, out CurrentSettings.wx.cow);
         }
 
-        private void OnEhbIntTextChanged(object sender, EventArgs e)
+        private void OnFeedAPortChanged(object sender, EventArgs e)
         {
             // On failure int.TryParse writes 0 to the field, so empty or non-numeric text stores
             // 0.
             int.TryParse(((TextBox)sender).Text, out CurrentSettings.wx.cox);
         }
 
-        private void OnEhcValueChanged(object sender, EventArgs e)
+        private void OnFeedAOptionValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wx.coy = (int)doe.Value;
+            CurrentSettings.wx.coy = (int)feedAOptionUpDown.Value;
         }
 
-        private void OnEhdIndexChanged(object sender, EventArgs e)
+        private void OnFeedAIntensityChanged(object sender, EventArgs e)
         {
             // Stored as the index minus one, so the first entry maps to -1 and the second to 0.
             // With no selection (SelectedIndex -1) the stored value is -2.
@@ -547,7 +547,7 @@ namespace Alerts
         private void OnEhfDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wr.cio = (int)(djb.Value * 60 + dja.Value);
+            CurrentSettings.wr.cio = (int)(minutesUpDown6.Value * 60 + secondsUpDown6.Value);
             if (CurrentSettings.wr.cio < 1) CurrentSettings.wr.cio = 1;
         }
 
@@ -559,7 +559,7 @@ namespace Alerts
         private void OnEhhDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wr.ciq = (int)(dju.Value * 60 + djt.Value);
+            CurrentSettings.wr.ciq = (int)(minutesUpDown7.Value * 60 + secondsUpDown7.Value);
             if (CurrentSettings.wr.ciq < 1) CurrentSettings.wr.ciq = 1;
         }
 
@@ -571,7 +571,7 @@ namespace Alerts
         private void OnEhjDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wr.cis = (int)(djp.Value * 60 + djo.Value);
+            CurrentSettings.wr.cis = (int)(minutesUpDown8.Value * 60 + secondsUpDown8.Value);
             if (CurrentSettings.wr.cis < 1) CurrentSettings.wr.cis = 1;
         }
 
@@ -580,9 +580,9 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEhkCheckChanged(object sender, EventArgs e)
+        private void OnSleepmodeChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.SleepmodeEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.SleepmodeEnabled = ((CheckBox)sender).Checked;
         }
 
         /// <summary>
@@ -590,64 +590,64 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEhlIndexChanged(object sender, EventArgs e)
+        private void OnSleepmodeBorderChanged(object sender, EventArgs e)
         {
             // Offset by one: the first entry stores -1, and no selection stores -2.
-            CurrentSettings.wk.SleepmodeBorderIs = ((ComboBox)sender).SelectedIndex - 1;
+            CurrentSettings.Sound.SleepmodeBorderIs = ((ComboBox)sender).SelectedIndex - 1;
         }
 
-        private void OnEhmTaggedValueChanged(object sender, EventArgs e)
+        private void OnSleepmodeDurationChanged(object sender, EventArgs e)
         {
             // Each tag selects one slot in SleepmodeDurations: "sh" goes to 0, "sm" to 1, "eh" to 2 and "em" to
             // 3. An unknown tag writes nothing.
             switch ((string)((NumericUpDown)sender).Tag)
             {
                 case "sh":
-                    CurrentSettings.wk.SleepmodeDurations[0] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.Sound.SleepmodeDurations[0] = (int)((NumericUpDown)sender).Value;
                     break;
 
                 case "sm":
-                    CurrentSettings.wk.SleepmodeDurations[1] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.Sound.SleepmodeDurations[1] = (int)((NumericUpDown)sender).Value;
                     break;
 
                 case "eh":
-                    CurrentSettings.wk.SleepmodeDurations[2] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.Sound.SleepmodeDurations[2] = (int)((NumericUpDown)sender).Value;
                     break;
 
                 case "em":
-                    CurrentSettings.wk.SleepmodeDurations[3] = (int)((NumericUpDown)sender).Value;
+                    CurrentSettings.Sound.SleepmodeDurations[3] = (int)((NumericUpDown)sender).Value;
                     break;
             }
         }
 
-        private void OnEhnCheckChanged(object sender, EventArgs e)
+        private void OnFeedBEnabledChanged(object sender, EventArgs e)
         {
             CurrentSettings.wy.etx = ((CheckBox)sender).Checked;
         }
 
-        private void OnEhoIndexChanged(object sender, EventArgs e)
+        private void OnFeedBMethodChanged(object sender, EventArgs e)
         {
             CurrentSettings.wy.ety = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEhpAddressTextChanged(object sender, EventArgs e)
+        private void OnFeedBAddressChanged(object sender, EventArgs e)
         {
             // On a failed parse the field becomes null, not the previous address.
             IPAddress.TryParse(((TextBox)sender).Text, out CurrentSettings.wy.etz);
         }
 
-        private void OnEhqIntTextChanged(object sender, EventArgs e)
+        private void OnFeedBPortChanged(object sender, EventArgs e)
         {
             // Empty or non-numeric text stores 0, since TryParse always assigns its out argument.
             int.TryParse(((TextBox)sender).Text, out CurrentSettings.wy.eua);
         }
 
-        private void OnEhrValueChanged(object sender, EventArgs e)
+        private void OnFeedBOptionValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wy.eub = (int)dpp.Value;
+            CurrentSettings.wy.eub = (int)feedBOptionUpDown.Value;
         }
 
-        private void OnEhsIndexChanged(object sender, EventArgs e)
+        private void OnFeedBIntensityChanged(object sender, EventArgs e)
         {
             // Offset by one, in the same way as the other shifted dropdowns: the first item gives
             // -1.
@@ -661,7 +661,7 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEhtCloseRequested(object sender, EventArgs e)
+        private void OnCancelClicked(object sender, EventArgs e)
         {
             // Cancelling only hides and resets the form. ActiveCallback is not invoked, so nothing
             // is passed on for applying.
@@ -673,7 +673,7 @@ namespace Alerts
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEhuHideAndClose(object sender, EventArgs e)
+        private void OnOkClicked(object sender, EventArgs e)
         {
             Visible = false;
             // Hide the window first so it disappears before the settings are applied. BeginInvoke
@@ -711,50 +711,50 @@ namespace Alerts
 
         #region 配信・接続設定
 
-        private void OnEhwCheckChanged(object sender, EventArgs e)
+        private void OnMailEnabledChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwf = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwf = ((CheckBox)sender).Checked;
         }
 
-        private void OnEhxTextChanged(object sender, EventArgs e)
+        private void OnMailFromChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwg = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwg = ((TextBox)sender).Text;
         }
 
-        private void OnEhyTextChanged(object sender, EventArgs e)
+        private void OnMailToChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwh = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwh = ((TextBox)sender).Text;
         }
 
-        private void OnEhzTextChanged(object sender, EventArgs e)
+        private void OnMailBccChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwi = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwi = ((TextBox)sender).Text;
         }
 
-        private void OnEiaTextChanged(object sender, EventArgs e)
+        private void OnMailSubjectChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwj = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwj = ((TextBox)sender).Text;
         }
 
-        private void OnEibTextChanged(object sender, EventArgs e)
+        private void OnMailBodyChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwk = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwk = ((TextBox)sender).Text;
         }
 
-        private void OnEicTextChanged(object sender, EventArgs e)
+        private void OnPopUserChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwl = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwl = ((TextBox)sender).Text;
         }
 
-        private void OnEidEncodedTextChanged(object sender, EventArgs e)
+        private void OnPopPasswordChanged(object sender, EventArgs e)
         {
             // The value is kept in Base64 form, not as the plain text from the box.
-            CurrentSettings.xb.bwm = EncodeBase64Utf8(((TextBox)sender).Text);
+            CurrentSettings.Mail.bwm = EncodeBase64Utf8(((TextBox)sender).Text);
         }
 
-        private void OnEieTextChanged(object sender, EventArgs e)
+        private void OnPopServerChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwn = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwn = ((TextBox)sender).Text;
         }
 
         /// <summary>
@@ -762,11 +762,11 @@ namespace Alerts
         /// </summary>
         /// <param name="sender">呼び出し元。</param>
         /// <param name="e">イベントデータ。</param>
-        private void OnEifPortChanged(object sender, EventArgs e)
+        private void OnPopPortChanged(object sender, EventArgs e)
         {
             // Start from the stored port so that text that fails to parse (empty, letters,
             // overflow) leaves the previous value in place.
-            int port = CurrentSettings.xb.bwo;
+            int port = CurrentSettings.Mail.bwo;
 
             try
             {
@@ -783,38 +783,38 @@ namespace Alerts
                 port = 110;
             }
 
-            CurrentSettings.xb.bwo = port;
+            CurrentSettings.Mail.bwo = port;
         }
 
-        private void OnEigIndexChanged(object sender, EventArgs e)
+        private void OnPopSecurityChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwp = ((ComboBox)sender).SelectedIndex;
+            CurrentSettings.Mail.bwp = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEihCheckChanged(object sender, EventArgs e)
+        private void OnPopBeforeSmtpChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwq = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwq = ((CheckBox)sender).Checked;
         }
 
-        private void OnEiiCheckChanged(object sender, EventArgs e)
+        private void OnUsePop3Changed(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwr = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwr = ((CheckBox)sender).Checked;
         }
 
-        private void OnEijTextChanged(object sender, EventArgs e)
+        private void OnSmtpUserChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bws = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bws = ((TextBox)sender).Text;
         }
 
-        private void OnEikEncodedTextChanged(object sender, EventArgs e)
+        private void OnSmtpPasswordChanged(object sender, EventArgs e)
         {
             // The value is kept in Base64 form, not as the plain text from the box.
-            CurrentSettings.xb.bwt = EncodeBase64Utf8(((TextBox)sender).Text);
+            CurrentSettings.Mail.bwt = EncodeBase64Utf8(((TextBox)sender).Text);
         }
 
-        private void OnEilTextChanged(object sender, EventArgs e)
+        private void OnSmtpServerChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwu = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bwu = ((TextBox)sender).Text;
         }
 
         /// <summary>
@@ -822,11 +822,11 @@ namespace Alerts
         /// </summary>
         /// <param name="sender">呼び出し元。</param>
         /// <param name="e">イベントデータ。</param>
-        private void OnEimPortChanged(object sender, EventArgs e)
+        private void OnSmtpPortChanged(object sender, EventArgs e)
         {
             // Start from the stored port so that text that fails to parse leaves the previous
             // value in place.
-            int port = CurrentSettings.xb.bwv;
+            int port = CurrentSettings.Mail.bwv;
 
             try
             {
@@ -843,47 +843,47 @@ namespace Alerts
                 port = 25;
             }
 
-            CurrentSettings.xb.bwv = port;
+            CurrentSettings.Mail.bwv = port;
         }
 
-        private void OnEinIndexChanged(object sender, EventArgs e)
+        private void OnSmtpSecurityChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bww = ((ComboBox)sender).SelectedIndex;
+            CurrentSettings.Mail.bww = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEioCheckChanged(object sender, EventArgs e)
+        private void OnSmtpAuthChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwx = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwx = ((CheckBox)sender).Checked;
         }
 
         private void OnEipCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwy = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwy = ((CheckBox)sender).Checked;
         }
 
         private void OnEiqCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bwz = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bwz = ((CheckBox)sender).Checked;
         }
 
         private void OnEirCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bxb = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bxb = ((CheckBox)sender).Checked;
         }
 
-        private void OnEisTaggedCheckChanged(object sender, EventArgs e)
+        private void OnMailIntensityCheckChanged(object sender, EventArgs e)
         {
             // The tag is used directly as the array index. It must parse as an integer inside the
             // bounds of bxa.
             int index = Convert.ToInt32((string)((CheckBox)sender).Tag);
-            CurrentSettings.xb.bxa[index] = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bxa[index] = ((CheckBox)sender).Checked;
         }
 
-        private void OnEitTaggedTextChanged(object sender, EventArgs e)
+        private void OnMailIntensityTextChanged(object sender, EventArgs e)
         {
             // The tag is used directly as the index into bxc, with the same bounds requirement.
             int index = Convert.ToInt32((string)((TextBox)sender).Tag);
-            CurrentSettings.xb.bxc[index] = ((TextBox)sender).Text;
+            CurrentSettings.Mail.bxc[index] = ((TextBox)sender).Text;
         }
 
         /// <summary>
@@ -891,14 +891,14 @@ namespace Alerts
         /// </summary>
         /// <param name="sender">呼び出し元。</param>
         /// <param name="e">イベントデータ。</param>
-        private void OnEiuInvokeClicked(object sender, EventArgs e)
+        private void OnTestMailClicked(object sender, EventArgs e)
         {
             // The button is disabled while the call runs. Invoke runs synchronously on the UI
             // thread, so the button comes back only after it returns. If Invoke throws, the button
             // stays disabled.
-            doa.Enabled = false;
-            hueGroupCache.Invoke(CurrentSettings.xb, new EewInfo(1, new EarthquakeReport()));
-            doa.Enabled = true;
+            testMailButton.Enabled = false;
+            testMailSender.Invoke(CurrentSettings.Mail, new EewInfo(1, new EarthquakeReport()));
+            testMailButton.Enabled = true;
         }
 
         /// <summary>
@@ -934,43 +934,43 @@ namespace Alerts
             CurrentSettings.wl.ban = ((CheckBox)sender).Checked;
         }
 
-        private void OnEiySetModeZero(object sender, EventArgs e)
+        private void OnSetModeZero(object sender, EventArgs e)
         {
             // Each button assigns a fixed mode number from 0 to 7 to bao.
             CurrentSettings.wl.bao = 0;
         }
 
-        private void OnEizSetModeOne(object sender, EventArgs e)
+        private void OnSetModeOne(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 1;
         }
 
-        private void OnEjaSetModeTwo(object sender, EventArgs e)
+        private void OnSetModeTwo(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 2;
         }
 
-        private void OnEjbSetModeThree(object sender, EventArgs e)
+        private void OnSetModeThree(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 3;
         }
 
-        private void OnEjcSetModeFour(object sender, EventArgs e)
+        private void OnSetModeFour(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 4;
         }
 
-        private void OnEjdSetModeFive(object sender, EventArgs e)
+        private void OnSetModeFive(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 5;
         }
 
-        private void OnEjeSetModeSix(object sender, EventArgs e)
+        private void OnSetModeSix(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 6;
         }
 
-        private void OnEjfSetModeSeven(object sender, EventArgs e)
+        private void OnSetModeSeven(object sender, EventArgs e)
         {
             CurrentSettings.wl.bao = 7;
         }
@@ -993,13 +993,13 @@ namespace Alerts
 
         #region 配信サーバ設定
 
-        private void OnEjiCheckChanged(object sender, EventArgs e)
+        private void OnFeedAOptionChanged(object sender, EventArgs e)
         {
             CurrentSettings.wx.cpa = ((CheckBox)sender).Checked;
 
         }
 
-        private void OnEjjCheckChanged(object sender, EventArgs e)
+        private void OnFeedBOptionChanged(object sender, EventArgs e)
         {
             CurrentSettings.wy.eud = ((CheckBox)sender).Checked;
         }
@@ -1061,60 +1061,60 @@ namespace Alerts
             CurrentSettings.wt.exb = ((CheckBox)sender).Checked;
         }
 
-        private void OnEjtCheckChanged(object sender, EventArgs e)
+        private void OnNotificationAfterSoundStoppedChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotificationAfterSoundStoppedEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotificationAfterSoundStoppedEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEjuCheckChanged(object sender, EventArgs e)
+        private void OnIgnoreAnn2RequirementChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.IgnoreAnn2RequirementEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.IgnoreAnn2RequirementEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnNotNotifyMagnitude1CheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotNotifyMagnitude1Enabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotNotifyMagnitude1Enabled = ((CheckBox)sender).Checked;
         }
 
         private void OnBeepOnlyFirstTimeCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.BeepOnlyFirstTimeEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.BeepOnlyFirstTimeEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnNotificationWaitsCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotificationWaitsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotificationWaitsEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnNotificationBeforeSoundStoppedWaitsCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotificationBeforeSoundStoppedWaitsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotificationBeforeSoundStoppedWaitsEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnNotificationAfterSoundStoppedWaitsCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotificationAfterSoundStoppedWaitsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotificationAfterSoundStoppedWaitsEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnCancelNotificationWaitsCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.CancelNotificationWaitsEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.CancelNotificationWaitsEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnReNotifyFinalReportCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.ReNotifyFinalReportEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.ReNotifyFinalReportEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnAnn2AreaNotificationModeIndexChanged(object sender, EventArgs e)
         {
             // Shown as the stored value minus one.
-            CurrentSettings.wk.Ann2AreaNotificationMode = ((ComboBox)sender).SelectedIndex + 1;
+            CurrentSettings.Sound.Ann2AreaNotificationMode = ((ComboBox)sender).SelectedIndex + 1;
         }
 
         private void OnCdNotificationAfterSoundStoppedSendCmdToHueCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.CdNotificationAfterSoundStoppedSendCmdToHue = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.CdNotificationAfterSoundStoppedSendCmdToHue = ((CheckBox)sender).Checked;
         }
 
         private void OnEjvCheckChanged(object sender, EventArgs e)
@@ -1170,19 +1170,19 @@ namespace Alerts
             else CurrentSettings.wj.bcg &= ~NotifyFlags.Sixth;
         }
 
-        private void OnEkeCheckChanged(object sender, EventArgs e)
+        private void OnTurnOffDisplayChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.TurnOffDisplayEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.TurnOffDisplayEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEkfCheckChanged(object sender, EventArgs e)
+        private void OnNotifyAtLeastOneTimeChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.NotifyAtLeastOneTimeEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.NotifyAtLeastOneTimeEnabled = ((CheckBox)sender).Checked;
         }
 
-        private void OnEkgCheckChanged(object sender, EventArgs e)
+        private void OnStartFromBeginningWesiGoesUpChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.StartFromBeginningWesiGoesUpEnabled = ((CheckBox)sender).Checked;
+            CurrentSettings.Sound.StartFromBeginningWesiGoesUpEnabled = ((CheckBox)sender).Checked;
         }
 
         private void OnEkhCheckChanged(object sender, EventArgs e)
@@ -1192,12 +1192,12 @@ namespace Alerts
 
         private void OnEkiCheckChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bxg = ((CheckBox)sender).Checked;
+            CurrentSettings.Mail.bxg = ((CheckBox)sender).Checked;
         }
 
         private void OnEkjValueChanged(object sender, EventArgs e)
         {
-            CurrentSettings.xb.bxh = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.Mail.bxh = (int)((NumericUpDown)sender).Value;
         }
 
         private void OnEkkCheckChanged(object sender, EventArgs e)
@@ -1221,22 +1221,22 @@ namespace Alerts
             CurrentSettings.wu.cck = ((ComboBox)sender).SelectedIndex;
         }
 
-        private void OnEkoBrowseFolderClicked(object sender, EventArgs e)
+        private void OnBrowseOutputFolderClicked(object sender, EventArgs e)
         {
-            dsa.SelectedPath = CurrentSettings.wu.cci;
+            outputFolderDialog.SelectedPath = CurrentSettings.wu.cci;
 
             // The dialog repeats until the folder is accepted or the dialog is cancelled.
             // Cancelling changes nothing.
             while (true)
             {
-                if (dsa.ShowDialog() != DialogResult.OK)
+                if (outputFolderDialog.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
 
-                if (!AppEnvironment.ov(dsa.SelectedPath))
+                if (!AppEnvironment.CanWriteFolder(outputFolderDialog.SelectedPath))
                 {
-                    MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + dsa.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show("指定されたフォルダに書き込めません。別のフォルダを指定してください。\n\nフォルダ: " + outputFolderDialog.SelectedPath, "緊急地震速報アラーム+ エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     continue;
                 }
 
@@ -1244,14 +1244,14 @@ namespace Alerts
             }
 
             // Setting the text raises TextChanged, and that event stores the path in the settings.
-            drw.Text = dsa.SelectedPath;
+            outputFolderTextBox.Text = outputFolderDialog.SelectedPath;
             // Keep the caret at the end so that the end of the path shows.
-            drw.Select(drw.Text.Length, 0);
+            outputFolderTextBox.Select(outputFolderTextBox.Text.Length, 0);
         }
 
-        private void OnEkpValueChanged(object sender, EventArgs e)
+        private void OnVolumeAfterSoundStoppedChanged(object sender, EventArgs e)
         {
-            CurrentSettings.wk.VolumeAfterSoundStopped = (int)((NumericUpDown)sender).Value;
+            CurrentSettings.Sound.VolumeAfterSoundStopped = (int)((NumericUpDown)sender).Value;
         }
 
         private void OnEkqCheckChanged(object sender, EventArgs e)
@@ -1267,7 +1267,7 @@ namespace Alerts
         private void OnEksDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wq.chv = (int)(dtu.Value * 60 + dtt.Value);
+            CurrentSettings.wq.chv = (int)(minutesUpDown3.Value * 60 + secondsUpDown3.Value);
             if (CurrentSettings.wq.chv < 1) CurrentSettings.wq.chv = 1;
         }
 
@@ -1284,7 +1284,7 @@ namespace Alerts
         private void OnEkvDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wq.chx = (int)(dto.Value * 60 + dtn.Value);
+            CurrentSettings.wq.chx = (int)(minutesUpDown4.Value * 60 + secondsUpDown4.Value);
             if (CurrentSettings.wq.chx < 1) CurrentSettings.wq.chx = 1;
         }
 
@@ -1296,7 +1296,7 @@ namespace Alerts
         private void OnEkxDurationChanged(object sender, EventArgs e)
         {
             // The total is minutes × 60 + seconds, clamped to at least 1.
-            CurrentSettings.wr.civ = (int)(dst.Value * 60 + dss.Value);
+            CurrentSettings.wr.civ = (int)(minutesUpDown9.Value * 60 + secondsUpDown9.Value);
             if (CurrentSettings.wr.civ < 1) CurrentSettings.wr.civ = 1;
         }
 
@@ -1313,9 +1313,9 @@ namespace Alerts
 
         private void OnElaDoubleChanged(object sender, EventArgs e)
         {
-            // The item text is parsed with the format provider AppEnvironment.mx, so the decimal
+            // The item text is parsed with the format provider AppEnvironment.InvariantCulture, so the decimal
             // separator does not depend on the user's locale. Text that does not parse throws.
-            CurrentSettings.wi.cec = Convert.ToDouble((string)((ComboBox)sender).SelectedItem, AppEnvironment.mx);
+            CurrentSettings.wi.cec = Convert.ToDouble((string)((ComboBox)sender).SelectedItem, AppEnvironment.InvariantCulture);
         }
 
         #endregion
