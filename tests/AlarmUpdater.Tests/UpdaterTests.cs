@@ -178,7 +178,8 @@ public class UpdaterTests
         using (Serve(folder))
         using (var alarm = new NamedPipeServerStream("eewa2_alarm_message_handler_u8O6GC8jt38SUV14NWMH1edWfHM33Yjy", PipeDirection.In))
         {
-            Task<string> received = Task.Run(() => { alarm.WaitForConnection(); return new StreamReader(alarm).ReadToEnd(); });
+            // on a thread of its own: the updater's work needs the pool's threads
+            Task<string> received = Task.Factory.StartNew(() => { alarm.WaitForConnection(); return new StreamReader(alarm).ReadToEnd(); }, TaskCreationOptions.LongRunning);
             UpdateDialog dialog = StartUpdater(out Updater updater);
             dialog.UpdateButton.PerformClick();
             ProgressDialog progress = Field<ProgressDialog>(updater, "ui_instmgr");
